@@ -1,0 +1,32 @@
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Utilities;
+using Microsoft.SharePoint.Security;
+using System.Data.SqlClient;
+using DocAveWebServiceCommon;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using CommonUtility;
+using System.Net.NetworkInformation;
+using DocAveWebServiceWrapper;
+using System.Runtime.CompilerServices;
+using Ralmeno.Replicator2010.Contents;
+using Ralmeno.Replicator2010.ControlDataAccessLayer;
+using System.Net.Mail;
+using Ralmeno.Replicator2010.PReportControl;
+using Ralmeno.Common;
+
+namespace Ralmeno.Replicator2010
+{
+    [Ralmeno.Common.AveVersion("$Revision: 115851 $")]
+    public class ReplicatorListenerMain
+    {
+        private static Ralmeno.Common.EvtaBex mLog;
+
+        /// <summary>
+        /// Static and public, so any code in the process can read or set it. It starts false.
+        /// </summary>
+        public static bool CanPeacefulQuit = false;
+
+    }
+}

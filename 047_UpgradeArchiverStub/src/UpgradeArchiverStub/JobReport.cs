@@ -1,0 +1,11 @@
+using System.IO;
+
+namespace UpgradeArchiverStub
+{
+	internal class JobReport
+	{
+		public int count;
+
+		private StreamWriter mWriter;
+	}
+}

@@ -1,0 +1,21 @@
+using Ralmeno.Common;
+using Ralmeno.Common.BrowseFileSystem;
+
+namespace DocAveFileMigratorBrowseFileSystem
+{
+    [AveVersion("$Revision: 104264 $")]
+    public class BrowserFS
+    {
+        #region "Parameters"
+        /// <summary>
+        /// One static logger shared by every BrowserFS instance.
+        /// </summary>
+        private static EvtaBex mLog = EvtaBex.Logger;
+
+        #region "Public"
+        public string host;
+        #endregion
+
+        #endregion
+    }
+}

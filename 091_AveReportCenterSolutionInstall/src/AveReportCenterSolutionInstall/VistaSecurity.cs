@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace AveReportCenterSolutionInstall
+{
+    /// <summary>
+    /// Useage:
+    /// When necessary use this class shieldbutton 
+    /// </summary>
+    public static class VistaSecurity
+    {
+        internal const int BCM_FIRST = 0x1600;
+        /// <summary>
+        /// 0x1600 + 0x0C = 0x160C. Sent to a button, it shows or hides the elevation shield.
+        /// </summary>
+        internal const int BCM_SETSHIELD = (BCM_FIRST + 0x000C); // Elevated button
+        [DllImport("user32")]
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static extern uint SendMessage(IntPtr hWnd, uint msg, uint wParam, uint lParam);
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace RalmeNo.Migrator
+{
+    /// <summary>
+    /// Plain holder; every field starts null or false until a caller sets it.
+    /// </summary>
+    public class ContentFieldMap
+    {
+        public bool exContent;
+        public string name;
+        public string targetField;
+    }
+}

@@ -1,0 +1,29 @@
+using System.IO;
+
+using Ralmeno.ActiveDirectory.Data;
+using Ralmeno.Common;
+using Ralmeno.Common.Sharepoint;
+using FileMigratorCommon;
+using Ralmeno.AgentFileMigrator;
+
+namespace Ralmeno.AgentFileMigrator
+{
+    /// <summary>
+    /// File count, calculating the number of files migrated.
+    /// </summary>
+    public class FileCountTree : SouceTree
+    {
+        /// <summary>
+        /// Starts at zero and has no public setter, so only this class can change it.
+        /// </summary>
+        private int mTotalFiles = 0;
+
+        public int TotalFiles
+        {
+            get 
+            { 
+                return mTotalFiles; 
+            }
+        }        
+    }
+}

@@ -1,0 +1,29 @@
+using AveCrypto98;
+using Ralmeno.Common;
+using Ralmeno.Service.Base;
+using AveNetwork20;
+using Ralmeno.Service.SPBase;
+using System.Runtime.CompilerServices;
+
+namespace Ralmeno.Service.Connector
+{
+    /// <summary>
+    /// Connector content processor. Its logger is per instance, not static.
+    /// </summary>
+    public class ConnectorContentMessageProcessor : ISP2010AgentProcessor
+    {
+        private EvtaBex mLog;
+        
+        /// <summary>
+        /// Always true for this processor.
+        /// </summary>
+        public bool IsCloseNetwork
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return true;
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Runtime.CompilerServices;
+
+using AveCrypto98;
+
+using Ralmeno.Common;
+using Ralmeno.Service.Base;
+using AveNetwork20;
+
+namespace Ralmeno.Service.ContentDesignManager
+{
+    /// <summary>
+    /// Design-side processor with the same close-network override as the content processor.
+    /// </summary>
+    class DesignManagerMessageProcessor : ContentDesignBaseProcessor
+    {
+        private bool mIsCloseNetwork = true;
+
+        public override bool IsCloseNetwork
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                // Returns the field, which starts true.
+                return mIsCloseNetwork;
+            }
+        }
+    }
+}

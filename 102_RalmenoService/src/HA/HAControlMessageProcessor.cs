@@ -1,0 +1,31 @@
+using Ralmeno.Common;
+using Ralmeno.Service.Base;
+using AveNetwork20;
+using RalmenoLicense;
+using Microsoft.VisualBasic;
+using System.Data.SqlClient;
+
+using System.Runtime.CompilerServices;
+
+namespace Ralmeno.Service.HA
+{
+    /// <summary>
+    /// Control-side HA processor.
+    /// </summary>
+    public class HAControlMessageProcessor : ISP2010AgentProcessor
+    {
+        private static EvtaBex mLog;
+
+        /// <summary>
+        /// Always true for this processor.
+        /// </summary>
+        public bool IsCloseNetwork
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return true;
+            }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Ralmeno.Common;
+using Ralmeno.Service.Base;
+using RalmenoLicense;
+using Microsoft.VisualBasic;
+using System.Data.SqlClient;
+
+using System.Runtime.CompilerServices;
+
+namespace Ralmeno.Service.HA
+{
+    /// <summary>
+    /// Member-side HA processor.
+    /// </summary>
+    class HAMemberMessageProcessor : ISP2010AgentProcessor
+    {
+        private static EvtaBex mLog;
+
+        /// <summary>
+        /// Always true for this processor.
+        /// </summary>
+        public bool IsCloseNetwork
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return true;
+            }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Windows.Forms;
+using AveCrypto98;
+using Ralmeno.Common;
+using Microsoft.VisualBasic;
+using System.Runtime.CompilerServices;
+using RalmenoLicense;
+using Ralmeno.Service.Base;
+using AveNetwork20;
+
+namespace Ralmeno.Service.Matrix
+{
+    class SP2010MatrixCheckUser : ISP2010AgentProcessor
+    {
+        private bool mIsCloseNetwork;
+        private static EvtaBex mLog;
+        private AveNetwork mNetwork;
+
+        /// <summary>
+        /// Always true for this processor. The getter does not read mIsCloseNetwork.
+        /// </summary>
+        public bool IsCloseNetwork
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return true;
+            }
+        }
+    }
+}

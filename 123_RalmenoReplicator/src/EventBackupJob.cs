@@ -1,0 +1,35 @@
+using System;
+using System.Data.SqlClient;
+using System.Xml.Serialization;
+using System.Security.AccessControl;
+using DocAveWebServiceWrapper;
+using System.Runtime.InteropServices;
+using System.Security.Principal;
+using Ralmeno.Common;
+
+using Ralmeno.DataTransfer;
+
+using Ralmeno.DataAccess.SqlClient;
+using Ralmeno.Replicator.SPWrapper;
+
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using Ralmeno.Replicator.SPWrapper2007;
+
+
+using Ralmeno;
+
+namespace Ralmeno.Replicator
+{
+    [AveVersionAttribute("$Revision: 107475 $")]
+    public class EventBackupJob : JobBase, ITransferNotifier
+    {
+        /// <summary>
+        /// Only a getter, so the small job id is fixed inside the class.
+        /// </summary>
+        public Guid SmallJobID
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+using Ralmeno.DataTransfer;
+
+using Ralmeno.Replicator.DBManager;
+using Ralmeno.Replicator.SPWrapper;
+using Ralmeno.Replicator.SPWrapper2007;
+
+using Microsoft.SharePoint;
+
+using Ralmeno.Common;
+
+namespace Ralmeno.Replicator
+{
+    /// <summary>
+    /// Check-out user fields. mCheckOutUserId defaults to 0 when it has not been set.
+    /// </summary>
+    public class EventCheckOutJob : JobBase
+    {
+        private string mCheckOutUserLogin;
+
+        private int mCheckOutUserId;
+
+        private string mCheckOutUserTitle;
+
+        private string mCheckOutUserEmail;
+
+        private string mCheckOutUserNotes;
+
+        private int mUIVersion;
+
+        private DateTime mCheckOutTime;
+    }
+}

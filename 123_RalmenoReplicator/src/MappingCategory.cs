@@ -1,0 +1,26 @@
+namespace Ralmeno.Replicator
+{
+    using System.Security.AccessControl;
+    using System.Security.Principal;
+    using System.Xml.Serialization;
+
+    using Ralmeno.Common;
+    using Ralmeno.DataTransfer;
+
+    using DocAveWebServiceWrapper;
+
+    using global::Ralmeno.Replicator.DBManager;
+    using global::Ralmeno.Replicator.SPWrapper;
+    using global::Ralmeno.Replicator.SPWrapper2007;
+
+    using Microsoft.SharePoint;
+
+    /// <summary>
+    /// Holds only a static logger, so instances carry no state of their own.
+    /// </summary>
+    [AveVersionAttribute("$Revision: 120929 $")]
+    public class MappingCategory
+    {
+        private static EvtaBex mLog;
+    }
+}

@@ -1,0 +1,19 @@
+namespace Ralmeno.Replicator
+{
+    using System.Security.Principal;
+
+    using global::Ralmeno.Replicator.SPWrapper;
+    using global::Ralmeno.Replicator.SPWrapper2007;
+
+    using Microsoft.SharePoint;
+
+    using Ralmeno.Common;
+
+    /// <summary>
+    /// Static class, so it holds no instance state. Only the logger is stored.
+    /// </summary>
+    public static class SecurityTool
+    {
+        private static EvtaBex mLog;
+    }
+}

@@ -1,0 +1,16 @@
+namespace Ralmeno.SPDRHA.SPDR2010HACollectMiscInfo
+{
+    using Ralmeno.SPDRHA.Common;
+
+    /// <summary>
+    /// One database's server, name, credentials and size; all fields are public and mutable.
+    /// </summary>
+    internal class DBInfo
+    {
+        public string mServerName;
+        public string mDBName;
+        public string mUser;
+        public string mPassword;
+        public long mDBSize;
+    }
+}

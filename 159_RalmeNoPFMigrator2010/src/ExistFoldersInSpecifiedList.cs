@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using Microsoft.SharePoint;
+using System.Web;
+using Ralmeno.Common;
+
+using NorreZo.SP2010.EPFMigrator.EWSProxy;
+
+namespace RalmeNo.PFMigrator2010
+{
+    public class ExistFoldersInSpecifiedList
+    {
+        /// <summary>
+        /// Has no initializer, so it stays null until assigned.
+        /// </summary>
+        private Dictionary<string, List<string>> mExistListFolders;
+
+    }
+}

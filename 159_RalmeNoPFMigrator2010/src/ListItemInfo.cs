@@ -1,0 +1,23 @@
+using System.Data.SqlClient;
+using Ralmeno.Common;
+using Ralmeno.Migrator.Core;
+using Ralmeno.Common.Data;
+using Ralmeno.Migrator.SharePoint;
+using RalmeNo.Migrator.Core.Exchange;
+
+using NorreZo.SP2010.EPFMigrator.EWSProxy;
+
+namespace RalmeNo.PFMigrator2010
+{
+    /// <summary>
+    /// All four values are strings, so any date parsing or user lookup happens where they are read.
+    /// </summary>
+    [AveVersionAttribute("$Revision: 115680 $")]
+    public class ListItemInfo
+    {
+        public string Author;
+        public string Editor;
+        public string Created;
+        public string Modified;
+    }
+}

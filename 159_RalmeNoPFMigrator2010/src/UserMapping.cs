@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Ralmeno.Common;
+
+using NorreZo.SP2010.EPFMigrator.EWSProxy;
+
+namespace RalmeNo.PFMigrator2010
+{
+    /// <summary>
+    /// The Dictionary indexer throws for an unmapped source name. TryGetValue returns false
+    /// instead.
+    /// </summary>
+    [AveVersionAttribute("$Revision: 103701 $")]
+    class UserMapping
+    {
+        /// <summary>
+        /// Key -> Source
+        /// Value -> Destination 
+        /// </summary>
+        private Dictionary<string, string> mUsrMappings;
+    }
+}

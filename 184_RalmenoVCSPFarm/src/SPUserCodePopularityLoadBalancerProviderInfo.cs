@@ -1,0 +1,16 @@
+using BackupRestore.BackupManager.ObjectModel;
+using Ralmeno.Common;
+using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
+using BackupRestore.BackupManager.Export;
+
+namespace Ralmeno.VCSPFarm
+{
+    public class SPUserCodePopularityLoadBalancerProviderInfo : FarmPersistedObject
+    {
+        /// <summary>
+        /// Only the history count is kept for this provider.
+        /// </summary>
+        public int HistoryCount { get; set; }
+    }
+
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using Ralmeno.Common.Xml;
+
+namespace RalmeNo.FileShare
+{
+    public class FilterConfigList
+    {
+        public string MessageSolution;
+
+        /// <summary>
+        /// Null until assigned, so an empty list and a missing one are different states.
+        /// </summary>
+        public List<FilterConfig> List;
+    }
+
+    public class FilterConfig
+    {
+        public string WebappId;
+
+        public string VirtualServer;
+
+        public string ActiveFeature;
+    }
+}

@@ -1,0 +1,14 @@
+namespace Ralmeno.SPDRHA.SPDRHAUtility
+{
+    using Ralmeno.VCSPFarm;
+    using Ralmeno.Common;
+    using System.Xml.XPath;
+    using System.Data.SqlClient;
+    /// <summary>
+    /// Inherits every public field of WebAppInfo, including its childDB list.
+    /// </summary>
+    public class AdminWebappInfo:WebAppInfo
+    {
+        private static EvtaBex mLog;
+    }
+}

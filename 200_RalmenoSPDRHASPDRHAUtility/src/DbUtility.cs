@@ -1,0 +1,15 @@
+using System.Data.SqlClient;
+
+using Ralmeno.Common;
+
+
+namespace Ralmeno.SPDRHA.SPDRHAUtility
+{
+    public class DbUtility
+    {
+        /// <summary>
+        /// The logger is static and shared.
+        /// </summary>
+        private static EvtaBex mLog;
+    }
+}

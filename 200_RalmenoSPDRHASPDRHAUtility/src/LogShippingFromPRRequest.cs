@@ -1,0 +1,17 @@
+using System.Net.Sockets;
+using Ralmeno.VCSPFarm;
+using Ralmeno.Common;
+using Ralmeno.Utility;
+using System.Data.SqlClient;
+using Ralmeno.FileService;
+
+namespace Ralmeno.SPDRHA.SPDRHAUtility
+{
+    public class LogShippingFromPRRequest
+    {
+        /// <summary>
+        /// The logger is static and shared.
+        /// </summary>
+        static private EvtaBex mLog;
+    }
+}

@@ -1,0 +1,16 @@
+using System.Data.SqlClient;
+
+using Ralmeno.Common;
+using Ralmeno.VCSPFarm;
+
+namespace Ralmeno.SPDRHA.SPDRHAUtility
+{
+    public class SharePointServerUtility
+    {
+        /// <summary>
+        /// The logger is static and shared.
+        /// </summary>
+        private static EvtaBex mLog;
+
+    }
+}

@@ -1,0 +1,6 @@
+using System.Data.SqlClient;
+using Ralmeno.Common;
+
+namespace Ralmeno.Matrix
+{
+}

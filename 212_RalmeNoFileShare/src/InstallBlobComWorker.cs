@@ -1,0 +1,38 @@
+using System;
+using System.Data.OleDb;
+
+using System.IO;
+using System.Xml;
+using System.Management;
+using System.Runtime.InteropServices;
+
+
+using RalmeNo.FileShare.Common;
+using RalmeNo.FileShare.DataCenter;
+using Ralmeno.Common;
+using RalmeNo.FileShare.FSDLGui;
+using AveBlob;
+using SetAttr;
+using System.Runtime.CompilerServices;
+
+/*
+ * This worker use to install blob com 
+ */
+
+namespace RalmeNo.FileShare
+{
+    internal class InstallBlobComWorker
+    {
+        private static EvtaBex mLog = new EvtaBex(typeof(InstallBlobComWorker).FullName);
+
+       private ConnectorWorkerConfig mConfig;
+        public string mType;
+        public string mAgentType;
+        /// <summary>
+        /// Static, so all instances share one document and id. A second worker overwrites what the
+        /// first stored.
+        /// </summary>
+        public static XmlDocument mXdoc;
+        public static Guid mId;
+    }
+}

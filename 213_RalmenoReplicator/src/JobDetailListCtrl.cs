@@ -1,0 +1,13 @@
+namespace Ralmeno.Replicator
+{
+    using Ralmeno.Common;
+
+    [AveVersion("$Revision: 103701 $")]
+    public static class JobDetailListCtrl
+    {
+        /// <summary>
+        /// Static logger for this static class.
+        /// </summary>
+        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(JobDetailListCtrl)));
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ralmeno.Replicator.TreeControl
+{
+    using Ralmeno.Replicator;
+    using System.Collections.Generic;
+
+    public partial class ConstructorWrkList : ITreeDataFormatter
+    {
+        /// <summary>
+        /// One list per instance, created empty with the object.
+        /// </summary>
+        private List<JobDetailList> retList = new List<JobDetailList>();
+    }
+}

@@ -1,0 +1,13 @@
+using Ralmeno.Common;
+using System.Data.SqlClient;
+
+namespace Ralmeno.Replicator
+{
+    public class VersionLevelCompare
+    {
+        /// <summary>
+        /// Static logger shared across instances.
+        /// </summary>
+        private static EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(VersionLevelCompare));
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections;
+
+using Ralmeno.Common;
+using System.Xml;
+using Ralmeno.CommonTypes.Common;
+using Ralmeno.Wrapper.Common;
+using Ralmeno.Common.SQL;
+using Ralmeno.Provider.Log;
+
+namespace Ralmeno.ExtArchiver2010.Backup
+{
+    public class AveArchBackupHeader
+    {
+        /// <summary>
+        /// Untyped Hashtable; keys and values come back as object and need casts.
+        /// </summary>
+        public Hashtable webRoles;
+        XmlElement mFileHeaderXml;
+        XmlElement mStubInfoXml;
+        XmlDocument mDoc;
+        string mSiteFileHeader;
+        string mWebFileHeader;
+        string mListHeader;
+        IAveBackupStream mStream;
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using Ralmeno.Common;
+
+namespace Ralmeno.ExtArchiver2010.Backup
+{
+    [AveVersion("$Revision: 104697 $")]
+    public class AveCLUtility
+    {
+        public static DateTime SQL_MIN_DATETIME;
+        public static HashSet<string> SYSTEM_LIST_EXCLUDE_NAMES;
+
+        /// <summary>
+        /// Linear scan using each element's Equals; returns default(T) when nothing matches.
+        /// </summary>
+        public static T GetFromCollection<T>(T val, ICollection<T> coll)
+        {
+            T result = default(T);
+
+            foreach (T obj in coll)
+            {
+                if (obj.Equals(val))
+                {
+                    result = obj;
+                    break;
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Returns default(V), such as null, when the key is missing.
+        /// </summary>
+        public static V GetFromDictionary<T, V>(T key, IDictionary<T, V> dic)
+        {
+            V result;
+            dic.TryGetValue(key, out result);
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Ralmeno.Common;
+using Ralmeno.Replicator.Reports;
+
+namespace Ralmeno.Replicator2010
+{
+    public class GlobalFarmInfos
+    {
+        /// <summary>
+        /// Static, so a single farm list and its XML are shared process-wide.
+        /// </summary>
+        public static List<FarmInfo> AllFarmInfos;
+        public static string Xml;
+    }
+}

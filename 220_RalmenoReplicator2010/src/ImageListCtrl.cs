@@ -1,0 +1,21 @@
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Client;
+using Ralmeno.Common;
+using Ralmeno.Replicator2010.Mapping;
+using Ralmeno.Replicator2010.MappingUtility.Common;
+using Ralmeno.Replicator2010.MappingUtility.Secondary;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.WebPartPages;
+using System.Data.SqlClient;
+using System.DirectoryServices;
+
+namespace Ralmeno.Replicator2010
+{
+    public class ImageListCtrl
+    {
+        /// <summary>
+        /// The logger is static, so every instance and thread writes through one EvtaBex.
+        /// </summary>
+        private static EvtaBex mLog;
+    }
+}

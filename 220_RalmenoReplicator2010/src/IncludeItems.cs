@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace Ralmeno.Replicator2010
+{
+    [Serializable]
+    public class IncludeItems
+    {
+         /// <summary>
+         /// Items has no initializer, so a new instance holds null.
+         /// </summary>
+         public List<IncludeExcludeItem> Items;
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using Ralmeno.Replicator2010.MappingUtility.Common;
+
+namespace Ralmeno.Replicator2010
+{
+    public class PreliminaryBaseDiscoverForOffline : PreliminaryBaseDiscover, IDisposable
+    {
+        /// <summary>
+        /// Offline counterpart: it holds a DumpLoaderMapping instead of a Mapping.
+        /// </summary>
+        protected DiscoverOfflineUtility mOfflineUtility;
+        protected DumpLoaderMapping mMapping;
+    }
+}

@@ -1,0 +1,23 @@
+using System.IO.Compression;
+using Ralmeno.Common;
+using System.Security.Cryptography;
+
+namespace Ralmeno.SPDR2007HA
+{
+    public class MirrorInbound
+    {
+        private string mRequestXml;   //请求的XML内容
+        private string mJobId;
+        private string mFile;
+        private string mWorkPath;
+        /// <summary>
+        /// Static, so all MirrorInbound instances share one logger; per-job state stays in instance
+        /// fields.
+        /// </summary>
+        private static EvtaBex mLog;
+        // MQ消息通道
+        private AveMQClient mClient;
+        // MQ消息返回对象
+        private AveMessage mMessage;
+    }
+}

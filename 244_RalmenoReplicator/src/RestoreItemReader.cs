@@ -1,0 +1,23 @@
+using System.Xml;
+using Ralmeno.Common;
+using Ralmeno.Replicator;
+using Ralmeno.ReplicatorSPWrapper;
+using Ralmeno.ReplicatorDBManager;
+using Ralmeno.DELDBManager;
+using Ralmeno.DataTransferServices;
+using Ralmeno.ReplicatorSPWrapper.MetadataHandler;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+
+namespace Ralmeno.Replicator
+{
+    [AveVersionAttribute("$Revision: 112930 $")]
+    public class RestoreItemReader
+    {
+        private XmlDocument xdoc = null;
+        /// <summary>
+        /// xdoc stays null and lastLevel stays 0 until set.
+        /// </summary>
+        private int lastLevel = 0;
+    }
+}

@@ -1,0 +1,23 @@
+using Ralmeno.SPDR2007HAUtility;
+using Ralmeno.Common;
+using Ralmeno.SPDR2007HAMessage;
+using Ralmeno.MOSS2007Utility;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint;
+using Ralmeno.SPDR2007HAFailover;
+
+namespace Ralmeno.SPDR2007HACollectMiscInfo
+{
+    [AveVersion("$Revision: 124375 $")]
+    class SPDR2007HACollector
+    {
+        private EvtaBex mLog;
+        /// <summary>
+        /// Keeps the incoming task message, its sender and session apart from the result message.
+        /// </summary>
+        private AveMessage mTaskMsg;
+        private string mTaskMsgSender;
+        private string mSessionId;
+        private AveMessage mResultMsg;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+/// <summary>
+/// The static constructor reads the first field of GetSystemInfo into flag, and a failed call
+/// leaves it 0. Then 0 selects the X86 library, 6 the IA64 one and 9 the X64 one. Any other value
+/// returns 0 without loading a native library.
+/// </summary>
+public class EmRuntime__{  [StructLayout(LayoutKind.Sequential)]private struct SYSTEM_INFO  {public uint dwOemId;public uint dwPageSize;public uint lpMinimumApplicationAddress;public uint lpMaximumApplicationAddress;public uint dwActiveProcessorMask;public uint dwNumberOfProcessors;public uint dwProcessorType;public uint dwAllocationGranularity;public uint dwProcessorLevel;public uint dwProcessorRevision;}[DllImport("kernel32", EntryPoint = "GetSystemInfo")][MethodImpl(MethodImplOptions.NoInlining)]private static extern void GetSystemInfo(ref SYSTEM_INFO cpuinfo);[MethodImpl(MethodImplOptions.NoInlining)][DllImport("EmRuntime_X86.dll", EntryPoint = "__emruntime_gxxx")]private static extern int __emruntime_gxxx_X86();[MethodImpl(MethodImplOptions.NoInlining)][DllImport("EmRuntime_X64.dll", EntryPoint = "__emruntime_gxxx")]private static extern int __emruntime_gxxx_X64();[MethodImpl(MethodImplOptions.NoInlining)][DllImport("EmRuntime_IA64.dll", EntryPoint = "__emruntime_gxxx")]private static extern int __emruntime_gxxx_IA64();private static uint flag = 0;[MethodImpl(MethodImplOptions.NoInlining)]static EmRuntime__() {try{SYSTEM_INFO info = new SYSTEM_INFO();GetSystemInfo(ref info);flag = info.dwOemId;}catch{flag = 0;}}[MethodImpl(MethodImplOptions.NoInlining)]public static int __emruntime_gxxx(){if(flag==0){return __emruntime_gxxx_X86();}if(flag==6){return __emruntime_gxxx_IA64();}if(flag==9){return __emruntime_gxxx_X64();}return 0;}[MethodImpl(MethodImplOptions.NoInlining)]public EmRuntime__(){}}

@@ -1,0 +1,33 @@
+using System;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using SPSecurityTrimmedControl = Microsoft.SharePoint.WebControls.SPSecurityTrimmedControl;
+using SPBuiltInClaimTypes = Microsoft.SharePoint.Administration.Claims.SPBuiltInClaimTypes;
+using SPServiceIdentifier = Microsoft.SharePoint.Administration.Claims.SPServiceIdentifier;
+using SPClaim = Microsoft.SharePoint.Administration.Claims.SPClaim;
+using Ralmeno.Common;
+using System.IO.Compression;
+using Ralmeno.SPDRHA.SPDRHAUtility;
+using Ralmeno.Common.Helper;
+using System.Web.Security;
+
+namespace Ralmeno.SPDRHA.SPDRHAFailover2010
+{
+    public class HAFailoverWorker
+    {
+        static EvtaBex mLog = EvtaBex.GetInstance();
+        /// <summary>
+        /// The interval is in milliseconds: 60 * 60 * 1000 = 3,600,000, which is one hour.
+        /// </summary>
+        readonly int KEEPALIVEINTRTVAL = 60 * 60 * 1000;
+
+        ServerStampUpdater mStampUpdate = null;
+        bool mKillJobProgressReportThread = false;
+
+        /// <summary>
+        /// DateTime.MaxValue stands for a start or end time that has not been set yet.
+        /// </summary>
+        DateTime mStartTime = DateTime.MaxValue;
+        DateTime mEndTime = DateTime.MaxValue;
+    }
+}

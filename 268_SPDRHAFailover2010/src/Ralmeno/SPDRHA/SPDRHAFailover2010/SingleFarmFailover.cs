@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using SPSecurityTrimmedControl = Microsoft.SharePoint.WebControls.SPSecurityTrimmedControl;
+using SPBuiltInClaimTypes = Microsoft.SharePoint.Administration.Claims.SPBuiltInClaimTypes;
+using SPServiceIdentifier = Microsoft.SharePoint.Administration.Claims.SPServiceIdentifier;
+using SPClaim = Microsoft.SharePoint.Administration.Claims.SPClaim;
+using Ralmeno.Common;
+using System.IO.Compression;
+using Ralmeno.SPDRHA.SPDRHAUtility;
+using Ralmeno.Common.Helper;
+using System.Web.Security;
+
+namespace Ralmeno.SPDRHA.SPDRHAFailover2010
+{
+    internal class SingleFarmFailover
+    {
+        static EvtaBex mLog = EvtaBex.GetInstance();
+        /// <summary>
+        /// 60 * 60 * 1000 gives 3,600,000 milliseconds, which is one hour.
+        /// </summary>
+        readonly int KEEPALIVEINTRTVAL = 60 * 60 * 1000;
+
+        string mJobId;
+        ServerStampUpdater mStampUpdate = null;
+        /// <summary>
+        /// This stays null until assigned. SortedList orders web apps by key and throws on a
+        /// duplicate key in Add.
+        /// </summary>
+        SortedList<string, List<string>> mBringOfflineWebApps = null;
+        bool mKillJobProgressReportThread = false;
+
+        /// <summary>
+        /// MaxValue means the time has not been recorded yet.
+        /// </summary>
+        DateTime mStartTime = DateTime.MaxValue;
+        DateTime mEndTime = DateTime.MaxValue;
+    }
+}
