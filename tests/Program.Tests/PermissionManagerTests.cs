@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using PermissionManager;
+using Xunit;
+
+namespace Program.Tests
+{
+    // The form reads its install root from the service's registry entry and keeps its lists in
+    // statics, so these tests run one at a time. They need a display (run under xvfb-run).
+    [Collection("PermissionManager")]
+    public class PermissionManagerTests
+    {
+        const string Cfg = "<configuration><settings currentPermission=\"1\" showSystemFolder=\"0\" adminOnly=\"0\">"
+            + "<sitepermission><full value=\"2048\" /><browse value=\"1\" /></sitepermission>"
+            + "<webpermission><full value=\"1073741824\" /><browse value=\"65536\" /></webpermission>"
+            + "<listpermission><full value=\"2048\" /><browse value=\"1\" /></listpermission>"
+            + "<folderpermission><full value=\"2048\" /><browse value=\"1\" /></folderpermission>"
+            + "<itempermission><full value=\"4\" /><browse value=\"1\" /></itempermission>"
+            + "<documentpermission><full value=\"4\" /><browse value=\"1\" /></documentpermission>"
+            + "<versionpermission><full value=\"128\" /><browse value=\"64\" /></versionpermission>"
+            + "</settings></configuration>";
+
+        static string NewRoot()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "pm-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "bin", "sp2007arch", "config"));
+            File.WriteAllText(Path.Combine(root, "bin", "sp2007arch", "config", "archiveBrowse.cfg"), Cfg);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\RalmeNo - NorreZo CE Client Service"))
+                key.SetValue("ImagePath", root + @"\bin\svc.exe");
+            return root;
+        }
+
+        static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        // Picks Full for the site level, clicks the list and checks EditListItems (4), as a user does.
+        static PermissionConfig EditSiteFull(bool check)
+        {
+            PermissionConfig form = new PermissionConfig();
+            form.Show();
+            Field<ComboBox>(form, "cb_SitePermission").SelectedIndex = 0;
+            typeof(PermissionConfig).GetMethod("lv_ShowInfo_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            ListView lv = Field<ListView>(form, "lv_ShowInfo");
+            lv.Items["4"].Checked = check;
+            lv.Items["2048"].Checked = check;
+            return form;
+        }
+
+        // Clicks Save and answers the message box it shows; returns the box's text.
+        static string Save(PermissionConfig form)
+        {
+            List<string> shown = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        shown.Add(text == null ? "?" : (string)text.GetValue(f));
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            Field<Button>(form, "bt_SaveConfig").PerformClick();
+            timer.Stop();
+            return string.Join("|", shown);
+        }
+
+        [Fact]
+        public void SaveWritesTheCheckedFlagsAndOptions()
+        {
+            string root = NewRoot();
+            PermissionConfig form = EditSiteFull(true);
+            Field<CheckBox>(form, "check_AdminOnly").Checked = true;
+            Assert.Equal("Config Succeed", Save(form));
+            string saved = File.ReadAllText(Path.Combine(root, "bin", "sp2007arch", "config", "archiveBrowse.cfg"));
+            Assert.Contains("adminOnly=\"1\"", saved);
+            Assert.Contains("<full value=\"2048,4\" />", saved);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void SaveRefusesALevelWithNoFlagChecked()
+        {
+            string root = NewRoot();
+            PermissionConfig form = EditSiteFull(false);
+            Assert.Equal("Full permission in the site level is null.Please select one permission at least.", Save(form));
+            Assert.Equal(Cfg, File.ReadAllText(Path.Combine(root, "bin", "sp2007arch", "config", "archiveBrowse.cfg")));
+            form.Dispose();
+        }
+    }
+}
