@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AveControl;
-using AveConsoleExtend;
-using BelneRa.NotesDocuments;
 using BelneRa.NotesFiles;
 using Domino;
-using Excel;
 using NotesFiles;
 using LinqSqlDLL;
-using LangResource;
 
 namespace BelneRa.NotesForms
 {

@@ -3,7 +3,6 @@ using Domino;
 using NotesFiles;
 using LinqSqlDLL;
 using AveControl;
-using LangResource;
 
 namespace BelneRa.NotesForms
 {

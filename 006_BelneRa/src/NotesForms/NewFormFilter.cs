@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using AveConsoleExtend;
 using NotesFiles;
-using LangResource;
 
 namespace BelneRa.NotesForms
 {

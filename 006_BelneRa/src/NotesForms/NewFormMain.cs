@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using AveConsoleExtend;
 using BelneRa.NotesFiles;
 using Domino;
 using MigratorSecurityAPI;
 using NotesFiles;
-using BelneRa.NotesLog;
 using LinqSqlDLL;
-using LangResource;
 
 namespace BelneRa.NotesForms
 {

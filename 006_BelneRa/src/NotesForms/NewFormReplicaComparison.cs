@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BelneRa.NotesFiles;
-using LangResource;
 using AveControl;
 
 namespace BelneRa.NotesForms

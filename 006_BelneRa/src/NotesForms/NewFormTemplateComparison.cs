@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using NotesFiles;
 using LinqSqlDLL;
 using BelneRa.NotesFiles;
-using LangResource;
 
 namespace BelneRa.NotesForms
 {

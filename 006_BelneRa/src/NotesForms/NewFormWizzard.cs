@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BelneRa.NotesFiles;
 using NotesFiles;
-using BelneRa.NotesLog;
-using LangResource;
 
 namespace BelneRa.NotesForms
 {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using AveConsoleExtend;
 using NotesFiles;
-using LangResource;
 
 namespace BelneRa.NotesForms
 {

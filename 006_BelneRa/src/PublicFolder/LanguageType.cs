@@ -1,4 +1,3 @@
-using LangResource;
 
 namespace BelneRa.PublicFolder
 {
