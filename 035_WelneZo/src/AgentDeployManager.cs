@@ -23,9 +23,10 @@ namespace WelneZo
             {
                 Process process = new Process();
                 // The registry lookup in GetParameter runs here inside the try, so a missing
-                // install key is logged too.
+                // install key is logged too. Mono maps backslashes in file names, not in the
+                // working directory, so that one is given in the system's separator.
                 process.StartInfo.FileName = GetParameter.path + @"\bin\reportcenter\DeploySolution.cmd";
-                process.StartInfo.WorkingDirectory = GetParameter.path + @"\bin\reportcenter\";
+                process.StartInfo.WorkingDirectory = (GetParameter.path + @"\bin\reportcenter\").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.RedirectStandardError = true;
                 process.StartInfo.CreateNoWindow = true;

@@ -19,10 +19,16 @@ namespace WelneZo
         /// </summary>
         public static string path = GetParameter.getpath();
         /// <summary>
-        /// A snapshot taken at type load; services installed or removed later are not seen by
-        /// getservice or IsInstalled.
+        /// A snapshot taken when getservice or IsInstalled first needs it (Mono cannot list the
+        /// services at type load); services installed or removed later are not seen.
         /// </summary>
-        public static ServiceController[] myServicesArray = ServiceController.GetServices();//获取本机所有service
+        public static ServiceController[] myServicesArray { get { return sServices ?? (sServices = ServiceController.GetServices()); } }//获取本机所有service
+        private static ServiceController[] sServices;
+        /// <summary>
+        /// Explicit, so that the fields are set on first touch (inside StartDeploy's try), not when
+        /// Mono compiles a method that names them.
+        /// </summary>
+        static GetParameter() { }
         public GetParameter() { }
         /// <summary>
         /// 读VCEnv文件

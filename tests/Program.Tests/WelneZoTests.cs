@@ -1,0 +1,43 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Program.Tests
+{
+    public class WelneZoTests
+    {
+        [Fact]
+        public void RunsTheReportCenterDeployScriptOfTheInstallFolder()
+        {
+            using (MonoProgram program = new MonoProgram())
+            {
+                string folder = Path.Combine(program.Bin, "reportcenter");
+                Directory.CreateDirectory(folder);
+                string script = Path.Combine(folder, "DeploySolution.cmd");
+                File.WriteAllText(script, "#!/bin/sh\npwd > deployed.txt\n");
+                Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
+                program.SetKey(@"Software\ralmeno\NorreZo5", "path", program.Root);
+
+                program.Run("WelneZo.exe", "");
+
+                Assert.Equal(folder, File.ReadAllText(Path.Combine(folder, "deployed.txt")).Trim());
+            }
+        }
+
+        [Fact]
+        public void WithoutTheInstallKeyTheFailureGoesToTheEventLog()
+        {
+            using (MonoProgram program = new MonoProgram())
+            {
+                string log = Path.Combine(program.Root, "eventlog");
+
+                program.Run("WelneZo.exe", "", null, "MONO_EVENTLOG_TYPE", "local:" + log);
+
+                string entries = string.Concat(Directory.GetFiles(log, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText));
+                Assert.Contains("Source: WelneZo", entries);
+                Assert.Contains("TypeInitializationException", entries);
+            }
+        }
+    }
+}
