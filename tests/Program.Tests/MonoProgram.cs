@@ -30,13 +30,19 @@ namespace Program.Tests
                 + "\" type=\"string\">" + SecurityElement.Escape(value) + "</value></values>");
         }
 
-        /// <summary>Copies the program and the library into bin, runs it and returns what it printed.</summary>
-        public string Run(string exe, string args, string input = null, params string[] env)
+        /// <summary>Copies files built beside the tests (assemblies the program loads) into bin.</summary>
+        public void Lay(params string[] files)
         {
-            foreach (string file in new[] { exe, "Ralmeno.dll" })
+            foreach (string file in files)
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Bin, file), true);
             }
+        }
+
+        /// <summary>Copies the program and the library into bin, runs it and returns what it printed.</summary>
+        public string Run(string exe, string args, string input = null, params string[] env)
+        {
+            Lay(exe, "Ralmeno.dll");
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, exe) + "\" " + args)
             {
                 UseShellExecute = false,
