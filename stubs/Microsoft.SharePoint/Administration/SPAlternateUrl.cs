@@ -1,0 +1,36 @@
+// Stand-in for Microsoft.SharePoint.Administration.SPAlternateUrl and SPAlternateUrlCollection: the
+// stand-in keeps one URL per web application, its Default zone URL.
+using System;
+
+namespace Microsoft.SharePoint.Administration
+{
+    public class SPAlternateUrl
+    {
+        private readonly Uri mUri;
+
+        internal SPAlternateUrl(Uri uri)
+        {
+            mUri = uri;
+        }
+
+        public Uri Uri
+        {
+            get { return mUri; }
+        }
+    }
+
+    public class SPAlternateUrlCollection
+    {
+        private readonly SPWebApplication mWebApp;
+
+        internal SPAlternateUrlCollection(SPWebApplication webApp)
+        {
+            mWebApp = webApp;
+        }
+
+        public SPAlternateUrl GetResponseUrl(SPUrlZone zone)
+        {
+            return zone == SPUrlZone.Default ? new SPAlternateUrl(mWebApp.url) : null;
+        }
+    }
+}

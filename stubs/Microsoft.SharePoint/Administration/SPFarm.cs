@@ -1,0 +1,69 @@
+// Stand-in for Microsoft.SharePoint.Administration.SPFarm: the in-memory farm, read from and written to
+// the farm XML (see SPStandIn). Local is null when no farm file is given, as on a machine outside a farm.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint.Administration
+{
+    public class SPFarm : SPPersistedObject
+    {
+        internal readonly List<SPServer> servers = new List<SPServer>();
+        internal readonly List<SPSolution> solutions = new List<SPSolution>();
+        internal SPWebService content;
+        internal SPWebService admin;
+        internal SPTimerService timer;
+        internal Guid ebsClassId;
+
+        public static SPFarm Local
+        {
+            get { return SPStandIn.Farm; }
+        }
+
+        public SPServerCollection Servers
+        {
+            get { return new SPServerCollection(() => servers); }
+        }
+
+        public SPSolutionCollection Solutions
+        {
+            get { return new SPSolutionCollection(() => solutions); }
+        }
+
+        public SPServiceCollection Services
+        {
+            get { return new SPServiceCollection(() => new SPService[] { content, admin, timer }); }
+        }
+
+        public SPTimerService TimerService
+        {
+            get { return timer; }
+        }
+
+        public Guid ExternalBinaryStoreClassId
+        {
+            get { return ebsClassId; }
+        }
+
+        internal static SPFarm Load(XElement e)
+        {
+            SPFarm farm = new SPFarm().ReadBase<SPFarm>(e);
+            string ebs = SPStandIn.Str(e, "externalBinaryStoreClassId");
+            farm.ebsClassId = string.IsNullOrEmpty(ebs) ? Guid.Empty : new Guid(ebs);
+            farm.servers.AddRange(e.Elements("Server").Select(SPServer.Load));
+            farm.solutions.AddRange(e.Elements("Solution").Select(s => new SPSolution().ReadBase<SPSolution>(s)));
+            farm.timer = SPTimerService.Load(e);
+            farm.content = SPWebService.Load(e.Elements("WebApplication"), false);
+            farm.admin = SPWebService.Load(e.Elements("AdministrationWebApplication"), true);
+            return farm;
+        }
+
+        internal XElement Write()
+        {
+            return WriteBase("Farm", SPStandIn.At("externalBinaryStoreClassId", ebsClassId == Guid.Empty ? null : (object)ebsClassId),
+                servers.Select(s => s.Write()), solutions.Select(s => s.WriteBase("Solution")),
+                timer.Write(), content.Write(), admin.Write());
+        }
+    }
+}

@@ -1,0 +1,150 @@
+// Stand-in for Microsoft.SharePoint.SPSite: a site collection of the in-memory farm (a Site element of
+// the farm XML) with its users, groups and webs. new SPSite(url) opens the site holding that URL.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Microsoft.SharePoint.Administration;
+
+namespace Microsoft.SharePoint
+{
+    public class SPSite : IDisposable
+    {
+        internal Guid id;
+        internal string url;
+        internal SPContentDatabase db;
+        internal SPWeb rootWeb;
+        internal List<SPUser> users = new List<SPUser>();
+        internal List<SPGroup> groups = new List<SPGroup>();
+        private string mRequestUrl;
+
+        private SPSite()
+        {
+        }
+
+        public SPSite(string requestUrl)
+        {
+            SPWebApplication app = SPWebApplication.Lookup(new Uri(requestUrl));
+            mRequestUrl = requestUrl.TrimEnd('/');
+            Attach(app == null ? null : app.databases.SelectMany(d => d.sites).Where(s => IsUnder(mRequestUrl, s.url))
+                .OrderByDescending(s => s.url.Length).FirstOrDefault(), requestUrl);
+        }
+
+        public SPSite(Guid id)
+        {
+            SPFarm farm = SPFarm.Local;
+            Attach(farm == null ? null : farm.content.webApps.Concat(farm.admin.webApps).SelectMany(a => a.databases)
+                .SelectMany(d => d.sites).FirstOrDefault(s => s.id == id), id.ToString());
+            mRequestUrl = url;
+        }
+
+        public Guid ID
+        {
+            get { return id; }
+        }
+
+        public string Url
+        {
+            get { return url; }
+        }
+
+        public SPWeb RootWeb
+        {
+            get { return rootWeb; }
+        }
+
+        public SPContentDatabase ContentDatabase
+        {
+            get { return db; }
+        }
+
+        public SPWebCollection AllWebs
+        {
+            get { return new SPWebCollection(this, () => rootWeb.Tree()); }
+        }
+
+        /// <summary>The groups holding a site collection administrator.</summary>
+        public SPGroupCollection OwnerGroups
+        {
+            get { return new SPGroupCollection(this, () => groups.Where(g => users.Any(u => u.isSiteAdmin && g.members.Contains(u.id)))); }
+        }
+
+        /// <summary>Opens the deepest web holding the URL the site was opened with.</summary>
+        public SPWeb OpenWeb()
+        {
+            return rootWeb.Tree().Where(w => IsUnder(mRequestUrl, w.Url)).OrderByDescending(w => w.Url.Length).First();
+        }
+
+        /// <summary>Opens a web by its site-relative or server-relative URL.</summary>
+        public SPWeb OpenWeb(string strUrl)
+        {
+            string relative = strUrl;
+            string path = Uri.UnescapeDataString(new Uri(url).AbsolutePath).TrimEnd('/');
+            if (relative.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase))
+                relative = relative.Substring(path.Length);
+            relative = relative.Trim('/');
+            SPWeb web = rootWeb.Tree().FirstOrDefault(w => string.Equals(w.RelativePath, relative, StringComparison.OrdinalIgnoreCase));
+            if (web == null)
+                throw new FileNotFoundException("There is no Web named \"" + strUrl + "\".");
+            return web;
+        }
+
+        public void Delete()
+        {
+            db.sites.RemoveAll(s => s.id == id);
+            SPStandIn.Save();
+        }
+
+        public void Close()
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+
+        internal void RemoveUser(SPUser user)
+        {
+            users.RemoveAll(u => u.id == user.id);
+            foreach (SPGroup group in groups)
+                group.members.Remove(user.id);
+            foreach (SPWeb web in rootWeb.Tree())
+                web.roles.RemoveAll(r => r.Key == user.id);
+        }
+
+        internal static bool IsUnder(string url, string prefix)
+        {
+            return string.Equals(url, prefix, StringComparison.OrdinalIgnoreCase) || url.StartsWith(prefix + "/", StringComparison.OrdinalIgnoreCase);
+        }
+
+        private void Attach(SPSite site, string what)
+        {
+            if (site == null)
+                throw new FileNotFoundException("The site " + what + " could not be found in the Web application.");
+            id = site.id;
+            url = site.url;
+            db = site.db;
+            rootWeb = site.rootWeb;
+            users = site.users;
+            groups = site.groups;
+        }
+
+        internal static SPSite Load(XElement e, SPContentDatabase db)
+        {
+            SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db };
+            site.users.AddRange(e.Elements("User").Select(u => new SPUser { id = int.Parse(SPStandIn.Str(u, "id")),
+                loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
+            site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
+            site.rootWeb = SPWeb.Load(e.Element("Web") ?? new XElement("Web"), site, null);
+            site.mRequestUrl = site.url;
+            return site;
+        }
+
+        internal XElement Write()
+        {
+            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url),
+                users.Select(u => u.Write()), groups.Select(g => g.Write()), rootWeb.Write());
+        }
+    }
+}

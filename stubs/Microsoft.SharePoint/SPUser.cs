@@ -1,0 +1,60 @@
+// Stand-in for Microsoft.SharePoint.SPUser and SPUserCollection: a user of a site collection (a User
+// element of a Site); the collection is either the site's users or a group's members.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPUser : SPPrincipal
+    {
+        internal string loginName;
+        internal bool isSiteAdmin;
+
+        public string LoginName
+        {
+            get { return loginName; }
+        }
+
+        public bool IsSiteAdmin
+        {
+            get { return isSiteAdmin; }
+            set { isSiteAdmin = value; }
+        }
+
+        public void Update()
+        {
+            SPStandIn.Save();
+        }
+
+        internal XElement Write()
+        {
+            return new XElement("User", new XAttribute("id", id), new XAttribute("login", loginName), new XAttribute("siteAdmin", isSiteAdmin));
+        }
+    }
+
+    public class SPUserCollection : SPBaseCollection<SPUser>
+    {
+        private readonly Action<SPUser> mRemove;
+
+        internal SPUserCollection(Func<IEnumerable<SPUser>> source, Action<SPUser> remove) : base(source)
+        {
+            mRemove = remove;
+        }
+
+        public SPUser GetByID(int id)
+        {
+            SPUser user = Source().FirstOrDefault(u => u.id == id);
+            if (user == null)
+                throw new ArgumentException("User cannot be found.");
+            return user;
+        }
+
+        public void RemoveByID(int id)
+        {
+            mRemove(GetByID(id));
+            SPStandIn.Save();
+        }
+    }
+}

@@ -1,0 +1,152 @@
+// Stand-in for Microsoft.SharePoint.SPWeb: a web of a site collection (a Web element of the farm XML)
+// with its subwebs, lists, properties, role assignments, features and event receivers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Microsoft.SharePoint.Utilities;
+
+namespace Microsoft.SharePoint
+{
+    public class SPWeb : IDisposable
+    {
+        internal Guid id;
+        internal string name;
+        internal SPSite site;
+        internal SPWeb parent;
+        internal readonly List<SPWeb> webs = new List<SPWeb>();
+        internal readonly List<SPList> lists = new List<SPList>();
+        internal readonly List<KeyValuePair<int, string>> roles = new List<KeyValuePair<int, string>>();
+        internal readonly List<SPFeature> features = new List<SPFeature>();
+        internal readonly List<SPEventReceiverDefinition> receivers = new List<SPEventReceiverDefinition>();
+        private readonly SPPropertyBag mProperties = new SPPropertyBag();
+
+        public Guid ID
+        {
+            get { return id; }
+        }
+
+        public string Title { get; set; }
+
+        public string Description { get; set; }
+
+        public string Url
+        {
+            get { return RelativePath.Length == 0 ? site.url : site.url + "/" + RelativePath; }
+        }
+
+        public bool IsRootWeb
+        {
+            get { return parent == null; }
+        }
+
+        public SPSite Site
+        {
+            get { return site; }
+        }
+
+        public SPPropertyBag Properties
+        {
+            get { return mProperties; }
+        }
+
+        public SPWebCollection Webs
+        {
+            get { return new SPWebCollection(site, () => webs); }
+        }
+
+        public SPListCollection Lists
+        {
+            get { return new SPListCollection(this); }
+        }
+
+        public SPGroupCollection Groups
+        {
+            get { return SiteGroups; }
+        }
+
+        public SPGroupCollection SiteGroups
+        {
+            get { return new SPGroupCollection(site, () => site.groups); }
+        }
+
+        public SPUserCollection SiteUsers
+        {
+            get { return new SPUserCollection(() => site.users, site.RemoveUser); }
+        }
+
+        public SPRoleAssignmentCollection RoleAssignments
+        {
+            get { return new SPRoleAssignmentCollection(this); }
+        }
+
+        public SPFeatureCollection Features
+        {
+            get { return new SPFeatureCollection(this); }
+        }
+
+        public SPEventReceiverDefinitionCollection EventReceivers
+        {
+            get { return new SPEventReceiverDefinitionCollection(() => receivers); }
+        }
+
+        public void Update()
+        {
+            SPStandIn.Save();
+        }
+
+        /// <summary>Deletes a subweb that has no subwebs of its own.</summary>
+        public void Delete()
+        {
+            if (parent == null || webs.Count > 0)
+                throw new InvalidOperationException("Error deleting Web site \"" + Url + "\".");
+            parent.webs.Remove(this);
+            SPStandIn.Save();
+        }
+
+        public void Close()
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+
+        internal string RelativePath
+        {
+            get { return parent == null ? "" : parent.parent == null ? name : parent.RelativePath + "/" + name; }
+        }
+
+        /// <summary>This web and all webs below it, parents first.</summary>
+        internal IEnumerable<SPWeb> Tree()
+        {
+            return new[] { this }.Concat(webs.SelectMany(w => w.Tree()));
+        }
+
+        internal static SPWeb Load(XElement e, SPSite site, SPWeb parent)
+        {
+            SPWeb web = new SPWeb { id = SPStandIn.IdOf(e), name = SPStandIn.Str(e, "name", ""), site = site, parent = parent,
+                Title = SPStandIn.Str(e, "title", ""), Description = SPStandIn.Str(e, "description", "") };
+            foreach (XElement p in e.Elements("Property"))
+                web.mProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
+            web.roles.AddRange(e.Elements("RoleAssignment").Select(r => new KeyValuePair<int, string>(
+                int.Parse(SPStandIn.Str(r, "member")), SPStandIn.Str(r, "mask", "9223372036854775807"))));
+            web.features.AddRange(e.Elements("Feature").Select(f => new SPFeature { id = SPStandIn.IdOf(f) }));
+            web.receivers.AddRange(e.Elements("EventReceiver").Select(r => new SPEventReceiverDefinition { id = SPStandIn.IdOf(r),
+                assembly = SPStandIn.Str(r, "assembly", ""), web = web }));
+            web.lists.AddRange(e.Elements("List").Select(l => SPList.Load(l, web)));
+            web.webs.AddRange(e.Elements("Web").Select(w => Load(w, site, web)));
+            return web;
+        }
+
+        internal XElement Write()
+        {
+            return new XElement("Web", SPStandIn.At("name", parent == null ? null : name), new XAttribute("id", id),
+                new XAttribute("title", Title ?? ""), new XAttribute("description", Description ?? ""), SPStandIn.PropertiesOf(mProperties),
+                roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
+                features.Select(f => new XElement("Feature", new XAttribute("id", f.id))),
+                receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly))),
+                lists.Select(l => l.Write()), webs.Select(w => w.Write()));
+        }
+    }
+}

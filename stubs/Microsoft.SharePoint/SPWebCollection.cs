@@ -1,0 +1,21 @@
+// Stand-in for Microsoft.SharePoint.SPWebCollection: webs of a site collection, found by site-relative URL.
+using System;
+using System.Collections.Generic;
+
+namespace Microsoft.SharePoint
+{
+    public class SPWebCollection : SPBaseCollection<SPWeb>
+    {
+        private readonly SPSite mSite;
+
+        internal SPWebCollection(SPSite site, Func<IEnumerable<SPWeb>> source) : base(source)
+        {
+            mSite = site;
+        }
+
+        public SPWeb this[string strUrl]
+        {
+            get { return mSite.OpenWeb(strUrl); }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Microsoft.SharePoint.Workflow.SPWorkflowManager. The code only names this namespace, so
+// the type is here to make it exist; none of its members is called.
+namespace Microsoft.SharePoint.Workflow
+{
+    public class SPWorkflowManager
+    {
+    }
+}
