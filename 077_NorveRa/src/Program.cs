@@ -37,7 +37,7 @@ namespace NorveRa
 
         public static List<string> searchList;
 
-        public static Hashtable mFarmUser;
+        public static Hashtable mFarmUser = new Hashtable();
 
         private static SPSite site;
 
@@ -276,7 +276,7 @@ namespace NorveRa
                 {
                     using (StreamWriter writer = new StreamWriter(fs))
                     {
-                        LogClass.LogError(e.Message + ":" + e.StackTrace);
+                        writer.WriteLine(e.Message + ":" + e.StackTrace);
                     }
                 }
             }

@@ -21,5 +21,19 @@ namespace Ralmeno.Sms
 
         public static readonly Assembly Microsoft_Office_Server_Search_Dll = Assembly.LoadFrom(SPUtility.GetGenericSetupPath(@"ISAPI\Microsoft.Office.Server.Search.dll"));
         #endregion
+
+        public static void RegisterWithInvoker()
+        {
+            Invoker.AddTypeSearchAssembly(Microsoft_SharePoint_Dll);
+            Invoker.AddTypeSearchAssembly(Microsoft_SharePoint_Search_Dll);
+            Invoker.AddTypeSearchAssembly(Microsoft_SharePoint_Portal_Dll);
+            Invoker.AddTypeSearchAssembly(Microsoft_Office_Server_Dll);
+            Invoker.AddTypeSearchAssembly(Microsoft_Office_Server_Search_Dll);
+        }
+
+        public static bool IsMOSSInstallation()
+        {
+            return (Microsoft_Office_Server_Dll != null);
+        }
     }
 }
