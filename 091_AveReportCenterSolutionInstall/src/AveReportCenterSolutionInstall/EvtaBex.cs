@@ -103,8 +103,65 @@ namespace AveReportCenterSolutionInstall
         private static bool m_LogToDebugPort = true;
         private static bool m_LogToLogFile = true;
 
+        public static bool LogToConsole
+        {
+            get { return m_LogToConsole; }
+            set { m_LogToConsole = value; }
+        }
+
+        public static EvtaBex Instance
+        {
+            get { return sSingleInstance; }
+        }
+
         #endregion
 
+        private EvtaBex()
+        {
+            mLogFilePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs");
+        }
+
+        public void Info(string msg, object param)
+        {
+            Write(JallaZa.Info, msg);
+        }
+
+        public void Error(Exception ex, object param)
+        {
+            Write(JallaZa.Error, ex.ToString());
+        }
+
+        /// <summary>
+        /// Cuts the message to MAX_MSG_LENGTH and writes it to each output that is switched on. A
+        /// failure to log never stops the install.
+        /// </summary>
+        private void Write(JallaZa level, string msg)
+        {
+            if (msg != null && msg.Length > MAX_MSG_LENGTH)
+            {
+                msg = msg.Substring(0, MAX_MSG_LENGTH);
+            }
+            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " [" + level + "] " + msg;
+            try
+            {
+                if (m_LogToConsole)
+                {
+                    Console.WriteLine(line);
+                }
+                if (m_LogToDebugPort)
+                {
+                    Debug.WriteLine(line);
+                }
+                if (m_LogToLogFile)
+                {
+                    System.IO.Directory.CreateDirectory(mLogFilePath);
+                    System.IO.File.AppendAllText(System.IO.Path.Combine(mLogFilePath, "ReportCenterSolutionInstall.log"), line + Environment.NewLine);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
     }
 
 

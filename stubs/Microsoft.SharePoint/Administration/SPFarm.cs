@@ -52,7 +52,7 @@ namespace Microsoft.SharePoint.Administration
             string ebs = SPStandIn.Str(e, "externalBinaryStoreClassId");
             farm.ebsClassId = string.IsNullOrEmpty(ebs) ? Guid.Empty : new Guid(ebs);
             farm.servers.AddRange(e.Elements("Server").Select(SPServer.Load));
-            farm.solutions.AddRange(e.Elements("Solution").Select(s => new SPSolution().ReadBase<SPSolution>(s)));
+            farm.solutions.AddRange(e.Elements("Solution").Select(SPSolution.Load));
             farm.timer = SPTimerService.Load(e);
             farm.content = SPWebService.Load(e.Elements("WebApplication"), false);
             farm.admin = SPWebService.Load(e.Elements("AdministrationWebApplication"), true);
@@ -62,7 +62,7 @@ namespace Microsoft.SharePoint.Administration
         internal XElement Write()
         {
             return WriteBase("Farm", SPStandIn.At("externalBinaryStoreClassId", ebsClassId == Guid.Empty ? null : (object)ebsClassId),
-                servers.Select(s => s.Write()), solutions.Select(s => s.WriteBase("Solution")),
+                servers.Select(s => s.Write()), solutions.Select(s => s.Write()),
                 timer.Write(), content.Write(), admin.Write());
         }
     }
