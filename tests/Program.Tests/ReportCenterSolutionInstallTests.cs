@@ -19,6 +19,10 @@ namespace Program.Tests
                 Assert.Matches("<Solution [^>]*name=\"avereportcenter.wsp\"[^>]*deployed=\"true\">\\s*<DeployedTo [^>]*/>\\s*<DeployedTo ", farm);
                 Assert.Contains("<Property name=\"AveReportCenterConfigureIIS\" value=\"True\" />", farm);
                 Assert.Contains("Deployed successfully.", File.ReadAllText(Path.Combine(program.Bin, "Logs", "ReportCenterSolutionInstall.log")));
+
+                StandInFarm.Run(program, "DocAve.SP2007.ReportCenter.SolutionInstall.exe", "Uninstall \"AveReportCenter.wsp\" false");
+
+                Assert.DoesNotContain("avereportcenter.wsp", StandInFarm.Read(program));
             }
         }
 

@@ -69,7 +69,7 @@ namespace AveReportCenterSolutionInstall
                         cur++;
                         noConfigureIIS = true;
                     }
-                    else if (args[cur].Trim().StartsWith("/UNINSTALL", true, CultureInfo.CurrentCulture))
+                    else if (args[cur].Trim().TrimStart('/').StartsWith("UNINSTALL", true, CultureInfo.CurrentCulture))
                     {
                         EvtaBex.LogToConsole = true;
                         mLog.Info("Start to remove the solution file", null);
@@ -118,7 +118,7 @@ namespace AveReportCenterSolutionInstall
                     AveDataAccess dataAccess = new AveDataAccess(loglevelinfo);
                     AveSolutionHelper.IsUpgrade = noexistSql;
                     dataAccess.CheckUserAccess();
-                    if ((args.Length > 0) && args[0].Trim().StartsWith("/UNINSTALL", true, CultureInfo.CurrentCulture))
+                    if ((args.Length > 0) && args[0].Trim().TrimStart('/').StartsWith("UNINSTALL", true, CultureInfo.CurrentCulture))
                     {
                         new AveReportSolutionDeploy(false).Uninstall();
                     }
