@@ -26,6 +26,16 @@ namespace Ralmeno.Common
             prefix = type == null ? string.Empty : type.Name;
         }
 
+        public EvtaBex(string category, string name)
+        {
+            prefix = category + "." + name;
+        }
+
+        public EvtaBex(string category, string name, string level, string source)
+            : this(category, name)
+        {
+        }
+
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
@@ -37,6 +47,15 @@ namespace Ralmeno.Common
             lock (sLock)
             {
                 sLogFile = Path.IsPathRooted(fileName) ? fileName : Path.Combine(LogFolder, fileName);
+            }
+        }
+
+        /// <summary>Goes back to the program's own log file.</summary>
+        public static void LoadLogFile()
+        {
+            lock (sLock)
+            {
+                sLogFile = null;
             }
         }
 
@@ -113,6 +132,8 @@ namespace Ralmeno.Common
         public void EnableConsoleLogging(bool enable) { sLogToConsole = enable; }
         public void SetCurrentJobid(string jobid) { sJobid = jobid ?? string.Empty; }
         public void SetCIID(string ciid) { sCIID = ciid ?? string.Empty; }
+        public void SetCIID() { SetCIID(string.Empty); }
+        public void Log(string message, EventLogEntryType type) { Write(type == EventLogEntryType.Error ? JallaZa.Error : type == EventLogEntryType.Warning ? JallaZa.Warn : JallaZa.Info, message, null); }
         public void SetLogSize(long size) { if (size > 0) sLogSize = size; }
 
         private void Write(JallaZa severity, string msg, Exception e)

@@ -2,74 +2,6 @@ using System.Xml;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 
-public class EmRuntime__
-{
-   static uint flag = 0x00;
-
-   [StructLayout(LayoutKind.Sequential)]
-   private struct SYSTEM_INFO
-   {
-     public uint dwOemId;
-     public uint dwPageSize;
-     public uint lpMinimumApplicationAddress;
-     public uint lpMaximumApplicationAddress;
-     public uint dwActiveProcessorMask;
-     public uint dwNumberOfProcessors;
-     public uint dwProcessorType;
-     public uint dwAllocationGranularity;
-     public uint dwProcessorLevel;
-     public uint dwProcessorRevision;
-   }
-
-   [DllImport("kernel32")]
-   [MethodImpl(MethodImplOptions.NoInlining)]
-   static extern void GetSystemInfo(ref SYSTEM_INFO cpuinfo);
-
-   [DllImport("EmRuntime_X86.dll", EntryPoint = "__emruntime_gxxx")]
-   [MethodImpl(MethodImplOptions.NoInlining)]
-   static extern int __emruntime_gxxx_X86 ();
-
-   [DllImport("EmRuntime_X64.dll", EntryPoint = "__emruntime_gxxx")]
-   [MethodImpl(MethodImplOptions.NoInlining)]
-   static extern int __emruntime_gxxx_X64 ();
-
-   [DllImport("EmRuntime_IA64.dll", EntryPoint = "__emruntime_gxxx")]
-   [MethodImpl(MethodImplOptions.NoInlining)]
-   static extern int __emruntime_gxxx_IA64 ();
-
-   [MethodImpl(MethodImplOptions.NoInlining)]
-   static EmRuntime__()
-   {
-     try
-     {
-       SYSTEM_INFO cpuinfo = new SYSTEM_INFO();
-       GetSystemInfo(ref cpuinfo);
-       // dwOemId's low word holds the processor architecture: 0 is x86, 6 is Itanium and 9 is x64,
-       // the values matched in __emruntime_gxxx.
-       flag = cpuinfo.dwOemId;
-     }
-     catch
-     {
-       // If the query fails, the flag falls back to 0, which selects the x86 library.
-       flag = 0x00;
-     }
-    }
-    
-   [MethodImpl(MethodImplOptions.NoInlining)]
-   public static int __emruntime_gxxx ()
-   {
-     // An imported DLL is loaded only when its function is first called, so only the library for
-     // this processor needs to be present.
-     if (flag == 0x00)
-       return __emruntime_gxxx_X86 ();
-     else if (flag == 0x06)
-       return  __emruntime_gxxx_IA64 ();
-     else if (flag == 0x09)
-       return __emruntime_gxxx_X64 ();
-     // An unrecognized architecture returns 0 without calling any native library.
-     return  0x00;
-   }
-}
 namespace Ralmeno.Service
 {
     using Ralmeno.Common;
@@ -97,6 +29,29 @@ namespace Ralmeno.Service
         public string LanguageMessage;
 
         static int aliveCount = 0;
+
+        public ServiceEnvironment env;
+
+        public RequestProcess(ServiceEnvironment env)
+        {
+            this.env = env;
+        }
+
+        public void ReadStreamToXmlDoc(string message, XmlDocument doc)
+        {
+            doc.XmlResolver = null;
+            doc.LoadXml(message);
+        }
+
+        public void SendResponseMessage(string message)
+        {
+            mNetwork.SendMessage(message);
+        }
+
+        public void SendErrorMessage(string message)
+        {
+            SendResponseMessage("<Response type=\"" + mResponseType + "\"><Error message=\"" + System.Security.SecurityElement.Escape(message) + "\" /></Response>");
+        }
     }
 
     [AveVersion("$Revision: 90938 $")]
@@ -107,6 +62,13 @@ namespace Ralmeno.Service
         protected Impersonator mSecurity;
         protected string mError;
         #endregion
+
+        public abstract int ProcessMessage(XmlNode message, RequestProcess request);
+
+        public virtual string GetErrorMessage()
+        {
+            return mError;
+        }
 
     }
 }

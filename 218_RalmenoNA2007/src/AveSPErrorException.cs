@@ -9,6 +9,11 @@ namespace Ralmeno.NA2007
     {
         private System.Exception mException;
 
+        public AveSPErrorException(string message)
+        {
+            mException = new System.Exception(message);
+        }
+
         /// <summary>
         /// Message and StackTrace come from the wrapped exception and throw if none is held.
         /// </summary>

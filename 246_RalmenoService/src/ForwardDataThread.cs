@@ -12,6 +12,7 @@ using System.Security.Principal;
 
 using Ralmeno.Common;
 using Ralmeno.AgentSP2007;
+using Ralmeno.NA2007;
 
 namespace Ralmeno.Service
 {

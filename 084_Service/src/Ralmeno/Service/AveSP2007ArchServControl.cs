@@ -18,7 +18,7 @@ namespace Ralmeno.Service
     public string productEvent;
     public string def;
     public DateTime LastArchServTime;
-    public int rootmSupportAgents;
+    public long rootmSupportAgents;
 
     /// <summary>
     /// Stays 4040 until a caller assigns another port.
@@ -33,6 +33,23 @@ namespace Ralmeno.Service
             // shared web-service temp folder.
             return Path.Combine(AveCommon.GetWebServiceTempfolder(true), "AveSP2007ArchServRemote");
         }
+    }
+
+    /// <summary>
+    /// True when the agent types include one of the SP2007 archiver modules.
+    /// </summary>
+    public bool CheckSupportArch()
+    {
+        return (rootmSupportAgents & (4096L | 536870912L | 1073741824L | 2199023255552L | 70368744177664L)) != 0;
+    }
+
+    /// <summary>
+    /// Starts the archive server (bin\DocAveSP2007ArchServ.exe) on serverPort.
+    /// </summary>
+    public void CreateArchServProcess(int retry)
+    {
+        System.Diagnostics.Process.Start(rootdir + "\\bin\\DocAveSP2007ArchServ.exe", serverPort.ToString() + " " + productEvent);
+        LastArchServTime = DateTime.Now;
     }
   }
 }

@@ -9,9 +9,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-namespace Ralmeno.PelriTix
+namespace Ralmeno.Common
 {
-    public class Network
+    public class AveNetwork
     {
         protected static readonly int BUFFER_SIZE = 1024;
         protected static readonly byte[] MESSAGE_ENDFLAG = new byte[1];
@@ -27,7 +27,7 @@ namespace Ralmeno.PelriTix
         protected static string certificatePath;
         protected static string serverCertificateName;
 
-        static Network()
+        static AveNetwork()
         {
             ServiceEnvironment environment = new ServiceEnvironment();
             environment.initialize();
@@ -38,7 +38,7 @@ namespace Ralmeno.PelriTix
             serverCertificateName = environment.ServerCertificateName;
         }
 
-        protected Network()
+        protected AveNetwork()
         {
             m_bCached = false;
         }
@@ -67,6 +67,14 @@ namespace Ralmeno.PelriTix
             }
         }
 
+        public bool Connected
+        {
+            get
+            {
+                return m_socket.Connected;
+            }
+        }
+
         public int Available
         {
             get
@@ -75,7 +83,7 @@ namespace Ralmeno.PelriTix
             }
         }
 
-        public static Network Connect(string host, int port)
+        public static AveNetwork Connect(string host, int port)
         {
             try
             {
@@ -98,13 +106,13 @@ namespace Ralmeno.PelriTix
                 System.Net.Sockets.SocketType.Stream,
                 System.Net.Sockets.ProtocolType.Tcp);
                 socket.Connect(localhostendpoint);
-                if (Network.socketMode != 0)
+                if (AveNetwork.socketMode != 0)
                 {
-                    return SSLNetwork.WrapExistConnection(socket, false);
+                    return AveSSLNetwork.WrapExistConnection(socket, false);
                 }
                 else
                 {
-                    return Network.WrapExistConnection(socket);
+                    return AveNetwork.WrapExistConnection(socket);
                 }
             }
             catch (System.Exception ex)
@@ -113,16 +121,16 @@ namespace Ralmeno.PelriTix
             }
         }
 
-        public static Network WrapExistConnection(Socket socket)
+        public static AveNetwork WrapExistConnection(Socket socket)
         {
-            if (Network.socketMode != 0)
+            if (AveNetwork.socketMode != 0)
             {
-                return SSLNetwork.WrapExistConnection(socket, true);
+                return AveSSLNetwork.WrapExistConnection(socket, true);
             }
 
             IPEndPoint remoteEndPoint = (IPEndPoint)socket.RemoteEndPoint;
 
-            Network conn = new Network();
+            AveNetwork conn = new AveNetwork();
             conn.m_socket = socket;
             return conn;
         }
@@ -187,6 +195,17 @@ namespace Ralmeno.PelriTix
             AveDataBlock receiveBlock = AveDataBlock.CreateSendingBlock();
             ReceiveDataBlock(ref receiveBlock);
             return receiveBlock.RetrieveString();
+        }
+
+        public virtual void SendBinary(byte[] buffer, int offset, int length)
+        {
+            m_socket.Send(buffer, offset, length, SocketFlags.None);
+        }
+
+        public int ReceiveBinary(byte[] buffer, int offset, int length)
+        {
+            SafeReceive(buffer, offset, length);
+            return length;
         }
 
         public virtual void SendDataBlock(AveDataBlock dataBlock)
@@ -265,7 +284,7 @@ namespace Ralmeno.PelriTix
         }
     }
 
-    public class SSLNetwork : Network
+    public class AveSSLNetwork : AveNetwork
     {
         private SslStream sslStream;
         private static X509Certificate2 localCertificate;
@@ -298,9 +317,9 @@ namespace Ralmeno.PelriTix
             }
         }
 
-        public static Network WrapExistConnection(Socket socket, bool isServer)
+        public static AveNetwork WrapExistConnection(Socket socket, bool isServer)
         {
-            SSLNetwork conn = new SSLNetwork();
+            AveSSLNetwork conn = new AveSSLNetwork();
             conn.m_socket = socket;
             IPEndPoint remoteEndPoint = null;
             try
@@ -333,9 +352,9 @@ namespace Ralmeno.PelriTix
             {
                 try
                 {
-                    if (Network.socketMode == 1)
+                    if (AveNetwork.socketMode == 1)
                     {
-                        localCertificate = new X509Certificate2(Network.certificatePath, "CERTIFICATE_PASSWORD_PLACEHOLDER", X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.MachineKeySet);
+                        localCertificate = new X509Certificate2(AveNetwork.certificatePath, "CERTIFICATE_PASSWORD_PLACEHOLDER", X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.MachineKeySet);
 
                         X509Certificate2[] cert = new X509Certificate2[1];
                         cert[0] = localCertificate;
@@ -343,7 +362,7 @@ namespace Ralmeno.PelriTix
                     }
                     else
                     {
-                        localCertificate = new X509Certificate2(Network.certificatePath, (string)null, X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.MachineKeySet);
+                        localCertificate = new X509Certificate2(AveNetwork.certificatePath, (string)null, X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.MachineKeySet);
 
                         X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
                         store.Open(OpenFlags.ReadOnly);
@@ -364,7 +383,7 @@ namespace Ralmeno.PelriTix
         {
             try
             {
-                if (noCheck || Network.socketMode == 1)
+                if (noCheck || AveNetwork.socketMode == 1)
                 {
                     sslStream = new SslStream(new NetworkStream(m_socket), false, new RemoteCertificateValidationCallback(ValidateServerCertificateTrusted));//不会验证交互方证书有效性
                 }
@@ -375,7 +394,7 @@ namespace Ralmeno.PelriTix
 
                 if (IsServer)
                 {
-                    if (Network.socketMode == 1)
+                    if (AveNetwork.socketMode == 1)
                     {
                         sslStream.AuthenticateAsServer(localCertificate, true, SslProtocols.Default, false);
                     }
@@ -388,11 +407,11 @@ namespace Ralmeno.PelriTix
                 {
                     try
                     {
-                        sslStream.AuthenticateAsClient(Network.serverCertificateName, certCollection, SslProtocols.Default, false);
+                        sslStream.AuthenticateAsClient(AveNetwork.serverCertificateName, certCollection, SslProtocols.Default, false);
                     }
                     catch (Exception)
                     {
-                        if (noCheck || Network.socketMode == 1)
+                        if (noCheck || AveNetwork.socketMode == 1)
                         {
                             sslStream = new SslStream(new NetworkStream(m_socket), false, new RemoteCertificateValidationCallback(ValidateServerCertificateTrusted));//不会验证交互方证书有效性
                         }
@@ -400,7 +419,7 @@ namespace Ralmeno.PelriTix
                         {
                             sslStream = new SslStream(new NetworkStream(m_socket), false, new RemoteCertificateValidationCallback(ValidateServerCertificate));//会验证交互方证书有效性
                         }
-                        sslStream.AuthenticateAsClient(Network.serverCertificateName, certCollection, SslProtocols.Default, false);
+                        sslStream.AuthenticateAsClient(AveNetwork.serverCertificateName, certCollection, SslProtocols.Default, false);
                     }
                 }
             }
@@ -431,15 +450,15 @@ namespace Ralmeno.PelriTix
 
                 chain.ChainPolicy.RevocationFlag = X509RevocationFlag.EntireChain;
 
-                if (Network.sslMode == 0)
+                if (AveNetwork.sslMode == 0)
                 {
                     chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
                 }
-                else if (Network.sslMode == 1)
+                else if (AveNetwork.sslMode == 1)
                 {
                     chain.ChainPolicy.RevocationMode = X509RevocationMode.Offline;
                 }
-                else if (Network.sslMode == 2)
+                else if (AveNetwork.sslMode == 2)
                 {
                     chain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
                 }
@@ -602,6 +621,11 @@ namespace Ralmeno.PelriTix
             sslStream.Write(dataBlock.Buffer, 0, dataBlock.DataSize + 16);
         }
 
+        public override void SendBinary(byte[] buffer, int offset, int length)
+        {
+            sslStream.Write(buffer, offset, length);
+        }
+
         protected override void SafeReceive(byte[] buffer, int offset, int length)
         {
             int errorCnt = 0;
@@ -711,6 +735,34 @@ namespace Ralmeno.PelriTix
         public string mMyFullName;
         public int mMyPort;
 
+        public enum SPSType { SPS2007, MOSS2007, DocAve2007, SP2010, SPS2010, MOSS2010, DocAve2010 }
+
+        public string mRootBinDir;
+        public string mRootDataDir;
+        public SPSType mSPSType = SPSType.SPS2007;
+        public long mSupportAgents;
+        public long mSupportAgents2010;
+        public int mlogLevel;
+        public string mProductEvent = "Ralmeno";
+        public EventLog mLog;
+        public string mNetLocation;
+        public bool mIsIPv6;
+        public bool isChangeRWS;
+        public bool isSendUser;
+        public bool mDeleteAllRunningJobs;
+        public string _mdefaultlogin = "true";
+        public int JobHistoryRetention = 30;
+        public string RCConfig = "00";
+        public string ProcessWindowsInfo = "false";
+
+        public string GetDataFolderPath
+        {
+            get
+            {
+                return mRootDataDir;
+            }
+        }
+
         public ServiceEnvironment()
         {
             mServerName = null;
@@ -807,6 +859,30 @@ namespace Ralmeno.PelriTix
                 mPort = Int32.Parse(eMaster.Attributes["port"].Value);
                 mServerName = eMaster.Attributes["host"].Value;
 
+                mSupportAgents = ReadLong(eRoot, "agentType");
+                mSupportAgents2010 = ReadLong(eRoot, "agentType2010");
+                mlogLevel = (int)ReadLong(eRoot, "logLevel");
+                JobHistoryRetention = eRoot.HasAttribute("jobHistoryRetention") ? (int)ReadLong(eRoot, "jobHistoryRetention") : JobHistoryRetention;
+                mNetLocation = eRoot.GetAttribute("netLocation");
+                mIsIPv6 = eRoot.GetAttribute("isIPv6").Equals("true", StringComparison.OrdinalIgnoreCase);
+                isChangeRWS = eRoot.GetAttribute("isChangeRWS").Equals("true", StringComparison.OrdinalIgnoreCase);
+                isSendUser = eRoot.GetAttribute("isSendUser").Equals("true", StringComparison.OrdinalIgnoreCase);
+                mDeleteAllRunningJobs = eRoot.GetAttribute("deleteAllRunningJobs").Equals("true", StringComparison.OrdinalIgnoreCase);
+                if (eRoot.HasAttribute("defLogin"))
+                    _mdefaultlogin = eRoot.GetAttribute("defLogin");
+                if (eRoot.HasAttribute("processWindowsInfo"))
+                    ProcessWindowsInfo = eRoot.GetAttribute("processWindowsInfo");
+                if (eRoot.HasAttribute("rcConfig"))
+                    RCConfig = eRoot.GetAttribute("rcConfig");
+                if (eRoot.HasAttribute("spsType"))
+                    mSPSType = (SPSType)Enum.Parse(typeof(SPSType), eRoot.GetAttribute("spsType"));
+                if (System.IO.File.Exists(mRootDataDir + "\\version.txt"))
+                {
+                    string[] lines = System.IO.File.ReadAllLines(mRootDataDir + "\\version.txt");
+                    if (lines.Length > 1 && lines[1].Length > 0)
+                        mProductEvent = lines[1];
+                }
+
                 try
                 {
                     this.socketMode = Int32.Parse(eRoot.Attributes["socketMode"].Value);
@@ -829,6 +905,32 @@ namespace Ralmeno.PelriTix
             }
         }
 
+        private static long ReadLong(System.Xml.XmlElement e, string name)
+        {
+            long value;
+            return long.TryParse(e.GetAttribute(name), out value) ? value : 0;
+        }
+
+        ///<summary>
+        /// Sets a setting of VCEnv.cfg and keeps it in force.
+        ///</summary>
+        public void ChangeEnvironment(string name, string value)
+        {
+            lock (typeof(ServiceEnvironment))
+            {
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.Load(mRootDir + "\\data\\VCEnv.cfg");
+                doc.DocumentElement.SetAttribute(name, value);
+                doc.Save(mRootDir + "\\data\\VCEnv.cfg");
+            }
+            LoadEnvironment();
+        }
+
+        public void SetEnvironment(string name, string value)
+        {
+            ChangeEnvironment(name, value);
+        }
+
         private void GetRootDirectory()
         {
             string name = "DocAve Communication Service";
@@ -845,6 +947,8 @@ namespace Ralmeno.PelriTix
             {
                 mRootDir = szRootDir.Substring(0, index).Replace("\"", "");
             }
+            mRootBinDir = mRootDir + "\\bin";
+            mRootDataDir = mRootDir + "\\data";
         }
 
         [Conditional("IBM")]
@@ -864,7 +968,7 @@ namespace Ralmeno.PelriTix
         }
     }
 
-    public class Converter
+    public class AveConverter
     {
         // small endian -> big endian 数据模式转化
         public static int ToBigBytes(int a, byte[] buf, int offset)
