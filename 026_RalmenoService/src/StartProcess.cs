@@ -1,11 +1,13 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Security;
 
 namespace Ralmeno.Service
 {
     ///<summary>
-    /// Starts a program, under the given account when one is given, in the given folder.
+    /// Starts a program, under the given account when one is given, in the given folder. Paths
+    /// are taken with the platform's separator (the agent builds them with backslashes).
     ///</summary>
     public class StartProcess
     {
@@ -24,10 +26,10 @@ namespace Ralmeno.Service
 
         public Process Start(string fileName, string arguments)
         {
-            ProcessStartInfo info = new ProcessStartInfo(fileName, arguments);
+            ProcessStartInfo info = new ProcessStartInfo(fileName.Replace('\\', Path.DirectorySeparatorChar), arguments);
             info.UseShellExecute = false;
             if (!string.IsNullOrEmpty(mWorkingDir))
-                info.WorkingDirectory = mWorkingDir;
+                info.WorkingDirectory = mWorkingDir.Replace('\\', Path.DirectorySeparatorChar);
             if (!string.IsNullOrEmpty(mUser))
             {
                 info.Domain = mDomain;

@@ -19,6 +19,8 @@ namespace Program.Tests
     {
         public string Root;
         public int Port;
+        /// <summary>What the manager stand-in received, in order.</summary>
+        public System.Collections.Generic.List<string> Received = new System.Collections.Generic.List<string>();
         private TcpListener mManager;
 
         public ServiceFixture()
@@ -60,7 +62,9 @@ namespace Program.Tests
                 AveNetwork conn = AveNetwork.WrapExistConnection(mManager.AcceptSocket());
                 try
                 {
-                    conn.ReceiveMessage();
+                    string message = conn.ReceiveMessage();
+                    lock (Received)
+                        Received.Add(message);
                     conn.SendMessage("<Response type=\"0\" />");
                 }
                 catch

@@ -202,10 +202,12 @@ namespace Ralmeno.Common
             m_socket.Send(buffer, offset, length, SocketFlags.None);
         }
 
-        public int ReceiveBinary(byte[] buffer, int offset, int length)
+        ///<summary>
+        /// Receives what has arrived, up to length bytes, and returns how many (0: the connection is closed).
+        ///</summary>
+        public virtual int ReceiveBinary(byte[] buffer, int offset, int length)
         {
-            SafeReceive(buffer, offset, length);
-            return length;
+            return m_socket.Receive(buffer, offset, length, SocketFlags.None);
         }
 
         public virtual void SendDataBlock(AveDataBlock dataBlock)
@@ -624,6 +626,11 @@ namespace Ralmeno.Common
         public override void SendBinary(byte[] buffer, int offset, int length)
         {
             sslStream.Write(buffer, offset, length);
+        }
+
+        public override int ReceiveBinary(byte[] buffer, int offset, int length)
+        {
+            return sslStream.Read(buffer, offset, length);
         }
 
         protected override void SafeReceive(byte[] buffer, int offset, int length)

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Security;
 using Microsoft.Win32;
+using Ralmeno.Common;
 
 namespace Ralmeno.PelriTix
 {
@@ -375,7 +376,7 @@ namespace Ralmeno.PelriTix
                     mLog.WriteLog("Start add file(" + filename + ") to GAC.");
                     try
                     {
-                        global::PelriTix.AveGACUtil gacUtil = new global::PelriTix.AveGACUtil();
+                        global::Ralmeno.Service.AveGAC1Util gacUtil = new global::Ralmeno.Service.AveGAC1Util();
                         gacUtil.InstallAssembly(mPath + filepath);
                     }
                     catch (Exception e)
@@ -465,7 +466,7 @@ namespace Ralmeno.PelriTix
                     mLog.WriteLog("Start add file(" + filename + ") to GAC.");
                     try
                     {
-                        global::PelriTix.AveGACUtil gacUtil = new global::PelriTix.AveGACUtil();
+                        global::Ralmeno.Service.AveGAC1Util gacUtil = new global::Ralmeno.Service.AveGAC1Util();
                         gacUtil.InstallAssembly(mPath + filepath);
                     }
                     catch (Exception e)
@@ -711,7 +712,7 @@ namespace Ralmeno.PelriTix
                     int port = Int32.Parse(networkRepeaterElement.Attributes["port"].Value);
                     string ip = networkRepeaterElement.Attributes["host"].Value;
 
-                    Network network = Network.Connect(ip, port);
+                    AveNetwork network = AveNetwork.Connect(ip, port);
                     network.SendMessage(sentMsg);
 
                     if (getResponse)

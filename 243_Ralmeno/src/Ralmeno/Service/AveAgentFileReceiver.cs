@@ -29,7 +29,9 @@ namespace Ralmeno.Service
                 while (done < size)
                 {
                     int count = (int)Math.Min(buffer.Length, size - done);
-                    request.mNetwork.ReceiveBinary(buffer, 0, count);
+                    count = request.mNetwork.ReceiveBinary(buffer, 0, count);
+                    if (count == 0)
+                        throw new Exception("Read data from a closed connection.");
                     fs.Write(buffer, 0, count);
                     done += count;
                 }

@@ -1,0 +1,217 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Security;
+using System.Threading;
+using System.Xml;
+using Ralmeno.Common;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The messages the agent answers by starting one of its programs: the programs are laid into
+    /// the service fixture's root (bin, and data for the patcher); the programs inherit from the
+    /// service the farm file of the SharePoint stand-in (SPSTANDIN_FARM) and the registry.
+    /// </summary>
+    [Collection("Service")]
+    public class ServiceProgramTests
+    {
+        private ServiceFixture mService;
+
+        public ServiceProgramTests(ServiceFixture service)
+        {
+            mService = service;
+            Lay("bin", "DocPriteVel.exe", "DocNorveRa.exe", "Ralmeno.dll", "Microsoft.SharePoint.dll");
+            Lay("data", "DocPelriTix.exe", "Ralmeno.dll");
+            string farm = Path.Combine(service.Root, "temp", "farm.xml");
+            File.WriteAllText(farm, "<Farm name=\"SPFarm_Config\"><WebApplication name=\"SharePoint - 80\" url=\"http://sp1/\">"
+                + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"localhost\" maximumSiteCount=\"15000\">"
+                + "<Site url=\"http://sp1/sites/a\"><Web title=\"Top\" /></Site></ContentDatabase></WebApplication></Farm>");
+            Environment.SetEnvironmentVariable("SPSTANDIN_FARM", farm);
+            // The programs read the agent's service key from a registry of this root's own.
+            string key = Path.Combine(service.Root, "registry", "LocalMachine", "system", "currentcontrolset", "services", "docave communication service");
+            Directory.CreateDirectory(key);
+            File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"ImagePath\" type=\"string\">"
+                + SecurityElement.Escape(service.Root.Replace('/', '\\') + "\\bin\\VaultClientService.exe") + "</value></values>");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(service.Root, "registry"));
+        }
+
+        private void Lay(string folder, params string[] files)
+        {
+            foreach (string file in files)
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(mService.Root, folder, file), true);
+            }
+        }
+
+        [Fact]
+        public void ContentDatabaseRequestAnswersWithWhatDocPriteVelWrote()
+        {
+            XmlDocument doc = mService.Send("<Request type=\"235\"><SPContentDBRequest webAppUrl=\"http://sp1/\"><AgentInfo userInfoId=\"u1\" /></SPContentDBRequest></Request>");
+            XmlElement db = (XmlElement)doc.SelectSingleNode("/Response/SPContentDBResponse/SPContentDBInfo");
+            Assert.Equal("WSS_Content", db.GetAttribute("name"));
+            Assert.Equal("1", db.GetAttribute("currentSites"));
+        }
+
+        [Fact]
+        public void ContentDatabaseRequestForAnUnknownWebApplicationReportsTheFailure()
+        {
+            XmlDocument doc = mService.Send("<Request type=\"235\"><SPContentDBRequest webAppUrl=\"http://nowhere/\"><AgentInfo userInfoId=\"u1\" /></SPContentDBRequest></Request>");
+            Assert.Equal("DocPriteVel failed.", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
+        }
+
+        [Fact]
+        public void CheckUserRequestStopsAtTheWindowsLogonBeforeTheProgram()
+        {
+            XmlDocument doc = mService.Send("<Request type=\"223\"><AgentCheckUser><AgentInfo AgentUser=\"DOM\\admin\" AgentPassword=\""
+                + new AveCrypto().Encrypt("pw") + "\" CheckUser=\"DOM\\bob\" /></AgentCheckUser></Request>");
+            Assert.Contains("LogonUser", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
+        }
+
+        [Fact]
+        public void BIUserRequestAnswersEmptyWhenDocNorveRaLeavesNoOwnerInfo()
+        {
+            try
+            {
+                XmlDocument doc = mService.Send("<Request type=\"240\"><BIUser userInfoId=\"u1\"><Site url=\"http://sp1/sites/a\" /></BIUser></Request>");
+                Assert.Equal("<Response type=\"240\"></Response>", doc.OuterXml);
+            }
+            finally
+            {
+                DeleteNorveRaLog("-o");
+            }
+        }
+
+        [Fact]
+        public void BIDataSizeRequestIsEchoedAndReportedToTheManager()
+        {
+            try
+            {
+                XmlDocument doc = mService.Send("<Request type=\"241\"><AgentInfo userInfoId=\"u1\" /><BIDataSize odbc=\"DSN=bi\" /></Request>");
+                Assert.Equal("DSN=bi", ((XmlElement)doc.SelectSingleNode("/Response/BIDataSize")).GetAttribute("odbc"));
+                Assert.Contains("<Request type=\"241\"><Response type=\"241\"><BIDataSize odbc=\"DSN=bi\" /></Response></Request>", WaitForManager("DSN=bi"));
+            }
+            finally
+            {
+                DeleteNorveRaLog("-s");
+            }
+        }
+
+        [Fact]
+        public void RestartRequestIsConfirmed()
+        {
+            XmlDocument doc = mService.Send("<Request type=\"9\" agentType=\"0\"><ProcessControl restart=\"true\" killJob=\"false\" /></Request>");
+            Assert.Equal("restart", ((XmlElement)doc.SelectSingleNode("/Response/Confirmation")).GetAttribute("message"));
+        }
+
+        [Fact]
+        public void PatchRequestInstallsThePackageThroughDocPelriTix()
+        {
+            string bin = Path.Combine(mService.Root, "bin");
+            string version = File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt"));
+            try
+            {
+                Patch("42", "Tool.txt", "Tool.txt");
+                Assert.Contains("message=\"Patch installed successfully.\" oldVersion=\"6.0.0\"", WaitForManager("serialNo=\"42\" message"));
+                Assert.Equal("tool 6.1.0", File.ReadAllText(Path.Combine(bin, "Tool.txt")));
+                Assert.StartsWith("6.1.0", File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt")));
+                Assert.Contains("/c net stop DocAve Communication Service", File.ReadAllText(Path.Combine(mService.Root, "temp", "cmd.log")));
+            }
+            finally
+            {
+                File.WriteAllText(Path.Combine(mService.Root, "data", "version.txt"), version);
+            }
+        }
+
+        [Fact]
+        public void PatchMissingAFileOfItsListIsRolledBackAndReported()
+        {
+            Patch("43", "Tool.txt", "Missing.txt");
+            Assert.Contains("newVersion=\"6.1.0\"", WaitForManager("serialNo=\"43\" message"));
+            Assert.StartsWith("6.0.0", File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt")));
+            Assert.False(Directory.Exists(Path.Combine(mService.Root, "data", "curversion")));
+        }
+
+        /// <summary>
+        /// Sends a PatchRequest and then, as the manager does, the package: version 6.1.0, a file list
+        /// naming listed (placed into bin) and packed (the file in the package), and the patcher.
+        /// The patcher stops and starts the service through cmd.exe: a script on PATH stands in for it.
+        /// </summary>
+        private void Patch(string serialNo, string packed, string listed)
+        {
+            Directory.CreateDirectory(Path.Combine(mService.Root, "bin", "SP2007Arch", "Config"));
+            string cmdDir = Path.Combine(mService.Root, "temp", "cmd");
+            string cmd = Path.Combine(cmdDir, "cmd.exe");
+            if (!File.Exists(cmd))
+            {
+                Directory.CreateDirectory(cmdDir);
+                File.WriteAllText(cmd, "#!/bin/sh\necho \"$*\" >> \"" + Path.Combine(mService.Root, "temp", "cmd.log") + "\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x \"" + cmd + "\"").WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", cmdDir + ":" + Environment.GetEnvironmentVariable("PATH"));
+            }
+            MemoryStream zip = new MemoryStream();
+            using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            {
+                Entry(archive, "version.txt", "6.1.0\r\n");
+                Entry(archive, "xml.xml", "<Files><File filename=\"" + listed + "\" filepath=\"\\bin\\" + listed + "\" /></Files>");
+                Entry(archive, packed, "tool 6.1.0");
+                archive.CreateEntryFromFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DocPelriTix.exe"), "DocPelriTix.exe");
+            }
+            byte[] data = zip.ToArray();
+            AveNetwork conn = AveNetwork.Connect("127.0.0.1", mService.Port);
+            try
+            {
+                conn.SendMessage("<Request type=\"161\"><PatchRequest><Patch fileURL=\"patch.zip\" serialNo=\"" + serialNo
+                    + "\" domain=\"\" userName=\"\" password=\"\" /></PatchRequest></Request>");
+                Assert.Contains("Client patch start", conn.ReceiveMessage());
+                conn.SendBinary(BitConverter.GetBytes(data.Length), 0, 4);
+                conn.SendBinary(data, 0, data.Length);
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(conn.ReceiveMessage());
+                Assert.Equal(data.Length.ToString(), ((XmlElement)doc.SelectSingleNode("/Response/Confirmation")).GetAttribute("message"));
+            }
+            finally
+            {
+                conn.Shutdown();
+            }
+        }
+
+        private static void Entry(ZipArchive archive, string name, string text)
+        {
+            using (StreamWriter writer = new StreamWriter(archive.CreateEntry(name).Open()))
+            {
+                writer.Write(text);
+            }
+        }
+
+        /// <summary>The first message the manager stand-in received that holds text (waits up to 60 s).</summary>
+        private string WaitForManager(string text)
+        {
+            for (int i = 0; i < 600; i++)
+            {
+                lock (mService.Received)
+                {
+                    string found = mService.Received.Find(m => m.Contains(text));
+                    if (found != null)
+                        return found;
+                }
+                Thread.Sleep(100);
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 077's DocNorveRa takes only its four-argument form: given -o/-s it ends making its log
+        /// folder "-o\Log" (-s) in the current folder. Removed after the test (by rm: the name holds a
+        /// backslash, which MONO_IOMAP would turn into a separator).
+        /// </summary>
+        private static void DeleteNorveRaLog(string option)
+        {
+            foreach (string dir in Directory.GetDirectories(Environment.CurrentDirectory, option + "*"))
+            {
+                System.Diagnostics.Process.Start("rm", "-rf \"" + dir + "\"").WaitForExit();
+            }
+        }
+    }
+}
