@@ -49,9 +49,16 @@ namespace Ralmeno.Service
 
         public static TempFolder GetTempFolder()
         {
+            ServiceEnvironment env = MainServ.env;
+            if (env == null)
+            {
+                // A job program (bin\DocRenteLio.exe) runs outside the agent's process: it reads the agent's settings itself.
+                env = new ServiceEnvironment();
+                env.initialize();
+            }
             TempFolder folder = new TempFolder();
-            folder.DefaultDir = MainServ.env.mRootDir + "\\temp";
-            folder.Path = MainServ.env.mNetLocation;
+            folder.DefaultDir = env.mRootDir + "\\temp";
+            folder.Path = env.mNetLocation;
             return folder;
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralmeno.Common;
+using Ralmeno.Service;
 using Microsoft.SharePoint.Administration;
 using System.IO;
 using System.Threading;

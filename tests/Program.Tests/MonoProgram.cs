@@ -14,6 +14,7 @@ namespace Program.Tests
         public readonly string Root = Path.Combine(Path.GetTempPath(), "prog-" + Guid.NewGuid().ToString("N"));
         public string Bin { get { return Path.Combine(Root, "bin"); } }
         public string Temp { get { return Path.Combine(Root, "temp"); } }
+        public int ExitCode { get; private set; }
 
         public MonoProgram()
         {
@@ -68,6 +69,7 @@ namespace Program.Tests
                     process.Kill();
                     throw new TimeoutException(exe + " did not end");
                 }
+                ExitCode = process.ExitCode;
                 return output + error.Result;
             }
         }
