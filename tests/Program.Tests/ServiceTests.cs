@@ -57,7 +57,16 @@ namespace Program.Tests
         {
             while (true)
             {
-                AveNetwork conn = AveNetwork.WrapExistConnection(mManager.AcceptSocket());
+                Socket socket;
+                try
+                {
+                    socket = mManager.AcceptSocket();
+                }
+                catch (SocketException)
+                {
+                    return; // Dispose stopped the listener: an exception left on this thread would end the test host
+                }
+                AveNetwork conn = AveNetwork.WrapExistConnection(socket);
                 try
                 {
                     conn.ReceiveMessage();
