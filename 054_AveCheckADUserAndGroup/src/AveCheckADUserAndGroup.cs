@@ -728,7 +728,8 @@ namespace AveCheckADUserAndGroup
             try
             {
                 mPath = Environment.GetEnvironmentVariable("TEMP");
-                string processName = Process.GetCurrentProcess().MainModule.FileName;
+                // The program's own file: under Mono the process's main module is mono itself.
+                string processName = System.Reflection.Assembly.GetEntryAssembly().Location;
                 // The result directory is a temp folder beside the bin folder:
                 // "C:\App\bin\Agent.exe" gives "C:\App\temp". If the path has no "bin",
                 // LastIndexOf returns -1, Substring throws, and the TEMP variable is used instead.

@@ -194,7 +194,11 @@ namespace Ralmeno.APVCRestart
             
             foreach (Process p in ps )
             {
-                if (string.Compare(p.ProcessName, name, true) == 0)
+                // A process that ended after the list was taken (one killed by an earlier call
+                // among them) has no name left to read: it is skipped.
+                string processName;
+                try { processName = p.ProcessName; } catch (InvalidOperationException) { continue; }
+                if (string.Compare(processName, name, true) == 0)
                 {
                     if (pid != null)
                     {
