@@ -30,6 +30,12 @@ namespace Microsoft.SharePoint
 
         public string Description { get; set; }
 
+        /// <summary>The name of the site definition the web was made from (e.g. "STS").</summary>
+        public string WebTemplate { get; internal set; }
+
+        /// <summary>The configuration of that site definition the web was made from.</summary>
+        public short Configuration { get; internal set; }
+
         public string Url
         {
             get { return RelativePath.Length == 0 ? site.url : site.url + "/" + RelativePath; }
@@ -126,7 +132,8 @@ namespace Microsoft.SharePoint
         internal static SPWeb Load(XElement e, SPSite site, SPWeb parent)
         {
             SPWeb web = new SPWeb { id = SPStandIn.IdOf(e), name = SPStandIn.Str(e, "name", ""), site = site, parent = parent,
-                Title = SPStandIn.Str(e, "title", ""), Description = SPStandIn.Str(e, "description", "") };
+                Title = SPStandIn.Str(e, "title", ""), Description = SPStandIn.Str(e, "description", ""),
+                WebTemplate = SPStandIn.Str(e, "template", "STS"), Configuration = short.Parse(SPStandIn.Str(e, "configuration", "0")) };
             foreach (XElement p in e.Elements("Property"))
                 web.mProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             web.roles.AddRange(e.Elements("RoleAssignment").Select(r => new KeyValuePair<int, string>(
@@ -142,7 +149,8 @@ namespace Microsoft.SharePoint
         internal XElement Write()
         {
             return new XElement("Web", SPStandIn.At("name", parent == null ? null : name), new XAttribute("id", id),
-                new XAttribute("title", Title ?? ""), new XAttribute("description", Description ?? ""), SPStandIn.PropertiesOf(mProperties),
+                new XAttribute("title", Title ?? ""), new XAttribute("description", Description ?? ""),
+                new XAttribute("template", WebTemplate), new XAttribute("configuration", Configuration), SPStandIn.PropertiesOf(mProperties),
                 roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
                 features.Select(f => new XElement("Feature", new XAttribute("id", f.id))),
                 receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly))),

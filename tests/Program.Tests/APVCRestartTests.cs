@@ -4,6 +4,13 @@ using Xunit;
 
 namespace Program.Tests
 {
+    // The program ends processes by name across the machine: its tests run alone, after the others.
+    [CollectionDefinition("Processes ended by name", DisableParallelization = true)]
+    public class ProcessesEndedByName
+    {
+    }
+
+    [Collection("Processes ended by name")]
     public class APVCRestartTests
     {
         // A process named as the agent service (a copy of sleep), and the agent's service key.

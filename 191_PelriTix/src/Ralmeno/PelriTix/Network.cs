@@ -750,6 +750,7 @@ namespace Ralmeno.Common
         public bool isChangeRWS;
         public bool isSendUser;
         public bool mDeleteAllRunningJobs;
+        public bool mIsKillArchiveSer;
         public string _mdefaultlogin = "true";
         public int JobHistoryRetention = 30;
         public string RCConfig = "00";
@@ -868,6 +869,7 @@ namespace Ralmeno.Common
                 isChangeRWS = eRoot.GetAttribute("isChangeRWS").Equals("true", StringComparison.OrdinalIgnoreCase);
                 isSendUser = eRoot.GetAttribute("isSendUser").Equals("true", StringComparison.OrdinalIgnoreCase);
                 mDeleteAllRunningJobs = eRoot.GetAttribute("deleteAllRunningJobs").Equals("true", StringComparison.OrdinalIgnoreCase);
+                mIsKillArchiveSer = eRoot.GetAttribute("isKillArchiveSer").Equals("true", StringComparison.OrdinalIgnoreCase);
                 if (eRoot.HasAttribute("defLogin"))
                     _mdefaultlogin = eRoot.GetAttribute("defLogin");
                 if (eRoot.HasAttribute("processWindowsInfo"))
