@@ -12,10 +12,16 @@ namespace Microsoft.SharePoint
         internal string title;
         internal SPWeb web;
         internal readonly List<SPListItem> items = new List<SPListItem>();
+        internal readonly List<SPField> fields = new List<SPField>();
 
         public string Title
         {
             get { return title; }
+        }
+
+        public SPFieldCollection Fields
+        {
+            get { return new SPFieldCollection(() => fields); }
         }
 
         public SPListItemCollection Items
@@ -32,13 +38,14 @@ namespace Microsoft.SharePoint
         internal static SPList Load(XElement e, SPWeb web)
         {
             SPList list = new SPList { title = SPStandIn.Str(e, "title", ""), web = web };
+            list.fields.AddRange(e.Elements("Field").Select(SPField.Load));
             list.items.AddRange(e.Elements("Item").Select(SPListItem.Load));
             return list;
         }
 
         internal XElement Write()
         {
-            return new XElement("List", new XAttribute("title", title), items.Select(i => i.Write()));
+            return new XElement("List", new XAttribute("title", title), fields.Select(f => f.Write()), items.Select(i => i.Write()));
         }
     }
 

@@ -56,24 +56,7 @@ namespace Program.Tests
         // Clicks Save and answers the message box it shows; returns the box's text.
         static string Save(PermissionConfig form)
         {
-            List<string> shown = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        shown.Add(text == null ? "?" : (string)text.GetValue(f));
-                        f.Close();
-                    }
-                }
-            };
-            timer.Start();
-            Field<Button>(form, "bt_SaveConfig").PerformClick();
-            timer.Stop();
-            return string.Join("|", shown);
+            return Dialogs.Answer(() => Field<Button>(form, "bt_SaveConfig").PerformClick());
         }
 
         [Fact]

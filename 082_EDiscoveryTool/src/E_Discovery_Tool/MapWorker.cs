@@ -9,8 +9,6 @@ using Microsoft.Office.Server;
 using Microsoft.Office.Server.Administration;
 using Microsoft.Office.Server.Search;
 using Microsoft.Office.Server.Search.Administration;
-using Microsoft.Office.Server.Search.Administration.Topology;
-using Microsoft.Office.Server.Search.Administration.Query;
 
 namespace E_Discovery_Tool
 {

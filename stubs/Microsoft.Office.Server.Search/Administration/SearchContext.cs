@@ -1,0 +1,25 @@
+// Stand-in for Microsoft.Office.Server.Search.Administration.SearchContext: the search service of one
+// shared services provider.
+using System.Reflection;
+using System.Xml.Linq;
+using Microsoft.Office.Server.Administration;
+
+namespace Microsoft.Office.Server.Search.Administration
+{
+    public sealed class SearchContext
+    {
+        internal readonly XElement provider;
+
+        private SearchContext(XElement provider)
+        {
+            this.provider = provider;
+        }
+
+        public static SearchContext GetContext(ServerContext serverContext)
+        {
+            SharedResourceProvider ssp = (SharedResourceProvider)typeof(ServerContext).GetProperty("SharedResourceProvider",
+                BindingFlags.NonPublic | BindingFlags.Instance).GetValue(serverContext, null);
+            return new SearchContext(ssp.element);
+        }
+    }
+}
