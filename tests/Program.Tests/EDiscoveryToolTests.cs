@@ -13,7 +13,7 @@ namespace Program.Tests
     // The search schema of the shared services provider stands in the SSP file of the
     // Microsoft.Office.Server stand-in, the site's columns in the farm file. The form writes
     // PropertyMap.xml below the install root named in the registry; the test points it at a temp file.
-    [Collection("SharePoint farm")]
+    [Collection("Windows Forms")]
     public class EDiscoveryToolTests
     {
         const string SharePointSet = "00130329-0000-0130-c000-000000131346";

@@ -11,7 +11,7 @@ namespace Program.Tests
     // The user list is read from the content database over SQL Server, which cannot be had: its
     // load reports the failure as the code does. The farm names 127.0.0.1 with a one-second
     // connect timeout as its database server so that the failure comes at once.
-    [Collection("SharePoint farm")]
+    [Collection("Windows Forms")]
     public class RemoveSiteUserTests
     {
         const string Failed = "There is some exception when execute {0}.Please see the log to check this error.";

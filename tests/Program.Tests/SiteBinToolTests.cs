@@ -9,9 +9,10 @@ using Xunit;
 
 namespace Program.Tests
 {
-    // The farm of the SharePoint stand-in is static state: these tests share one collection. They
-    // need a display (run under xvfb-run).
-    [Collection("SharePoint farm")]
+    // Windows Forms tests share one collection: under Mono two forms drawing text from two threads
+    // at once can crash Pango, and the farm of the SharePoint stand-in is static state. They need a
+    // display (run under xvfb-run).
+    [Collection("Windows Forms")]
     public class SiteBinToolTests
     {
         const string Marker = "(This site is being backed up by RalmeNo before being deleted, please wait...)";
