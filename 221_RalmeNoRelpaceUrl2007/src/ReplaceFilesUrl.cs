@@ -16,7 +16,6 @@ using Microsoft.SharePoint.WebPartPages;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Word;
-using office = Microsoft.Office.Core;
 
 using System.Diagnostics;
 

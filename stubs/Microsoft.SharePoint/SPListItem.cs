@@ -1,5 +1,6 @@
 // Stand-in for Microsoft.SharePoint.SPListItem and SPListItemCollection: an item of a list as field
-// name/value pairs (Field elements of an Item); Update() writes the farm back.
+// name/value pairs (Field elements of an Item); Update() writes the farm back. An item of a library has
+// a file, named by its FileLeafRef field.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +11,10 @@ namespace Microsoft.SharePoint
     public class SPListItem
     {
         private readonly Dictionary<string, object> mFields = new Dictionary<string, object>();
+        internal Guid id;
+        internal SPList list;
+        internal bool checkedOut;
+        internal readonly List<System.Web.UI.WebControls.WebParts.WebPart> webParts = new List<System.Web.UI.WebControls.WebParts.WebPart>();
 
         public object this[string fieldName]
         {
@@ -21,14 +26,24 @@ namespace Microsoft.SharePoint
             set { mFields[fieldName] = value; }
         }
 
+        public SPFile File
+        {
+            get { return this["FileLeafRef"] == null ? null : new SPFile(this); }
+        }
+
         public void Update()
+        {
+            SPStandIn.Save();
+        }
+
+        public void SystemUpdate()
         {
             SPStandIn.Save();
         }
 
         internal static SPListItem Load(XElement e)
         {
-            SPListItem item = new SPListItem();
+            SPListItem item = new SPListItem { id = SPStandIn.IdOf(e) };
             foreach (XElement f in e.Elements("Field"))
                 item.mFields[SPStandIn.Str(f, "name")] = SPStandIn.Str(f, "value");
             return item;
@@ -36,7 +51,7 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Item", mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))));
+            return new XElement("Item", new XAttribute("id", id), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))));
         }
     }
 

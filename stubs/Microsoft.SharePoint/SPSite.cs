@@ -49,6 +49,16 @@ namespace Microsoft.SharePoint
             get { return url; }
         }
 
+        public string ServerRelativeUrl
+        {
+            get { return Uri.UnescapeDataString(new Uri(url).AbsolutePath); }
+        }
+
+        public SPWebApplication WebApplication
+        {
+            get { return db.webApp; }
+        }
+
         public SPWeb RootWeb
         {
             get { return rootWeb; }

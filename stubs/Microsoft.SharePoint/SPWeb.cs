@@ -35,6 +35,11 @@ namespace Microsoft.SharePoint
             get { return RelativePath.Length == 0 ? site.url : site.url + "/" + RelativePath; }
         }
 
+        public string ServerRelativeUrl
+        {
+            get { string path = Uri.UnescapeDataString(new Uri(Url).AbsolutePath); return path.Length > 1 ? path.TrimEnd('/') : path; }
+        }
+
         public bool IsRootWeb
         {
             get { return parent == null; }
@@ -88,6 +93,15 @@ namespace Microsoft.SharePoint
         public SPEventReceiverDefinitionCollection EventReceivers
         {
             get { return new SPEventReceiverDefinitionCollection(() => receivers); }
+        }
+
+        /// <summary>The file of the library item with the given id.</summary>
+        public SPFile GetFile(Guid uniqueId)
+        {
+            SPListItem item = lists.SelectMany(l => l.items).FirstOrDefault(i => i.id == uniqueId && i.File != null);
+            if (item == null)
+                throw new System.IO.FileNotFoundException("The file " + uniqueId + " does not exist in " + Url + ".");
+            return item.File;
         }
 
         public void Update()

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.SharePoint.SPWebCollection: webs of a site collection, found by site-relative URL.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Microsoft.SharePoint
 {
@@ -16,6 +17,17 @@ namespace Microsoft.SharePoint
         public SPWeb this[string strUrl]
         {
             get { return mSite.OpenWeb(strUrl); }
+        }
+
+        public SPWeb this[Guid id]
+        {
+            get
+            {
+                SPWeb web = Source().FirstOrDefault(w => w.ID == id);
+                if (web == null)
+                    throw new System.IO.FileNotFoundException("There is no Web with the id " + id + ".");
+                return web;
+            }
         }
     }
 }

@@ -11,8 +11,8 @@ using Xunit;
 namespace Program.Tests
 {
     // The form reads its install root from the service's registry entry and keeps its lists in
-    // statics, so these tests run one at a time. They need a display (run under xvfb-run).
-    [Collection("PermissionManager")]
+    // statics, so these tests run one at a time, with the other form tests. They need a display (run under xvfb-run).
+    [Collection("Windows Forms")]
     public class PermissionManagerTests
     {
         const string Cfg = "<configuration><settings currentPermission=\"1\" showSystemFolder=\"0\" adminOnly=\"0\">"

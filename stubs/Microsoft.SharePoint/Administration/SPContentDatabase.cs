@@ -7,11 +7,8 @@ using System.Xml.Linq;
 
 namespace Microsoft.SharePoint.Administration
 {
-    public class SPContentDatabase : SPPersistedObject
+    public class SPContentDatabase : SPDatabase
     {
-        internal string server;
-        internal string username;
-        internal string password;
         internal int maximumSiteCount;
         internal SPWebApplication webApp;
         internal SPRemoteBlobStorageSettings rbs;
@@ -30,15 +27,6 @@ namespace Microsoft.SharePoint.Administration
         public string Password
         {
             get { return password; }
-        }
-
-        public string DatabaseConnectionString
-        {
-            get
-            {
-                return "Data Source=" + server + ";Initial Catalog=" + name + ";" + (string.IsNullOrEmpty(username)
-                    ? "Integrated Security=True;" : "User ID=" + username + ";Password=" + password + ";");
-            }
         }
 
         public int CurrentSiteCount
@@ -68,6 +56,7 @@ namespace Microsoft.SharePoint.Administration
             db.server = SPStandIn.Str(e, "server", Environment.MachineName);
             db.username = SPStandIn.Str(e, "username");
             db.password = SPStandIn.Str(e, "password");
+            db.connectTimeout = int.Parse(SPStandIn.Str(e, "connectTimeout", "15"));
             db.maximumSiteCount = int.Parse(SPStandIn.Str(e, "maximumSiteCount", "15000"));
             db.rbs = SPRemoteBlobStorageSettings.Load(e.Element("RemoteBlobStorage"));
             db.sites.AddRange(e.Elements("Site").Select(s => SPSite.Load(s, db)));
@@ -77,7 +66,7 @@ namespace Microsoft.SharePoint.Administration
         internal XElement Write()
         {
             return WriteBase("ContentDatabase", new XAttribute("server", server), SPStandIn.At("username", username),
-                SPStandIn.At("password", password), new XAttribute("maximumSiteCount", maximumSiteCount), rbs.Write(),
+                SPStandIn.At("password", password), new XAttribute("connectTimeout", connectTimeout), new XAttribute("maximumSiteCount", maximumSiteCount), rbs.Write(),
                 sites.Select(s => s.Write()));
         }
     }

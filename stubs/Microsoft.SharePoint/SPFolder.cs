@@ -1,0 +1,31 @@
+// Stand-in for Microsoft.SharePoint.SPFolder: the root folder of a list, named by the list's URL in its
+// web (the url attribute of a List element, its title when absent).
+using System;
+
+namespace Microsoft.SharePoint
+{
+    public class SPFolder
+    {
+        private readonly SPList mList;
+
+        internal SPFolder(SPList list)
+        {
+            mList = list;
+        }
+
+        public string Url
+        {
+            get { return mList.url; }
+        }
+
+        public Guid ParentListId
+        {
+            get { return mList.id; }
+        }
+
+        public SPWeb ParentWeb
+        {
+            get { return mList.web; }
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.SharePoint;
+using RalmeNo.RelpaceUrl2007;
+using Xunit;
+
+namespace Program.Tests
+{
+    // The URL tool's form, filled in and clicked as a user does. Windows Forms under Mono and the
+    // SharePoint farm are static state, so these tests run one at a time with the other form tests
+    // (tests of the farm alone belong here too); they need a display (run under xvfb-run).
+    [Collection("Windows Forms")]
+    public class RelpaceUrl2007Tests
+    {
+        const string OldLink = "<a href=\"http://oldserver/sites/a/docs/x.pdf\">report</a>";
+
+        static T Field<T>(MainForm form, string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        // A farm whose article page holds the old link; its content database refuses at once.
+        static string NewFarm()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ru-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string farm = "<Farm name=\"F\"><WebApplication name=\"W\" url=\"http://localhost/\">"
+                + "<ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1,1\" connectTimeout=\"1\"><Site url=\"http://localhost/sites/a\"><Web title=\"Top\">"
+                + "<List title=\"Pages\" baseType=\"DocumentLibrary\"><Item><Field name=\"FileLeafRef\" value=\"news.aspx\" />"
+                + "<Field name=\"Page Content\" value=\"" + System.Security.SecurityElement.Escape(OldLink) + "\" /></Item></List>"
+                + "</Web></Site></ContentDatabase></WebApplication></Farm>";
+            File.WriteAllText(Path.Combine(dir, "farm.xml"), farm);
+            SPStandIn.Load(Path.Combine(dir, "farm.xml"));
+            return dir;
+        }
+
+        static MainForm Fill(string dir, string lookIn)
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Field<TextBox>(form, "tbLookInUrl").Text = lookIn;
+            Field<ComboBox>(form, "cbUrlType").SelectedIndex = 3;
+            Field<TextBox>(form, "tbFindUrl").Text = "http://oldserver";
+            Field<TextBox>(form, "tbReplaceWithUrl").Text = "http://newserver";
+            Field<TextBox>(form, "pathtextbox").Text = dir;
+            return form;
+        }
+
+        // Clicks Replace, answers any message box and waits for the run to end; returns the boxes' texts.
+        static string Replace(MainForm form)
+        {
+            List<string> shown = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    f.Close();
+                }
+            };
+            timer.Start();
+            Button replace = Field<Button>(form, "btnReplace");
+            replace.PerformClick();
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!(replace.Enabled && Field<ToolStripProgressBar>(form, "progressBar1").Value == 100) && shown.Count == 0 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            timer.Stop();
+            return string.Join("|", shown);
+        }
+
+        [Fact]
+        public void ReplaceOnAListRunsEachPassUpToTheContentDatabase()
+        {
+            string dir = NewFarm();
+            MainForm form = Fill(dir, "http://localhost/sites/a/Pages/Forms/AllItems.aspx");
+
+            Assert.Equal("", Replace(form));
+
+            Assert.Equal("Completed with error", Field<ToolStripStatusLabel>(form, "lblMessage").Text);
+            string detail = File.ReadAllText(Directory.GetFiles(dir, "Detail Report*.txt").Single());
+            Assert.StartsWith("List:http://localhost/sites/a/Pages/Forms/AllItems.aspx", detail);
+            Assert.Contains("Total:0 Changed:0 Failed:0(ArticlePage)", detail);
+            Assert.Contains("System.Data.SqlClient.SqlException", File.ReadAllText(Directory.GetFiles(dir, "Error Report*.txt").Single()));
+            // Without SQL Server no page is found, so the page keeps its link.
+            Assert.Equal(OldLink, new SPSite("http://localhost/sites/a").RootWeb.Lists["Pages"].Items[0]["Page Content"]);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ReplaceRefusesALookInUrlWithoutHttp()
+        {
+            string dir = NewFarm();
+            MainForm form = Fill(dir, "localhost/sites/a/Pages/Forms/AllItems.aspx");
+
+            Assert.Equal("Invalid URL. It must start with “http://” or “https://”.", Replace(form));
+
+            Assert.True(Field<Button>(form, "btnReplace").Enabled);
+            Assert.Empty(Directory.GetFiles(dir, "*Report*"));
+            form.Dispose();
+        }
+    }
+}
