@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
@@ -14,7 +15,8 @@ namespace Ralmeno.Service
         private static object mLock = new object();
 
         ///<summary>
-        /// Drops from ActiveProcess.cfg the entries whose process no longer runs.
+        /// Drops from ActiveProcess.cfg (a line per job process: name, pid and, for a job, agent type
+        /// and job id, tab-separated, as killprocess reads it) the lines whose process no longer runs.
         ///</summary>
         public static void CheckProcess()
         {
@@ -23,15 +25,15 @@ namespace Ralmeno.Service
                 string path = MainServ.env.mRootDataDir + "\\ActiveProcess.cfg";
                 if (!File.Exists(path) || new FileInfo(path).Length == 0)
                     return;
-                XmlDocument doc = new XmlDocument();
-                doc.Load(path);
-                foreach (XmlElement job in doc.DocumentElement.SelectNodes("*"))
+                List<string> running = new List<string>();
+                foreach (string line in File.ReadAllLines(path))
                 {
+                    string[] arr = line.Split('\t');
                     int pid;
-                    if (!int.TryParse(job.GetAttribute("processId"), out pid) || !IsRunning(pid))
-                        job.ParentNode.RemoveChild(job);
+                    if (arr.Length > 1 && int.TryParse(arr[1], out pid) && IsRunning(pid))
+                        running.Add(line);
                 }
-                doc.Save(path);
+                File.WriteAllLines(path, running.ToArray());
             }
         }
 

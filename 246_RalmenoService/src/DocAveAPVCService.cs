@@ -146,7 +146,7 @@ namespace Ralmeno.Service
         {
             // The trailing separator keeps a sibling folder such as "jobs2" from matching the
             // "jobs" prefix. GetFullPath resolves ".." segments before the compare.
-            string basePath = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + @"\";
+            string basePath = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             string fullPath = Path.GetFullPath(path);
             // The length check rejects the base folder itself. An empty jobId ("...\jobs\") fails,
             // and so does any id that climbs out with "..".

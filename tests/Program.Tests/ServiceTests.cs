@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -19,6 +20,8 @@ namespace Program.Tests
     {
         public string Root;
         public int Port;
+        /// <summary>The messages the agent sent the manager, in order.</summary>
+        public List<string> Received = new List<string>();
         private TcpListener mManager;
 
         public ServiceFixture()
@@ -31,8 +34,8 @@ namespace Program.Tests
             mManager.Start();
             Port = FreePort();
             File.WriteAllText(Path.Combine(Root, "data", "VCEnv.cfg"),
-                "<VCEnv port=\"" + Port + "\" agentName=\"localhost\" agentAddress=\"127.0.0.1\" agentType=\"0\" logLevel=\"2\">"
-                + "<Control host=\"127.0.0.1\" port=\"" + ((IPEndPoint)mManager.LocalEndpoint).Port + "\" /></VCEnv>");
+                "<VaultClient port=\"" + Port + "\" agentName=\"localhost\" agentAddress=\"127.0.0.1\" agentType=\"0\" logLevel=\"2\" deleteAllRunningJobs=\"true\">"
+                + "<VaultServer host=\"127.0.0.1\" port=\"" + ((IPEndPoint)mManager.LocalEndpoint).Port + "\" /></VaultClient>");
             File.WriteAllText(Path.Combine(Root, "data", "version.txt"), "6.0.0\nRalmeno\n");
             Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service")
                 .SetValue("ImagePath", Root.Replace('/', '\\') + "\\bin\\VaultClientService.exe");
@@ -52,7 +55,7 @@ namespace Program.Tests
             return port;
         }
 
-        /// <summary>The manager: answers every request of the agent with an empty Response.</summary>
+        /// <summary>The manager: keeps and answers every request of the agent with an empty Response.</summary>
         private void Manage()
         {
             while (true)
@@ -60,7 +63,9 @@ namespace Program.Tests
                 AveNetwork conn = AveNetwork.WrapExistConnection(mManager.AcceptSocket());
                 try
                 {
-                    conn.ReceiveMessage();
+                    string message = conn.ReceiveMessage();
+                    lock (Received)
+                        Received.Add(message);
                     conn.SendMessage("<Response type=\"0\" />");
                 }
                 catch
