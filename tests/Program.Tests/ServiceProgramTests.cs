@@ -22,7 +22,8 @@ namespace Program.Tests
         public ServiceProgramTests(ServiceFixture service)
         {
             mService = service;
-            Lay("bin", "DocPriteVel.exe", "DocNorveRa.exe", "Ralmeno.dll", "Microsoft.SharePoint.dll");
+            Lay("bin", "DocPriteVel.exe", "DocRenteLio.exe", "DocNorveRa.exe", "DocAveCheckADUserAndGroup.exe", "DocAveAPVCRestart20.exe",
+                "Ralmeno.dll", "Microsoft.SharePoint.dll");
             Lay("data", "DocPelriTix.exe", "Ralmeno.dll");
             string farm = Path.Combine(service.Root, "temp", "farm.xml");
             File.WriteAllText(farm, "<Farm name=\"SPFarm_Config\"><WebApplication name=\"SharePoint - 80\" url=\"http://sp1/\">"
@@ -59,6 +60,24 @@ namespace Program.Tests
         {
             XmlDocument doc = mService.Send("<Request type=\"235\"><SPContentDBRequest webAppUrl=\"http://nowhere/\"><AgentInfo userInfoId=\"u1\" /></SPContentDBRequest></Request>");
             Assert.Equal("DocPriteVel failed.", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
+        }
+
+        [Fact]
+        public void LoadWebAppRequestAnswersWithTheListDocRenteLioWrote()
+        {
+            XmlDocument doc = mService.Send("<Request type=\"230\"><AgentLoadWebApp><AgentInfo userInfoId=\"u1\" /></AgentLoadWebApp></Request>");
+            XmlElement app = (XmlElement)doc.SelectSingleNode("/Response/AgentLoadWebApp/WebAppInfo");
+            Assert.Equal("http://sp1/", app.GetAttribute("url"));
+            Assert.Equal("false", app.GetAttribute("installed"));
+            Assert.Equal("true", app.GetAttribute("execSuccessful"));
+        }
+
+        [Fact]
+        public void InstallSolutionRequestReportsDocRenteLiosFailure()
+        {
+            // The farm holds no end-user restore solution and the SharePoint host's stsadm.exe is not here: the program ends with 1.
+            XmlDocument doc = mService.Send("<Request type=\"230\"><AgentInstallSln selectAll=\"false\"><AgentInfo userInfoId=\"u1\" /><WebAppInfo url=\"http://sp1/\" /></AgentInstallSln></Request>");
+            Assert.Equal("DocRenteLio failed.", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
         }
 
         [Fact]
@@ -99,10 +118,28 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void RestartRequestIsConfirmed()
+        public void RestartRequestIsConfirmedAndDocAveAPVCRestart20EndsTheBrowserOfBrowserPid()
         {
-            XmlDocument doc = mService.Send("<Request type=\"9\" agentType=\"0\"><ProcessControl restart=\"true\" killJob=\"false\" /></Request>");
-            Assert.Equal("restart", ((XmlElement)doc.SelectSingleNode("/Response/Confirmation")).GetAttribute("message"));
+            // A process named as the agent's browser (a copy of sleep) whose id the agent keeps in data\BrowserPid.txt.
+            string browser = Path.Combine(mService.Root, "temp", "DocAveSP2007Browser");
+            string pidFile = Path.Combine(mService.Root, "data", "BrowserPid.txt");
+            File.Copy("/bin/sleep", browser, true);
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(browser, "60"))
+            {
+                try
+                {
+                    File.WriteAllText(pidFile, process.Id.ToString());
+                    XmlDocument doc = mService.Send("<Request type=\"9\"><ProcessControl restart=\"true\" killJob=\"false\" /></Request>");
+                    Assert.Equal("restart", ((XmlElement)doc.SelectSingleNode("/Response/Confirmation")).GetAttribute("message"));
+                    Assert.True(process.WaitForExit(30000));
+                }
+                finally
+                {
+                    if (!process.HasExited)
+                        process.Kill();
+                    File.Delete(pidFile);
+                }
+            }
         }
 
         [Fact]
@@ -113,7 +150,8 @@ namespace Program.Tests
             try
             {
                 Patch("42", "Tool.txt", "Tool.txt");
-                Assert.Contains("message=\"Patch installed successfully.\" oldVersion=\"6.0.0\"", WaitForManager("serialNo=\"42\" message"));
+                string report = WaitForManager("serialNo=\"42\" message");
+                Assert.True(report.Contains("message=\"Patch installed successfully.\" oldVersion=\"6.0.0\""), report);
                 Assert.Equal("tool 6.1.0", File.ReadAllText(Path.Combine(bin, "Tool.txt")));
                 Assert.StartsWith("6.1.0", File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt")));
                 Assert.Contains("/c net stop DocAve Communication Service", File.ReadAllText(Path.Combine(mService.Root, "temp", "cmd.log")));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -19,8 +20,8 @@ namespace Program.Tests
     {
         public string Root;
         public int Port;
-        /// <summary>What the manager stand-in received, in order.</summary>
-        public System.Collections.Generic.List<string> Received = new System.Collections.Generic.List<string>();
+        /// <summary>The messages the agent sent the manager, in order.</summary>
+        public List<string> Received = new List<string>();
         private TcpListener mManager;
 
         public ServiceFixture()
@@ -33,8 +34,8 @@ namespace Program.Tests
             mManager.Start();
             Port = FreePort();
             File.WriteAllText(Path.Combine(Root, "data", "VCEnv.cfg"),
-                "<VCEnv port=\"" + Port + "\" agentName=\"localhost\" agentAddress=\"127.0.0.1\" agentType=\"0\" logLevel=\"2\">"
-                + "<Control host=\"127.0.0.1\" port=\"" + ((IPEndPoint)mManager.LocalEndpoint).Port + "\" /></VCEnv>");
+                "<VaultClient port=\"" + Port + "\" agentName=\"localhost\" agentAddress=\"127.0.0.1\" agentType=\"0\" logLevel=\"2\" deleteAllRunningJobs=\"true\">"
+                + "<VaultServer host=\"127.0.0.1\" port=\"" + ((IPEndPoint)mManager.LocalEndpoint).Port + "\" /></VaultClient>");
             File.WriteAllText(Path.Combine(Root, "data", "version.txt"), "6.0.0\nRalmeno\n");
             Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service")
                 .SetValue("ImagePath", Root.Replace('/', '\\') + "\\bin\\VaultClientService.exe");
@@ -54,12 +55,21 @@ namespace Program.Tests
             return port;
         }
 
-        /// <summary>The manager: answers every request of the agent with an empty Response.</summary>
+        /// <summary>The manager: keeps and answers every request of the agent with an empty Response.</summary>
         private void Manage()
         {
             while (true)
             {
-                AveNetwork conn = AveNetwork.WrapExistConnection(mManager.AcceptSocket());
+                Socket socket;
+                try
+                {
+                    socket = mManager.AcceptSocket();
+                }
+                catch (SocketException)
+                {
+                    return; // Dispose stopped the listener: an exception left on this thread would end the test host
+                }
+                AveNetwork conn = AveNetwork.WrapExistConnection(socket);
                 try
                 {
                     string message = conn.ReceiveMessage();

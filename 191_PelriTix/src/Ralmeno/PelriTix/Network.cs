@@ -203,10 +203,13 @@ namespace Ralmeno.Common
         }
 
         ///<summary>
-        /// Receives what has arrived, up to length bytes, and returns how many (0: the connection is closed).
+        /// Receives what has arrived, up to length bytes, and returns how many (0: the connection is
+        /// closed, or nothing was asked for).
         ///</summary>
         public virtual int ReceiveBinary(byte[] buffer, int offset, int length)
         {
+            if (length == 0)
+                return 0;
             return m_socket.Receive(buffer, offset, length, SocketFlags.None);
         }
 
@@ -630,6 +633,8 @@ namespace Ralmeno.Common
 
         public override int ReceiveBinary(byte[] buffer, int offset, int length)
         {
+            if (length == 0)
+                return 0;
             return sslStream.Read(buffer, offset, length);
         }
 
@@ -757,6 +762,7 @@ namespace Ralmeno.Common
         public bool isChangeRWS;
         public bool isSendUser;
         public bool mDeleteAllRunningJobs;
+        public bool mIsKillArchiveSer;
         public string _mdefaultlogin = "true";
         public int JobHistoryRetention = 30;
         public string RCConfig = "00";
@@ -875,6 +881,7 @@ namespace Ralmeno.Common
                 isChangeRWS = eRoot.GetAttribute("isChangeRWS").Equals("true", StringComparison.OrdinalIgnoreCase);
                 isSendUser = eRoot.GetAttribute("isSendUser").Equals("true", StringComparison.OrdinalIgnoreCase);
                 mDeleteAllRunningJobs = eRoot.GetAttribute("deleteAllRunningJobs").Equals("true", StringComparison.OrdinalIgnoreCase);
+                mIsKillArchiveSer = eRoot.GetAttribute("isKillArchiveSer").Equals("true", StringComparison.OrdinalIgnoreCase);
                 if (eRoot.HasAttribute("defLogin"))
                     _mdefaultlogin = eRoot.GetAttribute("defLogin");
                 if (eRoot.HasAttribute("processWindowsInfo"))
