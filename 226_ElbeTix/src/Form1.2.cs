@@ -9,12 +9,12 @@ using System.Text;
 using System.Globalization;
 using System.Net.Sockets;
 using System.ServiceProcess;
-using ElbeTix.AveClass.Log;
 using System.Threading;
 using ElbeTix.AveClass;
 using System.Xml;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
+using AveReportCenterSolutionInstall;
 
 namespace ElbeTix
 {

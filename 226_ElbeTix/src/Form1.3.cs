@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Xml;
 using System.Security.Principal;
 using System.Resources;
-using DocAve.SP2010.PackageCommon.AgentInstall;
 using System.ServiceProcess;
 namespace ElbeTix
 {
@@ -1042,14 +1041,14 @@ namespace ElbeTix
         {
             if (this.checkBoxSSL.Checked)
             {
-                this.radioButtonDocAveCert.Enabled = true;
-                this.radioButtonDocAveCert.Checked = true;
+                this.radioButtonNorreZoCert.Enabled = true;
+                this.radioButtonNorreZoCert.Checked = true;
                 this.radioButtonUserCert.Enabled = true;
             }
             else
             {
-                this.radioButtonDocAveCert.Enabled = false;
-                this.radioButtonDocAveCert.Checked = false;
+                this.radioButtonNorreZoCert.Enabled = false;
+                this.radioButtonNorreZoCert.Checked = false;
                 this.radioButtonUserCert.Enabled = false;
                 this.radioButtonUserCert.Checked = false;
             }
@@ -1065,7 +1064,7 @@ namespace ElbeTix
                 {
                     currentSocketMode = "0";
                 }
-                if (this.radioButtonDocAveCert.Checked)
+                if (this.radioButtonNorreZoCert.Checked)
                 {
                     currentSocketMode = "1";
                 }
@@ -1126,7 +1125,7 @@ namespace ElbeTix
                 }
             }
         }
-        private void LoadSecurityCommunication(XmlNode XmlN)//读取current_vc_env.xml配置的内容，来设置根据不同的socketMode的值来设置checkBoxSSL　和radioButtonDocAveCert　和radioButtonUserCert和comboBox1的内容
+        private void LoadSecurityCommunication(XmlNode XmlN)//读取current_vc_env.xml配置的内容，来设置根据不同的socketMode的值来设置checkBoxSSL　和radioButtonNorreZoCert　和radioButtonUserCert和comboBox1的内容
         {
             try
             {
@@ -1137,8 +1136,8 @@ namespace ElbeTix
                     // Checked is set to true, so loading does not run it.
                     this.checkBoxSSL.CheckedChanged += new System.EventHandler(this.checkBoxSSL_CheckedChanged);
                     this.checkBoxSSL.Checked = false;
-                    this.radioButtonDocAveCert.Enabled = false;
-                    this.radioButtonDocAveCert.Checked = false;
+                    this.radioButtonNorreZoCert.Enabled = false;
+                    this.radioButtonNorreZoCert.Checked = false;
                     this.radioButtonUserCert.Enabled = false;
                     this.radioButtonUserCert.Checked = false;
                     this.comboBox1.Enabled = false;
@@ -1152,8 +1151,8 @@ namespace ElbeTix
                     this.checkBoxSSL.Enabled = true;
                     this.checkBoxSSL.Checked = true;
                     this.checkBoxSSL.CheckedChanged += new System.EventHandler(this.checkBoxSSL_CheckedChanged);
-                    this.radioButtonDocAveCert.Enabled = true;
-                    this.radioButtonDocAveCert.Checked = true;
+                    this.radioButtonNorreZoCert.Enabled = true;
+                    this.radioButtonNorreZoCert.Checked = true;
                     this.radioButtonUserCert.Enabled = true;
                     this.radioButtonUserCert.Checked = false;
                     this.comboBox1.Enabled = false;
@@ -1167,8 +1166,8 @@ namespace ElbeTix
                     this.checkBoxSSL.Enabled = true;
                     this.checkBoxSSL.Checked = true;
                     this.checkBoxSSL.CheckedChanged += new System.EventHandler(this.checkBoxSSL_CheckedChanged);
-                    this.radioButtonDocAveCert.Enabled = true;
-                    this.radioButtonDocAveCert.Checked = false;
+                    this.radioButtonNorreZoCert.Enabled = true;
+                    this.radioButtonNorreZoCert.Checked = false;
                     this.radioButtonUserCert.Enabled = true;
                     this.radioButtonUserCert.Checked = true;
                     this.comboBox1.Enabled = true;

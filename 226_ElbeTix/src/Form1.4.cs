@@ -8,9 +8,7 @@ using System.Collections;
 using System.Xml;
 using System.Resources;
 
-using DocAve.SP2010.PackageCommon.AgentInstall;
 using ElbeTix.AveClass;
-using ElbeTix.eDiscovery;
 
 using Microsoft.Win32;
 
@@ -797,7 +795,7 @@ namespace ElbeTix
                     socketModeNew = "0";
                 }
 
-				if(radioButtonDocAveCert.Checked)
+				if(radioButtonNorreZoCert.Checked)
                 {
                     socketModeNew = "1";
                 }

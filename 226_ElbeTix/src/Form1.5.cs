@@ -10,7 +10,10 @@ using System.Collections;
 using System.Security.Principal;
 using System.Resources;
 using DradaLio;
-using DradaLio.DocAveSolution;
+using Ralmeno.Common;
+#if SHAREPOINT_STANDIN
+using DradaLio.NorreZoSolution;
+#endif
 
 namespace ElbeTix
 {
@@ -47,8 +50,10 @@ namespace ElbeTix
 
                         if (Form1.FlagSP10)
                         {
-                            DocAveSP2010ReportCenter reportCenter = new DocAveSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
+#if SHAREPOINT_STANDIN
+                            NorreZoSP2010ReportCenter reportCenter = new NorreZoSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
                             reportCenter.Install(GetParameter.getpath() + @"bin\SP2010\ReportCenter\DocAve.SP2010.ReportCenter.wsp", AveAgentCheck.GetDocAveVersion());
+#endif
                             
                         }
                     }
@@ -77,8 +82,10 @@ namespace ElbeTix
 
                         if (Form1.FlagSP10)
                         {
-                            DocAveSP2010ReportCenter reportCenter = new DocAveSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
+#if SHAREPOINT_STANDIN
+                            NorreZoSP2010ReportCenter reportCenter = new NorreZoSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
                             reportCenter.Uninstall(false);
+#endif
                         }
                     }
                     catch (Exception ex)
@@ -314,8 +321,10 @@ namespace ElbeTix
                             myLog.Error("copy cab error: " + ex.ToString());
                         }
 
-                        DocAveSP2010FileMigrationEndUser endUser = new DocAveSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
+#if SHAREPOINT_STANDIN
+                        NorreZoSP2010FileMigrationEndUser endUser = new NorreZoSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
                         endUser.Install(GetParameter.getpath()+@"bin\SP2010\FileMigrator\DocAve.SP2010.FileMigration.EndUser.wsp",AveAgentCheck.GetDocAveVersion());
+#endif
 
                     }
 
@@ -342,8 +351,10 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-                        DocAveSP2010FileMigrationEndUser endUser = new DocAveSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
+#if SHAREPOINT_STANDIN
+                        NorreZoSP2010FileMigrationEndUser endUser = new NorreZoSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
                         endUser.Uninstall(false);
+#endif
                         if (System.IO.Directory.Exists(GetParameter.GetWebSitePhysicalPath() + @"TEMPLATE\layouts\Docave\SP2010\EndUserFileMigration"))
                         {
                             System.IO.Directory.Delete(GetParameter.GetWebSitePhysicalPath() + @"TEMPLATE\layouts\Docave\SP2010\EndUserFileMigration",true);
@@ -388,8 +399,10 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-                        DocAveSP2010ConnectorContentLibrary contentLibrary = new DocAveSP2010ConnectorContentLibrary("DocAve.SP2010.Connector.ContentLibrary.wsp");
+#if SHAREPOINT_STANDIN
+                        NorreZoSP2010ConnectorContentLibrary contentLibrary = new NorreZoSP2010ConnectorContentLibrary("DocAve.SP2010.Connector.ContentLibrary.wsp");
                         contentLibrary.Uninstall(false);
+#endif
                     }
                 }
 
@@ -402,8 +415,10 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-                        DocAveSP2010ConnectorMediaLibrary medialibrary = new DocAveSP2010ConnectorMediaLibrary("DocAve.SP2010.Connector.MediaLibrary.wsp");
+#if SHAREPOINT_STANDIN
+                        NorreZoSP2010ConnectorMediaLibrary medialibrary = new NorreZoSP2010ConnectorMediaLibrary("DocAve.SP2010.Connector.MediaLibrary.wsp");
                         medialibrary.Uninstall(false);
+#endif
                     }
                 }
             }
@@ -654,8 +669,10 @@ namespace ElbeTix
 
                     if (Form1.FlagSP10)
                     {
-                        DocAveSP2010ArchiveBrowser archBrowser = new DocAveSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
+#if SHAREPOINT_STANDIN
+                        NorreZoSP2010ArchiveBrowser archBrowser = new NorreZoSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
                         archBrowser.Install(GetParameter.getpath()+@"bin\SP2010\Arch\Browser\DocAve.SP2010.Archive.Browser.wsp",AveAgentCheck.GetDocAveVersion());
+#endif
                     }
 
                 }
@@ -806,8 +823,10 @@ namespace ElbeTix
 
                     if (Form1.FlagSP10)
                     {
-                        DocAveSP2010ArchiveBrowser archBrowser = new DocAveSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
+#if SHAREPOINT_STANDIN
+                        NorreZoSP2010ArchiveBrowser archBrowser = new NorreZoSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
                         archBrowser.Uninstall(false);
+#endif
                     }
 
                 }
@@ -838,8 +857,10 @@ namespace ElbeTix
                     AveService.InstallSiteBinGACDll("DocAve.SP2010.SiteBin.RecycleBin", GetParameter.getpath() + @"bin\SP2010\SiteBin\", myLog);
 
 
-                    DocAveSP2010SiteBinPermanentDelete permanentDelete = new DocAveSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
+#if SHAREPOINT_STANDIN
+                    NorreZoSP2010SiteBinPermanentDelete permanentDelete = new NorreZoSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
                     permanentDelete.Install(GetParameter.getpath() + @"bin\SP2010\SiteBin\DocAve.SP2010.SiteBin.PermanentDelete.wsp",AveAgentCheck.GetDocAveVersion());
+#endif
                 }
 
 
@@ -876,8 +897,10 @@ namespace ElbeTix
 
                 if (Form1.FlagSP10)
                 {
-                    DocAveSP2010SiteBinPermanentDelete permanentDelete = new DocAveSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
+#if SHAREPOINT_STANDIN
+                    NorreZoSP2010SiteBinPermanentDelete permanentDelete = new NorreZoSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
                     permanentDelete.Uninstall(false);
+#endif
                     AveService.UninstallSiteBinGACDll("DocAve.SP2010.SiteBin.RecycleBin", GetParameter.getpath() + @"bin\SP2010\SiteBin\", myLog);
                 }
             }
@@ -916,8 +939,10 @@ namespace ElbeTix
 
                 if (FlagSP10)
                 {
-                    DocAveSP2010ComplianceAudit auditor = new DocAveSP2010ComplianceAudit("DocAve.SP2010.Compliance.Audit.wsp");
+#if SHAREPOINT_STANDIN
+                    NorreZoSP2010ComplianceAudit auditor = new NorreZoSP2010ComplianceAudit("DocAve.SP2010.Compliance.Audit.wsp");
                     auditor.Uninstall(false);
+#endif
                 }
 
             }

@@ -3,17 +3,14 @@ using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.SharePointConfigurationVault.Administration;
 using ConfigVaultClient;
 using System.DirectoryServices;
 using System.Management;
 using System.Security.Principal;
 using System.Reflection;
 using System.Resources;
-using Microsoft.SharePointConfigurationVault.Core;
 using System.Runtime.InteropServices;
 using ElbeTix.AveClass;
-using ElbeTix.AveClass.ClassConfigVaultInfo;
 using System.ServiceProcess;
 
 namespace ElbeTix
@@ -44,9 +41,6 @@ namespace ElbeTix
         /// True when the check reports no SharePoint install.
         /// </summary>
         public static bool FlagSP00 = false;
-        public static ResourceManager rm;
-        public static ResourceManager log;
-        public static string Language;
         private static string mSPImagesPath = null;
         private ErrorForm errorForm = new ErrorForm();
         private IISYNForm iisynForm = null;

@@ -112,9 +112,6 @@ namespace ElbeTix
 
     internal partial class Form1 : Form
     {
-        public static bool FlagSP10=false;
-        public static bool FlagSP07=false;
-        public static bool FlagSP00=false;
 
         
         private static bool flagArchive = false;//2010 archiver flag

@@ -24,9 +24,9 @@ namespace ElbeTix
         public static XmlDocument doc = new XmlDocument();
         public static string path = getpath();
         /// <summary>
-        /// GetService
+        /// GetService (read on use, so a host without a service manager fails inside the callers' catch)
         /// </summary>
-        public static ServiceController[] myServicesArray = ServiceController.GetServices();
+        public static ServiceController[] myServicesArray { get { return ServiceController.GetServices(); } }
 
         /// <summary>
         /// get NorreZo program path

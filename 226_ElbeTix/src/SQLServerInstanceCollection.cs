@@ -1,0 +1,29 @@
+using System.Collections;
+using Microsoft.Win32;
+
+namespace ElbeTix
+{
+    /// <summary>
+    /// The SQL Server instances installed on this machine, by instance name.
+    /// </summary>
+    public class SQLServerInstanceCollection
+    {
+        public SortedList instances = new SortedList();
+
+        public void Initialize()
+        {
+            instances.Clear();
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\\Microsoft\\Microsoft SQL Server\\Instance Names\\SQL"))
+            {
+                if (key == null)
+                {
+                    return;
+                }
+                foreach (string name in key.GetValueNames())
+                {
+                    instances[name] = key.GetValue(name);
+                }
+            }
+        }
+    }
+}
