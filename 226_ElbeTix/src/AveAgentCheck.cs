@@ -5,6 +5,7 @@ using System.Net;
     {
 using System.Security.Principal;
 using System.DirectoryServices;
+using DocAveAgentInfo;
         /********************************************************************************************* 
         * the class is includes some methods to judge the product is installed or not.
         * JudgeMossOrWss  Check whether Moss is installed.

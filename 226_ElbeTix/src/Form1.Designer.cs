@@ -768,7 +768,6 @@ namespace ElbeTix
             //
             // Form1
             //
-            this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(621, 690);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
