@@ -1,27 +1,36 @@
 using System;
-using System.Security.Cryptography;
+using System.IO;
 using System.Text;
+using System.Security.Cryptography;
 
 namespace Ralmeno.Common
 {
-    /// <summary>
-    /// The product's password cipher: DES over the UTF-8 text, written as Base64, so that a
-    /// password handed to another program on its command line is never plain.
-    /// </summary>
+    ///<summary>
+    /// Encrypts the passwords the agent keeps and receives: DES over the UTF-8 text, as base64.
+    ///</summary>
     public class AveCrypto
     {
-        private static readonly byte[] KEY = { 0x52, 0x61, 0x6C, 0x6D, 0x65, 0x6E, 0x6F, 0x31 };
-        private static readonly byte[] IV = { 0x41, 0x76, 0x65, 0x43, 0x72, 0x79, 0x70, 0x74 };
+        private static readonly byte[] mKey = Encoding.ASCII.GetBytes("AveCrypt");
+        private static readonly byte[] mIV = Encoding.ASCII.GetBytes("Ralmeno1");
 
-        public System.Security.Cryptography.DESCryptoServiceProvider mCryptoProvider = new DESCryptoServiceProvider();
-
-        public string Encrypt(string plainText)
+        public string Encrypt(string text)
         {
-            byte[] data = Encoding.UTF8.GetBytes(plainText ?? string.Empty);
-            using (ICryptoTransform encryptor = mCryptoProvider.CreateEncryptor(KEY, IV))
-            {
-                return Convert.ToBase64String(encryptor.TransformFinalBlock(data, 0, data.Length));
-            }
+            if (string.IsNullOrEmpty(text))
+                return string.Empty;
+            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            byte[] data = Encoding.UTF8.GetBytes(text);
+            byte[] result = des.CreateEncryptor(mKey, mIV).TransformFinalBlock(data, 0, data.Length);
+            return Convert.ToBase64String(result);
+        }
+
+        public string Decrypt(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return string.Empty;
+            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            byte[] data = Convert.FromBase64String(text);
+            byte[] result = des.CreateDecryptor(mKey, mIV).TransformFinalBlock(data, 0, data.Length);
+            return Encoding.UTF8.GetString(result);
         }
     }
 }

@@ -4,6 +4,7 @@ namespace DradaLio
     using System.Collections.ObjectModel;
     using System.Reflection;
     using System.Threading;
+    using DiscoverTool;
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Administration;
 

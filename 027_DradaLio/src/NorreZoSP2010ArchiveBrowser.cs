@@ -3,7 +3,6 @@ using System.Web.UI.WebControls;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.WebPartPages;
 
 namespace DradaLio
 {

@@ -4,8 +4,8 @@ using System.IO;
 using System.Threading;
 
 using Microsoft.SharePoint;
+using DiscoverTool;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Deployment;
 
 namespace DradaLio
 {

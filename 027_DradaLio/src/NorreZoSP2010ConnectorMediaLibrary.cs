@@ -7,8 +7,8 @@ using System.ServiceProcess;
 using System.Threading;
 
 using Microsoft.SharePoint;
+using DiscoverTool;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Administration.Backup;
 using Microsoft.SharePoint.Utilities;
 
 namespace DradaLio

@@ -1,8 +1,8 @@
 using System;
 
 using Microsoft.SharePoint;
+using DiscoverTool;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Deployment;
 
 namespace DradaLio
 {

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Deployment;
 
 namespace DradaLio
 {

@@ -11,9 +11,7 @@ using System.Security.Principal;
 using System.Resources;
 using DradaLio;
 using Ralmeno.Common;
-#if SHAREPOINT_STANDIN
 using DradaLio.NorreZoSolution;
-#endif
 
 namespace ElbeTix
 {
@@ -50,10 +48,8 @@ namespace ElbeTix
 
                         if (Form1.FlagSP10)
                         {
-#if SHAREPOINT_STANDIN
                             NorreZoSP2010ReportCenter reportCenter = new NorreZoSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
                             reportCenter.Install(GetParameter.getpath() + @"bin\SP2010\ReportCenter\DocAve.SP2010.ReportCenter.wsp", AveAgentCheck.GetDocAveVersion());
-#endif
                             
                         }
                     }
@@ -82,10 +78,8 @@ namespace ElbeTix
 
                         if (Form1.FlagSP10)
                         {
-#if SHAREPOINT_STANDIN
                             NorreZoSP2010ReportCenter reportCenter = new NorreZoSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
                             reportCenter.Uninstall(false);
-#endif
                         }
                     }
                     catch (Exception ex)
@@ -321,10 +315,8 @@ namespace ElbeTix
                             myLog.Error("copy cab error: " + ex.ToString());
                         }
 
-#if SHAREPOINT_STANDIN
                         NorreZoSP2010FileMigrationEndUser endUser = new NorreZoSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
                         endUser.Install(GetParameter.getpath()+@"bin\SP2010\FileMigrator\DocAve.SP2010.FileMigration.EndUser.wsp",AveAgentCheck.GetDocAveVersion());
-#endif
 
                     }
 
@@ -351,10 +343,8 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-#if SHAREPOINT_STANDIN
                         NorreZoSP2010FileMigrationEndUser endUser = new NorreZoSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
                         endUser.Uninstall(false);
-#endif
                         if (System.IO.Directory.Exists(GetParameter.GetWebSitePhysicalPath() + @"TEMPLATE\layouts\Docave\SP2010\EndUserFileMigration"))
                         {
                             System.IO.Directory.Delete(GetParameter.GetWebSitePhysicalPath() + @"TEMPLATE\layouts\Docave\SP2010\EndUserFileMigration",true);
@@ -399,10 +389,8 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-#if SHAREPOINT_STANDIN
                         NorreZoSP2010ConnectorContentLibrary contentLibrary = new NorreZoSP2010ConnectorContentLibrary("DocAve.SP2010.Connector.ContentLibrary.wsp");
                         contentLibrary.Uninstall(false);
-#endif
                     }
                 }
 
@@ -415,10 +403,8 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-#if SHAREPOINT_STANDIN
                         NorreZoSP2010ConnectorMediaLibrary medialibrary = new NorreZoSP2010ConnectorMediaLibrary("DocAve.SP2010.Connector.MediaLibrary.wsp");
                         medialibrary.Uninstall(false);
-#endif
                     }
                 }
             }
@@ -669,10 +655,8 @@ namespace ElbeTix
 
                     if (Form1.FlagSP10)
                     {
-#if SHAREPOINT_STANDIN
                         NorreZoSP2010ArchiveBrowser archBrowser = new NorreZoSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
                         archBrowser.Install(GetParameter.getpath()+@"bin\SP2010\Arch\Browser\DocAve.SP2010.Archive.Browser.wsp",AveAgentCheck.GetDocAveVersion());
-#endif
                     }
 
                 }
@@ -823,10 +807,8 @@ namespace ElbeTix
 
                     if (Form1.FlagSP10)
                     {
-#if SHAREPOINT_STANDIN
                         NorreZoSP2010ArchiveBrowser archBrowser = new NorreZoSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
                         archBrowser.Uninstall(false);
-#endif
                     }
 
                 }
@@ -857,10 +839,8 @@ namespace ElbeTix
                     AveService.InstallSiteBinGACDll("DocAve.SP2010.SiteBin.RecycleBin", GetParameter.getpath() + @"bin\SP2010\SiteBin\", myLog);
 
 
-#if SHAREPOINT_STANDIN
                     NorreZoSP2010SiteBinPermanentDelete permanentDelete = new NorreZoSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
                     permanentDelete.Install(GetParameter.getpath() + @"bin\SP2010\SiteBin\DocAve.SP2010.SiteBin.PermanentDelete.wsp",AveAgentCheck.GetDocAveVersion());
-#endif
                 }
 
 
@@ -897,10 +877,8 @@ namespace ElbeTix
 
                 if (Form1.FlagSP10)
                 {
-#if SHAREPOINT_STANDIN
                     NorreZoSP2010SiteBinPermanentDelete permanentDelete = new NorreZoSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
                     permanentDelete.Uninstall(false);
-#endif
                     AveService.UninstallSiteBinGACDll("DocAve.SP2010.SiteBin.RecycleBin", GetParameter.getpath() + @"bin\SP2010\SiteBin\", myLog);
                 }
             }
@@ -939,10 +917,8 @@ namespace ElbeTix
 
                 if (FlagSP10)
                 {
-#if SHAREPOINT_STANDIN
                     NorreZoSP2010ComplianceAudit auditor = new NorreZoSP2010ComplianceAudit("DocAve.SP2010.Compliance.Audit.wsp");
                     auditor.Uninstall(false);
-#endif
                 }
 
             }

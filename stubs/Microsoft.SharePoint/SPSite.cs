@@ -17,6 +17,7 @@ namespace Microsoft.SharePoint
         internal SPWeb rootWeb;
         internal List<SPUser> users = new List<SPUser>();
         internal List<SPGroup> groups = new List<SPGroup>();
+        internal List<SPFeature> features = new List<SPFeature>();
         private string mRequestUrl;
 
         private SPSite()
@@ -57,6 +58,11 @@ namespace Microsoft.SharePoint
         public SPContentDatabase ContentDatabase
         {
             get { return db; }
+        }
+
+        public SPFeatureCollection Features
+        {
+            get { return new SPFeatureCollection(features); }
         }
 
         public SPWebCollection AllWebs
@@ -127,6 +133,7 @@ namespace Microsoft.SharePoint
             db = site.db;
             rootWeb = site.rootWeb;
             users = site.users;
+            features = site.features;
             groups = site.groups;
         }
 
@@ -136,6 +143,7 @@ namespace Microsoft.SharePoint
             site.users.AddRange(e.Elements("User").Select(u => new SPUser { id = int.Parse(SPStandIn.Str(u, "id")),
                 loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
             site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
+            site.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             site.rootWeb = SPWeb.Load(e.Element("Web") ?? new XElement("Web"), site, null);
             site.mRequestUrl = site.url;
             return site;
@@ -144,7 +152,7 @@ namespace Microsoft.SharePoint
         internal XElement Write()
         {
             return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url),
-                users.Select(u => u.Write()), groups.Select(g => g.Write()), rootWeb.Write());
+                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
         }
     }
 }

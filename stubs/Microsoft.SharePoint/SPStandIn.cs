@@ -32,6 +32,12 @@ namespace Microsoft.SharePoint
             }
         }
 
+        /// <summary>The FEATURES folder of the farm: beside the farm file.</summary>
+        internal static string FeaturesFolder
+        {
+            get { return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(sPath ?? ".")), "FEATURES"); }
+        }
+
         /// <summary>Makes the farm in the given XML file the local farm; Save() writes back to it.</summary>
         public static void Load(string path)
         {

@@ -131,7 +131,7 @@ namespace Microsoft.SharePoint
                 web.mProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             web.roles.AddRange(e.Elements("RoleAssignment").Select(r => new KeyValuePair<int, string>(
                 int.Parse(SPStandIn.Str(r, "member")), SPStandIn.Str(r, "mask", "9223372036854775807"))));
-            web.features.AddRange(e.Elements("Feature").Select(f => new SPFeature { id = SPStandIn.IdOf(f) }));
+            web.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             web.receivers.AddRange(e.Elements("EventReceiver").Select(r => new SPEventReceiverDefinition { id = SPStandIn.IdOf(r),
                 assembly = SPStandIn.Str(r, "assembly", ""), web = web }));
             web.lists.AddRange(e.Elements("List").Select(l => SPList.Load(l, web)));
@@ -144,7 +144,7 @@ namespace Microsoft.SharePoint
             return new XElement("Web", SPStandIn.At("name", parent == null ? null : name), new XAttribute("id", id),
                 new XAttribute("title", Title ?? ""), new XAttribute("description", Description ?? ""), SPStandIn.PropertiesOf(mProperties),
                 roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
-                features.Select(f => new XElement("Feature", new XAttribute("id", f.id))),
+                features.Select(f => f.Write()),
                 receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly))),
                 lists.Select(l => l.Write()), webs.Select(w => w.Write()));
         }

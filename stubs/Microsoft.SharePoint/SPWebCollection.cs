@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.SharePoint.SPWebCollection: webs of a site collection, found by site-relative URL.
+// Stand-in for Microsoft.SharePoint.SPWebCollection: webs of a site collection, found by site-relative URL or id.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +16,17 @@ namespace Microsoft.SharePoint
         public SPWeb this[string strUrl]
         {
             get { return mSite.OpenWeb(strUrl); }
+        }
+
+        public SPWeb this[Guid id]
+        {
+            get
+            {
+                foreach (SPWeb web in Source())
+                    if (web.ID == id)
+                        return web;
+                throw new System.IO.FileNotFoundException("There is no Web with the id " + id + ".");
+            }
         }
     }
 }

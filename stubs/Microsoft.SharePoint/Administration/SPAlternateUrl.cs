@@ -1,6 +1,8 @@
 // Stand-in for Microsoft.SharePoint.Administration.SPAlternateUrl and SPAlternateUrlCollection: the
 // stand-in keeps one URL per web application, its Default zone URL.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 
 namespace Microsoft.SharePoint.Administration
 {
@@ -17,9 +19,14 @@ namespace Microsoft.SharePoint.Administration
         {
             get { return mUri; }
         }
+
+        public SPUrlZone UrlZone
+        {
+            get { return SPUrlZone.Default; }
+        }
     }
 
-    public class SPAlternateUrlCollection
+    public class SPAlternateUrlCollection : IEnumerable<SPAlternateUrl>
     {
         private readonly SPWebApplication mWebApp;
 
@@ -31,6 +38,16 @@ namespace Microsoft.SharePoint.Administration
         public SPAlternateUrl GetResponseUrl(SPUrlZone zone)
         {
             return zone == SPUrlZone.Default ? new SPAlternateUrl(mWebApp.url) : null;
+        }
+
+        public IEnumerator<SPAlternateUrl> GetEnumerator()
+        {
+            yield return GetResponseUrl(SPUrlZone.Default);
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Microsoft.SharePoint.Administration
     {
         internal readonly List<SPServer> servers = new List<SPServer>();
         internal readonly List<SPSolution> solutions = new List<SPSolution>();
+        internal readonly List<SPFeatureDefinition> featureDefinitions = new List<SPFeatureDefinition>();
         internal SPWebService content;
         internal SPWebService admin;
         internal SPTimerService timer;
@@ -29,6 +30,11 @@ namespace Microsoft.SharePoint.Administration
         public SPSolutionCollection Solutions
         {
             get { return new SPSolutionCollection(() => solutions); }
+        }
+
+        public SPFeatureDefinitionCollection FeatureDefinitions
+        {
+            get { return new SPFeatureDefinitionCollection(() => featureDefinitions); }
         }
 
         public SPServiceCollection Services
@@ -52,7 +58,8 @@ namespace Microsoft.SharePoint.Administration
             string ebs = SPStandIn.Str(e, "externalBinaryStoreClassId");
             farm.ebsClassId = string.IsNullOrEmpty(ebs) ? Guid.Empty : new Guid(ebs);
             farm.servers.AddRange(e.Elements("Server").Select(SPServer.Load));
-            farm.solutions.AddRange(e.Elements("Solution").Select(s => new SPSolution().ReadBase<SPSolution>(s)));
+            farm.solutions.AddRange(e.Elements("Solution").Select(SPSolution.Load));
+            farm.featureDefinitions.AddRange(e.Elements("FeatureDefinition").Select(d => new SPFeatureDefinition().ReadBase<SPFeatureDefinition>(d)));
             farm.timer = SPTimerService.Load(e);
             farm.content = SPWebService.Load(e.Elements("WebApplication"), false);
             farm.admin = SPWebService.Load(e.Elements("AdministrationWebApplication"), true);
@@ -62,7 +69,7 @@ namespace Microsoft.SharePoint.Administration
         internal XElement Write()
         {
             return WriteBase("Farm", SPStandIn.At("externalBinaryStoreClassId", ebsClassId == Guid.Empty ? null : (object)ebsClassId),
-                servers.Select(s => s.Write()), solutions.Select(s => s.WriteBase("Solution")),
+                servers.Select(s => s.Write()), solutions.Select(s => s.Write()), featureDefinitions.Select(d => d.WriteBase("FeatureDefinition")),
                 timer.Write(), content.Write(), admin.Write());
         }
     }

@@ -36,6 +36,7 @@ namespace Microsoft.SharePoint.Administration
             SPServer server = new SPServer().ReadBase<SPServer>(e);
             server.address = SPStandIn.Str(e, "address", server.name);
             server.instances.AddRange(e.Elements("ServiceInstance").Select(i => SPServiceInstance.Load(i)));
+            server.instances.ForEach(i => i.server = server);
             return server;
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for Microsoft.SharePoint.Administration.SPWebService: the content service holds the farm's
-// web applications, the administration service the central administration one.
+// web applications (service name ""), the administration service (WSS_Administration) the central
+// administration one.
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -18,6 +19,12 @@ namespace Microsoft.SharePoint.Administration
         public static SPWebService AdministrationService
         {
             get { return SPFarm.Local == null ? null : SPFarm.Local.admin; }
+        }
+
+        /// <summary>The service's instances on the farm's servers: those whose service attribute is this service's name.</summary>
+        public SPBaseCollection<SPServiceInstance> Instances
+        {
+            get { return new SPBaseCollection<SPServiceInstance>(() => SPFarm.Local.servers.SelectMany(s => s.instances).Where(i => i.serviceName == name)); }
         }
 
         public SPWebApplicationCollection WebApplications
