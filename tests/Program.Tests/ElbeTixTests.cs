@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -15,9 +17,11 @@ namespace Program.Tests
     // The agent configuration tool (ElbeTix.Form1), created as its Main creates it and driven through its
     // own handlers. It reads the agent folder and the SharePoint version from the machine registry and
     // keeps its flags in statics; the SP2010 tests use the SharePoint stand-in's farm. The helper tools it
-    // starts are scripts in the agent's bin folder that write down their arguments. Needs a display
-    // (xvfb-run) and MONO_IOMAP=all. Under Mono a modal dialog disables every other window of the process,
-    // so these tests run alone, after the others (and the farm and registry they set are theirs meanwhile).
+    // starts are scripts in the agent's bin folder that write down their arguments; the manager's and the
+    // agent's ports are listeners that take each connection, so the link test OK starts passes (a failed
+    // one shows its message from a worker thread). Needs a display (xvfb-run) and MONO_IOMAP=all. Under
+    // Mono a modal dialog disables every other window of the process, so these tests run alone, after the
+    // others (and the farm and registry they set are theirs meanwhile).
     [CollectionDefinition("ElbeTix", DisableParallelization = true)]
     public class ElbeTixCollection
     {
@@ -34,6 +38,7 @@ namespace Program.Tests
         readonly Dictionary<string, Dictionary<string, object>> mSaved = new Dictionary<string, Dictionary<string, object>>();
         readonly string mRoot = Path.Combine(Path.GetTempPath(), "elbetix-" + Guid.NewGuid().ToString("N")) + "/";
         readonly List<string> mShown = new List<string>();
+        readonly List<TcpListener> mPorts = new List<TcpListener>();
 
         public ElbeTixTests()
         {
@@ -63,21 +68,46 @@ namespace Program.Tests
                         Set(saved.Key, value.Key, value.Value);
             }
             SPStandIn.Reset();
+            mPorts.ForEach(p => p.Stop());
             Directory.Delete(mRoot, true);
+        }
+
+        // A port of this machine that takes each connection and closes it.
+        int Port()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Any, 0);
+            listener.Start();
+            mPorts.Add(listener);
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        listener.AcceptTcpClient().Close();
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
         static void Set(string key, string name, object value)
         {
             using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
+            {
                 k.SetValue(name, value);
+                k.Flush(); // written now, so that no later write brings the key back after Dispose
+            }
         }
 
         // The agent's settings file and a SharePoint of the given version on this machine.
         void Install(string sharePointKey, string agentType, string agentType2010)
         {
-            File.WriteAllText(mRoot + "Data/VCEnv.cfg", "<VCEnv agentName=\"agenthost\" agentAddress=\"agenthost.local\" port=\"14004\" agentType=\""
+            string host = Dns.GetHostName();
+            File.WriteAllText(mRoot + "Data/VCEnv.cfg", "<VCEnv agentName=\"" + host + "\" agentAddress=\"" + host + "\" port=\"" + Port() + "\" agentType=\""
                 + agentType + "\" agentType2010=\"" + agentType2010 + "\" socketMode=\"0\" sslMode=\"0\" certificatePath=\"docave.pfx\" isIPv6=\"false\">"
-                + "<Manager host=\"127.0.0.1\" port=\"14000\" /></VCEnv>");
+                + "<Manager host=\"127.0.0.1\" port=\"" + Port() + "\" /></VCEnv>");
             Set(sharePointKey, "SharePoint", "Installed");
             Set(sharePointKey, "Location", mRoot + "hive/");
         }
@@ -146,17 +176,19 @@ namespace Program.Tests
         public void OkSavesTheSettingsTypedOverTheOnesRead()
         {
             Install(SP14, "0", SP10Bits.ToString());
+            XmlElement read = Saved();
+            string agentPort = Port().ToString(), managerPort = Port().ToString();
             Form form = Open();
             Assert.Equal("127.0.0.1", Field<TextBox>(form, "TBServerName").Text);
-            Assert.Equal("14004", Field<TextBox>(form, "TBClientPort").Text);
-            Field<TextBox>(form, "TBServerPort").Text = "14001";
-            Field<TextBox>(form, "TBClientPort").Text = "14010";
-            Field<TextBox>(form, "TBClientHostName").Text = "agent2";
+            Assert.Equal(read.GetAttribute("port"), Field<TextBox>(form, "TBClientPort").Text);
+            Field<TextBox>(form, "TBServerPort").Text = managerPort;
+            Field<TextBox>(form, "TBClientPort").Text = agentPort;
+            Field<TextBox>(form, "TBClientHostName").Text = Dns.GetHostName().ToUpperInvariant();
             Click(form, "BtConfirm_Click");
             XmlElement saved = Saved();
-            Assert.Equal("14010", saved.GetAttribute("port"));
-            Assert.Equal("agent2", saved.GetAttribute("agentName"));
-            Assert.Equal("14001", ((XmlElement)saved.FirstChild).GetAttribute("port"));
+            Assert.Equal(agentPort, saved.GetAttribute("port"));
+            Assert.Equal(Dns.GetHostName().ToUpperInvariant(), saved.GetAttribute("agentName"));
+            Assert.Equal(managerPort, ((XmlElement)saved.FirstChild).GetAttribute("port"));
             Assert.Equal("0", saved.GetAttribute("socketMode"));
             form.Dispose();
         }
@@ -190,6 +222,7 @@ namespace Program.Tests
             Tool("DocAve.SP2010.Storage.Assist.exe");
             Form form = Open();
             Answer(form, () => Field<CheckBox>(form, "Archiver").Checked = true);
+            Field<TextBox>(form, "ArchiverPort").Text = "10107";
             Click(form, "BtConfirm_Click");
             Assert.Equal("PackageInstall", Args("DocAve.SP2010.Storage.RBSInstall.exe"));
             Assert.Equal("InstallBlobCom" + mRoot, Args("DocAve.SP2010.Storage.Assist.exe"));
@@ -219,13 +252,13 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void OkWithoutAManagerHostAsksForOne()
+        public void TestRefusesAManagerPortThatIsNoNumber()
         {
             Install(SP14, "0", SP10Bits.ToString());
             Form form = Open();
-            Field<TextBox>(form, "TBServerName").Text = "";
-            Click(form, "BtConfirm_Click");
-            Assert.Contains("The manager host cannot be empty.", mShown);
+            Field<TextBox>(form, "TBServerPort").Text = "14a";
+            Click(form, "button2_Click");
+            Assert.Equal(new[] { "The manager port must be a number from 1 to 65535." }, mShown);
             form.Dispose();
         }
     }
