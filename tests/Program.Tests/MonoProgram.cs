@@ -60,8 +60,15 @@ namespace Program.Tests
             }
             using (Process process = Process.Start(info))
             {
-                process.StandardInput.Write(input ?? string.Empty);
-                process.StandardInput.Close();
+                try
+                {
+                    process.StandardInput.Write(input ?? string.Empty);
+                    process.StandardInput.Close();
+                }
+                catch (IOException)
+                {
+                    // The program ended before it read all of its input.
+                }
                 var error = process.StandardError.ReadToEndAsync();
                 string output = process.StandardOutput.ReadToEnd();
                 if (!process.WaitForExit(60000))
