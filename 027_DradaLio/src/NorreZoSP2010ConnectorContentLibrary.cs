@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading;
 
 using Microsoft.SharePoint;
-using DiscoverTool;
+using Ralmeno.Sms;
 using Microsoft.SharePoint.Administration;
 
 namespace DradaLio

@@ -7,7 +7,7 @@ using System.ServiceProcess;
 using System.Threading;
 
 using Microsoft.SharePoint;
-using DiscoverTool;
+using Ralmeno.Sms;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
 

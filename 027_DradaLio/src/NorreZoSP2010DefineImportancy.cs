@@ -1,7 +1,7 @@
 using System;
 
 using Microsoft.SharePoint;
-using DiscoverTool;
+using Ralmeno.Sms;
 using Microsoft.SharePoint.Administration;
 
 namespace DradaLio

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.SharePoint.SPWebCollection: webs of a site collection, found by site-relative URL or id.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Microsoft.SharePoint
 {
@@ -22,10 +23,10 @@ namespace Microsoft.SharePoint
         {
             get
             {
-                foreach (SPWeb web in Source())
-                    if (web.ID == id)
-                        return web;
-                throw new System.IO.FileNotFoundException("There is no Web with the id " + id + ".");
+                SPWeb web = Source().FirstOrDefault(w => w.ID == id);
+                if (web == null)
+                    throw new System.IO.FileNotFoundException("There is no Web with the id " + id + ".");
+                return web;
             }
         }
     }
