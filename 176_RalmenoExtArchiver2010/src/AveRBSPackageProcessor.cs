@@ -31,11 +31,13 @@ namespace Ralmeno.ExtArchiver2010
             WriteServerProperty();
         }
 
+        private static Ralmeno.Common.EvtaBex mLog = Ralmeno.Common.EvtaBex.GetInstance(typeof(AveRBSPackageProcessor));
+
         private static void AppendText(string text, Color color)
         {
-            // Progress goes through the main window's background worker, so these steps run on
-            // that worker. The percentage argument is always 1.
-            MainWindow.backworker.ReportProgress(1, new AppendInfo { AppendColor = color, AppendText = text});
+            // The main window (WPF) is not in this build, so the progress lines go to the log;
+            // red lines are the failures.
+            mLog.Log(color == Color.Red ? Ralmeno.Common.JallaZa.Error : Ralmeno.Common.JallaZa.Info, text.Trim());
         }
 
         private static void InstallRBSBinaries()

@@ -44,9 +44,9 @@ namespace Ralmeno.ExtArchiver2010
             //setting CommonUtility
             CommonUtility.Init();
 
-            // Class names are full type names that must exist in this assembly and implement
-            // INorreZoBlobStoreProcessor.
-            INorreZoBlobStoreProcessor processor = (INorreZoBlobStoreProcessor)Assembly.GetExecutingAssembly().CreateInstance(classnames[0]);
+            // Class names are full type names that must implement INorreZoBlobStoreProcessor.
+            // The package installer is in the library (part 176), the other two in this program.
+            INorreZoBlobStoreProcessor processor = (INorreZoBlobStoreProcessor)(Assembly.GetExecutingAssembly().CreateInstance(classnames[0]) ?? typeof(INorreZoBlobStoreProcessor).Assembly.CreateInstance(classnames[0]));
             try
             {
                 //set message file id
