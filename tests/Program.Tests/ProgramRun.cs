@@ -52,6 +52,8 @@ namespace Program.Tests
             info.WorkingDirectory = Path.Combine(Root, "work");
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
+            // Only the run's own settings decide the path mapping.
+            info.EnvironmentVariables.Remove("MONO_IOMAP");
             foreach (KeyValuePair<string, string> e in Env)
             {
                 info.EnvironmentVariables[e.Key] = e.Value;

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>The RBS tool (233 with 176) run from its start command.</summary>
+    public class RBSInstallTests
+    {
+        // Runs once ServiceEnvironment (branch service) and the SharePoint stand-in (branch sp-standin) are merged.
+        private const string Waiting = "needs ServiceEnvironment and the SharePoint stand-in";
+
+        private const string Exe = "DocAve.SP2010.Storage.RBSInstall.exe";
+
+        private static ProgramRun Prepare()
+        {
+            ProgramRun run = new ProgramRun("RalmenoExtArchiver2010");
+            TestAgent.SetRoot(run);
+            File.WriteAllText(Path.Combine(run.Root, "farm.xml"),
+                "<Farm><Server name='SP1' address='sp1.test'><Property name='AveSPBlobStore' value='true' /></Server>" +
+                "<WebApplication name='SharePoint - 80' url='http://portal/' id='11111111-1111-1111-1111-111111111111'>" +
+                "<ContentDatabase name='WSS_Content' id='22222222-2222-2222-2222-222222222222' connectionString='Server=127.0.0.1;Database=WSS_Content' />" +
+                "</WebApplication></Farm>");
+            run.Env["SPSTANDIN_FARM"] = Path.Combine(run.Root, "farm.xml");
+            run.Env["MONO_IOMAP"] = "all";
+            return run;
+        }
+
+        [Fact(Skip = Waiting)]
+        public void SettingAnswersWithTheFarmsServersWebApplicationsAndContentDatabases()
+        {
+            using (ProgramRun run = Prepare())
+            {
+                Guid id = Guid.NewGuid();
+                string arch = Path.Combine(run.Root, "data", "SP2010", "Arch");
+                Directory.CreateDirectory(arch);
+                File.WriteAllText(Path.Combine(arch, "rbsmessageRequest" + id + ".txt"), "<Request type=\"0\" />");
+
+                run.Start(Exe, "Setting " + id);
+
+                string response = File.ReadAllText(Path.Combine(arch, "rbsmessageResponse" + id + ".txt"));
+                Assert.Contains("<ServerMessage name=\"sp1.test\" blobIsExist=\"true\"", response);
+                Assert.Contains("<RBSContentDBInfo name=\"WSS_Content\" id=\"22222222-2222-2222-2222-222222222222\"", response);
+                Assert.False(File.Exists(Path.Combine(arch, "rbsmessageRequest" + id + ".txt")));
+            }
+        }
+
+        [Fact(Skip = Waiting)]
+        public void PackageInstallWithoutTheRBSPackageStopsBeforeMarkingTheServer()
+        {
+            using (ProgramRun run = Prepare())
+            {
+                File.WriteAllText(run.Env["SPSTANDIN_FARM"], "<Farm><Server name='SP1' address='sp1.test' /></Farm>");
+
+                run.Start(Exe, "PackageInstall");
+
+                string log = File.ReadAllText(Path.Combine(run.Bin, "Logs", "DocAve.SP2010.Storage.RBSInstall.log"));
+                Assert.Contains("Cannot find file", log);
+                Assert.Contains("Install remote blob storage binaries failed.", log);
+                Assert.DoesNotContain("AveSPBlobStore", File.ReadAllText(run.Env["SPSTANDIN_FARM"]));
+            }
+        }
+    }
+}
