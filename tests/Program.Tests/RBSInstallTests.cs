@@ -32,7 +32,7 @@ namespace Program.Tests
             using (ProgramRun run = Prepare())
             {
                 Guid id = Guid.NewGuid();
-                string arch = Path.Combine(run.Root, "data", "SP2010", "Arch");
+                string arch = Path.Combine(run.Root, "agent", "data", "SP2010", "Arch");
                 Directory.CreateDirectory(arch);
                 File.WriteAllText(Path.Combine(arch, "rbsmessageRequest" + id + ".txt"), "<Request type=\"0\" />");
 
