@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Xml.Linq;
 using Xunit;
@@ -16,7 +17,7 @@ namespace Program.Tests
             TestAgent.SetRoot(run);
             File.WriteAllText(Path.Combine(run.Root, "farm.xml"),
                 "<Farm><WebApplication name='SharePoint - 80' url='http://portal/'>" +
-                "<IisSettings zone='Default' preferredInstanceId='1' serverComment='SharePoint - 80' /></WebApplication></Farm>");
+                "<IisSettings zone='Default' instanceId='1' serverComment='SharePoint - 80' /></WebApplication></Farm>");
             File.WriteAllText(Path.Combine(run.Root, "metabase.xml"),
                 "<Metabase><Node path='W3SVC/1' class='IIsWebServer'>" +
                 "<Property name='LogType'><Value type='int'>0</Value></Property>" +
@@ -59,8 +60,13 @@ namespace Program.Tests
         {
             using (ProgramRun run = Prepare())
             {
-                // IIS 6: the version Mono finds at "<system dir>\inetsrv\inetinfo.exe", the system dir being empty.
-                File.Copy(ProgramRun.StubOutput("inetinfo", "inetinfo.exe"), Path.Combine(run.Root, "work", "\\inetsrv\\inetinfo.exe"));
+                // IIS 6: the version SyroTor (run without MONO_IOMAP) finds at "<system dir>\inetsrv\inetinfo.exe", the
+                // system dir being empty: a file of that name in its working folder. cp makes it, as the test itself may
+                // run with MONO_IOMAP, which would turn the backslashes into folders.
+                ProcessStartInfo cp = new ProcessStartInfo("cp", "'" + ProgramRun.StubOutput("inetinfo", "inetinfo.exe") + "' '\\inetsrv\\inetinfo.exe'");
+                cp.WorkingDirectory = Path.Combine(run.Root, "work");
+                cp.UseShellExecute = false;
+                Process.Start(cp).WaitForExit();
 
                 run.Start("SyroTor.exe", "1 1");
 

@@ -60,12 +60,14 @@ namespace Program.Tests
             }
             using (Process p = Process.Start(info))
             {
-                Output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                var error = p.StandardError.ReadToEndAsync();
+                Output = p.StandardOutput.ReadToEnd();
                 if (!p.WaitForExit(60000))
                 {
                     p.Kill();
                     throw new TimeoutException(exe + " did not end");
                 }
+                Output += error.Result;
                 return p.ExitCode;
             }
         }

@@ -19,7 +19,7 @@ namespace Program.Tests
             File.WriteAllText(Path.Combine(run.Root, "farm.xml"),
                 "<Farm><Server name='SP1' address='sp1.test'><Property name='AveSPBlobStore' value='true' /></Server>" +
                 "<WebApplication name='SharePoint - 80' url='http://portal/' id='11111111-1111-1111-1111-111111111111'>" +
-                "<ContentDatabase name='WSS_Content' id='22222222-2222-2222-2222-222222222222' connectionString='Server=127.0.0.1;Database=WSS_Content' />" +
+                "<ContentDatabase name='WSS_Content' id='22222222-2222-2222-2222-222222222222' server='127.0.0.1' />" +
                 "</WebApplication></Farm>");
             run.Env["SPSTANDIN_FARM"] = Path.Combine(run.Root, "farm.xml");
             run.Env["MONO_IOMAP"] = "all";
@@ -50,7 +50,8 @@ namespace Program.Tests
         {
             using (ProgramRun run = Prepare())
             {
-                File.WriteAllText(run.Env["SPSTANDIN_FARM"], "<Farm><Server name='SP1' address='sp1.test' /></Farm>");
+                // SPServer.Local is the server named as this machine.
+                File.WriteAllText(run.Env["SPSTANDIN_FARM"], "<Farm><Server name='" + Environment.MachineName + "' /></Farm>");
 
                 run.Start(Exe, "PackageInstall");
 
