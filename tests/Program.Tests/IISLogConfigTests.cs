@@ -8,9 +8,6 @@ namespace Program.Tests
     /// <summary>SyroTor.exe (101_IISLogConfig) run from its start command.</summary>
     public class IISLogConfigTests
     {
-        // Runs once ServiceEnvironment (branch service) and the SharePoint stand-in (branch sp-standin) are merged.
-        private const string Waiting = "needs ServiceEnvironment and the SharePoint stand-in";
-
         private static ProgramRun Prepare()
         {
             ProgramRun run = new ProgramRun("IISLogConfig");
@@ -55,7 +52,7 @@ namespace Program.Tests
             return text;
         }
 
-        [Fact(Skip = Waiting)]
+        [Fact]
         public void SetsFullLoggingAndTheXapMimeTypeOnEachFarmSite()
         {
             using (ProgramRun run = Prepare())
@@ -78,7 +75,7 @@ namespace Program.Tests
             }
         }
 
-        [Fact(Skip = Waiting)]
+        [Fact]
         public void WithoutIISItChangesNoSiteAndLogsTheFailure()
         {
             using (ProgramRun run = Prepare())

@@ -7,8 +7,8 @@ namespace Program.Tests
     /// <summary>The RBS tool (233 with 176) run from its start command.</summary>
     public class RBSInstallTests
     {
-        // Runs once ServiceEnvironment (branch service) and the SharePoint stand-in (branch sp-standin) are merged.
-        private const string Waiting = "needs ServiceEnvironment and the SharePoint stand-in";
+        // Runs once RegisterParameters.GetFarmName() (branch service) is merged.
+        private const string Waiting = "needs RegisterParameters.GetFarmName()";
 
         private const string Exe = "DocAve.SP2010.Storage.RBSInstall.exe";
 

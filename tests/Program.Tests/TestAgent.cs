@@ -8,10 +8,10 @@ namespace Program.Tests
     /// </summary>
     internal static class TestAgent
     {
-        // TODO(service branch): the key and value ServiceEnvironment.initialize() reads its root from.
+        // ServiceEnvironment.initialize() takes the root as two levels above the service's ImagePath.
         public static void SetRoot(ProgramRun run)
         {
-            run.SetMachineKey(@"SYSTEM\CurrentControlSet\Services\Ralmeno Agent Service", "ImagePath",
+            run.SetMachineKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service", "ImagePath",
                 "\"" + Path.Combine(run.Root, "agent") + "\\bin\\Agent.exe\"");
             Directory.CreateDirectory(Path.Combine(run.Root, "agent", "data"));
         }
