@@ -14,6 +14,7 @@ namespace Program.Tests
         public readonly string Root = Path.Combine(Path.GetTempPath(), "prog-" + Guid.NewGuid().ToString("N"));
         public string Bin { get { return Path.Combine(Root, "bin"); } }
         public string Temp { get { return Path.Combine(Root, "temp"); } }
+        public int ExitCode { get; private set; }
 
         public MonoProgram()
         {
@@ -59,8 +60,15 @@ namespace Program.Tests
             }
             using (Process process = Process.Start(info))
             {
-                process.StandardInput.Write(input ?? string.Empty);
-                process.StandardInput.Close();
+                try
+                {
+                    process.StandardInput.Write(input ?? string.Empty);
+                    process.StandardInput.Close();
+                }
+                catch (IOException)
+                {
+                    // The program ended before it read all of its input.
+                }
                 var error = process.StandardError.ReadToEndAsync();
                 string output = process.StandardOutput.ReadToEnd();
                 if (!process.WaitForExit(60000))
@@ -68,6 +76,7 @@ namespace Program.Tests
                     process.Kill();
                     throw new TimeoutException(exe + " did not end");
                 }
+                ExitCode = process.ExitCode;
                 return output + error.Result;
             }
         }
