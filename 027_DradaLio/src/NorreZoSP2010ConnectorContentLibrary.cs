@@ -4,8 +4,8 @@ using System.IO;
 using System.Threading;
 
 using Microsoft.SharePoint;
+using Ralmeno.Sms;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Deployment;
 
 namespace DradaLio
 {

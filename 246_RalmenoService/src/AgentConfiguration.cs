@@ -6,6 +6,7 @@ using System.IO;
 using System.Management;
 using System.ServiceProcess;
 using System.Xml;
+using DocAveAgentInfo;
 
 namespace Ralmeno.Service
 {

@@ -29,6 +29,11 @@ namespace Microsoft.SharePoint.Administration
             }
         }
 
+        public SPSolutionLanguagePackCollection LanguagePacks
+        {
+            get { return new SPSolutionLanguagePackCollection(this); }
+        }
+
         public void Deploy(DateTime jobTime, bool globalInstallWPPackDlls, Collection<SPWebApplication> webApplications, bool force)
         {
             Run(true, webApplications);
