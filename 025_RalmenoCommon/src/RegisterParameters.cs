@@ -19,6 +19,12 @@ namespace Ralmeno.Common
             mDomain = domain;
             mUser = user;
             mPassword = password;
+            GetFarmName();
+        }
+
+        /// <summary>Reads the farm's configuration database connection (its name to the manager).</summary>
+        public static void GetFarmName()
+        {
             try
             {
                 RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Shared Tools\Web Server Extensions\12.0\Secure\ConfigDB");

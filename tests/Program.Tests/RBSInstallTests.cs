@@ -7,9 +7,6 @@ namespace Program.Tests
     /// <summary>The RBS tool (233 with 176) run from its start command.</summary>
     public class RBSInstallTests
     {
-        // Runs once RegisterParameters.GetFarmName() (branch service) is merged.
-        private const string Waiting = "needs RegisterParameters.GetFarmName()";
-
         private const string Exe = "DocAve.SP2010.Storage.RBSInstall.exe";
 
         private static ProgramRun Prepare()
@@ -26,7 +23,7 @@ namespace Program.Tests
             return run;
         }
 
-        [Fact(Skip = Waiting)]
+        [Fact]
         public void SettingAnswersWithTheFarmsServersWebApplicationsAndContentDatabases()
         {
             using (ProgramRun run = Prepare())
@@ -45,7 +42,7 @@ namespace Program.Tests
             }
         }
 
-        [Fact(Skip = Waiting)]
+        [Fact]
         public void PackageInstallWithoutTheRBSPackageStopsBeforeMarkingTheServer()
         {
             using (ProgramRun run = Prepare())
