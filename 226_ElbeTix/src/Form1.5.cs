@@ -10,7 +10,8 @@ using System.Collections;
 using System.Security.Principal;
 using System.Resources;
 using DradaLio;
-using DradaLio.DocAveSolution;
+using Ralmeno.Common;
+using DradaLio.NorreZoSolution;
 
 namespace ElbeTix
 {
@@ -47,7 +48,7 @@ namespace ElbeTix
 
                         if (Form1.FlagSP10)
                         {
-                            DocAveSP2010ReportCenter reportCenter = new DocAveSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
+                            NorreZoSP2010ReportCenter reportCenter = new NorreZoSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
                             reportCenter.Install(GetParameter.getpath() + @"bin\SP2010\ReportCenter\DocAve.SP2010.ReportCenter.wsp", AveAgentCheck.GetDocAveVersion());
                             
                         }
@@ -77,7 +78,7 @@ namespace ElbeTix
 
                         if (Form1.FlagSP10)
                         {
-                            DocAveSP2010ReportCenter reportCenter = new DocAveSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
+                            NorreZoSP2010ReportCenter reportCenter = new NorreZoSP2010ReportCenter("DocAve.SP2010.ReportCenter.wsp");
                             reportCenter.Uninstall(false);
                         }
                     }
@@ -314,7 +315,7 @@ namespace ElbeTix
                             myLog.Error("copy cab error: " + ex.ToString());
                         }
 
-                        DocAveSP2010FileMigrationEndUser endUser = new DocAveSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
+                        NorreZoSP2010FileMigrationEndUser endUser = new NorreZoSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
                         endUser.Install(GetParameter.getpath()+@"bin\SP2010\FileMigrator\DocAve.SP2010.FileMigration.EndUser.wsp",AveAgentCheck.GetDocAveVersion());
 
                     }
@@ -342,7 +343,7 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-                        DocAveSP2010FileMigrationEndUser endUser = new DocAveSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
+                        NorreZoSP2010FileMigrationEndUser endUser = new NorreZoSP2010FileMigrationEndUser("DocAve.SP2010.FileMigration.EndUser.wsp");
                         endUser.Uninstall(false);
                         if (System.IO.Directory.Exists(GetParameter.GetWebSitePhysicalPath() + @"TEMPLATE\layouts\Docave\SP2010\EndUserFileMigration"))
                         {
@@ -388,7 +389,7 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-                        DocAveSP2010ConnectorContentLibrary contentLibrary = new DocAveSP2010ConnectorContentLibrary("DocAve.SP2010.Connector.ContentLibrary.wsp");
+                        NorreZoSP2010ConnectorContentLibrary contentLibrary = new NorreZoSP2010ConnectorContentLibrary("DocAve.SP2010.Connector.ContentLibrary.wsp");
                         contentLibrary.Uninstall(false);
                     }
                 }
@@ -402,7 +403,7 @@ namespace ElbeTix
 
                     if (FlagSP10)
                     {
-                        DocAveSP2010ConnectorMediaLibrary medialibrary = new DocAveSP2010ConnectorMediaLibrary("DocAve.SP2010.Connector.MediaLibrary.wsp");
+                        NorreZoSP2010ConnectorMediaLibrary medialibrary = new NorreZoSP2010ConnectorMediaLibrary("DocAve.SP2010.Connector.MediaLibrary.wsp");
                         medialibrary.Uninstall(false);
                     }
                 }
@@ -654,7 +655,7 @@ namespace ElbeTix
 
                     if (Form1.FlagSP10)
                     {
-                        DocAveSP2010ArchiveBrowser archBrowser = new DocAveSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
+                        NorreZoSP2010ArchiveBrowser archBrowser = new NorreZoSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
                         archBrowser.Install(GetParameter.getpath()+@"bin\SP2010\Arch\Browser\DocAve.SP2010.Archive.Browser.wsp",AveAgentCheck.GetDocAveVersion());
                     }
 
@@ -806,7 +807,7 @@ namespace ElbeTix
 
                     if (Form1.FlagSP10)
                     {
-                        DocAveSP2010ArchiveBrowser archBrowser = new DocAveSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
+                        NorreZoSP2010ArchiveBrowser archBrowser = new NorreZoSP2010ArchiveBrowser("DocAve.SP2010.Archive.Browser.wsp");
                         archBrowser.Uninstall(false);
                     }
 
@@ -838,7 +839,7 @@ namespace ElbeTix
                     AveService.InstallSiteBinGACDll("DocAve.SP2010.SiteBin.RecycleBin", GetParameter.getpath() + @"bin\SP2010\SiteBin\", myLog);
 
 
-                    DocAveSP2010SiteBinPermanentDelete permanentDelete = new DocAveSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
+                    NorreZoSP2010SiteBinPermanentDelete permanentDelete = new NorreZoSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
                     permanentDelete.Install(GetParameter.getpath() + @"bin\SP2010\SiteBin\DocAve.SP2010.SiteBin.PermanentDelete.wsp",AveAgentCheck.GetDocAveVersion());
                 }
 
@@ -876,7 +877,7 @@ namespace ElbeTix
 
                 if (Form1.FlagSP10)
                 {
-                    DocAveSP2010SiteBinPermanentDelete permanentDelete = new DocAveSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
+                    NorreZoSP2010SiteBinPermanentDelete permanentDelete = new NorreZoSP2010SiteBinPermanentDelete("DocAve.SP2010.SiteBin.PermanentDelete.wsp");
                     permanentDelete.Uninstall(false);
                     AveService.UninstallSiteBinGACDll("DocAve.SP2010.SiteBin.RecycleBin", GetParameter.getpath() + @"bin\SP2010\SiteBin\", myLog);
                 }
@@ -916,7 +917,7 @@ namespace ElbeTix
 
                 if (FlagSP10)
                 {
-                    DocAveSP2010ComplianceAudit auditor = new DocAveSP2010ComplianceAudit("DocAve.SP2010.Compliance.Audit.wsp");
+                    NorreZoSP2010ComplianceAudit auditor = new NorreZoSP2010ComplianceAudit("DocAve.SP2010.Compliance.Audit.wsp");
                     auditor.Uninstall(false);
                 }
 

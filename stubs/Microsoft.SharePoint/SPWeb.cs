@@ -152,7 +152,7 @@ namespace Microsoft.SharePoint
                 web.mProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             web.roles.AddRange(e.Elements("RoleAssignment").Select(r => new KeyValuePair<int, string>(
                 int.Parse(SPStandIn.Str(r, "member")), SPStandIn.Str(r, "mask", "9223372036854775807"))));
-            web.features.AddRange(e.Elements("Feature").Select(f => new SPFeature { id = SPStandIn.IdOf(f) }));
+            web.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             web.receivers.AddRange(e.Elements("EventReceiver").Select(r => new SPEventReceiverDefinition { id = SPStandIn.IdOf(r),
                 assembly = SPStandIn.Str(r, "assembly", ""), web = web }));
             web.lists.AddRange(e.Elements("List").Select(l => SPList.Load(l, web)));
@@ -166,7 +166,7 @@ namespace Microsoft.SharePoint
                 new XAttribute("title", Title ?? ""), new XAttribute("description", Description ?? ""),
                 new XAttribute("template", WebTemplate), new XAttribute("configuration", Configuration), SPStandIn.PropertiesOf(mProperties),
                 roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
-                features.Select(f => new XElement("Feature", new XAttribute("id", f.id))),
+                features.Select(f => f.Write()),
                 receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly))),
                 lists.Select(l => l.Write()), webs.Select(w => w.Write()));
         }

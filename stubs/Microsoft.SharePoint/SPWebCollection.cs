@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.SharePoint.SPWebCollection: webs of a site collection, found by site-relative URL.
+// Stand-in for Microsoft.SharePoint.SPWebCollection: webs of a site collection, found by site-relative URL or id.
 using System;
 using System.Collections.Generic;
 using System.Linq;

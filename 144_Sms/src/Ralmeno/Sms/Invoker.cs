@@ -47,6 +47,21 @@ namespace Ralmeno.Sms
             throw new Exception("Cannot find type: " + typeFullName);
         }
 
+        public static object CallStaticMethod(string typeFullName, string funcName, params object[] args)
+        {
+            return CallStaticMethod(GetType(typeFullName), funcName, null, args);
+        }
+
+        /// <summary>
+        /// Calls a static method, public or not; with no parameter types the name alone picks it.
+        /// </summary>
+        public static object CallStaticMethod(Type type, string funcName, Type[] paramTypes, params object[] args)
+        {
+            BindingFlags bf = BindingFlags.IgnoreCase | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+            MethodInfo method = paramTypes == null ? type.GetMethod(funcName, bf) : type.GetMethod(funcName, bf, null, paramTypes, null);
+            return method.Invoke(null, args);
+        }
+
         public static object GetProperty(object obj, string propName)
         {
             BindingFlags bf = BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
