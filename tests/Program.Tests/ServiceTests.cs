@@ -137,6 +137,13 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void Sp2010RequestReachesTheProcessorOfItsAgentType()
+        {
+            XmlDocument doc = mService.Send("<Request type=\"2\" agentType2010=\"512\"><ItemBrowse /></Request>");
+            Assert.Contains("ItemMessageProcessor holds no code for request type 2", doc.OuterXml);
+        }
+
+        [Fact]
         public void ModuleRequestReachesTheServiceError()
         {
             XmlDocument doc = mService.Send("<Request type=\"7\" agentType=\"131072\"><DRFarmInfo /></Request>");

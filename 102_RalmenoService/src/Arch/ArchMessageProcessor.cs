@@ -28,6 +28,12 @@ namespace Ralmeno.Service.Arch
         private string mDomain = "";
         private string mUsername = "";
         private string mPassword = "";
+
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true for this processor.
         /// </summary>

@@ -22,6 +22,12 @@ namespace Ralmeno.Service.Compliance
 		/// </summary>
 		private string mError = "";
 		private AveMessage mResponseBrowserMessage = null;
+
+		public string Process(int reqType, string reqXml, AveNetwork network)
+		{
+			return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+		}
+
 		public bool IsCloseNetwork { get { return mIsCloseNetwork; } }
 	}
 }

@@ -15,6 +15,11 @@ namespace Ralmeno.Service.ContentDesignManager
     {
         private bool mIsCloseNetwork = true;
 
+        public override string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         public override bool IsCloseNetwork
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -57,6 +57,11 @@ namespace Ralmeno.Service.DeployManager
 
         private AveMessage SolutionResponseMessage;
 
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true for this processor.
         /// </summary>

@@ -14,6 +14,12 @@ namespace Ralmeno.Service.Deployment
 		/// Starts true, so IsCloseNetwork reports true unless a request path sets this to false.
 		/// </summary>
 		private bool mIsCloseNetwork = true;
+
+		public string Process(int reqType, string reqXml, AveNetwork network)
+		{
+			return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+		}
+
 		public bool IsCloseNetwork { get { return mIsCloseNetwork; } }
 	}
 }

@@ -31,6 +31,11 @@ namespace Ralmeno.Service.EMCDocumentum
         private string mPassword = "";
         private AveMessage mBrowserResponseMessage;
 
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true for this processor.
         /// </summary>

@@ -89,6 +89,12 @@ namespace Ralmeno.Service.FM
         /// </summary>
         private static DateTime mTimeOut;
         private AveMessage mBrowserResponseMessage;
+
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true for this processor.
         /// </summary>

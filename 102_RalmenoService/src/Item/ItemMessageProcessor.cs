@@ -35,6 +35,11 @@ namespace Ralmeno.Service.Item
         private string mPassword = "";
         private AveMessage mBrowserResponseMessage;
 
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true. mIsCloseNetwork is not consulted here.
         /// </summary>

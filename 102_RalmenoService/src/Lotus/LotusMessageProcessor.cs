@@ -37,6 +37,12 @@ namespace Ralmeno.Service.Lotus
         private string mUsername = "";
         private string mPassword = "";
         private AveMessage mBrowserResponseMessage;
+
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Explicit interface implementation, so callers reach it only through an
         /// ISP2010AgentProcessor reference. It always returns true.

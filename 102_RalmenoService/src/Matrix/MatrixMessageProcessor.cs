@@ -32,6 +32,11 @@ namespace Ralmeno.Service.Matrix
 
         private AveMessage mBrowserResponseMessage;
 
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true, whatever mIsCloseNetwork holds.
         /// </summary>

@@ -15,6 +15,11 @@ namespace Ralmeno.Service.Matrix
         private static EvtaBex mLog;
         private AveNetwork mNetwork;
 
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true for this processor. The getter does not read mIsCloseNetwork.
         /// </summary>

@@ -17,6 +17,11 @@ namespace Ralmeno.Service.PF
     {
         private static EvtaBex mLog;
 
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true for this processor.
         /// </summary>

@@ -40,6 +40,11 @@ namespace Ralmeno.Service.PR
         private AveNetwork mNetwork;
         private AveMessage mPRBrowseMessageReceived;
 
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         public bool IsCloseNetwork
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -29,6 +29,12 @@ namespace Ralmeno.Service.Replicator
         private int AgentType = 2;
 
         private AveMessage mBrowserResponseMessage;
+
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         public bool IsCloseNetwork
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -25,6 +25,12 @@ namespace Ralmeno.Service.SitSubsite
         /// </summary>
         private string mAgentType;
         private AveMessage mBrowserResponseMessage;
+
+        public string Process(int reqType, string reqXml, AveNetwork network)
+        {
+            return SP2010AgentDLLMainEntry.ErrorResponse(reqType.ToString(), GetType().Name + " holds no code for request type " + reqType);
+        }
+
         /// <summary>
         /// Always true for this processor.
         /// </summary>
