@@ -902,7 +902,10 @@ namespace Ralmeno.PelriTix
             Process[] processes = Process.GetProcesses();
             foreach (Process process in processes)
             {
-                if (String.Compare(process.ProcessName, name, true) == 0)
+                // A process that ended after the list was taken has no name left to read: it is skipped.
+                string processName;
+                try { processName = process.ProcessName; } catch (InvalidOperationException) { continue; }
+                if (String.Compare(processName, name, true) == 0)
                 {
                     if (pid != null)
                     {
