@@ -55,7 +55,12 @@ namespace Program.Tests
         {
             ProcessStartInfo info = new ProcessStartInfo("sleep", "30");
             info.UseShellExecute = false;
-            return Process.Start(info);
+            Process p = Process.Start(info);
+            // Until the child has exec'd, it still carries the test host's name, which the agent
+            // compares with the name in ActiveProcess.cfg.
+            for (int i = 0; i < 100 && Process.GetProcessById(p.Id).ProcessName != "sleep"; i++)
+                System.Threading.Thread.Sleep(20);
+            return p;
         }
 
         private static bool Ends(Process p)
