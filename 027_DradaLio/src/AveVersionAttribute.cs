@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace DradaLio
+namespace Ralmeno.Common
 {
     public class AveVersionAttribute : DescriptionAttribute
     {
