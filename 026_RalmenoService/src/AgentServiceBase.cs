@@ -63,7 +63,12 @@ namespace Ralmeno.Service
         protected string mError;
         #endregion
 
-        public abstract int ProcessMessage(XmlNode message, RequestProcess request);
+        public virtual int ProcessMessage(XmlNode message, RequestProcess request)
+        {
+            mError = GetType().FullName + " holds no handler for this message";
+            request.SendErrorMessage(mError);
+            return -1;
+        }
 
         public virtual string GetErrorMessage()
         {
