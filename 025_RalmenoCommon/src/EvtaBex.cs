@@ -20,6 +20,7 @@ namespace Ralmeno.Common
         private static string sCIID = string.Empty;
         private static bool sLogToConsole;
         private readonly string prefix;
+        private static readonly EvtaBex sShared = new EvtaBex();
 
         private EvtaBex(Type type)
         {
@@ -34,6 +35,35 @@ namespace Ralmeno.Common
         public EvtaBex(string category, string name, string level, string source)
             : this(category, name)
         {
+        }
+
+        /// <summary>A logger whose entries carry no class name.</summary>
+        public EvtaBex()
+            : this((Type)null)
+        {
+        }
+
+        /// <summary>A logger whose entries carry the given name (a class's full name).</summary>
+        public EvtaBex(string name)
+        {
+            prefix = name;
+        }
+
+        /// <summary>A logger of a product's log category, its entries carrying the given name.</summary>
+        public EvtaBex(string product, string category, string name)
+            : this(category, name)
+        {
+        }
+
+        /// <summary>The program's one shared logger.</summary>
+        public static EvtaBex Logger
+        {
+            get { return sShared; }
+        }
+
+        public static EvtaBex Instance
+        {
+            get { return sShared; }
         }
 
         public static EvtaBex GetInstance(Type type)

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Ralmeno.Cloud.Api.Models.IndexItem;
-using CommonUtility;
 using Ralmeno.Common;
 using DocAveFileMigratorCommon;
-using FileMigratorReaderResource;
 using DataTable = System.Data.DataTable;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Cloud.Api.Models;
 using System.Web;
 
 namespace Ralmeno.AgentFileMigrator

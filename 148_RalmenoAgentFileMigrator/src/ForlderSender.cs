@@ -4,12 +4,8 @@ using System.Timers;
 using System.Web.UI;
 using Ralmeno.Common;
 using DocAveFileMigratorCommon;
-using Microsoft.Office.DocumentManagement.DocumentSets;
 using Thread = System.Threading.Thread;
-using Ralmeno.Cloud.Api.Models.IndexItem;
-using Ralmeno.Cloud.Api.Models;
 using DataTable = System.Data.DataTable;
-using Ralmeno.O365.Resources;
 
 namespace Ralmeno.AgentFileMigrator
 {

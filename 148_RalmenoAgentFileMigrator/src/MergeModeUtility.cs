@@ -1,19 +1,9 @@
 using System;
 using System.Collections;
 using Ralmeno.Common;
-using CommonUtility;
 using DocAveFileMigratorCommon;
-using Microsoft.Office.DocumentManagement.DocumentSets;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Client;
-using Microsoft.SharePoint.Client.DocumentSet;
-using Microsoft.SharePoint.Client.Taxonomy;
-using Microsoft.SharePoint.Taxonomy;
-using FrameWork = FileMigratorReaderResource.FrameWork;
-using Permission = Microsoft.SharePoint.SPBasePermissions;
-using ReaderResource = FileMigratorReaderResource.Resource;
-using FolderResource = FileMigratorReaderResource.Folder;
 
 namespace Ralmeno.AgentFileMigrator
 {

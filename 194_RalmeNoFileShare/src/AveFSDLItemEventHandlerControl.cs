@@ -1,6 +1,5 @@
 using System.Security.Permissions;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Workflow;
 using Microsoft.SharePoint.Utilities;
 using System.IO;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Ralmeno.Common.Xml;
 using System.IO;
 using Ralmeno.Common;
 using System.Runtime.CompilerServices;

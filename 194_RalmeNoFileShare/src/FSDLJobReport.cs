@@ -1,4 +1,3 @@
-using Ralmeno.Common.Xml;
 using System.IO;
 using Ralmeno.Common;
 using System.Runtime.CompilerServices;

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Runtime.CompilerServices;
-using Ralmeno.Common.Xml;
 
 namespace RalmeNo.FileShare
 {

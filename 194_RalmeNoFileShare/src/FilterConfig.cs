@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Ralmeno.Common.Xml;
 
 namespace RalmeNo.FileShare
 {

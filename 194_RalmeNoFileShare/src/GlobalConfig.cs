@@ -2,7 +2,6 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Xml.XPath;
 
-using Ralmeno.Common.Xml;
 using Ralmeno.Common;
 
 namespace RalmeNo.FileShare

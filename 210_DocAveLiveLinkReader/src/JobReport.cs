@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ralmeno.Common;
 using System.Xml;
-using Ralmeno.DocAve.Util;
 using System.IO;
 using DocAveLiveLinkReader;
 

@@ -6,7 +6,6 @@ using com.opentext.api;
 using System.Collections;
 using System.Xml;
 using System.Data.SqlClient;
-using Ralmeno.DocAve.Common;
 using System.Data;
 
 using System.Security.Cryptography;

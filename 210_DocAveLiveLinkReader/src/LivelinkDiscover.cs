@@ -3,7 +3,6 @@ using com.opentext.api;
 using System.Collections;
 using System.IO;
 using System.Data.SqlClient;
-using Ralmeno.DocAve.Common;
 
 namespace DocAveLiveLinkReader
 {

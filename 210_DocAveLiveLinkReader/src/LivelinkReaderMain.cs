@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.DocAve.Common;
 
 namespace DocAveLiveLinkReader
 {

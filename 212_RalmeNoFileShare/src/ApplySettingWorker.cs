@@ -4,9 +4,6 @@ using System.IO;
 using System.Xml;
 using System.Management;
 using Ralmeno.Common;
-using RalmeNo.FileShare.Common;
-using RalmeNo.FileShare.FSDLGui;
-using RalmeNo.FileShare.Utility;
 using System.Runtime.CompilerServices;
 
 namespace RalmeNo.FileShare

@@ -1,7 +1,4 @@
-using RalmeNo.FileShare.Common;
-using RalmeNo.FileShare.FSDLGui;
 using Ralmeno.Common;
-using RalmeNo.FileShare.ConfigUtil;
 
 using System.Configuration;
 using System.Management;

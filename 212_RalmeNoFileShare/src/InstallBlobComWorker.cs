@@ -7,12 +7,7 @@ using System.Management;
 using System.Runtime.InteropServices;
 
 
-using RalmeNo.FileShare.Common;
-using RalmeNo.FileShare.DataCenter;
 using Ralmeno.Common;
-using RalmeNo.FileShare.FSDLGui;
-using AveBlob;
-using SetAttr;
 using System.Runtime.CompilerServices;
 
 /*

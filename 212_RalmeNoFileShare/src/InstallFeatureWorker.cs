@@ -2,12 +2,9 @@ using System.IO;
 using System.Xml;
 
 
-using RalmeNo.FileShare.Common;
 using Ralmeno.Common;
 using Microsoft.SharePoint.Administration;
 
-using RalmeNo.FileShare.Useful;
-using RalmeNo.FileShare.Utility;
 
 using System.Runtime.CompilerServices;
 

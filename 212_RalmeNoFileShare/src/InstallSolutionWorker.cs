@@ -5,11 +5,7 @@ using System.Xml;
 using System.Management;
 
 
-using RalmeNo.FileShare.Common;
-using RalmeNo.FileShare.DataCenter;
 using Ralmeno.Common;
-using Ralmeno.EventLog;
-using RalmeNo.FileShare.FSDLGui;
 using System.Runtime.CompilerServices;
 
 namespace RalmeNo.FileShare

@@ -2,13 +2,9 @@ using System;
 using System.IO;
 using System.Xml;
 
-using Microsoft.SharePoint.Library;
 
-using RalmeNo.FileShare.Common;
 
 using Ralmeno.Common;
-using Ralmeno.EventLog;
-using RalmeNo.FileShare.FSDLGui;
 
 using Microsoft.SharePoint;
 using System.Runtime.CompilerServices;

@@ -5,11 +5,8 @@ using System.Xml;
 using System.Management;
 
 
-using RalmeNo.FileShare.Common;
-using RalmeNo.FileShare.DataCenter;
 
 using Ralmeno.Common;
-using RalmeNo.FileShare.FSDLGui;
 using System.Runtime.CompilerServices;
 
 namespace RalmeNo.FileShare

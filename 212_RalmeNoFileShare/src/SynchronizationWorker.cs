@@ -8,18 +8,9 @@ using System.Messaging;
 using System.Xml.Serialization;
 using System.ServiceProcess;
 
-using AveFSDLService.FSDLSyncExpress;
-using RalmeNo.FileShare.Common;
-using RalmeNo.FileShare.FSDLGui;
-using RalmeNo.FileShare.Utility;
-using RalmeNo.FileShare.ConfigUtil;
 
-using TranscendWare.Install.Modules.Schema;
 
-using RalmeNo.FileShare.Common.SmartSync;
-using RalmeNo.FileShare.UpgradeDependencyCheck.Utility;
 using Ralmeno.Common;
-using RalmeNo.FileShare.Useful;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 

@@ -3,7 +3,6 @@ using DFCLib;
 using System.Collections;
 using System.IO;
 using Ralmeno.Common;
-using CommonUtility;
 
 namespace AveDocumentumReader
 {

@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using CommonUtility;
 
 namespace AveDocumentumReader
 {

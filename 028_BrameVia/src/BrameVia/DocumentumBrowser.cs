@@ -1,5 +1,4 @@
 using System.Xml.XPath;
-using Ralmeno.Register;
 using Ralmeno.Common;
 using DFCLib;
 using System.Runtime.CompilerServices;

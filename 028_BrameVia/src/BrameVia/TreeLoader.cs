@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.XPath;
-using Ralmeno.Register;
 using Ralmeno.Common;
-using Security_Ralmeno;
 using DFCLib;
 using System.Runtime.CompilerServices;
 

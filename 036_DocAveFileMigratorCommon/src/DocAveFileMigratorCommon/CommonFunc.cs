@@ -1,6 +1,5 @@
 using System.Net.Sockets;
 using Ralmeno.AgentFileMigrator;
-using CommonUtility;
 using Ralmeno.Common;
 
 namespace DocAveFileMigratorCommon

@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.Common.BrowseFileSystem;
 
 namespace DocAveFileMigratorBrowseFileSystem
 {

@@ -4,8 +4,6 @@ using System.Collections;
 using Ralmeno.AgentFileMigrator;
 using FileMigratorCommon;
 using Ralmeno.Common;
-using Ralmeno.Common.Sharepoint;
-using Ralmeno.Web_API_Service;
 
 
 

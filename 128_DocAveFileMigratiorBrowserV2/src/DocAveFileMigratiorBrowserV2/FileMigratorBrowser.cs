@@ -3,8 +3,6 @@ using System.Xml;
 using System.Security.Principal;
 
 using DocAveFileMigratiorBrowserV2;
-using BrowseFileSystemV2;
-using BrowseSP2010;
 using Ralmeno.Common;
 
 namespace DocAveFileMigratiorBrowserV2

@@ -1,12 +1,8 @@
 using System.Data.Common;
 using System.Data.SqlClient;
-using FileMigrator.UI;
 using Microsoft.Win32;
 
-using Ralmeno.Framework;
 using Ralmeno.Common;
-using Ralmeno.Common.Cryptography;
-using Ralmeno.Common.Enum;
 
 namespace FileMigratiorBrowserV2
 {

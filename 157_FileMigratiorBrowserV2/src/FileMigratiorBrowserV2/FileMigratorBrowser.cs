@@ -1,15 +1,10 @@
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Xml;
-using FileMigrator.UI;
 using Microsoft.Win32;
-using Ralmeno.Framework;
 using Ralmeno.Common;
-using Ralmeno.Common.Cryptography;
 
 using System.Xml.Serialization;
-using Ralmeno.Common.Enum;
-using Ralmeno.CMSDKv2;
 using Microsoft.SharePoint;
 
 namespace FileMigratiorBrowserV2

@@ -1,13 +1,7 @@
 using System;
-using Ralmeno.SocketCommunicationV2;
-using Ralmeno.Framework;
 using Ralmeno.Common;
-using Ralmeno.Potal;
 using PIPE = System.IO.Pipes;
 using Microsoft.Win32;
-using Ralmeno.Common.Enum;
-using Mini;
-using Mini.Util;
 
 namespace FileMigratiorBrowserV2
 {

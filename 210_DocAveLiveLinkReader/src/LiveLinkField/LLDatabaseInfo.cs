@@ -2,7 +2,6 @@ using System.Data.SqlClient;
 using System.Xml;
 using Ralmeno.Common;
 using System.Data;
-using Ralmeno.DocAve.Common;
 using System.Data.OracleClient;
 
 namespace DocAveLiveLinkReader.LiveLinkField

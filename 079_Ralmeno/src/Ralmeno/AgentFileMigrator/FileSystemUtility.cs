@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Ralmeno.Common;
 using System.Security;
 using System.Security.AccessControl;
-using AgentConfiguration.Tools;
 using System.Security.Principal;
 
 namespace Ralmeno.AgentFileMigrator

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Ralmeno.Common;
-using Ralmeno.Common.BrowseFileSystem;
 
 namespace Ralmeno.AgentFileMigrator
 {

@@ -1,12 +1,9 @@
 using System.Xml;
 using System.IO;
 
-using Ralmeno.ActiveDirectory.Data;
 using Ralmeno.Common;
-using Ralmeno.Common.Sharepoint;
 
 using FileMigratorCommon;
-using Ralmeno.Web_API_Service;
 
 
 namespace Ralmeno.AgentFileMigrator

@@ -1,8 +1,6 @@
 using System.IO;
 
-using Ralmeno.ActiveDirectory.Data;
 using Ralmeno.Common;
-using Ralmeno.Common.Sharepoint;
 using FileMigratorCommon;
 using Ralmeno.AgentFileMigrator;
 

@@ -5,7 +5,6 @@ using System.Web;
 using System.IO;
 using Ralmeno.Common;
 using FileMigratorCommon;
-using Ralmeno.Common.Sharepoint;
 using Ralmeno.AgentFileMigrator;
 
 

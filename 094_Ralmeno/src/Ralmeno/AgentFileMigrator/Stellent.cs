@@ -3,8 +3,6 @@ using System.Collections;
 using Ralmeno.AgentFileMigrator;
 using Ralmeno.Common;
 using FileMigratorCommon;
-using Ralmeno.Common.Sharepoint;
-using Ralmeno.Web_API_Service;
 
 namespace Ralmeno.AgentFileMigrator
 {

@@ -2,7 +2,6 @@ using System.IO;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
-using RalmeNo.NorreZo.StorageManager;
 
 namespace RalmeNo.FileShare
 {
