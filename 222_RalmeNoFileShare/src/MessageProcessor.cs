@@ -1,5 +1,8 @@
 using Ralmeno.Common;
 using System.Data.SqlClient;
+using MessageFrom = RalmeNo.FileShare.SendMessageFrom;
+using MessageType = RalmeNo.FileShare.SendMessageType;
+using Operations = RalmeNo.FileShare.SendOperations;
 
 namespace RalmeNo.FileShare
 {
