@@ -15,10 +15,7 @@ using System.Security.Principal;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Client;
 using Microsoft.SharePoint.Workflow;
-using Microsoft.SharePoint.WorkflowActions;
-using Microsoft.SharePoint.Security;
 
 using Ralmeno.FSDL.Common;
 #endregion

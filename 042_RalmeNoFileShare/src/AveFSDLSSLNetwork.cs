@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Authentication;
+using AveTrustedIPList = Ralmeno.Common.TrustedIPList;
 using System.Security.Cryptography.X509Certificates;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using RalmeNo.FileShare.AzureClient;
-using RalmeNo.FileShare.AzureClient.Exceptions;
 using System.Collections;
 
 namespace RalmeNo.FileShare
@@ -81,6 +80,11 @@ namespace RalmeNo.FileShare
         public override void CloseConn()
         {
             mConn = null;
+        }
+
+        public override string RootDir
+        {
+            get { throw new NotImplementedException(); }
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Reflection;
 
 using com.mosso.cloudfiles;
 using com.mosso.cloudfiles.domain;
-using RalmeNo.FSDL.Common;
+using Ralmeno.FSDL.Common;
 
 namespace RalmeNo.FileShare
 {

@@ -5,7 +5,7 @@ using System.Text;
 using System.Collections;
 
 using com.mosso.cloudfiles;
-using RalmeNo.FSDL.Common;
+using Ralmeno.FSDL.Common;
 using com.mosso.cloudfiles.domain;
 using System.Collections.Generic;
 

@@ -6,7 +6,6 @@ using com.mosso.cloudfiles;
 using com.mosso.cloudfiles.domain;
 using com.mosso.cloudfiles.domain.response;
 using com.mosso.cloudfiles.domain.response.Interfaces;
-using com.mosso.cloudfiles.request;
 
 namespace RalmeNo.FileShare
 {

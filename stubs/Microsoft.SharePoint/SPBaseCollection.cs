@@ -26,6 +26,17 @@ namespace Microsoft.SharePoint
             get { return Source().ElementAt(index); }
         }
 
+        /// <summary>The member whose URL is the given one or ends in it (a name).</summary>
+        internal T ByUrl(string url, Func<T, string> urlOf)
+        {
+            string tail = url.Trim('/');
+            T found = Source().FirstOrDefault(m => urlOf(m).Equals(tail, StringComparison.OrdinalIgnoreCase)
+                || urlOf(m).EndsWith("/" + tail, StringComparison.OrdinalIgnoreCase));
+            if (found == null)
+                throw new ArgumentException("The object " + url + " does not exist.");
+            return found;
+        }
+
         public IEnumerator<T> GetEnumerator()
         {
             return Source().ToList().GetEnumerator();

@@ -2,6 +2,7 @@
 // Field element of a List in the farm XML: title, internalName, type, hidden).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
@@ -73,6 +74,18 @@ namespace Microsoft.SharePoint
     {
         internal SPFieldCollection(Func<IEnumerable<SPField>> source) : base(source)
         {
+        }
+
+        /// <summary>The column of that title (or internal name).</summary>
+        public SPField this[string strDisplayName]
+        {
+            get
+            {
+                SPField field = Source().FirstOrDefault(f => f.Title == strDisplayName || f.InternalName == strDisplayName);
+                if (field == null)
+                    throw new ArgumentException("Value does not fall within the expected range.");
+                return field;
+            }
         }
     }
 }

@@ -28,7 +28,96 @@ namespace Microsoft.SharePoint
 
         public SPFolder ParentFolder
         {
-            get { return mItem.list.RootFolder; }
+            get { return mItem.list.GetFolderByPath(mItem.DirRef); }
+        }
+
+        public string Name
+        {
+            get { return (string)mItem["FileLeafRef"]; }
+        }
+
+        public SPListItem Item
+        {
+            get { return mItem; }
+        }
+
+        public bool Exists
+        {
+            get { return mItem.list.items.Contains(mItem); }
+        }
+
+        /// <summary>The file's bytes (the item's content, empty when none was given).</summary>
+        public byte[] OpenBinary()
+        {
+            return mItem.content ?? new byte[0];
+        }
+
+        public long Length
+        {
+            get { return OpenBinary().LongLength; }
+        }
+
+        /// <summary>The version as SharePoint numbers it: 512 for each major version.</summary>
+        public int UIVersion
+        {
+            get { return 512; }
+        }
+
+        public string UIVersionLabel
+        {
+            get { return "1.0"; }
+        }
+
+        public SPFileLevel Level
+        {
+            get { return mItem.checkedOut ? SPFileLevel.Checkout : SPFileLevel.Published; }
+        }
+
+        public SPCheckOutStatus CheckOutStatus
+        {
+            get { return mItem.checkedOut ? SPCheckOutStatus.ShortTerm : SPCheckOutStatus.None; }
+        }
+
+        /// <summary>The user the file is checked out to: the web's current user while it is checked out.</summary>
+        public SPUser CheckedOutBy
+        {
+            get { return mItem.checkedOut ? mItem.list.web.CurrentUser : null; }
+        }
+
+        public System.Collections.Hashtable Properties
+        {
+            get { return mItem.properties; }
+        }
+
+        /// <summary>Moves the file to a URL in the same list (its folder path and name).</summary>
+        public void MoveTo(string newUrl, bool bOverWrite)
+        {
+            SPFile dest = mItem.list.web.GetFile(newUrl);
+            if (dest.Exists)
+            {
+                if (!bOverWrite)
+                    throw new SPException("A file with the name " + newUrl + " already exists.");
+                dest.mItem.list.items.Remove(dest.mItem);
+            }
+            if (dest.mItem.list != mItem.list)
+                throw new SPException("The file " + newUrl + " is not in the list of " + Url + ".");
+            mItem["FileLeafRef"] = dest.mItem["FileLeafRef"];
+            mItem["FileDirRef"] = dest.mItem["FileDirRef"];
+            SPStandIn.Save();
+        }
+
+        public void Delete()
+        {
+            mItem.list.items.Remove(mItem);
+            SPStandIn.Save();
+        }
+
+        public enum SPCheckOutStatus
+        {
+            None,
+            LongTerm,
+            LongTermOffline,
+            ShortTerm,
         }
 
         public void CheckOut()
@@ -57,5 +146,12 @@ namespace Microsoft.SharePoint
         {
             return new SPLimitedWebPartManager(mItem);
         }
+    }
+
+    public enum SPFileLevel : byte
+    {
+        Published = 1,
+        Draft = 2,
+        Checkout = 255,
     }
 }

@@ -64,6 +64,67 @@ namespace Microsoft.SharePoint
             get { return new SPListItemCollection(() => items); }
         }
 
+        internal readonly Guid rootFolderId = Guid.NewGuid();
+        internal readonly System.Collections.Hashtable rootFolderProperties = new System.Collections.Hashtable();
+
+        /// <summary>The folder at a path inside the list ("" the root folder), or null.</summary>
+        internal SPFolder GetFolderByPath(string path)
+        {
+            path = (path ?? "").Trim('/');
+            if (path.Length == 0)
+                return RootFolder;
+            SPListItem item = items.FirstOrDefault(i => i.IsFolder && string.Equals((i.DirRef.Length == 0 ? "" : i.DirRef + "/") + i.Name, path, StringComparison.OrdinalIgnoreCase));
+            return item == null ? null : item.Folder;
+        }
+
+        /// <summary>The list's template: the list's template attribute, 101 (document library) by default.</summary>
+        public SPListTemplateType BaseTemplate
+        {
+            get { return (SPListTemplateType)template; }
+        }
+
+        internal int template = 101;
+
+        public SPWeb ParentWeb
+        {
+            get { return web; }
+        }
+
+        public SPView DefaultView
+        {
+            get { return new SPView { Url = url + "/Forms/AllItems.aspx" }; }
+        }
+
+        public string EmailAlias { get; set; }
+
+        public bool EnableAssignToEmail { get; set; }
+
+        public SPListItem GetItemById(int id)
+        {
+            SPListItem item = items.FirstOrDefault(i => i.number == id);
+            if (item == null)
+                throw new ArgumentException("Item does not exist. It may have been deleted by another user.");
+            return item;
+        }
+
+        /// <summary>Whether the web's current user holds the rights: a site collection administrator holds all.</summary>
+        public bool DoesUserHavePermissions(SPBasePermissions permissionMask)
+        {
+            SPUser user = web.CurrentUser;
+            return permissionMask == SPBasePermissions.EmptyMask || (user != null && user.IsSiteAdmin);
+        }
+
+        /// <summary>Adds an item (a folder when FSObjType is 1) to the folder at dirRef, numbered after the others.</summary>
+        internal SPListItem AddItem(string dirRef, string leafName, bool folder)
+        {
+            SPListItem item = new SPListItem { id = Guid.NewGuid(), list = this, number = items.Count == 0 ? 1 : items.Max(i => i.number) + 1 };
+            item["FileLeafRef"] = leafName;
+            item["FileDirRef"] = dirRef;
+            item["FSObjType"] = folder ? "1" : "0";
+            items.Add(item);
+            return item;
+        }
+
         public void Delete()
         {
             web.lists.Remove(this);
@@ -82,17 +143,23 @@ namespace Microsoft.SharePoint
                 ForceCheckout = SPStandIn.Flag(e, "forceCheckout"), EnableVersioning = SPStandIn.Flag(e, "enableVersioning"),
                 EnableMinorVersions = SPStandIn.Flag(e, "enableMinorVersions") };
             list.url = SPStandIn.Str(e, "url", list.title);
+            list.template = int.Parse(SPStandIn.Str(e, "template", "101"));
+            foreach (XElement p in e.Elements("RootFolder").Elements("Property"))
+                list.rootFolderProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             list.fields.AddRange(e.Elements("Field").Select(SPField.Load));
             list.items.AddRange(e.Elements("Item").Select(SPListItem.Load));
             list.items.ForEach(i => i.list = list);
+            for (int n = 0; n < list.items.Count; n++)
+                list.items[n].number = n + 1;
             return list;
         }
 
         internal XElement Write()
         {
-            return new XElement("List", new XAttribute("id", id), new XAttribute("title", title), new XAttribute("url", url),
+            return new XElement("List", new XAttribute("id", id), new XAttribute("title", title), new XAttribute("url", url), new XAttribute("template", template),
                 new XAttribute("baseType", baseType), new XAttribute("forceCheckout", ForceCheckout), new XAttribute("enableVersioning", EnableVersioning),
-                new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()), items.Select(i => i.Write()));
+                new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()), items.Select(i => i.Write()),
+                rootFolderProperties.Count == 0 ? null : new XElement("RootFolder", SPStandIn.PropertiesOf(rootFolderProperties)));
         }
     }
 
@@ -114,6 +181,15 @@ namespace Microsoft.SharePoint
                     throw new ArgumentException("List '" + strListName + "' does not exist at site with URL '" + mWeb.Url + "'.");
                 return list;
             }
+        }
+
+        /// <summary>Adds a list (a document library for base template 101 and the connector's templates) and returns its id.</summary>
+        public Guid Add(string title, string description, string url, string featureId, int templateType, string docTemplateType, SPListTemplate.QuickLaunchOptions quickLaunchOptions)
+        {
+            SPList list = new SPList { id = Guid.NewGuid(), title = title, url = url, web = mWeb, baseType = SPBaseType.DocumentLibrary, template = templateType };
+            mWeb.lists.Add(list);
+            SPStandIn.Save();
+            return list.id;
         }
 
         public SPList this[Guid uniqueID]

@@ -40,6 +40,20 @@ namespace Microsoft.SharePoint
             mRequestUrl = url;
         }
 
+        /// <summary>Opens the site collection as the user of the token (the stand-in does not check rights).</summary>
+        public SPSite(Guid id, SPUserToken userToken)
+            : this(id)
+        {
+        }
+
+        /// <summary>The site collection's system account.</summary>
+        public SPUser SystemAccount
+        {
+            get { return new SPUser { loginName = "SHAREPOINT\\system", isSiteAdmin = true }; }
+        }
+
+        public bool AllowUnsafeUpdates { get; set; }
+
         public Guid ID
         {
             get { return id; }
@@ -97,12 +111,20 @@ namespace Microsoft.SharePoint
         {
             string relative = strUrl;
             string path = Uri.UnescapeDataString(new Uri(url).AbsolutePath).TrimEnd('/');
-            if (relative.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase))
+            if (relative.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase) || relative.Equals(path, StringComparison.OrdinalIgnoreCase))
                 relative = relative.Substring(path.Length);
             relative = relative.Trim('/');
             SPWeb web = rootWeb.Tree().FirstOrDefault(w => string.Equals(w.RelativePath, relative, StringComparison.OrdinalIgnoreCase));
             if (web == null)
                 throw new FileNotFoundException("There is no Web named \"" + strUrl + "\".");
+            return web;
+        }
+
+        public SPWeb OpenWeb(Guid gWebId)
+        {
+            SPWeb web = rootWeb.Tree().FirstOrDefault(w => w.id == gWebId);
+            if (web == null)
+                throw new FileNotFoundException("There is no Web with the id " + gWebId + ".");
             return web;
         }
 

@@ -12,6 +12,11 @@ namespace Microsoft.SharePoint
         internal string loginName;
         internal bool isSiteAdmin;
 
+        public SPUserToken UserToken
+        {
+            get { return new SPUserToken(loginName); }
+        }
+
         public string LoginName
         {
             get { return loginName; }
@@ -56,5 +61,16 @@ namespace Microsoft.SharePoint
             mRemove(GetByID(id));
             SPStandIn.Save();
         }
+    }
+
+    /// <summary>The token of a user that a site collection can be opened as.</summary>
+    public class SPUserToken
+    {
+        internal SPUserToken(string loginName)
+        {
+            LoginName = loginName;
+        }
+
+        internal string LoginName { get; private set; }
     }
 }

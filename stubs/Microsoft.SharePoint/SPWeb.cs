@@ -102,6 +102,108 @@ namespace Microsoft.SharePoint
         }
 
         /// <summary>The file of the library item with the given id.</summary>
+        /// <summary>The user of the request being served; the host (or a test) sets it.</summary>
+        public SPUser CurrentUser { get; set; }
+
+        public bool AllowUnsafeUpdates { get; set; }
+
+        public uint Language
+        {
+            get { return 1033; }
+        }
+
+        /// <summary>The web's permission levels: the stand-in keeps none.</summary>
+        public SPRoleDefinitionCollection RoleDefinitions
+        {
+            get { return new SPRoleDefinitionCollection(() => new SPRoleDefinition[0]); }
+        }
+
+        /// <summary>The document templates a new library may use: the blank document only.</summary>
+        public SPDocTemplateCollection DocTemplates
+        {
+            get { return new SPDocTemplateCollection(); }
+        }
+
+        /// <summary>The list whose URL (server relative, or relative to the web) is given.</summary>
+        public SPList GetList(string strUrl)
+        {
+            string url = strUrl.Trim('/');
+            string web = ServerRelativeUrl.Trim('/');
+            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(web.Length + 1);
+            SPList list = lists.FirstOrDefault(l => url.Equals(l.url, StringComparison.OrdinalIgnoreCase) || url.StartsWith(l.url + "/", StringComparison.OrdinalIgnoreCase)
+                || url.Equals(l.title, StringComparison.OrdinalIgnoreCase));
+            if (list == null)
+                throw new System.IO.FileNotFoundException("The list " + strUrl + " does not exist in " + Url + ".");
+            return list;
+        }
+
+        /// <summary>
+        /// The folder at a URL (server relative, or relative to the web). A folder that is not there
+        /// comes back with Exists false, as SharePoint's does.
+        /// </summary>
+        public SPFolder GetFolder(string strUrl)
+        {
+            string url = strUrl.Trim('/');
+            string web = ServerRelativeUrl.Trim('/');
+            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(web.Length + 1);
+            foreach (SPList list in lists)
+            {
+                if (url.Equals(list.url, StringComparison.OrdinalIgnoreCase))
+                    return list.RootFolder;
+                if (url.StartsWith(list.url + "/", StringComparison.OrdinalIgnoreCase))
+                {
+                    string path = url.Substring(list.url.Length + 1);
+                    return list.GetFolderByPath(path) ?? new SPFolder(list, path, new SPListItem());
+                }
+            }
+            SPList none = new SPList { id = Guid.Empty, url = url, web = this };
+            return new SPFolder(none, "", new SPListItem());
+        }
+
+        public SPFolder GetFolder(Guid uniqueId)
+        {
+            foreach (SPList list in lists)
+            {
+                if (list.rootFolderId == uniqueId)
+                    return list.RootFolder;
+                SPListItem item = list.items.FirstOrDefault(i => i.id == uniqueId && i.IsFolder);
+                if (item != null)
+                    return item.Folder;
+            }
+            throw new System.IO.FileNotFoundException("The folder " + uniqueId + " does not exist in " + Url + ".");
+        }
+
+        /// <summary>
+        /// The file at a URL (absolute, server relative, or relative to the web). A file that is not
+        /// there comes back with Exists false, as SharePoint's does.
+        /// </summary>
+        public SPFile GetFile(string strUrl)
+        {
+            string url = strUrl;
+            if (url.StartsWith(Url, StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(Url.Length);
+            url = url.Trim('/');
+            string web = ServerRelativeUrl.Trim('/');
+            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(web.Length + 1);
+            SPList list = lists.FirstOrDefault(l => url.StartsWith(l.url + "/", StringComparison.OrdinalIgnoreCase))
+                ?? new SPList { id = Guid.Empty, url = "", web = this };
+            string path = list.url.Length == 0 ? url : url.Substring(list.url.Length + 1);
+            string dir = path.Contains("/") ? path.Substring(0, path.LastIndexOf('/')) : "";
+            string leaf = path.Substring(path.LastIndexOf('/') + 1);
+            SPListItem item = list.items.FirstOrDefault(i => !i.IsFolder && string.Equals(i.DirRef, dir, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(i.Name, leaf, StringComparison.OrdinalIgnoreCase));
+            if (item == null)
+            {
+                item = new SPListItem { list = list };
+                item["FileLeafRef"] = leaf;
+                item["FileDirRef"] = dir;
+            }
+            return item.File;
+        }
+
         public SPFile GetFile(Guid uniqueId)
         {
             SPListItem item = lists.SelectMany(l => l.items).FirstOrDefault(i => i.id == uniqueId && i.File != null);

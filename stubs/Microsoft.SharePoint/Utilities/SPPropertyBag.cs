@@ -5,5 +5,10 @@ namespace Microsoft.SharePoint.Utilities
 {
     public class SPPropertyBag : StringDictionary
     {
+        /// <summary>Writes the farm back with the bag's values.</summary>
+        public void Update()
+        {
+            SPStandIn.Save();
+        }
     }
 }

@@ -1,0 +1,81 @@
+// Stand-in for Microsoft.SharePoint.SPContext: the site, web, list and view of the request being
+// served. The host (or a test) sets SPContext.Current for the request before it runs page or control
+// code; GetContext builds one for another view of a list.
+using System;
+using System.Web;
+
+namespace Microsoft.SharePoint
+{
+    public class SPContext
+    {
+        [ThreadStatic]
+        private static SPContext sCurrent;
+
+        public SPContext(SPWeb web, SPList list)
+        {
+            Web = web;
+            List = list;
+            ViewContext = new SPViewContext();
+        }
+
+        public static SPContext Current
+        {
+            get { return sCurrent; }
+            set { sCurrent = value; }
+        }
+
+        public static SPContext GetContext(HttpContext context, Guid viewId, Guid listId, SPWeb web)
+        {
+            SPContext result = new SPContext(web, web.Lists[listId]);
+            result.ViewContext.ViewId = viewId;
+            return result;
+        }
+
+        public SPWeb Web { get; private set; }
+        public SPList List { get; private set; }
+        public SPSite Site { get { return Web.Site; } }
+        public Guid ListId { get { return List == null ? Guid.Empty : List.ID; } }
+        public SPViewContext ViewContext { get; private set; }
+    }
+
+    public class SPViewContext
+    {
+        public SPViewContext()
+        {
+            View = new SPView();
+            ViewType = WebPartPages.ViewType.Html;
+        }
+
+        public Guid ViewId { get; set; }
+        public SPView View { get; set; }
+        public WebPartPages.ViewType ViewType { get; set; }
+    }
+
+    public class SPView
+    {
+        public SPView()
+        {
+            ID = Guid.NewGuid();
+            Type = "HTML";
+        }
+
+        public Guid ID { get; set; }
+        public string Type { get; set; }
+        public string Url { get; set; }
+        public string StyleID { get; set; }
+    }
+}
+
+namespace Microsoft.SharePoint.WebPartPages
+{
+    public enum ViewType
+    {
+        None,
+        Html,
+        Grid,
+        Calendar,
+        Recurrence,
+        Chart,
+        Gantt,
+    }
+}

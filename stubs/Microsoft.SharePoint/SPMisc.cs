@@ -1,0 +1,62 @@
+// Stand-ins for small Microsoft.SharePoint types the connector names: list templates' quick launch
+// option, permission levels, document templates, and a choice column.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+
+namespace Microsoft.SharePoint
+{
+    public class SPListTemplate
+    {
+        public enum QuickLaunchOptions
+        {
+            Off,
+            On,
+            Default,
+        }
+    }
+
+    public enum SPListTemplateType
+    {
+        GenericList = 100,
+        DocumentLibrary = 101,
+    }
+
+    public class SPRoleDefinition
+    {
+        public int Id { get; internal set; }
+        public string Name { get; internal set; }
+        public SPBasePermissions BasePermissions { get; internal set; }
+    }
+
+    public class SPRoleDefinitionCollection : SPBaseCollection<SPRoleDefinition>
+    {
+        internal SPRoleDefinitionCollection(Func<IEnumerable<SPRoleDefinition>> source) : base(source)
+        {
+        }
+    }
+
+    public class SPDocTemplateCollection
+    {
+        /// <summary>The templates as SharePoint lists them: DocTemplates/DocTemplate elements (Type, Name).</summary>
+        public string SchemaXml
+        {
+            get { return "<DocTemplates><DocTemplate Name=\"None\" Type=\"100\" Default=\"FALSE\" /><DocTemplate Name=\"Microsoft Office Word document\" Type=\"101\" Default=\"TRUE\" /></DocTemplates>"; }
+        }
+    }
+
+    public class SPFieldChoice : SPField
+    {
+        private readonly StringCollection mChoices = new StringCollection();
+
+        public StringCollection Choices
+        {
+            get { return mChoices; }
+        }
+
+        public void Update(bool pushChangesToLists)
+        {
+            SPStandIn.Save();
+        }
+    }
+}

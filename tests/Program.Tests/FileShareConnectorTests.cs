@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Web.UI;
+using Microsoft.SharePoint;
+using Microsoft.Win32;
+using RalmeNo.FileShare;
+using Xunit;
+
+namespace Program.Tests
+{
+    // The SharePoint-hosted file-share connector (042): the host's part is done here, on a farm of
+    // the SharePoint stand-in (static state, so these share the collection of the other farm tests).
+    [Collection("Windows Forms")]
+    public class FileShareConnectorTests
+    {
+        static string NewFarm(string fileShareFlag)
+        {
+            string farm = Dialogs.TempFile("fsdl", "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\"><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
+                + "<Site url=\"http://sp1/sites/fs\"><Web title=\"Team\"><List title=\"Files\" url=\"Files\" baseType=\"DocumentLibrary\" template=\"30000\">"
+                + "<Item><Field name=\"FileLeafRef\" value=\"a.txt\" /><Field name=\"FileDirRef\" value=\"\" /><Field name=\"FSObjType\" value=\"0\" />"
+                + "<Field name=\"FileShareFlag\" value=\"" + fileShareFlag + "\" /><Field name=\"38D7918E8D62_DiskName\" value=\"a (1).txt\" /></Item>"
+                + "</List></Web></Site></ContentDatabase></WebApplication></Farm>");
+            SPStandIn.Load(farm);
+            return farm;
+        }
+
+        // The host raises ItemDeleting for the library's file a.txt, whose folder records the share.
+        static SPItemEventProperties DeleteFile(SPWeb web)
+        {
+            SPList list = web.Lists["Files"];
+            AveRootFolder root = new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = @"\\fs1\docs" };
+            list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(root);
+            SPItemEventProperties properties = new SPItemEventProperties { Web = web, ListItem = list.Items[0], ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt" };
+            new AveFSDLItemEventHandler().ItemDeleting(properties);
+            return properties;
+        }
+
+        [Fact]
+        public void DeletingAFileRecordsItsShareNameInItsFolder()
+        {
+            string farm = NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                Assert.False(DeleteFile(web).Cancel);
+            }
+
+            SPStandIn.Load(farm);
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                AveRootFolder record = AveFileUtilities.Deserialize((string)web.Lists["Files"].RootFolder.Properties["AVEROOTFOLDER"]);
+                Assert.Equal("a (1).txt", record.DeletedFiles["a.txt"]);
+            }
+        }
+
+        [Fact]
+        public void AFileWhoseAddNeverSettledIsNotRecorded()
+        {
+            NewFarm("-1");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                DeleteFile(web);
+                AveRootFolder record = AveFileUtilities.Deserialize((string)web.Lists["Files"].RootFolder.Properties["AVEROOTFOLDER"]);
+                Assert.Empty(record.DeletedFiles);
+            }
+        }
+
+        [Fact]
+        public void LoadMenuRendersItsLoadItems()
+        {
+            StringWriter html = new StringWriter();
+            new FSDLLoadMenu(true).RenderControl(new HtmlTextWriter(html));
+            Assert.Contains("id=\"LoadFolder\"", html.ToString());
+            Assert.Contains("LoadItem('current')", html.ToString());
+            Assert.Contains("id=\"LoadList\"", html.ToString());
+            Assert.Contains("LoadItem('sub')", html.ToString());
+            Assert.Contains("RalmeNoSPFileConnector/loadcurrentfolder.png", html.ToString());
+        }
+
+        // The connector asks the archive server of the agent (127.0.0.1, port ServPort) whether it is
+        // alive and licensed; the server here answers as a licence check must: expired.
+        [Fact]
+        public void ServerCheckAsksTheArchiveServerOnThisMachine()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string received = null;
+            Thread server = new Thread(() =>
+            {
+                using (Socket socket = listener.AcceptSocket())
+                {
+                    received = Receive(socket);
+                    Send(socket, "<ArchiveServer isAlive=\"true\"><License isExpire=\"true\" /></ArchiveServer>");
+                }
+            });
+            server.Start();
+            ServerAndLicenseStatus status = CheckServer(((IPEndPoint)listener.LocalEndpoint).Port);
+            server.Join(10000);
+            listener.Stop();
+
+            Assert.Equal(AveFileUtilities.MESSAGE_TESTCONNECTION + AveFileUtilities.LIST_BASETYPE_FSDL, received);
+            Assert.True(status.IsServerAlive);
+            Assert.True(status.IsLicenseExpired);
+        }
+
+        [Fact]
+        public void NoArchiveServerMeansServerDown()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            ServerAndLicenseStatus status = CheckServer(port);
+            Assert.False(status.IsServerAlive);
+            Assert.True(status.IsLicenseExpired);
+        }
+
+        static ServerAndLicenseStatus CheckServer(int port)
+        {
+            // The agent's root (its service key) and the archive server's port; a check made in the
+            // last 10 seconds would be reused, so the last check's time is cleared.
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service"))
+            {
+                key.SetValue("ImagePath", "\"" + Path.GetTempPath() + "fsdlagent\\bin\\Agent.exe\"");
+            }
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ralmeno\DocAve5\ArchAudit"))
+            {
+                key.SetValue("ServPort", port, RegistryValueKind.DWord);
+            }
+            typeof(AveFileUtilities).GetField("mLastCheckTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+            return AveFileUtilities.LicenseAndServerInfo(AveFileUtilities.LIST_BASETYPE_FSDL);
+        }
+
+        // The agent's framing: a 16 byte header (type in byte 0, body length big endian at byte 5).
+        static string Receive(Socket socket)
+        {
+            byte[] header = Read(socket, 16);
+            int length = (header[5] << 24) | (header[6] << 16) | (header[7] << 8) | header[8];
+            return Encoding.UTF8.GetString(Read(socket, length));
+        }
+
+        static byte[] Read(Socket socket, int length)
+        {
+            byte[] buffer = new byte[length];
+            for (int got = 0; got < length;)
+            {
+                int n = socket.Receive(buffer, got, length - got, SocketFlags.None);
+                if (n <= 0)
+                    throw new IOException("connection closed");
+                got += n;
+            }
+            return buffer;
+        }
+
+        static void Send(Socket socket, string message)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(message);
+            byte[] block = new byte[16 + body.Length];
+            block[0] = 80;
+            block[5] = (byte)(body.Length >> 24);
+            block[6] = (byte)(body.Length >> 16);
+            block[7] = (byte)(body.Length >> 8);
+            block[8] = (byte)body.Length;
+            body.CopyTo(block, 16);
+            socket.Send(block);
+        }
+    }
+}
