@@ -38,10 +38,10 @@ namespace Microsoft.SharePoint
 
     public class SPDocTemplateCollection
     {
-        /// <summary>The templates as SharePoint lists them: DocTemplates/DocTemplate elements (Type, Name).</summary>
+        /// <summary>The templates as SharePoint lists them: DocumentTemplate elements (DisplayName, Type, Default).</summary>
         public string SchemaXml
         {
-            get { return "<DocTemplates><DocTemplate Name=\"None\" Type=\"100\" Default=\"FALSE\" /><DocTemplate Name=\"Microsoft Office Word document\" Type=\"101\" Default=\"TRUE\" /></DocTemplates>"; }
+            get { return "<DocumentTemplates><DocumentTemplate DisplayName=\"None\" Type=\"100\" /><DocumentTemplate DisplayName=\"Microsoft Office Word document\" Type=\"101\" Default=\"TRUE\" /></DocumentTemplates>"; }
         }
     }
 

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Web;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
 using Microsoft.Win32;
 using RalmeNo.FileShare;
@@ -81,6 +84,63 @@ namespace Program.Tests
             Assert.Contains("RalmeNoSPFileConnector/loadcurrentfolder.png", html.ToString());
         }
 
+        // The list view's toolbar of a connected library, built while the licence reads expired (as the
+        // licence check answers here): New, Upload and Actions are hidden and neither Load nor Sync is offered.
+        [Fact]
+        public void ToolbarOffersNoConnectorMenusWhileTheLicenceIsExpired()
+        {
+            NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPList list = web.Lists["Files"];
+                list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files" });
+                SPContext.Current = new SPContext(web, list);
+                AveFSDLMenuToolbar toolbar = new AveFSDLMenuToolbar(list.RootFolder, true, true, true, true, false, false);
+                StringWriter html = new StringWriter();
+                toolbar.RenderControl(new HtmlTextWriter(html));
+
+                Assert.Contains("id=\"ListSettings\"", html.ToString());
+                Assert.Contains("var listType=30000;", html.ToString());
+                Assert.DoesNotContain("id=\"New0\"", html.ToString());
+                Assert.DoesNotContain("id=\"Upload\"", html.ToString());
+                Assert.DoesNotContain("LoadItem(", html.ToString());
+                Assert.DoesNotContain("id=\"SynFolder\"", html.ToString());
+            }
+        }
+
+        // The host serves the connector's new-library page (its controls set as the page markup would)
+        // with no archive server answering: the page activates the connector's feature on the web, offers
+        // the three media types and marks the server down for its scripts.
+        [Fact]
+        public void NewLibraryPageActivatesTheConnectorFeature()
+        {
+            string farm = NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPContext.Current = new SPContext(web, null);
+                FSDLNew page = new FSDLNew();
+                foreach (FieldInfo field in typeof(FSDLNew).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+                {
+                    // The breadcrumb is the master page's, which needs a site map: left out.
+                    if (typeof(Control).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(SiteMapPath) && field.GetValue(page) == null)
+                    {
+                        field.SetValue(page, Activator.CreateInstance(field.FieldType));
+                    }
+                }
+                CheckServer(ClosedPort());
+                StringWriter output = new StringWriter();
+                HttpContext context = new HttpContext(new HttpRequest("FSDLNew.aspx", "http://sp1/sites/fs/_layouts/FSDLNew.aspx", "ListTemplate=30000"), new HttpResponse(output));
+                page.ProcessRequest(context);
+
+                Assert.Equal("false", ((HiddenField)typeof(FSDLNew).GetField("IsServerAlive", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Value);
+                DropDownList mediaTypes = (DropDownList)typeof(FSDLNew).GetField("FSDLTemplete", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.Equal(new[] { "UNCPath", "CloudFiles", "AzureFiles" }, mediaTypes.Items.Cast<ListItem>().Select(i => i.Value));
+                DropDownList documentTemplates = (DropDownList)typeof(FSDLNew).GetField("DocumentTemplete", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.Equal("101", documentTemplates.SelectedValue);
+            }
+            Assert.Contains("e503c941-a831-492f-9a27-1dfa7e96d818", File.ReadAllText(farm), StringComparison.OrdinalIgnoreCase);
+        }
+
         // The connector asks the archive server of the agent (127.0.0.1, port ServPort) whether it is
         // alive and licensed; the server here answers as a licence check must: expired.
         [Fact]
@@ -110,14 +170,18 @@ namespace Program.Tests
         [Fact]
         public void NoArchiveServerMeansServerDown()
         {
+            ServerAndLicenseStatus status = CheckServer(ClosedPort());
+            Assert.False(status.IsServerAlive);
+            Assert.True(status.IsLicenseExpired);
+        }
+
+        static int ClosedPort()
+        {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-
-            ServerAndLicenseStatus status = CheckServer(port);
-            Assert.False(status.IsServerAlive);
-            Assert.True(status.IsLicenseExpired);
+            return port;
         }
 
         static ServerAndLicenseStatus CheckServer(int port)

@@ -44,7 +44,8 @@ namespace Microsoft.SharePoint.WebControls
         }
     }
 
-    public class MenuTemplate : Control
+    /// <summary>The items of a menu; FindControl looks among them.</summary>
+    public class MenuTemplate : Control, INamingContainer
     {
         public bool LargeIconMode { get; set; }
     }
@@ -147,8 +148,8 @@ namespace Microsoft.SharePoint.WebControls
         }
     }
 
-    /// <summary>Holds the controls a template instantiates.</summary>
-    public class TemplateContainer : Control
+    /// <summary>Holds the controls a template instantiates; FindControl looks among them.</summary>
+    public class TemplateContainer : Control, INamingContainer
     {
     }
 
@@ -185,7 +186,7 @@ namespace Microsoft.SharePoint.WebControls
 
         protected override void CreateChildControls()
         {
-            PlaceHolder template = new PlaceHolder();
+            TemplateContainer template = new TemplateContainer();
             ToolBar toolBar = new ToolBar();
             toolBar.ID = "toolBarTbl";
             toolBar.Buttons.Controls.Add(new NewMenu());
@@ -198,6 +199,13 @@ namespace Microsoft.SharePoint.WebControls
             }
             template.Controls.Add(toolBar);
             Controls.Add(template);
+        }
+
+        /// <summary>Builds the toolbar (as the page's PreRender does) and writes it.</summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            EnsureChildControls();
+            base.Render(writer);
         }
     }
 
