@@ -27,6 +27,7 @@ namespace Program.Tests
                 + "<Site url=\"http://sp1/sites/fs\"><Web title=\"Team\"><List title=\"Files\" url=\"Files\" baseType=\"DocumentLibrary\" template=\"30000\">"
                 + "<Item><Field name=\"FileLeafRef\" value=\"a.txt\" /><Field name=\"FileDirRef\" value=\"\" /><Field name=\"FSObjType\" value=\"0\" />"
                 + "<Field name=\"FileShareFlag\" value=\"" + fileShareFlag + "\" /><Field name=\"38D7918E8D62_DiskName\" value=\"a (1).txt\" /></Item>"
+                + "<Item><Field name=\"FileLeafRef\" value=\"Sub\" /><Field name=\"FileDirRef\" value=\"\" /><Field name=\"FSObjType\" value=\"1\" /></Item>"
                 + "</List></Web></Site></ContentDatabase></WebApplication></Farm>");
             SPStandIn.Load(farm);
             return farm;
@@ -69,6 +70,26 @@ namespace Program.Tests
                 DeleteFile(web);
                 AveRootFolder record = AveFileUtilities.Deserialize((string)web.Lists["Files"].RootFolder.Properties["AVEROOTFOLDER"]);
                 Assert.Empty(record.DeletedFiles);
+            }
+        }
+
+        // ItemAdding for a new file: refused in a folder whose share contents were never loaded,
+        // allowed in the loaded root folder.
+        [Fact]
+        public void AddingIntoAFolderThatIsNotLoadedIsCancelled()
+        {
+            NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPList list = web.Lists["Files"];
+                list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = @"\\fs1\docs" });
+                SPItemEventProperties intoSub = new SPItemEventProperties { Web = web, ListId = list.ID, ListTitle = "Files", AfterUrl = "Files/Sub/b.txt" };
+                new AveFSDLItemEventHandler().ItemAdding(intoSub);
+                SPItemEventProperties intoRoot = new SPItemEventProperties { Web = web, ListId = list.ID, ListTitle = "Files", AfterUrl = "Files/b.txt" };
+                new AveFSDLItemEventHandler().ItemAdding(intoRoot);
+
+                Assert.True(intoSub.Cancel);
+                Assert.False(intoRoot.Cancel);
             }
         }
 
