@@ -217,7 +217,7 @@ namespace NorveRa
                                                     xnl[0].Attributes["AccUsername"].Value = "";
                                                     xnl[0].Attributes["AccPassword"].Value = Utility.EncryptText("", Constants.Encryptkey);
                                                     xnl[0].Attributes["AccType"].Value = "";
-                                                    destColls[0]["RowStatus"] = 2;
+                                                    destColls[0]["Row_Status"] = 2;
                                                     destColls[0]["Configuration_Value"] = xDoc.InnerXml;
                                                     destColls[0].Update();
                                                 }
@@ -229,7 +229,7 @@ namespace NorveRa
                                                     xnl[0].Attributes["AccUsername"].Value = accUser;
                                                     xnl[0].Attributes["AccPassword"].Value = Utility.EncryptText(accPassword, Constants.Encryptkey);
                                                     xnl[0].Attributes["AccType"].Value = accType;
-                                                    destColls[0]["RowStatus"] = designRowStatus;
+                                                    destColls[0]["Row_Status"] = designRowStatus;
                                                     destColls[0]["Configuration_Value"] = xDoc.InnerXml;
                                                     destColls[0].Update();
                                                 }
@@ -241,7 +241,7 @@ namespace NorveRa
                                             // the same encrypted-password format, and the status
                                             // becomes 1.
                                             string accInfo = string.Format("<XmlNode><XmlKey AccUsername=\"{0}\" AccPassword=\"{1}\" AccType=\"{2}\" /></XmlNode>", "", Utility.EncryptText("", Constants.Encryptkey), "");
-                                            destColls[0]["RowStatus"] = 1;
+                                            destColls[0]["Row_Status"] = 1;
                                             destColls[0]["Configuration_Value"] = accInfo;
                                             destColls[0].Update();
                                         }

@@ -13,6 +13,12 @@ namespace System.DirectoryServices
             Values = values;
         }
 
+        public bool Contains(string propertyName)
+        {
+            ArrayList list;
+            return Values.TryGetValue(propertyName, out list) && list.Count > 0;
+        }
+
         public PropertyValueCollection this[string propertyName]
         {
             get

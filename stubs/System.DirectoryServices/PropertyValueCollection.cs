@@ -33,6 +33,10 @@ namespace System.DirectoryServices
             }
         }
 
+        public int Count { get { return values.Count; } }
+
+        public object this[int index] { get { return values[index]; } }
+
         public int Add(object value)
         {
             return values.Add(value);

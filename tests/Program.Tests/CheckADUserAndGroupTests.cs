@@ -4,34 +4,77 @@ using Xunit;
 
 namespace Program.Tests
 {
+    /// <summary>
+    /// DocAveCheckADUserAndGroup.exe as the agent starts it, against the directory stand-in's file:
+    /// domain CORP with the bind account admin, the user jdoe and the security group Staff holding him.
+    /// </summary>
     public class CheckADUserAndGroupTests
     {
-        // The agent's call: type, its account, that account's encrypted password, the name to check.
-        private static string Args(string type, string name)
-        {
-            return type + " \"CORP\\admin\" \"" + new AveCrypto().Encrypt("secret") + "\" \"" + name + "\" \"\" \"\" \"\"";
-        }
+        private const string DirectoryFile = "<Directory computerDomain=\"corp.example.com\">"
+            + "<Domain name=\"corp.example.com\" netbios=\"CORP\" dc=\"dc1.corp.example.com\">"
+            + "<User account=\"admin\" sid=\"S-1-5-21-1-2-3-500\" password=\"secret\" />"
+            + "<User account=\"jdoe\" sid=\"S-1-5-21-1-2-3-1105\" password=\"pw\" cn=\"John Doe\" mail=\"jdoe@corp.example.com\" />"
+            + "<Group account=\"Staff\" sid=\"S-1-5-21-1-2-3-1200\" groupType=\"-2147483646\"><Member account=\"jdoe\" /></Group>"
+            + "</Domain></Directory>";
 
-        [Fact]
-        public void AUserOfADomainNoDirectoryAnswersForIsNotFound()
+        /// <summary>Runs the check (type, the agent's account and encrypted password, the name, login,
+        /// password) and returns the result file's text, or null when none was written.</summary>
+        private static string Check(string type, string name, string login = "", string password = "")
         {
-            using (MonoProgram program = new MonoProgram())
+            using (ProgramRun run = new ProgramRun("DocAveCheckADUserAndGroup"))
             {
-                program.Run("DocAveCheckADUserAndGroup.exe", Args("AgentCheckUser", "CORP\\jdoe"));
-
-                Assert.Equal("Cannot Find the specified user", File.ReadAllText(Path.Combine(program.Temp, "CheckADUserAndGroup.ret")));
+                Directory.CreateDirectory(Path.Combine(run.Root, "temp"));
+                File.WriteAllText(Path.Combine(run.Root, "directory.xml"), DirectoryFile);
+                run.Env["ADSTANDIN_DIRECTORY"] = Path.Combine(run.Root, "directory.xml");
+                run.Env["MONO_IOMAP"] = "all";
+                run.Start("DocAveCheckADUserAndGroup.exe", type + " \"CORP\\admin\" \"" + new AveCrypto().Encrypt("secret") + "\" \"" + name
+                    + "\" \"" + login + "\" \"" + password + "\" \"" + password + "\"");
+                string result = Path.Combine(run.Root, "temp", "CheckADUserAndGroup.ret");
+                return File.Exists(result) ? File.ReadAllText(result) : null;
             }
         }
 
         [Fact]
-        public void SearchingTheComputersForestWithoutADirectoryEndsInAnErrorResult()
+        public void AUserFoundByCommonNameAnswersWithItsDomainAndAccount()
         {
-            using (MonoProgram program = new MonoProgram())
-            {
-                program.Run("DocAveCheckADUserAndGroup.exe", Args("AgentCheckUsers", "\\jdoe"));
+            Assert.Equal("Succeed:###netBioscorp###netBiosjdoe", Check("AgentCheckUser", "CORP\\John Doe"));
+        }
 
-                Assert.StartsWith("Error: ", File.ReadAllText(Path.Combine(program.Temp, "CheckADUserAndGroup.ret")));
-            }
+        [Fact]
+        public void AUserWithAWrongPasswordIsNotFound()
+        {
+            Assert.Equal("Cannot Find the specified user", Check("AgentCheckUser", "CORP\\jdoe", "", "bad"));
+        }
+
+        [Fact]
+        public void AGroupFoundAnswersWithItsAccount()
+        {
+            Assert.Equal("Succeed:###netBioscorp###netBiosStaff", Check("AgentCheckGroup", "corp.example.com\\Staff"));
+        }
+
+        [Fact]
+        public void UsersOfTheComputersForestAreListedWithTheirDetails()
+        {
+            Assert.Equal("Succeed:###displayName:John Doe###title:###email:jdoe@corp.example.com###accountName:corp.example.com\\jdoe",
+                Check("AgentCheckUsers", "\\jdoe"));
+        }
+
+        [Fact]
+        public void GroupsNotInTheDomainAreNotFound()
+        {
+            Assert.Equal("Cannot Find the specified group", Check("AgentCheckGroups", "CORP\\jdoe"));
+        }
+
+        [Fact]
+        public void ALoginAnswersWithTheFirstGroupHoldingItWhenItsPasswordIsRight()
+        {
+            Assert.Equal("Succeed:1", Check("AgentConfirmLogin", "CORP\\Nobody;CORP\\Staff", "jdoe", "pw"));
+        }
+
+        [Fact]
+        public void ANameWithoutADomainWritesNoResult()
+        {
+            Assert.Null(Check("AgentCheckUser", "jdoe"));
         }
     }
 }

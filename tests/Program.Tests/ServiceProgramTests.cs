@@ -22,7 +22,7 @@ namespace Program.Tests
         public ServiceProgramTests(ServiceFixture service)
         {
             mService = service;
-            Lay("bin", "DocPriteVel.exe", "DocRenteLio.exe", "DocNorveRa.exe", "DocAveCheckADUserAndGroup.exe", "DocAveAPVCRestart20.exe",
+            Lay("bin", "DocPriteVel.exe", "DocRenteLio.exe", "DocNorveRa.exe", "DocAveAPVCRestart20.exe",
                 "Ralmeno.dll", "Microsoft.SharePoint.dll");
             Lay("data", "DocPelriTix.exe", "Ralmeno.dll");
             string farm = Path.Combine(service.Root, "temp", "farm.xml");
