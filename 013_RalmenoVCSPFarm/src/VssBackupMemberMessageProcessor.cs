@@ -1,7 +1,5 @@
 #region Using directives
-using Ralmeno.Job.Report;	
 using Ralmeno.Common;
-using Ralmeno.Db;
 using Ralmeno.VCSPFarm.BackupRestoreController;
 using Ralmeno.VCSPGlobal.Versioning;
 using Ralmeno.VCSPLocalProvider;

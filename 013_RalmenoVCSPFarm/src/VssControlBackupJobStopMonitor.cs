@@ -2,7 +2,6 @@
 using System;
 using Ralmeno;
 using Ralmeno.Common;	
-using Ralmeno.Db;
 using Ralmeno.VCSPLocalProvider;
 using Ralmeno.VCSPLocalProvider.Report;
 using Ralmeno.VCSPFarm;

@@ -11,7 +11,6 @@ using Ralmeno.KHD.Contract.Data;
 using Microsoft.SharePoint;
 using Ralmeno.KHD.Contract;
 using Ralmeno.VCSPFarm.BackupRestoreController;
-using Ralmeno.Db;
 using Ralmeno.VCSPGlobal.Versioning;
 using Ralmeno.VCSPGlobal;
 using Ralmeno.VCSPFarm.Exceptions;

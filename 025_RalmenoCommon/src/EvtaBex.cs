@@ -36,9 +36,40 @@ namespace Ralmeno.Common
         {
         }
 
+        public EvtaBex()
+            : this((Type)null)
+        {
+        }
+
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
+        }
+
+        /// <summary>The logger of no particular class: Instance, getInstance() and GetDefaultLogger() are the same.</summary>
+        public static EvtaBex Instance
+        {
+            get { return new EvtaBex(); }
+        }
+
+        public static EvtaBex getInstance()
+        {
+            return Instance;
+        }
+
+        public static EvtaBex GetDefaultLogger()
+        {
+            return Instance;
+        }
+
+        public static EvtaBex GetLogger(Type type)
+        {
+            return GetInstance(type);
+        }
+
+        public static EvtaBex GetLogger(string name)
+        {
+            return new EvtaBex(name, string.Empty);
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>

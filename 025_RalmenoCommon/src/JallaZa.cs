@@ -15,5 +15,9 @@ namespace Ralmeno.Common
         Severe = Error,
         Exception = Error,
         Warning = Warn,
+        Fatal = Error,
+        Normal = Info,
+        Method = Verbose,
+        Verbose2 = Verbose,
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Xml;
 using CommonUtility.Log;
 using Ralmeno.Common;
+using Ralmeno.Sms;
 
 
 namespace Ralmeno.VCSPFarm

@@ -3,6 +3,7 @@ using System.Text;
 using System.Xml;
 using System.Collections;
 using Ralmeno.Common;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

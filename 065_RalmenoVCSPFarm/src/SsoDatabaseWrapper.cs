@@ -2,6 +2,7 @@ using System;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
 using Microsoft.SharePoint.Portal.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

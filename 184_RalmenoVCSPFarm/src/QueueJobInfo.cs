@@ -6,6 +6,7 @@ using BackupRestore.BackupManager.Export;
 using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using Imceda.Exchange.Common;
 using System.ServiceProcess;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -5,6 +5,7 @@ using System.DirectoryServices;
 using BackupRestore.BackupManager.Export;
 using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using Imceda.Exchange.Common;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

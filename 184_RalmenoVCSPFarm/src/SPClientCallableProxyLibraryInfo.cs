@@ -3,6 +3,7 @@ using Ralmeno.Common;
 using System.Reflection;
 using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using BackupRestore.BackupManager.Export;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -4,6 +4,7 @@ using Ralmeno.Common;
 using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using Microsoft.SharePoint;
 using BackupRestore.BackupManager.Export;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

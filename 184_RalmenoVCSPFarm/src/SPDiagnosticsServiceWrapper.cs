@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using BackupRestore.BackupManager.ObjectModel;
 using BackupRestore.BackupManager.Export;
 using Ralmeno.Common;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

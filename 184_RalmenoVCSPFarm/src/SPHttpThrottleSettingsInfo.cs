@@ -4,6 +4,7 @@ using Ralmeno.Common;
 using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using BackupRestore.BackupManager.Export;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Sms;
 
 
 namespace Ralmeno.VCSPFarm

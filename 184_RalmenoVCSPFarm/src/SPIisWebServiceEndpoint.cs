@@ -5,6 +5,7 @@ using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using BackupRestore.BackupManager.Export;
 using Ralmeno.VCSPFarm;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Sms;
 
 
 namespace Ralmeno.VCSPFarm

@@ -3,6 +3,7 @@ using BackupRestore.BackupManager.ObjectModel;
 using System.DirectoryServices;
 using BackupRestore.BackupManager.Export;
 using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
+using Ralmeno.Sms;
 
 
 

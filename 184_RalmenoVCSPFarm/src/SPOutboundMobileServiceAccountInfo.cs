@@ -2,6 +2,7 @@ using System;
 using System.Security;
 using BackupRestore.BackupManager.ObjectModel;
 using BackupRestore.BackupManager.Export;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

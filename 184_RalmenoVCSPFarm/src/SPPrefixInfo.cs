@@ -6,6 +6,7 @@ using System.Timers;
 using Microsoft.SharePoint;
 using BackupRestore.BackupManager.CoreProcess;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

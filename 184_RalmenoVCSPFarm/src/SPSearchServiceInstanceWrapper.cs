@@ -5,6 +5,7 @@ using System.DirectoryServices;
 using Microsoft.SharePoint.Search.Administration;
 using Microsoft.SharePoint;
 using BackupRestore.BackupManager.Export;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

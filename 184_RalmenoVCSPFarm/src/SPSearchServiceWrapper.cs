@@ -4,6 +4,7 @@ using BackupRestore.BackupManager.PrimaryBackup;
 using System.Security;
 using BackupRestore.BackupManager.Export;
 using Microsoft.SharePoint.Search.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

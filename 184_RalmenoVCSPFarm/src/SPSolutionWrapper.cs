@@ -7,6 +7,7 @@ using System.DirectoryServices;
 using BackupRestore.BackupManager.CoreProcess;
 using BackupRestore.BackupManager.Export;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

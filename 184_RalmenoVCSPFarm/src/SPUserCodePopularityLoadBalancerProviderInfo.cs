@@ -2,6 +2,7 @@ using BackupRestore.BackupManager.ObjectModel;
 using Ralmeno.Common;
 using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using BackupRestore.BackupManager.Export;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

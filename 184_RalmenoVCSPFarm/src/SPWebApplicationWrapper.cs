@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using Microsoft.SharePoint.Administration;
 using BackupRestore.BackupManager.Export;
 using Microsoft.SharePoint;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -5,6 +5,7 @@ using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using Microsoft.SharePoint.Administration;
 using BackupRestore.BackupManager.Export;
 using Microsoft.Office.Server.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -13,6 +13,7 @@ using BackupRestore.BackupManager.CoreProcess;
 using BackupRestore.BackupManager.Export;
 using Microsoft.Office.Server.Search.Administration;
 using Microsoft.Office.Server.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

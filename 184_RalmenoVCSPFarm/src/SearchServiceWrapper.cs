@@ -8,6 +8,7 @@ using Microsoft.SharePoint.Administration;
 using BackupRestore.BackupManager.CoreProcess;
 using BackupRestore.BackupManager.Export;
 using Microsoft.Office.Server.Search.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

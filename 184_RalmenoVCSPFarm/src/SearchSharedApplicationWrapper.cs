@@ -11,6 +11,7 @@ using Microsoft.SharePoint.Search.Administration;
 using BackupRestore.BackupManager.CoreProcess;
 using BackupRestore.BackupManager.Export;
 using Microsoft.Office.Server.Search.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

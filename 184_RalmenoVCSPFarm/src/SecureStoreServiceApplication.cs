@@ -3,6 +3,7 @@ using BackupRestore.BackupManager.PrimaryBackup;
 using Ralmeno.Common;
 using System.DirectoryServices;
 using BackupRestore.BackupManager.Export;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

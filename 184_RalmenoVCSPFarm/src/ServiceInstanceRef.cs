@@ -5,6 +5,7 @@ using BackupRestore.BackupManager.PrimaryBackup.ObjectModel;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
 using BackupRestore.BackupManager.Export;
+using Ralmeno.Sms;
 
 
 namespace Ralmeno.VCSPFarm

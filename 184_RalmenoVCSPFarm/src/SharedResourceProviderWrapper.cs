@@ -3,6 +3,7 @@ using Ralmeno.Common;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Microsoft.SharePoint;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -1,5 +1,6 @@
 using Ralmeno.Common;
 using System;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

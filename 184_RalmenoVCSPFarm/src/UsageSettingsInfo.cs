@@ -1,4 +1,5 @@
 using System;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -1,3 +1,4 @@
+using Ralmeno.Sms;
 namespace Ralmeno.VCSPFarm
 {
     /// <summary>

@@ -16,6 +16,7 @@ using System.Threading;
 using Ralmeno.Vcspfarm.Message;
 using System.Security.AccessControl;
 using System.Security.Principal;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

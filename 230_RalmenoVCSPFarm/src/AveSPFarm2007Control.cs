@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Sms;
 
 namespace Ralmeno.VCSPFarm
 {

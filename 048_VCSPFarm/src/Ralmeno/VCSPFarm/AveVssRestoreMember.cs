@@ -1,7 +1,6 @@
 using Ralmeno.Common;
 using Ralmeno.VCSPFarm;
 using Ralmeno.VCSPSoft.VSS;
-using Ralmeno.Message.Worker;
 using System.Security.Principal;
 using Ralmeno.VCSPSoft.Message;
 using System.Security.Cryptography.X509Certificates;

@@ -1,6 +1,5 @@
 using System;
 using Ralmeno.Common;
-using Ralmeno.Message.VssMessage;
 using Ralmeno.VCSPSoft.VSS;
 
 namespace Ralmeno.VCSPFarm

@@ -5,6 +5,7 @@ using Ralmeno.VCSPFarm.ConfigurationObject;
 using Ralmeno.VCSPFarm.ConstantDefinition;
 using Ralmeno.VCSPFarm.AgentLib;
 using Ralmeno.MessageReceiver;
+using Ralmeno.VCSPFarm.Message;
 using Ralmeno.VCSPFarm.Symbol;
 
 namespace Ralmeno.VCSPFarm

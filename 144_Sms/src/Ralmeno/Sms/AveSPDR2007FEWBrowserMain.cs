@@ -3,11 +3,6 @@ using System.DirectoryServices;
 using System.Security.Principal;
 
 using Ralmeno.Common;
-using Ralmeno.Configuration;
-using Ralmeno.Module;
-using Ralmeno.Resources;
-using Ralmeno.Resources.ServiceKernel;
-using Ralmeno.Resources.AveMessage;
 
 namespace Ralmeno.Sms
 {

@@ -4,7 +4,6 @@ using System.Security.Principal;
 using System.Data.SqlClient;
 
 using Ralmeno.Common;
-using Ralmeno.Configuration;
 
 namespace Ralmeno.Sms
 {

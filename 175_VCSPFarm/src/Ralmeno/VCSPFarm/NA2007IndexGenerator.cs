@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Data.SqlClient;
 
-using Ralmeno.Configuration;
 using Ralmeno.Common;
 using Ralmeno.Common.Data;
 

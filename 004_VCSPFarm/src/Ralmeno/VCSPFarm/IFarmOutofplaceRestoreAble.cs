@@ -1,0 +1,9 @@
+namespace Ralmeno.VCSPFarm
+{
+    /// <summary>
+    /// A farm component wrapper that can be restored to another place.
+    /// </summary>
+    public interface IFarmOutofplaceRestoreAble
+    {
+    }
+}
