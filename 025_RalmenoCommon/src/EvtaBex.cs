@@ -36,6 +36,18 @@ namespace Ralmeno.Common
         {
         }
 
+        /// <summary>A logger whose entries carry the given name (a class's full name).</summary>
+        public EvtaBex(string name)
+        {
+            prefix = name ?? string.Empty;
+        }
+
+        /// <summary>A logger of a product's log category, its entries carrying the given name.</summary>
+        public EvtaBex(string product, string category, string name)
+            : this(category, name)
+        {
+        }
+
         public EvtaBex()
             : this((Type)null)
         {
@@ -46,30 +58,34 @@ namespace Ralmeno.Common
             return new EvtaBex(type);
         }
 
-        /// <summary>The logger of no particular class: Instance, getInstance() and GetDefaultLogger() are the same.</summary>
+        /// <summary>
+        /// The logger of no particular class. The parts ask for it under several names: Instance,
+        /// Logger, DefaultLogger, DocAveAgentLogger, GetInstance(), getInstance(), GetDefaultLogger(),
+        /// getLogger(), Getlogger() are the same.
+        /// </summary>
         public static EvtaBex Instance
         {
             get { return new EvtaBex(); }
         }
 
-        public static EvtaBex getInstance()
-        {
-            return Instance;
-        }
+        public static EvtaBex DefaultLogger { get { return Instance; } }
+        public static EvtaBex DocAveAgentLogger { get { return Instance; } }
+        public static EvtaBex GetInstance() { return Instance; }
+        public static EvtaBex getInstance() { return Instance; }
+        public static EvtaBex GetDefaultLogger() { return Instance; }
+        public static EvtaBex getLogger() { return Instance; }
+        public static EvtaBex Getlogger() { return Instance; }
 
-        public static EvtaBex GetDefaultLogger()
-        {
-            return Instance;
-        }
+        /// <summary>A class's logger, or one named by a string (a class's full name or a context).</summary>
+        public static EvtaBex GetLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex getLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex GetLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex getLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex Logger(string name) { return new EvtaBex(name); }
 
-        public static EvtaBex GetLogger(Type type)
+        public static EvtaBex GetLogger(string category, string name)
         {
-            return GetInstance(type);
-        }
-
-        public static EvtaBex GetLogger(string name)
-        {
-            return new EvtaBex(name, string.Empty);
+            return new EvtaBex(category, name);
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>

@@ -19,5 +19,10 @@ namespace Ralmeno.Common
         Normal = Info,
         Method = Verbose,
         Verbose2 = Verbose,
+        FatalError = Error,
+        SevError = Error,
+        SystemError = Error,
+        CriticalError = Error,
+        Information = Info,
     }
 }
