@@ -16,5 +16,11 @@ namespace Ralmeno.AgentSP2007
         private SqliteDB mSqliteDB;
 
         private static EvtaBex mLog;
+
+        public void Dispose()
+        {
+            if (mSqliteDB != null && mSqliteDB.mConn != null)
+                mSqliteDB.mConn.Dispose();
+        }
     }
 }

@@ -30,5 +30,13 @@ namespace Ralmeno.AgentSP2007
         }
 
         private static MossDBManager mInstance;
+
+        public void Dispose()
+        {
+            if (mSqlCommand != null)
+                mSqlCommand.Dispose();
+            if (mSqlConnection != null)
+                mSqlConnection.Dispose();
+        }
     }
 }

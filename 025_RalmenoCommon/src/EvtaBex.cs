@@ -36,9 +36,36 @@ namespace Ralmeno.Common
         {
         }
 
+        public EvtaBex() : this((Type)null)
+        {
+        }
+
+        /// <summary>A logger of no class of its own, writing to the program's log.</summary>
+        public static EvtaBex DefaultLogger
+        {
+            get { return new EvtaBex(); }
+        }
+
+        /// <summary>The agent's own logger.</summary>
+        public static EvtaBex DocAveAgentLogger
+        {
+            get { return DefaultLogger; }
+        }
+
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
+        }
+
+        /// <summary>A logger for the given working context (see WorkingContext).</summary>
+        public static EvtaBex Instance(string context)
+        {
+            return new EvtaBex(context, string.Empty);
+        }
+
+        public static EvtaBex Instance(string category, string name)
+        {
+            return new EvtaBex(category, name);
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>
@@ -92,6 +119,8 @@ namespace Ralmeno.Common
         public void Debug(string msg, Exception e) { Write(JallaZa.Debug, msg, e); }
         public void Info(string msg, params object[] args) { Write(JallaZa.Info, Format(msg, args), null); }
         public void Info(string msg, Exception e) { Write(JallaZa.Info, msg, e); }
+        /// <summary>Info with a format string and its values.</summary>
+        public void Infox(string format, params object[] args) { Write(JallaZa.Info, Format(format, args), null); }
         public void Warn(string msg, params object[] args) { Write(JallaZa.Warn, Format(msg, args), null); }
         public void Warn(string msg, Exception e) { Write(JallaZa.Warn, msg, e); }
         public void Error(string msg, params object[] args) { Write(JallaZa.Error, Format(msg, args), null); }

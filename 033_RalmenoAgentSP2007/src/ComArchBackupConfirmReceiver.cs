@@ -21,31 +21,6 @@ namespace Ralmeno.AgentSP2007
         }
     }
 
-    [AveVersion("$Revision: 103707 $")]
-    public class ContentItem
-    {
-        public long Time;
-        public int Level;
-        public String Name;
-        public Guid Id;
-        public ContentItemType Type;
-        public int checkNum;
-    }
-
-    /// <summary>
-    /// The members run from Agent to Folder in declaration order, which gives them the values 0 to
-    /// 5. Reordering or inserting members changes the numbers of existing names.
-    /// </summary>
-    [AveVersion("$Revision: 103707 $")]
-    public enum ContentItemType
-    {
-        Agent,
-        WebApplication,
-        Site,
-        Web,
-        List,
-        Folder
-    }
     class TxtProcessor
     {
         public Stack<String> mStack = new Stack<string>();

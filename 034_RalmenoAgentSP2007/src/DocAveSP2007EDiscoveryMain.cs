@@ -11,7 +11,6 @@ using Microsoft.Win32;
 using System.Web.Security;
 using System.Web;
 
-using CAjaxExecute = Ralmeno.CAjaxExecute;
 using System.Dynamic;
 
 namespace Ralmeno.AgentSP2007

@@ -11,7 +11,7 @@ using Ralmeno.Common.RT07;
 
 namespace Ralmeno.AgentSP2007
 {
-    internal class BackupStream : IDisposable
+    public class BackupStream : IDisposable
     {
         /// <summary>
         /// 64 KB less 16 bytes: 1024 * 64 - 16 = 65520 bytes per buffer.
@@ -22,5 +22,9 @@ namespace Ralmeno.AgentSP2007
         private XmlDocument mDoc;
         private BackupConfig mConfig;
         private EvtaBex mLog;
+
+        public void Dispose()
+        {
+        }
     }
 }

@@ -5,7 +5,7 @@ namespace Ralmeno.AgentSP2007
     /// <summary>
     /// Built from one content.tree line; Type is read-only, while Name can be replaced.
     /// </summary>
-    internal class NodeItem
+    public class NodeItem
     {
         string mName;
         string mPattern;

@@ -335,5 +335,9 @@ namespace Ralmeno.AgentSP2007
         private bool mIsExistPublishing;
         private bool isNeedRestoreMysiteUserProfile;
         #endregion
+
+        public void Dispose()
+        {
+        }
     }
 }

@@ -171,5 +171,9 @@ namespace Ralmeno.AgentSP2007
             }
         }
         List<string> mWebFoldersExcluded;
+
+        public void Dispose()
+        {
+        }
     }
 }

@@ -15,6 +15,7 @@ namespace Ralmeno.AgentSP2007
         public Guid Id;
         public ContentItemType Type;
         public Char Flag;
+        public int checkNum;
     }
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Runtime.CompilerServices;
 using Ralmeno.Common;
-using Ralmeno.FileSender;
 using System.Xml;
 
 namespace Ralmeno.AgentSP2007

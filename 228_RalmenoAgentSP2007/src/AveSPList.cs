@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using Ralmeno.DOCAVE;
 using System.Resources;
 using Ralmeno.DocAve.FrameBasedAgent;
-using Ralmeno.Convert;
 
 namespace Ralmeno.AgentSP2007
 {

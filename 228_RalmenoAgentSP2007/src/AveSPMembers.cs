@@ -11,14 +11,12 @@ using Microsoft.SharePoint.MasterPages;
 using Ralmeno.Util;
 using System.Windows;
 using Ralmeno.AgentSP2007.DataTransfer.Common;
-using Ralmeno.Convert;
 using Ralmeno.DataTransfer.Common;
 using Ralmeno.ExternalModule.FBAIntegration;
 using System.Collections.Generic;
 using Ralmeno.Lib.Util;
 using Ralmeno.DOCAVE.SharePointAll;
 using Ralmeno.AgentSP2007.WrapperHelperClass;
-using Ralmeno.Object.Constant;
 using System.Web.UI;
 using Ralmeno.DocAve.FrameBasedAgent;
 using Microsoft.SharePoint.Navigation;
@@ -64,5 +62,9 @@ namespace Ralmeno.AgentSP2007
         static private object _SYNC = new object();
         Hashtable mNonGroupUserCache = new Hashtable();
         #endregion
+
+        public void Dispose()
+        {
+        }
     }
 }

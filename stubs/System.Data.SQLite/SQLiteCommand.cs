@@ -14,6 +14,13 @@ namespace System.Data.SQLite
             Parameters = new SQLiteParameterCollection(inner.Parameters);
         }
 
+        public SQLiteCommand(string commandText, SQLiteConnection connection) : this(connection.Inner.CreateCommand())
+        {
+            inner.CommandText = commandText;
+        }
+
+        public object ExecuteScalar() { return inner.ExecuteScalar(); }
+
         public string CommandText { get { return inner.CommandText; } set { inner.CommandText = value; } }
 
         public int CommandTimeout { get { return inner.CommandTimeout; } set { inner.CommandTimeout = value; } }

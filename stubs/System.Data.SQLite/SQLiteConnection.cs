@@ -14,6 +14,9 @@ namespace System.Data.SQLite
 
         public void Open() { Inner.Open(); }
 
+        /// <summary>The database file the connection opened.</summary>
+        public string DataSource { get { return Inner.DataSource; } }
+
         public void Close() { Inner.Close(); }
 
         public void Dispose() { Inner.Dispose(); }

@@ -340,5 +340,9 @@ namespace Ralmeno.AgentSP2007
             public Guid mListId;
             public int mItemId;
         }
+
+        public void Dispose()
+        {
+        }
     }
 }

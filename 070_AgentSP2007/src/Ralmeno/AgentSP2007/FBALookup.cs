@@ -9,9 +9,9 @@ namespace Ralmeno.AgentSP2007
     public partial class FBALookup : IAccountManager
     {
         /// <summary>
-        /// The constructor is private, so the single instance is held in mInstance.
+        /// The site wrapper makes its own; mInstance holds the shared one.
         /// </summary>
-        private FBALookup() { }
+        internal FBALookup() { }
 
         private static FBALookup mInstance;
         /// <summary>

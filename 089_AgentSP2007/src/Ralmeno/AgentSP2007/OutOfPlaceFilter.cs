@@ -8,7 +8,6 @@ using Microsoft.SharePoint.Publishing;
 using Microsoft.SharePoint.Client;
 using Microsoft.SharePoint.Taxonomy;
 using Ralmeno.SP2007Mapping;
-using FarmWrapper = Ralmeno.SPWrapper2007.Farm;
 
 namespace Ralmeno.AgentSP2007
 {

@@ -5,7 +5,6 @@ using Microsoft.SharePoint.SPReporting;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint;
 using System.Collections;
-using FarmWrapper = Ralmeno.SPWrapper2007.Farm;
 
 namespace Ralmeno.AgentSP2007
 {

@@ -3,8 +3,6 @@ using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
 using Ralmeno.SP2007.Common;
 
-using ConstValue = Ralmeno.SP2007.Common.Constant.ConstValue;
-using CommonRes = Ralmeno.SP2007.Common.Constant.CommonResources;
 
 namespace Ralmeno.AgentSP2007
 {

@@ -53,6 +53,16 @@ namespace Ralmeno.AgentSP2007
         public SqlDataReader mDataReader;
         int CommandTimeOut = 900;
         private string mConnectionString;
+
+        public void Dispose()
+        {
+            if (mDataReader != null)
+                mDataReader.Dispose();
+            if (mCmd != null)
+                mCmd.Dispose();
+            if (mConn != null)
+                mConn.Dispose();
+        }
     }
 
     class ArchivePruneMain

@@ -150,5 +150,11 @@ namespace Ralmeno.AgentSP2007
         {
             get { return willProcesseFiles; } 
         }
+
+        public void Dispose()
+        {
+            if (sqliteConn != null)
+                sqliteConn.Dispose();
+        }
     }
 }

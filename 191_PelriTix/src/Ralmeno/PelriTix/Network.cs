@@ -38,7 +38,7 @@ namespace Ralmeno.Common
             serverCertificateName = environment.ServerCertificateName;
         }
 
-        protected AveNetwork()
+        internal AveNetwork()
         {
             m_bCached = false;
         }

@@ -6,7 +6,7 @@ namespace Ralmeno.AgentSP2007
     using System.Data.SqlClient;
     using System.Runtime.CompilerServices;
 
-    internal class Program
+    internal partial class Program
     {
         /// <summary>
         /// 0xe10 is 3600, one hour if used as CommandTimeout seconds.
@@ -21,16 +21,5 @@ namespace Ralmeno.AgentSP2007
         /// Entries are struct copies; to change one, copy it out and store it back.
         /// </summary>
         public static List<StubFileInfo> stubQueue;
-    }
-
-    internal struct StubFileInfo
-    {
-        public string siteUrl;
-        public string stubInfo;
-        public byte level;
-        public int version;
-        public Guid mId;
-        public string tableName;
-        public string Header;
     }
 }

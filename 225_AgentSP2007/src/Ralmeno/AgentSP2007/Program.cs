@@ -103,7 +103,7 @@ namespace Ralmeno.AgentSP2007
         private Hashtable mAllUrls;
     }
 
-    class Program
+    partial class Program
     {
         private static EvtaBex mLog;
         private static string rootDir;

@@ -1,0 +1,7 @@
+// Stand-in for Microsoft.SharePoint.SPListTemplate: a list template of a web.
+namespace Microsoft.SharePoint
+{
+    public class SPListTemplate
+    {
+    }
+}
