@@ -337,6 +337,33 @@ namespace Ralmeno.AgentSP2007
         private string mDestConnectorContentTypeXML;
 
         /// <summary>
+        /// Only Name can be read from outside, and it starts empty.
+        /// </summary>
+        public class SpecialContentTypeForConnector
+        {
+            string mName = string.Empty;
+            public string Name { get { return mName; } }            
+            string mId;
+            string mXmlInTpContentTypes;
+        }
+        /// <summary>
+        /// Each member pairs two of the kinds Normal, Content and Media, and All marks both being
+        /// the same kind.
+        /// </summary>
+        public enum connectorType
+        {
+            AllNormal = 0,
+            ContentMedia = 1,
+            AllContent = 2,
+            AllMedia = 3,
+            MediaContent = 4,
+            NormalContent = 5,
+            NormalMedia = 6,
+            ContentNormal = 7,
+            MediaNormal = 8
+        }
+        public connectorType currListType = connectorType.AllNormal;//當前列表為：普通列表、內容列表或者媒體列表
+        /// <summary>
         /// None is the zero value, so mSourceConnectorListType reads as None until it is assigned.
         /// </summary>
         public enum ConnectorListType

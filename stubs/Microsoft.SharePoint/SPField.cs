@@ -1,7 +1,9 @@
 // Stand-in for Microsoft.SharePoint.SPField, SPFieldCollection and SPFieldType: a column of a list (a
-// Field element of a List in the farm XML: title, internalName, type, hidden).
+// Field element of a List in the farm XML: title, internalName, type, hidden, fromBaseType, readOnly,
+// required; a Choice column holds its choices as Choice elements).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
@@ -74,18 +76,24 @@ namespace Microsoft.SharePoint
             get { return mInternalName; }
         }
 
+        /// <summary>Writes the farm back with the column's changed settings.</summary>
+        public void Update()
+        {
+            SPStandIn.Save();
+        }
+
         internal static SPField Load(XElement e)
         {
-            return new SPField
-            {
-                mTitle = SPStandIn.Str(e, "title", ""),
-                mInternalName = SPStandIn.Str(e, "internalName", SPStandIn.Str(e, "title", "")),
-                mType = (SPFieldType)Enum.Parse(typeof(SPFieldType), SPStandIn.Str(e, "type", "Text"), true),
-                mHidden = SPStandIn.Flag(e, "hidden"),
-                mFromBaseType = SPStandIn.Flag(e, "fromBaseType"),
-                mReadOnlyField = SPStandIn.Flag(e, "readOnly"),
-                mRequired = SPStandIn.Flag(e, "required")
-            };
+            SPFieldType type = (SPFieldType)Enum.Parse(typeof(SPFieldType), SPStandIn.Str(e, "type", "Text"), true);
+            SPField field = type == SPFieldType.Choice ? new SPFieldChoice(e.Elements("Choice").Select(c => c.Value)) : new SPField();
+            field.mTitle = SPStandIn.Str(e, "title", "");
+            field.mInternalName = SPStandIn.Str(e, "internalName", field.mTitle);
+            field.mType = type;
+            field.mHidden = SPStandIn.Flag(e, "hidden");
+            field.mFromBaseType = SPStandIn.Flag(e, "fromBaseType");
+            field.mReadOnlyField = SPStandIn.Flag(e, "readOnly");
+            field.mRequired = SPStandIn.Flag(e, "required");
+            return field;
         }
 
         internal XElement Write()
@@ -93,7 +101,8 @@ namespace Microsoft.SharePoint
             return new XElement("Field", new XAttribute("title", mTitle), new XAttribute("internalName", mInternalName),
                 new XAttribute("type", mType), mHidden ? new XAttribute("hidden", "true") : null,
                 mFromBaseType ? new XAttribute("fromBaseType", "true") : null, mReadOnlyField ? new XAttribute("readOnly", "true") : null,
-                mRequired ? new XAttribute("required", "true") : null);
+                mRequired ? new XAttribute("required", "true") : null,
+                this is SPFieldChoice ? ((SPFieldChoice)this).Choices.Cast<string>().Select(c => new XElement("Choice", c)) : null);
         }
     }
 
@@ -101,6 +110,25 @@ namespace Microsoft.SharePoint
     {
         internal SPFieldCollection(Func<IEnumerable<SPField>> source) : base(source)
         {
+        }
+
+        /// <summary>True when a column has this title or internal name.</summary>
+        public bool ContainsField(string fieldName)
+        {
+            return Find(fieldName) != null;
+        }
+
+        public SPField GetField(string strName)
+        {
+            SPField field = Find(strName);
+            if (field == null)
+                throw new ArgumentException("Value does not fall within the expected range.");
+            return field;
+        }
+
+        private SPField Find(string name)
+        {
+            return Source().FirstOrDefault(f => f.Title == name || f.InternalName == name);
         }
     }
 }

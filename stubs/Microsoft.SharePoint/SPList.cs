@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.SharePoint.SPList and SPListCollection: a list of a web (a List element of the
 // farm XML) with its items; Delete() and Update() write the farm back. Its url attribute is the list's
-// folder in its web (the title when absent); baseType="DocumentLibrary" makes it a library.
+// folder in its web (the title when absent); baseType="DocumentLibrary" makes it a library; its content
+// types are ContentType elements (name, id).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +18,7 @@ namespace Microsoft.SharePoint
         internal SPWeb web;
         internal readonly List<SPListItem> items = new List<SPListItem>();
         internal readonly List<SPField> fields = new List<SPField>();
+        internal readonly List<SPContentType> contentTypes = new List<SPContentType>();
 
         public string Title
         {
@@ -59,6 +61,24 @@ namespace Microsoft.SharePoint
 
         public bool EnableMinorVersions { get; set; }
 
+        public SPWeb ParentWeb
+        {
+            get { return web; }
+        }
+
+        public SPContentTypeCollection ContentTypes
+        {
+            get { return new SPContentTypeCollection(() => contentTypes); }
+        }
+
+        public SPListItem GetItemById(int id)
+        {
+            SPListItem item = items.FirstOrDefault(i => i.itemId == id);
+            if (item == null)
+                throw new ArgumentException("Item does not exist. It may have been deleted by another user.");
+            return item;
+        }
+
         public SPListItemCollection Items
         {
             get { return new SPListItemCollection(() => items); }
@@ -85,6 +105,10 @@ namespace Microsoft.SharePoint
             list.fields.AddRange(e.Elements("Field").Select(SPField.Load));
             list.items.AddRange(e.Elements("Item").Select(SPListItem.Load));
             list.items.ForEach(i => i.list = list);
+            foreach (SPListItem item in list.items.Where(i => i.itemId == 0))
+                item.itemId = list.items.Max(i => i.itemId) + 1;
+            list.contentTypes.AddRange(e.Elements("ContentType").Select(c =>
+                new SPContentType { name = SPStandIn.Str(c, "name", ""), id = new SPContentTypeId(SPStandIn.Str(c, "id", "")) }));
             return list;
         }
 
@@ -92,7 +116,9 @@ namespace Microsoft.SharePoint
         {
             return new XElement("List", new XAttribute("id", id), new XAttribute("title", title), new XAttribute("url", url),
                 new XAttribute("baseType", baseType), new XAttribute("forceCheckout", ForceCheckout), new XAttribute("enableVersioning", EnableVersioning),
-                new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()), items.Select(i => i.Write()));
+                new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()),
+                contentTypes.Select(c => new XElement("ContentType", new XAttribute("name", c.name), new XAttribute("id", c.id.ToString()))),
+                items.Select(i => i.Write()));
         }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.SharePoint.SPListItem and SPListItemCollection: an item of a list as field
 // name/value pairs (Field elements of an Item); Update() writes the farm back. An item of a library has
-// a file, named by its FileLeafRef field.
+// a file, named by its FileLeafRef field. Its ID attribute is its number in the list (given in order
+// when absent); a ContentTypeId field names its content type.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +13,7 @@ namespace Microsoft.SharePoint
     {
         private readonly Dictionary<string, object> mFields = new Dictionary<string, object>();
         internal Guid id;
+        internal int itemId;
         internal SPList list;
         internal bool checkedOut;
         internal readonly List<System.Web.UI.WebControls.WebParts.WebPart> webParts = new List<System.Web.UI.WebControls.WebParts.WebPart>();
@@ -24,6 +26,43 @@ namespace Microsoft.SharePoint
                 return mFields.TryGetValue(fieldName, out value) ? value : null;
             }
             set { mFields[fieldName] = value; }
+        }
+
+        public int ID
+        {
+            get { return itemId; }
+        }
+
+        public SPList ParentList
+        {
+            get { return list; }
+        }
+
+        public SPWeb Web
+        {
+            get { return list.web; }
+        }
+
+        public SPFieldCollection Fields
+        {
+            get { return list.Fields; }
+        }
+
+        /// <summary>The file's name for an item of a library, else its title.</summary>
+        public string Name
+        {
+            get { return (this["FileLeafRef"] ?? this["Title"]) as string; }
+        }
+
+        /// <summary>The list's content type named by the item's ContentTypeId field, else the list's first.</summary>
+        public SPContentType ContentType
+        {
+            get
+            {
+                string ctId = this["ContentTypeId"] as string;
+                SPContentType type = ctId == null ? null : list.ContentTypes[new SPContentTypeId(ctId)];
+                return type ?? list.contentTypes.FirstOrDefault();
+            }
         }
 
         public SPFile File
@@ -43,7 +82,7 @@ namespace Microsoft.SharePoint
 
         internal static SPListItem Load(XElement e)
         {
-            SPListItem item = new SPListItem { id = SPStandIn.IdOf(e) };
+            SPListItem item = new SPListItem { id = SPStandIn.IdOf(e), itemId = int.Parse(SPStandIn.Str(e, "ID", "0")) };
             foreach (XElement f in e.Elements("Field"))
                 item.mFields[SPStandIn.Str(f, "name")] = SPStandIn.Str(f, "value");
             return item;
@@ -51,7 +90,7 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Item", new XAttribute("id", id), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))));
+            return new XElement("Item", new XAttribute("id", id), new XAttribute("ID", itemId), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))));
         }
     }
 

@@ -27,6 +27,15 @@ namespace Ralmeno.AgentSP2007
     [AveVersion("$Revision: 103708 $")]
     public partial class AveSPWeb : AveSPObject, IDisposable
     {
+        private struct ReusableContentStruct
+        {
+            public string ntext6;
+            public int id;
+            public int rowOrdinal;
+            public int level;
+            public int version;
+        }
+
         #region 属性
 
         /// <summary>
