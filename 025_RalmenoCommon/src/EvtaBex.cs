@@ -135,6 +135,9 @@ namespace Ralmeno.Common
         public bool IsWarnEnabled { get { return sLevel >= JallaZa.Warn; } }
         public bool IsErrorEnabled { get { return true; } }
 
+        /// <summary>Info with a format string and its values.</summary>
+        public void Infox(string format, params object[] args) { Write(JallaZa.Info, Format(format, args), null); }
+
         public void Debug(string msg, params object[] args) { Write(JallaZa.Debug, Format(msg, args), null); }
         public void Debug(string msg, Exception e) { Write(JallaZa.Debug, msg, e); }
         public void Info(string msg, params object[] args) { Write(JallaZa.Info, Format(msg, args), null); }

@@ -13,7 +13,7 @@ namespace Ralmeno.AgentSP2007
     [AveVersion("$Revision: 117303 $")]
     public class AveSPFolder : AveSPItem
     {
-        private static EvtaBex mLog = EvtaBex.Instance("AveBackup", "Folder");
+        private static EvtaBex mLog = EvtaBex.GetLogger("AveBackup", "Folder");
         public string ServerRelativeUrl
         {
             get { return mFolderServerRelativeUrl; }

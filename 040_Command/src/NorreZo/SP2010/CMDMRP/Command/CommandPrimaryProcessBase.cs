@@ -15,7 +15,7 @@ namespace NorreZo.SP2010.CMDMRP.Command
     /// </summary>
     public class CommandPrimaryProcessBase : CommandExecuteBase
     {
-        private static EvtaBex mLog = EvtaBex.Instance(CodedUISystem.CommandTaskInstance.CommonLogFileName);
+        private static EvtaBex mLog = EvtaBex.GetLogger(CodedUISystem.CommandTaskInstance.CommonLogFileName);
         private IMappingManager mCurHandleInterface;
     }
 }
