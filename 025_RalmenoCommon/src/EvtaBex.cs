@@ -26,6 +26,18 @@ namespace Ralmeno.Common
             prefix = type == null ? string.Empty : type.Name;
         }
 
+        /// <summary>A logger whose lines carry no class name.</summary>
+        public EvtaBex()
+            : this((Type)null)
+        {
+        }
+
+        /// <summary>A logger whose lines carry the given name.</summary>
+        public EvtaBex(string name)
+        {
+            prefix = name ?? string.Empty;
+        }
+
         public EvtaBex(string category, string name)
         {
             prefix = category + "." + name;
@@ -39,6 +51,19 @@ namespace Ralmeno.Common
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
+        }
+
+        /// <summary>A logger whose lines carry the given name (a class's full name).</summary>
+        public static EvtaBex getLogger(string name)
+        {
+            return new EvtaBex(name);
+        }
+
+        /// <summary>Makes the given file the program's log and returns a logger named after it.</summary>
+        public static EvtaBex Instance(string logFileName)
+        {
+            LoadLogFile(logFileName);
+            return new EvtaBex(Path.GetFileNameWithoutExtension(logFileName));
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>

@@ -215,6 +215,19 @@ namespace Ralmeno.Item.Backup
 
             return false;
         }
+
+        /// <summary>
+        /// Closes the index reader, the command and the content database connection.
+        /// </summary>
+        public void Dispose()
+        {
+            if (mIndexReader != null)
+                mIndexReader.Dispose();
+            if (mSqlCmd != null)
+                mSqlCmd.Dispose();
+            if (mSqlConn != null)
+                mSqlConn.Close();
+        }
     }
 
     /// <summary>

@@ -35,5 +35,14 @@ namespace Ralmeno.Item.Backup
         /// mTempIndexItems
         /// </summary>
         private readonly Dictionary<string, IndexItem> mTempIndexItems = new Dictionary<string, IndexItem>();
+
+        /// <summary>
+        /// Closes the index file.
+        /// </summary>
+        public void Dispose()
+        {
+            if (mReader != null)
+                mReader.Close();
+        }
     }
 }

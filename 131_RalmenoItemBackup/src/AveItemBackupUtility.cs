@@ -111,5 +111,25 @@ namespace Ralmeno.Item.Backup
             dic.TryGetValue(key, out tmpValue);
             return tmpValue;
         }
+
+        /// <summary>
+        /// The node type of an index's numeric object type: 0 a site collection, 251 a web, 252 a list.
+        /// </summary>
+        /// <param name="type">The type attribute of an index node</param>
+        /// <returns>NodeType</returns>
+        public static NodeType Int2NodeType(int type)
+        {
+            switch (type)
+            {
+                case 0:
+                    return NodeType.Site;
+                case 251:
+                    return NodeType.Web;
+                case 252:
+                    return NodeType.List;
+                default:
+                    throw new AveException("Unknown node type:{0}", type);
+            }
+        }
     }
 }

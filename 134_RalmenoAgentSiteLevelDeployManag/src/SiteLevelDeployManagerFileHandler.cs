@@ -29,5 +29,15 @@ namespace Ralmeno.AgentSiteLevelDeployManager
         /// A static instance of this class, shared by all callers. It stays null until assigned.
         /// </summary>
         static SiteLevelDeployManagerFileHandler mFileHandler;
+
+        /// <summary>
+        /// The one file handler of the process, made on first use.
+        /// </summary>
+        public static SiteLevelDeployManagerFileHandler get()
+        {
+            if (mFileHandler == null)
+                mFileHandler = new SiteLevelDeployManagerFileHandler();
+            return mFileHandler;
+        }
     }
 }

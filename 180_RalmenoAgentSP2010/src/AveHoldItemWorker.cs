@@ -15,7 +15,7 @@ namespace Ralmeno.AgentSP2010
         #region Fields
         private EvtaBex mLog;
 
-        private NorreZoEDiscoveryConfig mConfig;
+        private DocAveEDiscoveryConfig mConfig;
 
         private string mRequest;
         public IFileSender mFTC;

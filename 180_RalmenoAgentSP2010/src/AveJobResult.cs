@@ -11,7 +11,7 @@ namespace Ralmeno.AgentSP2010
         protected static EvtaBex mLog;
 
         private XmlDocument result;
-        private NorreZoEDiscoveryConfig config;
+        private DocAveEDiscoveryConfig config;
         private Hashtable items;
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace Ralmeno.AgentSP2010
         /// </summary>
         private EvtaBex mLog;
 
-        private NorreZoEDiscoveryConfig mConfig;
+        private DocAveEDiscoveryConfig mConfig;
 
         private int mCount;
 

@@ -5,7 +5,7 @@ namespace Ralmeno.AgentSP2010
     public class AveProgressWorker
     {
         #region Fields
-        private NorreZoEDiscoveryConfig mConfig;
+        private DocAveEDiscoveryConfig mConfig;
 
         private int mTotal;
 

@@ -75,6 +75,15 @@ namespace Ralmeno.NA2007
         #endregion field define
 
         private XmlDocument failedXmlDoc = new XmlDocument();
+
+        /// <summary>
+        /// Closes the report file.
+        /// </summary>
+        public void Dispose()
+        {
+            if (mReportWriter != null)
+                mReportWriter.Close();
+        }
     }
 }
 

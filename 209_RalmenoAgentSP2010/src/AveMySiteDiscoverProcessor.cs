@@ -6,7 +6,6 @@ using Ralmeno.Discovery;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Object;
 using System.Data.SqlClient;
 
 namespace Ralmeno.AgentSP2010

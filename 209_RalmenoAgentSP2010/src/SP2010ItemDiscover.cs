@@ -10,7 +10,6 @@ namespace Ralmeno.AgentSP2010
     using System.IO;
 
     using Ralmeno.Common;
-    using Ralmeno.Object;
 	
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Administration;

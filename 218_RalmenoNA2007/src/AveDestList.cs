@@ -120,5 +120,12 @@ namespace Ralmeno.NA2007
         {
             get { return mOrigTitle; }
         }
+
+        /// <summary>
+        /// It holds nothing that needs releasing.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }

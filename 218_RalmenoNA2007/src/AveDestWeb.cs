@@ -70,5 +70,14 @@ namespace Ralmeno.NA2007
         {
             get { return mWeb; }
         }
+
+        /// <summary>
+        /// Releases the destination web.
+        /// </summary>
+        public void Dispose()
+        {
+            if (mWeb != null)
+                mWeb.Dispose();
+        }
     }
 }

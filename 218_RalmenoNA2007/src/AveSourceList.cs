@@ -82,5 +82,12 @@ namespace Ralmeno.NA2007
         {
             get { return mScopeId; }
         }
+
+        /// <summary>
+        /// It holds nothing that needs releasing.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }

@@ -146,5 +146,12 @@ namespace Ralmeno.NA2007
         {
             get { return mVsUrl; }
         }
+
+        /// <summary>
+        /// It holds nothing that needs releasing.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }

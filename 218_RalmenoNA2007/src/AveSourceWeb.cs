@@ -118,5 +118,12 @@ namespace Ralmeno.NA2007
         {
             get { return mSourceSite; }
         }
+
+        /// <summary>
+        /// It holds nothing that needs releasing.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }

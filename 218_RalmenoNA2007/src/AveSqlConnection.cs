@@ -65,5 +65,18 @@ namespace Ralmeno.NA2007
                 return mCmd.Parameters;
             }
         }
+
+        /// <summary>
+        /// Closes the open reader, command and connection.
+        /// </summary>
+        public void Dispose()
+        {
+            if (sr != null)
+                sr.Close();
+            if (mCmd != null)
+                mCmd.Dispose();
+            if (mConn != null)
+                mConn.Close();
+        }
     }
 }

@@ -3,9 +3,9 @@ using System;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebPartPages;
 
-using DocAve.SP2010.CMDMRP.Discover;
-using DocAve.SP2010.CMDMRP.Discover.Wrapper;
-using CMDMRP = DocAve.SP2010.CMDMRP.Common;
+using NorreZo.SP2010.CMDMRP.Discover;
+using NorreZo.SP2010.CMDMRP.Discover.Wrapper;
+using CMDMRP = NorreZo.SP2010.CMDMRP.Common;
 
 using Ralmeno.Wrapper.Backup;
 
@@ -13,7 +13,7 @@ using AveCommonUtility;
 
 using Ralmeno.Wrapper.Common;
 
-namespace DocAve.SP2010.CMDMRP.WrapperControl.ContentManager.BackupCtrlObj
+namespace NorreZo.SP2010.CMDMRP.WrapperControl.ContentManager.BackupCtrlObj
 {
     #region Content Type Backup
     /// <summary>

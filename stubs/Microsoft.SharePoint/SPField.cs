@@ -30,6 +30,9 @@ namespace Microsoft.SharePoint
         private string mInternalName;
         private SPFieldType mType;
         private bool mHidden;
+        private bool mFromBaseType;
+        private bool mReadOnlyField;
+        private bool mRequired;
 
         public string Title
         {
@@ -51,6 +54,21 @@ namespace Microsoft.SharePoint
             get { return mHidden; }
         }
 
+        public bool FromBaseType
+        {
+            get { return mFromBaseType; }
+        }
+
+        public bool ReadOnlyField
+        {
+            get { return mReadOnlyField; }
+        }
+
+        public bool Required
+        {
+            get { return mRequired; }
+        }
+
         internal static SPField Load(XElement e)
         {
             return new SPField
@@ -58,14 +76,19 @@ namespace Microsoft.SharePoint
                 mTitle = SPStandIn.Str(e, "title", ""),
                 mInternalName = SPStandIn.Str(e, "internalName", SPStandIn.Str(e, "title", "")),
                 mType = (SPFieldType)Enum.Parse(typeof(SPFieldType), SPStandIn.Str(e, "type", "Text"), true),
-                mHidden = SPStandIn.Flag(e, "hidden")
+                mHidden = SPStandIn.Flag(e, "hidden"),
+                mFromBaseType = SPStandIn.Flag(e, "fromBaseType"),
+                mReadOnlyField = SPStandIn.Flag(e, "readOnly"),
+                mRequired = SPStandIn.Flag(e, "required")
             };
         }
 
         internal XElement Write()
         {
             return new XElement("Field", new XAttribute("title", mTitle), new XAttribute("internalName", mInternalName),
-                new XAttribute("type", mType), mHidden ? new XAttribute("hidden", "true") : null);
+                new XAttribute("type", mType), mHidden ? new XAttribute("hidden", "true") : null,
+                mFromBaseType ? new XAttribute("fromBaseType", "true") : null, mReadOnlyField ? new XAttribute("readOnly", "true") : null,
+                mRequired ? new XAttribute("required", "true") : null);
         }
     }
 

@@ -835,5 +835,15 @@ namespace Ralmeno.AgentSiteLevelDeployManager
             get { return mFilterRule; }
         }
         #endregion
+
+        /// <summary>
+        /// The one configuration of the process, made on first use.
+        /// </summary>
+        public static SiteLevelDeployManagerConfig get()
+        {
+            if (mConfig == null)
+                mConfig = new SiteLevelDeployManagerConfig();
+            return mConfig;
+        }
     }
 }

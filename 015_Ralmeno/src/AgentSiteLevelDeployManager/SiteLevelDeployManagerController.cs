@@ -111,6 +111,21 @@ namespace Ralmeno.AgentSiteLevelDeployManager
             }
         }
         #endregion
+
+        /// <summary>
+        /// The controller get() hands out.
+        /// </summary>
+        private static SiteLevelDeployManagerController mController;
+
+        /// <summary>
+        /// The one controller of the process, made on first use.
+        /// </summary>
+        public static SiteLevelDeployManagerController get()
+        {
+            if (mController == null)
+                mController = new SiteLevelDeployManagerController();
+            return mController;
+        }
     }
 
 }

@@ -6,6 +6,7 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.WebPartPages;
 using Ralmeno.Common;
+using Ralmeno.AgentSP2010;
 using System.Collections;
 
 namespace Ralmeno.SiteLevelDeplyManager

@@ -31,5 +31,12 @@ namespace Ralmeno.NA2007.Backup
             public const Int64 DisableAttachment = 8;
         }
         #endregion
+
+        /// <summary>
+        /// It holds nothing that needs releasing.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }

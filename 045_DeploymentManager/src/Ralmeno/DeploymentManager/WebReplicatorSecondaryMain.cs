@@ -42,7 +42,7 @@ namespace Ralmeno.DeploymentManager
     {
         private EvtaBex mLog;
         private GlobalConfig mGlobalConfig;
-        private Message mMessage;
+        private Ralmeno.Service.DeployManager.Message mMessage;
         private FEWSecondaryConfig mFEWConfig;
         private string mFillSystemCompareText;
     }

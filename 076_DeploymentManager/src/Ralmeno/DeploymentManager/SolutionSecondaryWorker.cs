@@ -4,7 +4,6 @@ using Ralmeno.Replicator;
 using Ralmeno.Common;
 using Ralmeno.Common.Administration;
 using Ralmeno.Common.Logging;
-using Ralmeno.Common.Enum;
 using Ralmeno.DataTransfer.Settings;
 using Ralmeno.DataTransfer;
 using Ralmeno.Common.Name;

@@ -30,7 +30,7 @@ namespace Ralmeno.AgentSP2003
 
 		private SPGlobalAdmin mGA;
 
-		private IFileSender mFTC;
+		private Ralmeno.FileTransfer.IFileSender mFTC;
 
 		private XmlDocument mDoc;
 

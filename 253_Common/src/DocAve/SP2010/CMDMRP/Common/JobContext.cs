@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Xml;
 using Ralmeno.Common;
 
-namespace DocAve.SP2010.CMDMRP.Common
+namespace NorreZo.SP2010.CMDMRP.Common
 {
 	public class JobContext : CommandContext
 	{

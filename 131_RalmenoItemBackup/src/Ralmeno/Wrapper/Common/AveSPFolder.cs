@@ -1,0 +1,9 @@
+namespace Ralmeno.Wrapper.Common
+{
+    /// <summary>
+    /// A folder as the SP2010 backups wrap it; they keep them in fields and call none of its members.
+    /// </summary>
+    public class AveSPFolder
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Microsoft.Office.Server.Search.Query.FullTextSqlQuery: the eDiscovery 2010 search
+// keeps a query in a field; it calls none of its members.
+namespace Microsoft.Office.Server.Search.Query
+{
+    public class FullTextSqlQuery
+    {
+    }
+}
