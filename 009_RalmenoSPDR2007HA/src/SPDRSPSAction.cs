@@ -4,7 +4,6 @@ using System.Text;
 using System.Security.Permissions;
 using System.ServiceProcess;
 using Ralmeno.Common;
-using Ralmeno.SPDR2007HA.Message;
 using Microsoft.SharePoint;
 using System.DirectoryServices;
 using System.Security.Cryptography;
@@ -13,9 +12,7 @@ using System.Web;
 using System.Runtime.InteropServices;
 using System.Xml.XPath;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Portal.SingleSignon;
 
-using Ralmeno.SPDR2007HA.Utility;
 
 namespace Ralmeno.SPDR2007HA
 {

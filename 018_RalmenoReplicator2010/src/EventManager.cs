@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Security.Principal;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Security;
 using System.Timers;
-using Ralmeno.Replicator2010.JobDataAccessLayer;
 using System.Web;
 
 namespace Ralmeno.Replicator2010

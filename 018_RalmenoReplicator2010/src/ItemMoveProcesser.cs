@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Utilities;
-using Ralmeno.Replicator2010.JobDataAccessLayer;
-using Ralmeno.Tools;
 using System.Security.Principal;
 
 namespace Ralmeno.Replicator2010

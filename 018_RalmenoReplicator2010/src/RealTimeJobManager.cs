@@ -5,9 +5,7 @@ using System.Runtime.InteropServices;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 
-using Microsoft.SharePoint.Security;
 
-using Ralmeno.Replicator2010.JobDataAccessLayer;
 
 
 namespace Ralmeno.Replicator2010

@@ -1,19 +1,12 @@
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Security;
 using System.Data.SqlClient;
-using DocAveWebServiceCommon;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using CommonUtility;
 using System.Net.NetworkInformation;
-using DocAveWebServiceWrapper;
 using System.Runtime.CompilerServices;
-using Ralmeno.Replicator2010.Contents;
-using Ralmeno.Replicator2010.ControlDataAccessLayer;
 using System.Net.Mail;
-using Ralmeno.Replicator2010.PReportControl;
 using Ralmeno.Common;
 
 namespace Ralmeno.Replicator2010

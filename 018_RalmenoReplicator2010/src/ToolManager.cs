@@ -9,7 +9,6 @@ using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
 
 
-using Ralmeno.Replicator2010.Contents;
 
 namespace Ralmeno.Replicator2010
 {

@@ -4,8 +4,6 @@ using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
 
 
-using Ralmeno.Replicator2010.JobDataAccessLayer;
-using Ralmeno.Replicator2010.Contents;
 using Ralmeno.Common;
 
 

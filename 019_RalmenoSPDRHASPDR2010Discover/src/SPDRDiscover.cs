@@ -7,7 +7,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.VCSPFarm;
 using System.Security;
-using Ralmeno.SPDRHA.Utility;
 
 namespace Ralmeno.SPDRHA.SPDR2010Discover
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Ralmeno.Common;
-using Ralmeno.DataTransfer_Network;
 
 namespace Ralmeno.Replicator
 {

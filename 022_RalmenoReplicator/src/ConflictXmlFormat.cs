@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Ralmeno.Common;
 using System.Xml;
 using Microsoft.SharePoint.Administration;
-using WFReplicatorEntity;
-using Ralmeno.SQLMerge;
 using System.Data.SqlClient;
 using Microsoft.SharePoint;
 using Ralmeno.AgentSP2007;

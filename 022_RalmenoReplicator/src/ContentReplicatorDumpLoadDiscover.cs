@@ -1,10 +1,7 @@
 using Ralmeno.Common;
 using System.Data.SqlClient;
 
-using Ralmeno.DataTransfer_Network;
-using Ralmeno.AgentFS.Permissions;
 using Ralmeno.DataTransfer;
-using Ralmeno.SQLMerge;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
 

@@ -1,7 +1,4 @@
-using Ralmeno.DataTransfer_Network;
 using Ralmeno.Common;
-using Ralmeno.AgentFS.Permissions;
-using Ralmeno.SQLMerge;
 using System.Runtime.CompilerServices;
 
 namespace Ralmeno.Replicator

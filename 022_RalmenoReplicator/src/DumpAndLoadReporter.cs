@@ -1,8 +1,6 @@
 using System.Xml;
 using System.Text;
 using Ralmeno.Common;
-using Ralmeno.DataTransfer_Network;
-using Ralmeno.AgentFS.Permissions;
 using Ralmeno.DataTransfer;
 using System.Runtime.CompilerServices;
 

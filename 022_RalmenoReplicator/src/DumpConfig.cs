@@ -1,7 +1,5 @@
 using System;
 using Ralmeno.Common;
-using Ralmeno.AgentFS.Permissions;
-using Ralmeno.DataTransfer_Network;
 using System.Runtime.CompilerServices;
 
 namespace Ralmeno.Replicator

@@ -2,8 +2,6 @@ using System;
 using Ralmeno.Common;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
-using Ralmeno.DataTransfer_Network;
-using Ralmeno.AgentFS.Permissions;
 using Microsoft.SharePoint.WebPartPages;
 using System.Runtime.CompilerServices;
 

@@ -1,11 +1,7 @@
 using System.Xml;
 
-using Ralmeno.AgentFS.Permissions;
 using Ralmeno.AgentSP2007;
 using Ralmeno.Common;
-using Ralmeno.DataTransfer_Network;
-using Ralmeno.AgentSP2007.WrapperCore;
-using Ralmeno.AgentSP2007.WrapperType;
 using System.Runtime.CompilerServices;
 
 namespace Ralmeno.Replicator

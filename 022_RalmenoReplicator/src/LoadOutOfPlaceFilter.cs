@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 using Ralmeno.Common;
 using System.Collections.Generic;
-using Ralmeno.DataTransfer_Network;
-using Ralmeno.AgentFS.Permissions;
 using System.Collections;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;

@@ -1,11 +1,7 @@
 using System.Data.SqlClient;
 using Ralmeno.Common;
-using Ralmeno.Agent;
 using Ralmeno.DataTransfer;
-using Ralmeno.SQLMerge;
 using System.Security.Principal;
-using Ralmeno.AgentFS.Permissions;
-using Ralmeno.DataTransfer_Network;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
 using System.Runtime.CompilerServices;

@@ -1,12 +1,6 @@
 using Microsoft.SqlServer;
-using Microsoft.SqlServer.Management.Smo;
-using Microsoft.SqlServer.Management.Common;
 
 using CA = Ralmeno.Common;
-using BU = Ralmeno.BackupRestore.Utility;
-using DU = NorreZo.SP2010.SDR.Utility;
-using DD = NorreZo.SP2007.BDR.Discover;
-using GSI = NorreZo.SP2010.HA.MsSqlRestore2010Interface;
 
 namespace Ralmeno.SPDRHA.SPDR2010BringOnlineDiscover
 {

@@ -7,7 +7,6 @@ using Ralmeno.Common;
 
 using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using Ralmeno.SPDRHA.SPDRHAUtility;
-using Ralmeno.SPDRHA.SPDRHAFailover;
 
 using Microsoft.SharePoint.Administration;
 

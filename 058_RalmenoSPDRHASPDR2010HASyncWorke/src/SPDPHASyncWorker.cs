@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using Ralmeno.SPDRHA.SPDRHAUtility;
 using Ralmeno.SPDRHA.SPDR2010HASyncWorker;
-using Ralmeno.SPDRHA.SPDRHAFailover;
 
 using Ralmeno.Common;
 

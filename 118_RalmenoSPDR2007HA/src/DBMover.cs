@@ -9,7 +9,6 @@ using Ralmeno.Common;
 using Ralmeno.SPDR2007HA;
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.Common.HA;
 
 namespace Ralmeno.SPDR2007HA
 {

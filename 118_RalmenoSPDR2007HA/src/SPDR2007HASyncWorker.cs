@@ -7,10 +7,6 @@ using Ralmeno.Common;
 using Ralmeno.SPDR2007HA;
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.DocAve.JobReport;
-using Ralmeno.Common.HA;
-using Ralmeno.MOSS2007.Utility;
-using Ralmeno.MOSS2007.MC;
 
 namespace Ralmeno.SPDR2007HA
 {

@@ -5,9 +5,6 @@ using Ralmeno.DataTransfer;
 
 using Ralmeno.Common;
 
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 using Microsoft.SharePoint;
 

@@ -2,19 +2,15 @@ using System;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
 using System.Security.AccessControl;
-using DocAveWebServiceWrapper;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using Ralmeno.Common;
 
 using Ralmeno.DataTransfer;
 
-using Ralmeno.DataAccess.SqlClient;
-using Ralmeno.Replicator.SPWrapper;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Replicator.SPWrapper2007;
 
 
 using Ralmeno;

@@ -2,9 +2,6 @@ using System;
 
 using Ralmeno.DataTransfer;
 
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 using Microsoft.SharePoint;
 

@@ -3,9 +3,6 @@ using System.Data.SqlClient;
 using System.Xml.Serialization;
 using Ralmeno.Common;
 using Ralmeno.DataTransfer;
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 
 

@@ -8,11 +8,7 @@ using System.Security.Principal;
 using Ralmeno;
 using Ralmeno.Common;
 using Ralmeno.DataTransfer;
-using DocAveWebServiceWrapper;
 using Microsoft.SharePoint;
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 namespace Ralmeno.Replicator
 {

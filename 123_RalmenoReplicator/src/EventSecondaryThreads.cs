@@ -9,12 +9,8 @@ namespace Ralmeno.Replicator
     using Ralmeno.Common;
     using Ralmeno.DataTransfer;
 
-    using Ralmeno.Replicator.DBManager;
-    using Ralmeno.Replicator.SPWrapper;
-    using Ralmeno.Replicator.SPWrapper2007;
 
 
-    using DocAveWebServiceWrapper;
 
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Administration;

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 using System.Collections;
 using Ralmeno.DataTransfer;
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 using Microsoft.SharePoint;
 

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 using Ralmeno.Common;
 using Ralmeno.DataTransfer;
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 using Microsoft.SharePoint;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ralmeno.DataTransfer;
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 
 using Microsoft.SharePoint;

@@ -6,13 +6,8 @@ using System.Collections.Generic;
 using Ralmeno.Common;
 
 using Ralmeno.DataTransfer;
-using Ralmeno.DataTransfer.DestTransfer;
-using Ralmeno.DataTransfer.SrcTransfer;
 
 using Microsoft.SharePoint;
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 
 namespace Ralmeno.Replicator

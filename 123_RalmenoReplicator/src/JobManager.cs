@@ -6,9 +6,6 @@ using System.Collections.Generic;
 using Ralmeno.DataTransfer;
 using Ralmeno.Common;
 using Microsoft.SharePoint;
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.Replicator.SPWrapper2007;
 
 namespace Ralmeno.Replicator
 {

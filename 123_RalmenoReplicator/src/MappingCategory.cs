@@ -7,7 +7,6 @@ namespace Ralmeno.Replicator
     using Ralmeno.Common;
     using Ralmeno.DataTransfer;
 
-    using DocAveWebServiceWrapper;
 
     using global::Ralmeno.Replicator.DBManager;
     using global::Ralmeno.Replicator.SPWrapper;

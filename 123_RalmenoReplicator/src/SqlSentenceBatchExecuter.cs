@@ -1,5 +1,3 @@
-using Ralmeno.Replicator.DBManager;
-using Ralmeno.Replicator.SPWrapper2007;
 
 using Microsoft.SharePoint;
 

@@ -2,7 +2,6 @@ namespace Ralmeno.SPDRHA.SPDR2010HACollectMiscInfo
 {
     using System.Collections.Generic;
     using Ralmeno.Common;
-    using Ralmeno.SPDRHA.Common.SPDRHAClient;
     using SPDR2010HAMessage;
 
     internal class BringOfflineWorker

@@ -1,6 +1,5 @@
 namespace Ralmeno.SPDRHA.SPDR2010HACollectMiscInfo
 {
-    using Ralmeno.SPDRHA.Common;
 
     /// <summary>
     /// One database's server, name, credentials and size; all fields are public and mutable.

@@ -1,7 +1,6 @@
 namespace Ralmeno.SPDRHA.SPDR2010HACollectMiscInfo
 {
     using Ralmeno.Common;
-    using Ralmeno.SPDRHA.Common;
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Administration;
     using SPDR2010HAMessage;

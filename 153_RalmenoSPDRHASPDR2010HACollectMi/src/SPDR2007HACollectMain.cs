@@ -3,11 +3,6 @@ namespace Ralmeno.SPDRHA.SPDR2010HACollectMiscInfo
     using System.Collections.Generic;
     using System.Threading;
     using Ralmeno.Common;
-    using Ralmeno.Common.Session;
-    using Ralmeno.Com.Various.DataUnit.SquareTrans;
-    using Ralmeno.SPDRHA.Common.SPDRHAClient;
-    using Ralmeno.SPDRHA.DataUnit.Failover;
-    using Ralmeno.SPDRHA.Job;
     using SPDR2010HAMessage;
     using Microsoft.SharePoint;
 

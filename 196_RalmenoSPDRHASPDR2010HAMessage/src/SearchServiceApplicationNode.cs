@@ -2,7 +2,6 @@ using System.Xml.Serialization;
       
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Administration.Backup; 
 
 using Ralmeno.SPDRHA.SPDRHAUtility; 
 

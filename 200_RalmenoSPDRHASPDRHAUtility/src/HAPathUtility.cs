@@ -1,4 +1,3 @@
-using Ralmeno.FileService;
 using Ralmeno.Common;
 
 

@@ -1,9 +1,7 @@
 using System.Net.Sockets;
 using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
-using Ralmeno.Utility;
 using System.Data.SqlClient;
-using Ralmeno.FileService;
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;   //SQL请用此处
 using Microsoft.Win32;
 

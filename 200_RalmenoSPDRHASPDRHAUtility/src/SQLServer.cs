@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Win32;
-using Microsoft.SqlServer.Management.Smo;
 using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 

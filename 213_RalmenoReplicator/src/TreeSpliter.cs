@@ -1,7 +1,6 @@
 namespace Ralmeno.Replicator
 {
     using Ralmeno.Common;
-    using Ralmeno.CommonUtility20;
     using System.Collections.Generic;
 
     /// <summary>

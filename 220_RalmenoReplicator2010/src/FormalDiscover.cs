@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Client;
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.Mapping;
-using Ralmeno.Replicator2010.MappingUtility.Secondary;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,6 +1,5 @@
 using Ralmeno.Common;
 using System.Collections;
-using Ralmeno.Replicator.Reports;
 
 namespace Ralmeno.Replicator2010
 {

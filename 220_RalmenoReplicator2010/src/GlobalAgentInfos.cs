@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ralmeno.Common;
 using System.Collections;
-using Ralmeno.Replicator.Reports;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Ralmeno.Common;
-using Ralmeno.Replicator.Reports;
 
 namespace Ralmeno.Replicator2010
 {

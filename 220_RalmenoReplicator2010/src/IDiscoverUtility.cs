@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Client;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Replicator2010.MappingUtility.Common;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,9 +1,5 @@
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Client;
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.Mapping;
-using Ralmeno.Replicator2010.MappingUtility.Common;
-using Ralmeno.Replicator2010.MappingUtility.Secondary;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.WebPartPages;
 using System.Data.SqlClient;

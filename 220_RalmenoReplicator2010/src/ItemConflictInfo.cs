@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 using Microsoft.SharePoint;
 using Ralmeno.Common;
 using System.Xml.Serialization;
-using Ralmeno.Replicator2010.Mapping;
-using Ralmeno.Replicator2010.MappingUtility.Common;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,13 +1,8 @@
-using Microsoft.SharePoint.Client;
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.Mapping;
-using Ralmeno.Replicator2010.MappingUtility.Common;
-using Ralmeno.Replicator2010.MappingUtility.Secondary;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.WebPartPages;
 using System.Data.SqlClient;
 using System.DirectoryServices;
-using Ralmeno.Replicator.Reports;
 
 namespace Ralmeno.Replicator2010
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Client;
 using Ralmeno.Common;
 
 namespace Ralmeno.Replicator2010

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
-using Ralmeno.Replicator2010.Mapping;
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.MappingUtility.Primary;
 
 namespace Ralmeno.Replicator2010
 {

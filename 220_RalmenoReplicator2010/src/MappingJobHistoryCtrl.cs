@@ -1,6 +1,5 @@
 using Microsoft.SharePoint;
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.Mapping;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ralmeno.Replicator2010.Mapping;
 using Microsoft.SharePoint;
 
 namespace Ralmeno.Replicator2010

@@ -1,6 +1,4 @@
 using System;
-using Ralmeno.Replicator2010.MappingUtility.Common;
-using Ralmeno.Replicator2010.MappingUtility.Primary;
 using Microsoft.SharePoint;
 
 namespace Ralmeno.Replicator2010

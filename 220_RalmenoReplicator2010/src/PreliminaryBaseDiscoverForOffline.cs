@@ -1,5 +1,4 @@
 using System;
-using Ralmeno.Replicator2010.MappingUtility.Common;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,6 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.Mapping;
-using Ralmeno.MessageQueue;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.Mapping;
-using Ralmeno.Replicator2010.MappingUtility.Common;
 
 namespace Ralmeno.Replicator2010
 {

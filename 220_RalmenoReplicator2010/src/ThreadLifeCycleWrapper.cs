@@ -4,7 +4,6 @@ using System.IO;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Security;
 
 
 namespace Ralmeno.Replicator2010

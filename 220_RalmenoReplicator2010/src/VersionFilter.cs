@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Microsoft.SharePoint.Publishing;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint;
 using Ralmeno.Common;

@@ -1,9 +1,7 @@
 using System;
-using Ralmeno.Replicator2010.Workers;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
-using Ralmeno.Common.SQL;
 
 namespace Ralmeno.Replicator2010
 {

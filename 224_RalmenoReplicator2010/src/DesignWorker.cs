@@ -7,10 +7,7 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Workflow;
 using System.Xml;
-using Ralmeno.Replicator2010.Workers;
-using Ralmeno.Replicator2010.Common;
 using Ralmeno.Common;
-using Ralmeno.Common.SQL;
 
 namespace Ralmeno.Replicator2010
 {

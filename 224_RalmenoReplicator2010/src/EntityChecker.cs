@@ -1,7 +1,6 @@
 using System;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Common.SQL;
 using Ralmeno.Common;
 
 namespace Ralmeno.Replicator2010

@@ -1,4 +1,3 @@
-using Ralmeno.Replicator2010.Workers;
 
 namespace Ralmeno.Replicator2010
 {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint;
-using Ralmeno.Replicator2010.Workers;
 using Ralmeno.Common;
 using System.Xml;
-using Ralmeno.Common.SQL;
 
 namespace Ralmeno.Replicator2010
 {

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
-using Ralmeno.Common.ExceptionUtil;
 using Ralmeno.Common;
 using System.Collections;
-using Ralmeno.ReplicatorDBManager;
 using System.Security.Cryptography;
-using Ralmeno.ReplicatorSPWrapper;
-using Ralmeno.Replicator.SPVersionUI;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
 

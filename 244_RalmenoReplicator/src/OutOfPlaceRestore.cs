@@ -1,8 +1,5 @@
 using Ralmeno.Replicator;
-using Ralmeno.Common.ExceptionUtil;
 using Ralmeno.Common;
-using Ralmeno.ReplicatorSPWrapper;
-using Ralmeno.ReplicatorDBManager;
 using Microsoft.SharePoint.Administration;
 using System.Collections;
 

@@ -1,15 +1,8 @@
 using System;
 using System.Text;
 using Ralmeno.Replicator;
-using Ralmeno.Common.ExceptionUtil;
 using Ralmeno.Common;
-using Ralmeno.ReplicatorSPWrapper;
-using Ralmeno.Replicator.ReportPlatform;
-using Ralmeno.SPWrapperInterface;
-using Ralmeno.ReplicatorDBManager;
 using Microsoft.SharePoint;
-using Ralmeno.ReplicatorSPWrapper.MetadataHandler;
-using Ralmeno.Common.ComDBManager;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.Administration;
 

@@ -6,9 +6,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Utilities;
 using Ralmeno.Replicator;
 using System.Data.SqlClient;
-using Ralmeno.ReplicatorDBManager;
-using Ralmeno.ReplicatorSPWrapper;
-using Ralmeno.ReplicatorSPWrapper.MetadataHandler;
 using Microsoft.SharePoint.Administration;
 
 namespace Ralmeno.Replicator

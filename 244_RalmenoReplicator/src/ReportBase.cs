@@ -1,4 +1,3 @@
-using Ralmeno.Replicator.ReportPlatform;
 using Ralmeno.Common;
 
 namespace Ralmeno.Replicator

@@ -1,11 +1,8 @@
 using Ralmeno.Common;
 using Ralmeno.Replicator;
-using Ralmeno.Common.ComDBManager;
 using Microsoft.SharePoint;
-using Ralmeno.ReplicatorSPWrapper;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
-using Ralmeno.ReplicatorSPWrapper.MetadataHandler;
 
 namespace Ralmeno.Replicator
 {

@@ -1,11 +1,6 @@
 using System.Xml;
 using Ralmeno.Common;
 using Ralmeno.Replicator;
-using Ralmeno.ReplicatorSPWrapper;
-using Ralmeno.ReplicatorDBManager;
-using Ralmeno.DELDBManager;
-using Ralmeno.DataTransferServices;
-using Ralmeno.ReplicatorSPWrapper.MetadataHandler;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 

@@ -1,6 +1,4 @@
-using Ralmeno.Replicator.ReportPlatform;
 using Ralmeno.Common;
-using Ralmeno.ReplicatorDBManager;
 
 namespace Ralmeno.Replicator
 {

@@ -1,6 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.Common.ComDBManager;
-using Ralmeno.ReplicatorDBManager;
 
 namespace Ralmeno.Replicator
 {

@@ -1,7 +1,5 @@
 using System;
 using Ralmeno.Common;
-using Ralmeno.Common.ComDBManager;
-using Ralmeno.ReplicatorDBManager;
 using System.Collections.Generic;
 
 namespace Ralmeno.Replicator

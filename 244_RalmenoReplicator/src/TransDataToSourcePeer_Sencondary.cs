@@ -1,6 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.Common.ComDBManager;
-using Ralmeno.ReplicatorDBManager;
 using Ralmeno.Replicator;
 
 namespace Ralmeno.Replicator

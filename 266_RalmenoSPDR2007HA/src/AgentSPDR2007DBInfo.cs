@@ -1,5 +1,4 @@
 using System.Xml.XPath;
-using Ralmeno.DocAveAgentMetadata;
 using System.Data.SqlClient;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAUtility;

@@ -1,8 +1,6 @@
 using System.Xml.XPath;
-using Ralmeno.DocAveAgentMetadata;
 using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
-using Ralmeno.VCMetaData;
 
 namespace Ralmeno.SPDR2007HA
 {

@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Ralmeno.DocAveAgentMetadata;
 using System.Management;
 using System.Management.Instrumentation;
 using Ralmeno.Common;

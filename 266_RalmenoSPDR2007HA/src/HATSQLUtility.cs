@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.DocAveAgentMetadata;
 using Ralmeno.SPDR2007HAUtility;
 
 namespace Ralmeno.SPDR2007HA

@@ -1,6 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.DocAvePlanMetadata;
-using Ralmeno.DocAveSecurity;
 using Ralmeno.SPDR2007HAUtility;
 
 namespace Ralmeno.SPDR2007HA

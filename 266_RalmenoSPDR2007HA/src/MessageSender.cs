@@ -1,6 +1,5 @@
 using System.Net.Sockets;
 using Ralmeno.Common;
-using Ralmeno.DocAveAgentMetadata;
 using Ralmeno.SPDR2007HAUtility;
 using Microsoft.SharePoint;
 

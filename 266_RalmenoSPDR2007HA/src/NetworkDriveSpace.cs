@@ -1,7 +1,6 @@
 using System.Resources;
 using Ralmeno.Common;
 using System.Data.SqlClient;
-using Ralmeno.DocAveAgentMetadata;
 using System.Management;
 
 using Ralmeno.SPDR2007HAUtility;

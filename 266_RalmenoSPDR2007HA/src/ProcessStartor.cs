@@ -2,7 +2,6 @@ using System.Timers;
 using System.Management;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.DocAveAgentMetadata;
 
 namespace Ralmeno.SPDR2007HA
 {

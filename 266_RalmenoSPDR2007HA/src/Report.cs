@@ -3,7 +3,6 @@ using System.IO;
 using System.Data.SqlClient;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.DocAveAgentMetadata;
 
 namespace Ralmeno.SPDR2007HA
 {

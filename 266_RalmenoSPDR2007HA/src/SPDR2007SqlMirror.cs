@@ -1,7 +1,6 @@
 using System;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.DocAveAgentMetadata;
 
 namespace Ralmeno.SPDR2007HA
 {

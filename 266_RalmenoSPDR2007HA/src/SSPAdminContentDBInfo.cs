@@ -1,7 +1,5 @@
-using Ralmeno.DocAveAgentMetadata;
 using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
-using Ralmeno.VCMetaData;
 
 namespace Ralmeno.SPDR2007HA
 {

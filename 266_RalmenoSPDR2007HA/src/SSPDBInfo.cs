@@ -1,5 +1,4 @@
 using Ralmeno.VCSPFarm;
-using Ralmeno.DocAveAgentMetadata;
 using Ralmeno.Common;
 
 namespace Ralmeno.SPDR2007HA

@@ -1,5 +1,4 @@
 using System.Xml.XPath;
-using Ralmeno.DocAveAgentMetadata;
 using Ralmeno.Common;
 
 namespace Ralmeno.SPDR2007HA

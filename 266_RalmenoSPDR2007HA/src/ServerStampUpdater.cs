@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Ralmeno.Common;
 using System.Security.Cryptography;
-using Ralmeno.DocAveAgentMetadata;
 using Ralmeno.SPDR2007HAUtility;
 
 namespace Ralmeno.SPDR2007HA

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ralmeno.VCSPFarm;
-using Ralmeno.VCMetaData;
 using Ralmeno.Common;
 using System.Management;
 

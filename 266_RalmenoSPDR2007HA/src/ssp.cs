@@ -1,5 +1,4 @@
 using Microsoft.SharePoint;
-using Ralmeno.Common.MOSS2007Utility;
 using System.Collections.Generic;
 using Ralmeno.VCSPFarm;
 using Ralmeno.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
 using Microsoft.Office.Server;
-using Microsoft.Office.Server.Search.Administration.Content;
 using Microsoft.Office.Server.Search.Administration;
 using Microsoft.Office.Server.Administration;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Microsoft.Office.Server.Search.Administration.Content;
 using Microsoft.Office.Server.Search.Administration;
-using Microsoft.SharePoint.Library;
 using Microsoft.SharePoint;
 using System.Data.Sql;
 using System.Data.SqlClient;

@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.DataTransfer2010;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,32 +2,9 @@ using System;
 using Microsoft.SharePoint;
 using Ralmeno.DataTransfer;
 using System.Net.Sockets;
-using Ralmeno.Transfer;
 using System.ServiceProcess;
-using Ralmeno.DocAve.Replicator.Data;
 using System.Runtime.Remoting.Contexts;
 using Ralmeno.Common;
-using Ralmeno.DocAve.Business.Gadget.SettingConfig;
-using Ralmeno.DocAve.Replicator.Control;
-using Ralmeno.DocAve.Replicator.Common.DataType;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.DocAve.Replicator.Common;
-using Ralmeno.Replicator.Control;
-using Ralmeno.DocAve.Replicator.Data.CacheData;
-using Ralmeno.DocAve.Replicator.Common.Util;
-using Ralmeno.DocAve.Replicator.Data.DataConfig;
-using Ralmeno.Replicator.Task;
-using Ralmeno.DocAve.Replicator.Common.Error;
-using Ralmeno.DocAve.Replicator.Data.LogData;
-using Ralmeno.DocAve.Common.Authority;
-using Ralmeno.SharePoint.WebService.AppDataCacheManager.AppData;
-using Ralmeno.DocAve.ReplicatorPlugin.Recycle;
-using Ralmeno.DocAve.Messager;
-using Ralmeno.DocAve.Replicator.Common.ExceptionHandle;
-using Ralmeno.DocAve.Common.Encoder;
-using Ralmeno.ProductIntegration.IntegrationBase.ProductIntegrate;
-using Ralmeno.ProductIntegration.IntegrationBase.IntegrationService;
-using Ralmeno.DataProvide;
 
 namespace Ralmeno.Replicator {
     [AveVersion("$Revision: 120605 $")]

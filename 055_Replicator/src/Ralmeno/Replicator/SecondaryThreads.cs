@@ -1,18 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Ralmeno.Transfer;
 using Ralmeno.Common;
-using Ralmeno.DocAve.Replicator.Data;
-using Ralmeno.Replicator.SPWrapper;
-using Ralmeno.DocAve.Replicator.Control;
-using Ralmeno.DocAve.Replicator.Common.DataType;
-using Ralmeno.DocAve.Replicator.Common.Util;
-using Ralmeno.DocAve.Common;
-using Ralmeno.DocAve.Replicator.Common;
-using Ralmeno.DocAve.Replicator.DatabaseManager;
-using Ralmeno.DocAve.Replicator.Data.CacheData;
-using Ralmeno.SharePoint.WebService.Administration.AdservJob;
-using Ralmeno.SharePoint.WebService.DocAveSP;
 
 namespace Ralmeno.Replicator
 {

@@ -12,7 +12,6 @@ using Microsoft.SharePoint.WebPartPages;
 using Microsoft.SharePoint.WebControls;
 
 
-using ReplicatorCommon;
 
 using System.DirectoryServices;
 using System.Xml.Serialization;

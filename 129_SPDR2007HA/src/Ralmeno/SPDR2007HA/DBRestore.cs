@@ -5,11 +5,6 @@ using System.Threading;
 using System.Security.Cryptography;
 
 using Ralmeno.Common;
-using Ralmeno.SPDR2007HA.Common;
-using Ralmeno.Vmware.Message;
-using Ralmeno.Vmware.Utility;
-using Ralmeno.AveSubcheck.SP2007;
-using Ralmeno.VdiProvider.Factory;
 
 namespace Ralmeno.SPDR2007HA
 {

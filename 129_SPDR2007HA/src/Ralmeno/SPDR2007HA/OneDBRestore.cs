@@ -2,11 +2,6 @@ using System;
 using System.Data.SqlClient;
 
 using Ralmeno.Common;
-using Ralmeno.SPDR2007HA.Common;
-using Ralmeno.AveSubcheck.SP2007;
-using Ralmeno.Vmware.Utility;
-using Ralmeno.Vmware.Message;
-using Ralmeno.VdiProvider.Factory;
 
 namespace Ralmeno.SPDR2007HA
 {

@@ -4,14 +4,6 @@ using System.Data.SqlClient;
 using System.Security.Cryptography;
 
 using Ralmeno.Common;
-using Ralmeno.SPDR2007HA.Common;
-using Ralmeno.AveCSClient;
-using Ralmeno.AveSubcheck.SP2007;
-using Ralmeno.Vmware.Message;
-using Ralmeno.Vmware.Utility;
-using Ralmeno.VdiProvider.Factory;
-using Ralmeno.VDILIB;
-using Ralmeno.VdiProvider.Common;
 
 namespace Ralmeno.SPDR2007HA
 {

@@ -1,12 +1,7 @@
 using System.Data.SqlClient;
 
 using Ralmeno.Common;
-using Ralmeno.SPDR2007HA.Common;
-using Ralmeno.License;
 
-using Spinfo = Ralmeno.AveCSClient.ServerInfo;
-using Cinfo = Ralmeno.VMWARE.ControlServer.ControlServerInfo;
-using Ralmeno.Vmware.Message;
 
 namespace Ralmeno.SPDR2007HA
 {

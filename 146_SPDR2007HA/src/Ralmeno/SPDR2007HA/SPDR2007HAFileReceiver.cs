@@ -1,8 +1,6 @@
 using System;
 
 using Ralmeno.Common;
-using Ralmeno.SPDR2007HA.DataTransfer;
-using Ralmeno.SPDR2007HA.Message;
 using System.Net.Sockets;
 
 #region SPDR2007HAFileReceiver

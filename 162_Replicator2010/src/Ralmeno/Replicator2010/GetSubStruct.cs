@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using System.Management;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Replicator2010.Library;
 using Ralmeno.Common;
 
 namespace Ralmeno.Replicator2010

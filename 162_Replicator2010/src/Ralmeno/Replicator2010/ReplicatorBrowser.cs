@@ -10,12 +10,7 @@ using System.Management;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
-using Ralmeno.Replicator2010.Lists;
-using Ralmeno.ReplicatorLibrary2010;
 using Ralmeno.Common;
-using Ralmeno.ReplicatorLibrary2013;
-using Ralmeno.Replicator2010.Library;
-using Ralmeno.Replicator2010.BlobCache.Library;
 using SP = Microsoft.SharePoint;
 
 namespace Ralmeno.Replicator2010

@@ -4,7 +4,6 @@ using Ralmeno;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.MOSS2007Utility;
 using System.Data.SqlClient;
 
 namespace Ralmeno.SPDR2007HACollectMiscInfo

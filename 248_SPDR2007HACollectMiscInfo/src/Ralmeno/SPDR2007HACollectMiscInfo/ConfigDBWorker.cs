@@ -3,7 +3,6 @@ using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.Common;
 using System.Security.Cryptography;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.MOSS2007Utility;
 using System.Data.SqlClient;
 using System.Data.Sql;
 

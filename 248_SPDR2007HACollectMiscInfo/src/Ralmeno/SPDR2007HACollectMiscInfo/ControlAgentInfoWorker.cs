@@ -3,7 +3,6 @@ using System.Management;
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.MOSS2007Utility;
 using Microsoft.SharePoint;
 
 

@@ -1,7 +1,6 @@
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.SPDR2007HAUtility;
 using Ralmeno.Common;
-using Ralmeno.MOSS2007Utility;
 using System.Data.SqlClient;
 
 namespace Ralmeno.SPDR2007HACollectMiscInfo

@@ -3,10 +3,7 @@ using Ralmeno.SPDR2007HAUtility;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAMessage;
 using System.Threading;
-using Ralmeno.MOSS2007Utility;
 using System.Data.Sql;
-using Ralmeno.TSQLUtility;
-using Ralmeno.AveSPFarm2007Common;
 
 namespace Ralmeno.SPDR2007HACollectMiscInfo
 {

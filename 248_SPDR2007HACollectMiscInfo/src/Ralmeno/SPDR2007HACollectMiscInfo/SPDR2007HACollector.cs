@@ -1,10 +1,8 @@
 using Ralmeno.SPDR2007HAUtility;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAMessage;
-using Ralmeno.MOSS2007Utility;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
-using Ralmeno.SPDR2007HAFailover;
 
 namespace Ralmeno.SPDR2007HACollectMiscInfo
 {

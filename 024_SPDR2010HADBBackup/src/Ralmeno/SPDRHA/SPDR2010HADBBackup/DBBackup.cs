@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 
 using Ralmeno.Common;
 using Ralmeno.SPDRHA;
-using Ralmeno.SPDRHA.Utility;
 
 namespace Ralmeno.SPDRHA.SPDR2010HADBBackup
 {

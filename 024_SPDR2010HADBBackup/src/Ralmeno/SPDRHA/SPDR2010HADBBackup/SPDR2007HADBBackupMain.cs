@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.MessageQueue;
 using System.Security;
 
 namespace Ralmeno.SPDRHA.SPDR2010HADBBackup

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Xml;
 
 using Ralmeno.SPDRHA.SPDR2010HAMessage;
-using Ralmeno.SPDRHA.SPDR2010HAMessage.Request;
-using Ralmeno.SPDRHA.SPDR2010HAMessage.Response;
-using Ralmeno.SPDRHA.SPDRHAConfiguration;
 using Ralmeno.SPDRHA.SPDRHAUtility;
 
 

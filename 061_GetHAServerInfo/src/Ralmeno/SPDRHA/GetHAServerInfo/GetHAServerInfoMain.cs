@@ -1,7 +1,4 @@
 using Ralmeno.SPDRHA.SPDR2010HAMessage;
-using Ralmeno.SPDRHA.SPDR2010HAMessage.Request;
-using Ralmeno.SPDRHA.SPDR2010HAMessage.Response;
-using Ralmeno.SPDRHA.SPDRHAConfiguration;
 using Ralmeno.SPDRHA.SPDRHAUtility;
 
 

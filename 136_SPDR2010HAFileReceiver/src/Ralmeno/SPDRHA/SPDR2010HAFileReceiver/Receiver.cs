@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Threading;
-using Ralmeno.SPDRHA.Message;
 using Ralmeno.SPDRHA.SPDRHAUtility;
 using Ralmeno.Common;
 

@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using SPSecurityTrimmedControl = Microsoft.SharePoint.WebControls.SPSecurityTrimmedControl;
-using SPBuiltInClaimTypes = Microsoft.SharePoint.Administration.Claims.SPBuiltInClaimTypes;
-using SPServiceIdentifier = Microsoft.SharePoint.Administration.Claims.SPServiceIdentifier;
-using SPClaim = Microsoft.SharePoint.Administration.Claims.SPClaim;
 using Ralmeno.Common;
 using System.IO.Compression;
 using Ralmeno.SPDRHA.SPDRHAUtility;
-using Ralmeno.Common.Helper;
 using System.Web.Security;
 
 namespace Ralmeno.SPDRHA.SPDRHAFailover2010

@@ -1,7 +1,6 @@
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
-using Ralmeno.SPDR.Common;
 
 
 namespace Ralmeno.SPDRHA.SPDRHAFailover2010
