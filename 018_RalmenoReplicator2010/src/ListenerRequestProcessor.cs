@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using System.Data.SqlClient;
 using System.Security.Principal;
 using System.Security.Cryptography;

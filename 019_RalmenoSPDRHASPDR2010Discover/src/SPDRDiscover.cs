@@ -5,7 +5,7 @@ using System.Xml;
 using Microsoft.Win32;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.VCSPFarm;
+using Ralmeno.Sms;
 using System.Security;
 
 namespace Ralmeno.SPDRHA.SPDR2010Discover

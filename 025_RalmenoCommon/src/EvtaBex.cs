@@ -41,6 +41,36 @@ namespace Ralmeno.Common
             return new EvtaBex(type);
         }
 
+        /// <summary>The other names the replication and high availability parts ask for a logger by.</summary>
+        public EvtaBex() : this((Type)null)
+        {
+        }
+
+        public static EvtaBex Instance
+        {
+            get { return new EvtaBex(); }
+        }
+
+        public static EvtaBex GetInstance()
+        {
+            return new EvtaBex();
+        }
+
+        public static EvtaBex Getlogger()
+        {
+            return new EvtaBex();
+        }
+
+        public static EvtaBex GetLogger(Type type)
+        {
+            return new EvtaBex(type);
+        }
+
+        public static EvtaBex getLogger(Type type)
+        {
+            return new EvtaBex(type);
+        }
+
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>
         public static void LoadLogFile(string fileName)
         {

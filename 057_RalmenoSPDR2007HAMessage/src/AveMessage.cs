@@ -1,3 +1,4 @@
+using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using System;
 using System.Collections.Generic;
 
@@ -261,6 +262,6 @@ namespace Ralmeno.SPDR2007HAMessage
 
         public string mXmlString;
         public Ralmeno.SPDR2007HA.SyncSelectedType mSelected;
-        public Ralmeno.VCSPFarm.TypeIds mTypeId;
+        public Ralmeno.Sms.TypeIds mTypeId;
     }
 }

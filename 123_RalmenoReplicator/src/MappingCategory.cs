@@ -8,9 +8,6 @@ namespace Ralmeno.Replicator
     using Ralmeno.DataTransfer;
 
 
-    using global::Ralmeno.Replicator.DBManager;
-    using global::Ralmeno.Replicator.SPWrapper;
-    using global::Ralmeno.Replicator.SPWrapper2007;
 
     using Microsoft.SharePoint;
 

@@ -2,8 +2,6 @@ namespace Ralmeno.Replicator
 {
     using System.Security.Principal;
 
-    using global::Ralmeno.Replicator.SPWrapper;
-    using global::Ralmeno.Replicator.SPWrapper2007;
 
     using Microsoft.SharePoint;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Microsoft.SharePoint;
 
 using System.Xml.Serialization;
-using Ralmeno.VCSPFarm;
 
 namespace Ralmeno.SPDRHA.SPDR2010HAMessage
 {

@@ -1,6 +1,5 @@
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.VCSPFarm;
 
 using System.Xml.Serialization;
 

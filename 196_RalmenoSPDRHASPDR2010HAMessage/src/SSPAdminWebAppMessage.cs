@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.VCSPFarm;
 
 using System.Xml.Serialization;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Microsoft.SharePoint;
 
 using System.Xml.Serialization;
-using Ralmeno.VCSPFarm;
 
 using Ralmeno.SPDRHA.SPDRHAUtility;
 using Ralmeno.Common;
@@ -27,6 +26,6 @@ namespace Ralmeno.SPDRHA.SPDR2010HAMessage
 
         public string mXmlString;
         public SyncSelectedType mSelected;
-        public Ralmeno.VCSPFarm.TypeIds mTypeId;
+        public Ralmeno.Sms.TypeIds mTypeId;
     }
 }

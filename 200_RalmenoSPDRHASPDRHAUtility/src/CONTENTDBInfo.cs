@@ -1,6 +1,5 @@
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {
-    using Ralmeno.VCSPFarm;
     using Ralmeno.Common;
 
 

@@ -1,6 +1,5 @@
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {
-    using Ralmeno.VCSPFarm;
     using Ralmeno.Common;
 
     public class ConfigDBInfo : AgentSPDR2007DBInfo

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 
 
 using Ralmeno.Common;
-using Ralmeno.VCSPFarm;
 
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility

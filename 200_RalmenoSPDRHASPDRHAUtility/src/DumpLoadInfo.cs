@@ -3,7 +3,6 @@ using System.Collections.Generic;
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {
     using Ralmeno.Common;
-    using Ralmeno.VCSPFarm;
 
     [AveVersion("$Revision: 105526 $")]
     public class DumpLoadInfo

@@ -1,5 +1,3 @@
-using Ralmeno.VCSPFarm;
-using Microsoft.SqlServer.Management.Common;   //SQL请用此处
 using System.Data.SqlClient;
 using Ralmeno.Common;
 using System.IO.Compression;

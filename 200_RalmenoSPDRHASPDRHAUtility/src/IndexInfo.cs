@@ -1,4 +1,3 @@
-using Ralmeno.VCSPFarm;
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data.SqlClient;
 using System.Xml;
-using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility

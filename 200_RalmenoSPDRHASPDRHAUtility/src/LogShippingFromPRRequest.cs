@@ -1,5 +1,4 @@
 using System.Net.Sockets;
-using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 using System.Data.SqlClient;
 

@@ -1,4 +1,3 @@
-using Ralmeno.VCSPFarm;
 using System.Data.SqlClient;
 using Ralmeno.SPDRHA.SPDRHAUtility;
 using Ralmeno.Common;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
-using Microsoft.SqlServer.Management.Common;   //SQL请用此处
 using Microsoft.Win32;
 
-using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.SqlServer.Management.Common;   //SQL请用此处
 using System.Data.SqlClient;
 using Ralmeno.Common;
 

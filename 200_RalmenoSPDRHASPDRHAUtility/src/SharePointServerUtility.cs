@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 
 using Ralmeno.Common;
-using Ralmeno.VCSPFarm;
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {

@@ -3,7 +3,7 @@ using System;
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {
     using Ralmeno.Common;
-    using Ralmeno.VCSPFarm;//定义常量。
+    using Ralmeno.Sms;
 
     [AveVersion("$Revision: 109241 $")]
     public class SyncDB
@@ -15,7 +15,7 @@ namespace Ralmeno.SPDRHA.SPDRHAUtility
         public string mDBInfoXml;
         public string mUserName;
         public string mPassword;
-        public Ralmeno.VCSPFarm.TypeIds mType;
+        public Ralmeno.Sms.TypeIds mType;
         /// <summary>
         /// BackupType.Unknown is -1, so a new SyncDB starts with Incremental (0), not Unknown.
         /// </summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.XPath;
 using System.Data.SqlClient;
 
-using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility

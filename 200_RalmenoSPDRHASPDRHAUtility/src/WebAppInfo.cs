@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Ralmeno.SPDRHA.SPDRHAUtility
 {
-    using Ralmeno.VCSPFarm;
+    using Ralmeno.Sms;
     using Ralmeno.Common;
 
     /// <summary>

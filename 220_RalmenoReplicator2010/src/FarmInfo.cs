@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using System;
 
 namespace Ralmeno.Replicator2010

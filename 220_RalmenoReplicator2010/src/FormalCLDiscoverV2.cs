@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;

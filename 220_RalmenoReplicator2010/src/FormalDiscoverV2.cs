@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using Microsoft.SharePoint;
 
 namespace Ralmeno.Replicator2010

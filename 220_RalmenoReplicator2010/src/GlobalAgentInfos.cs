@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using System.Collections.Generic;
 using Ralmeno.Common;
 using System.Collections;

@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;

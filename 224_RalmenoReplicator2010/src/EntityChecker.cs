@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using System;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;

@@ -2,7 +2,6 @@ using System.Xml.XPath;
 using System.Data.SqlClient;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.VCSPFarm;
 
 namespace Ralmeno.SPDR2007HA
 {

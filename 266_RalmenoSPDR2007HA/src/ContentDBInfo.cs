@@ -1,5 +1,4 @@
 using System.Xml.XPath;
-using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 
 namespace Ralmeno.SPDR2007HA

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Xml;
 using Ralmeno.Common;
-using Ralmeno.VCSPFarm;
 
 namespace Ralmeno.SPDR2007HA
 {

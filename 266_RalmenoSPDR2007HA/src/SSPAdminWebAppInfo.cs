@@ -1,5 +1,4 @@
 using System;
-using Ralmeno.VCSPFarm;
 using System.Collections.Generic;
 
 namespace Ralmeno.SPDR2007HA

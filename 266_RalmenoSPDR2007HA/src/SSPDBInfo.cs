@@ -1,4 +1,3 @@
-using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 
 namespace Ralmeno.SPDR2007HA

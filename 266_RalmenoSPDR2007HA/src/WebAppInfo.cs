@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Ralmeno.VCSPFarm;
+using Ralmeno.Sms;
 using Ralmeno.Common;
 using System.Management;
 

@@ -1,6 +1,5 @@
 using Microsoft.SharePoint;
 using System.Collections.Generic;
-using Ralmeno.VCSPFarm;
 using Ralmeno.Common;
 using Microsoft.Office.Server.Administration;
 using Ralmeno.SPDR2007HAUtility;

@@ -30,6 +30,13 @@ namespace Ralmeno.Replicator
         Attachment = 700,
 
         Webpart = 800,
-        None
+        None,
+
+        // The kinds of the dump reader's content lines (022's ContentReader).
+        SP,
+        List,
+        ListFolder,
+        ListItemFolder,
+        ListItemFolderOrItem
     }
 }

@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using Ralmeno.Common;
 using System;
 using System.Runtime.CompilerServices;

@@ -1,3 +1,5 @@
+using Ralmeno.DataTransfer;
+using Ralmeno.Replicator;
 using Ralmeno.Common;
 using System;
 using System.Collections;

@@ -1,3 +1,4 @@
+using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using System.Collections.Generic;
 using System.Collections;
 using Ralmeno;

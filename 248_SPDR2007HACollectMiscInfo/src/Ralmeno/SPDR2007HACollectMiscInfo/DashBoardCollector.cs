@@ -1,3 +1,4 @@
+using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.SPDR2007HAUtility;
 using Ralmeno.Common;

@@ -1,0 +1,6 @@
+namespace Ralmeno.Replicator2010
+{
+    public class DiscoverOfflineUtility
+    {
+    }
+}

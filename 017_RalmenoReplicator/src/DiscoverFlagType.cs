@@ -1,0 +1,6 @@
+namespace Ralmeno.Replicator
+{
+    public enum DiscoverFlagType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ralmeno.Replicator
+{
+    public class FilterRule
+    {
+        public static readonly FilterRule Default = new FilterRule();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ralmeno.Replicator
+{
+    public class ReplicationOption
+    {
+        public static readonly ReplicationOption Default = new ReplicationOption();
+    }
+}

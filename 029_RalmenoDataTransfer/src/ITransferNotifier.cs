@@ -1,0 +1,6 @@
+namespace Ralmeno.DataTransfer
+{
+    public interface ITransferNotifier
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Ralmeno.SPDRHA.SPDR2010HAMessage
+{
+    public class BackupRestoreInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Ralmeno.SPDRHA.SPDRHAUtility
+{
+    public enum BackupLevels
+    {
+    }
+}

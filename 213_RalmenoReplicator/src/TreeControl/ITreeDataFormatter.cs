@@ -1,0 +1,6 @@
+namespace Ralmeno.Replicator.TreeControl
+{
+    public interface ITreeDataFormatter
+    {
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for Microsoft.SharePoint.SPView and SPViewCollection: the views of a list, each with the
+// internal names of the fields it shows. The farm file names no views, so a list's collection is empty.
+using System;
+using System.Collections.Generic;
+
+namespace Microsoft.SharePoint
+{
+    public class SPView
+    {
+        internal readonly List<string> viewFields = new List<string>();
+
+        public string ServerRelativeUrl { get; internal set; }
+
+        public IEnumerable<string> ViewFields
+        {
+            get { return viewFields; }
+        }
+    }
+
+    public class SPViewCollection : SPBaseCollection<SPView>
+    {
+        internal SPViewCollection(Func<IEnumerable<SPView>> source) : base(source)
+        {
+        }
+    }
+}
