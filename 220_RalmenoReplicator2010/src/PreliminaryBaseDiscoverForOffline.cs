@@ -1,5 +1,5 @@
+using Ralmeno.Replicator;
 using System;
-using Ralmeno.Replicator2010.MappingUtility.Common;
 
 namespace Ralmeno.Replicator2010
 {

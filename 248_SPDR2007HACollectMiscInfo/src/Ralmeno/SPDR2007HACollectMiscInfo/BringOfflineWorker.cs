@@ -1,10 +1,10 @@
+using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using System.Collections.Generic;
 using System.Collections;
 using Ralmeno;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.MOSS2007Utility;
 using System.Data.SqlClient;
 
 namespace Ralmeno.SPDR2007HACollectMiscInfo
