@@ -68,25 +68,84 @@ namespace Microsoft.SharePoint
 
     public class SPItemEventProperties : SPEventPropertiesBase
     {
-        private readonly SPListItem mItem;
+        private SPWeb mWeb;
+        private SPListItem mListItem;
 
         public SPItemEventProperties()
         {
+            AfterProperties = new SPItemEventDataCollection();
+            BeforeProperties = new SPItemEventDataCollection();
         }
 
         public SPItemEventProperties(SPListItem item)
+            : this()
         {
-            mItem = item;
+            mListItem = item;
+        }
+
+        /// <summary>The web the event happens in; the item's list gives its id and title.</summary>
+        public SPWeb Web
+        {
+            get { return mWeb; }
+            set { mWeb = value; }
         }
 
         public SPListItem ListItem
         {
-            get { return mItem; }
+            get { return mListItem; }
+            set { mListItem = value; }
         }
 
         public SPList List
         {
-            get { return mItem == null ? null : mItem.list; }
+            get { return mListItem == null ? null : mListItem.list; }
+        }
+
+        public string BeforeUrl { get; set; }
+        public string AfterUrl { get; set; }
+        public Guid ListId { get; set; }
+        public string ListTitle { get; set; }
+        public int ListItemId { get; set; }
+        public int CurrentUserId { get; set; }
+        public bool Versionless { get; set; }
+        public SPItemEventDataCollection AfterProperties { get; private set; }
+        public SPItemEventDataCollection BeforeProperties { get; private set; }
+
+        public Guid SiteId
+        {
+            get { return mWeb == null ? Guid.Empty : mWeb.Site.ID; }
+        }
+
+        public string WebUrl
+        {
+            get { return mWeb == null ? null : mWeb.Url; }
+        }
+
+        public string RelativeWebUrl
+        {
+            get { return mWeb == null ? null : mWeb.ServerRelativeUrl; }
+        }
+
+        /// <summary>The event's web, opened again as the host does for each call.</summary>
+        public SPWeb OpenWeb()
+        {
+            return mWeb;
+        }
+    }
+
+    public class SPItemEventDataCollection : System.Collections.IEnumerable
+    {
+        private readonly System.Collections.Hashtable mValues = new System.Collections.Hashtable(StringComparer.OrdinalIgnoreCase);
+
+        public object this[string key]
+        {
+            get { return mValues[key]; }
+            set { mValues[key] = value; }
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            return mValues.GetEnumerator();
         }
     }
 
@@ -100,7 +159,8 @@ namespace Microsoft.SharePoint
 
     public class SPEventReceiverBase
     {
-        protected bool EventFiringEnabled { get; set; } = true;
+        /// <summary>False while the receiver has turned event firing off for its own changes.</summary>
+        public bool EventFiringEnabled { get; protected set; } = true;
 
         protected void DisableEventFiring()
         {
