@@ -36,9 +36,36 @@ namespace Ralmeno.Common
         {
         }
 
+        public EvtaBex()
+            : this((Type)null)
+        {
+        }
+
+        /// <summary>A logger whose entries carry the given name.</summary>
+        public EvtaBex(string name)
+        {
+            prefix = name;
+        }
+
+        public EvtaBex(EnumApplication application, string name)
+            : this(application.ToString(), name)
+        {
+        }
+
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
+        }
+
+        /// <summary>The logger of no particular class.</summary>
+        public static EvtaBex Instance
+        {
+            get { return new EvtaBex(); }
+        }
+
+        public static EvtaBex getLogger()
+        {
+            return Instance;
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>

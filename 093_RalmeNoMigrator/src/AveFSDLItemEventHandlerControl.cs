@@ -1,7 +1,6 @@
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
-using AVERedemption;
 using Microsoft.SharePoint.Workflow;
 
 namespace RalmeNo.Migrator

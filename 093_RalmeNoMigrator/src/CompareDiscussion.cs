@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using Ralmeno.Common;
 using RalmeNo.Migrator;
-using RalmeNo.VersionConverter;
 using Microsoft.SharePoint;
-using RalmeNo.Migrator.Exchange;
 using System.Security.Cryptography;
-using AVERedemption;
 
 namespace RalmeNo.Migrator
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net.NetworkInformation;
 using Ralmeno.Common;
-using RalmeNo.Migrator.PublicFolder;
 using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
@@ -848,19 +847,19 @@ namespace RalmeNo.Migrator
 				// The bit values map 1 to Sunday, 2 to Monday and so on up to 64 to Saturday. Each
 				// test compares the whole byte, so at most one day is added.
 				if (occurrenceCount[0] == 2)
-					daysInWeek.Add(DayInWeek.Monday);
+					daysInWeek.Add(DayInWeek.Mon);
 				if (occurrenceCount[0] == 4)
-					daysInWeek.Add(DayInWeek.Tuesday);
+					daysInWeek.Add(DayInWeek.Tue);
 				if (occurrenceCount[0] == 8)
-					daysInWeek.Add(DayInWeek.Wednesday);
+					daysInWeek.Add(DayInWeek.Wed);
 				if (occurrenceCount[0] == 16)
-					daysInWeek.Add(DayInWeek.Thursday);
+					daysInWeek.Add(DayInWeek.Thu);
 				if (occurrenceCount[0] == 32)
-					daysInWeek.Add(DayInWeek.Friday);
+					daysInWeek.Add(DayInWeek.Fri);
 				if (occurrenceCount[0] == 64)
-					daysInWeek.Add(DayInWeek.Saturday);
+					daysInWeek.Add(DayInWeek.Sat);
 				if (occurrenceCount[0] == 1)
-					daysInWeek.Add(DayInWeek.Sunday);
+					daysInWeek.Add(DayInWeek.Sun);
 
 				return daysInWeek;
 			}

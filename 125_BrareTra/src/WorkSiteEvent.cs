@@ -3,10 +3,8 @@ using System.Security.Permissions;
 using System.Xml;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Workflow;
-using Microsoft.SharePoint.Deployment;
 
 namespace BrareTra
 {

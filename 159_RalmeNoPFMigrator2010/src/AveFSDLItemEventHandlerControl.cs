@@ -1,7 +1,5 @@
-using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Common.Log;
 using Ralmeno.Common;
 using System.Data.SqlClient;
 using Microsoft.SharePoint.Workflow;

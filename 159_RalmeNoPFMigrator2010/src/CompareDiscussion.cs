@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 namespace RalmeNo.PFMigrator2010
 {
 	[Ralmeno.Common.AveVersionAttribute("$Revision: 115144 $")]
-	public class CompareDiscussion
+	public partial class CompareDiscussion
 	{
 		/// <summary>
 		/// Sorts by ThreadIndex length only, shortest first, and equal lengths tie. A null

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Common.Log;
 using Ralmeno.Common;
 using System.Runtime.CompilerServices;
 

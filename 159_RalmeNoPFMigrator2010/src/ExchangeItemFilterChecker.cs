@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Ralmeno.Common.Log;
 using System.Runtime.CompilerServices;
 
 namespace RalmeNo.PFMigrator2010

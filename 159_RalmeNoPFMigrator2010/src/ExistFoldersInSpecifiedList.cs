@@ -3,7 +3,6 @@ using Microsoft.SharePoint;
 using System.Web;
 using Ralmeno.Common;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

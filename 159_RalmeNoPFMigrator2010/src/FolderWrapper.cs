@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using RalmeNo.Migrator.Core;
 using Ralmeno.Common;
-using RalmeNo.Migrator.SharePoint;
 using Microsoft.SharePoint;
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

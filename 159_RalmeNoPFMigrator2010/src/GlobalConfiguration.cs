@@ -4,7 +4,6 @@ using Microsoft.SharePoint.WebPartPages;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebControls;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Administration.Claims;
 using System.Security.AccessControl;
 using System.Runtime.CompilerServices;
 namespace RalmeNo.PFMigrator2010

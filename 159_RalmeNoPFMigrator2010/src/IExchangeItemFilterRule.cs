@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml;
-using RalmeNo.Migrator.Core;
 using Ralmeno.Common;
 using System.Runtime.CompilerServices;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Ralmeno.Common;
 using Microsoft.SharePoint;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

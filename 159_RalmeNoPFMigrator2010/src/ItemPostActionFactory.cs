@@ -2,11 +2,6 @@ using System;
 using Microsoft.SharePoint;
 using System.Data.SqlClient;
 using Ralmeno.Common;
-using Ralmeno.Migrator.Core;
-using Ralmeno.Common.Data;
-using Ralmeno.Migrator.SharePoint;
-using RalmeNo.Migrator.Core.Exchange;
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

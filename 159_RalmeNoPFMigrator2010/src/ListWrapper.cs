@@ -1,4 +1,3 @@
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

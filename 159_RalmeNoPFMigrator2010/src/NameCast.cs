@@ -2,7 +2,6 @@
  * Stores the casted name for link.
  */
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

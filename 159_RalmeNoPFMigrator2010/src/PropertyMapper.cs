@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Xml;
 using System.Collections;
-using AveContentMigrator;
-using Ralmeno.Common.Data;
 using Ralmeno.Common;
 using Microsoft.SharePoint;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

@@ -1,17 +1,11 @@
 using System.Collections.Generic;
 using Ralmeno.Common;
 using System.IO;
-using Ralmeno.Common.Data;
 using Microsoft.SharePoint;
-using RalmeNo.Migrator.SharePoint;
-using RalmeNo.Migrator.Core.Exchange;
-using RalmeNo.Migrator.Core;
 using System.Collections;
 using System.Web.Services.Protocols;
-using Ralmeno.Migrator.Core;
 using System.Data.SqlClient;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {
@@ -21,7 +15,7 @@ namespace RalmeNo.PFMigrator2010
         public WebServiceCall mWebServiceCall = null;
         private SharePointImporter m_SPImporter = null;
         private PropertyMapper m_PropMapper = null;
-        private NorreZoConverterProxy m_MsgConverter = null;
+        private DocAveConverterProxy m_MsgConverter = null;
         private EvtaBex mLog;
         private bool m_ConvertEmlToMsg;
         private string m_sTargetListType;

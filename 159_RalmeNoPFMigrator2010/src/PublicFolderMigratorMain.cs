@@ -1,13 +1,9 @@
 #region using
 using System.Collections.Generic;
 using Ralmeno.Common;
-using RalmeNo.Migrator.SharePoint;
-using RalmeNo.Migrator.Core;
-using AveContentMigrator;
 using Microsoft.SharePoint;
 using System.Xml.XPath;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 #endregion
 
 namespace RalmeNo.PFMigrator2010

@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using Microsoft.SharePoint;
 using System.Collections;
 using Ralmeno.Common;
-using Ralmeno.Common.Data;
-using RalmeNo.Migrator.Core.Exchange;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.SpecialFolders;
-using RalmeNo.Migrator.Core;
-using Ralmeno.Migrator.Core;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Ralmeno.Common;
-using RalmeNo.Migrator.SharePoint;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

@@ -1,6 +1,5 @@
 using Ralmeno.Common;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

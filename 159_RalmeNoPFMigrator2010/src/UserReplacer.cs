@@ -1,7 +1,6 @@
 using Ralmeno.Common;
 using Microsoft.SharePoint;
 
-using NorreZo.SP2010.EPFMigrator.EWSProxy;
 
 namespace RalmeNo.PFMigrator2010
 {

@@ -6,6 +6,7 @@ namespace NorlaVex
     using System.Collections.Generic;
     using System.Xml;
     using Ralmeno.Common;
+    using Win32;
 
     class QuickPlaceWorkerMain
     {

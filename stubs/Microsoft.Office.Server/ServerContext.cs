@@ -34,6 +34,11 @@ namespace Microsoft.Office.Server
             return new ServerContext(provider ?? providers.FirstOrDefault());
         }
 
+        public static ServerContext GetContext(Microsoft.SharePoint.SPSite site)
+        {
+            return GetContext(site.WebApplication);
+        }
+
         public static ServerContext GetContext(string sharedResourceProviderName)
         {
             XElement provider = ServerStandIn.Root.Elements("SharedResourceProvider").FirstOrDefault(p =>

@@ -10,6 +10,8 @@ namespace Microsoft.SharePoint
     {
         internal Guid id;
         internal string assembly;
+        internal string className;
+        internal string type;
         internal SPWeb web;
 
         public Guid Id

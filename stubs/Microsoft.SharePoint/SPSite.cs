@@ -18,6 +18,7 @@ namespace Microsoft.SharePoint
         internal List<SPUser> users = new List<SPUser>();
         internal List<SPGroup> groups = new List<SPGroup>();
         internal List<SPFeature> features = new List<SPFeature>();
+        internal List<SPAuditEntry> audit = new List<SPAuditEntry>();
         private string mRequestUrl;
 
         private SPSite()
@@ -75,6 +76,11 @@ namespace Microsoft.SharePoint
             get { return new SPFeatureCollection(features); }
         }
 
+        public SPAudit Audit
+        {
+            get { return new SPAudit(audit); }
+        }
+
         public SPWebCollection AllWebs
         {
             get { return new SPWebCollection(this, () => rootWeb.Tree()); }
@@ -108,6 +114,7 @@ namespace Microsoft.SharePoint
 
         public void Delete()
         {
+            SPWebEventReceiver.Raise(rootWeb, "SiteDeleting");
             db.sites.RemoveAll(s => s.id == id);
             SPStandIn.Save();
         }
@@ -145,6 +152,7 @@ namespace Microsoft.SharePoint
             users = site.users;
             features = site.features;
             groups = site.groups;
+            audit = site.audit;
         }
 
         internal static SPSite Load(XElement e, SPContentDatabase db)
@@ -154,6 +162,9 @@ namespace Microsoft.SharePoint
                 loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
             site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
             site.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
+            site.audit.AddRange(e.Elements("AuditEntry").Select(a => new SPAuditEntry { Event = (SPAuditEventType)Enum.Parse(typeof(SPAuditEventType),
+                SPStandIn.Str(a, "event")), SourceName = SPStandIn.Str(a, "source", ""), EventData = SPStandIn.Str(a, "data", ""),
+                Occurred = DateTime.Parse(SPStandIn.Str(a, "occurred"), null, System.Globalization.DateTimeStyles.RoundtripKind) }));
             site.rootWeb = SPWeb.Load(e.Element("Web") ?? new XElement("Web"), site, null);
             site.mRequestUrl = site.url;
             return site;
@@ -162,7 +173,9 @@ namespace Microsoft.SharePoint
         internal XElement Write()
         {
             return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url),
-                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
+                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()),
+                audit.Select(a => new XElement("AuditEntry", new XAttribute("event", a.Event), new XAttribute("source", a.SourceName),
+                    new XAttribute("data", a.EventData), new XAttribute("occurred", a.Occurred.ToString("o")))), rootWeb.Write());
         }
     }
 }

@@ -120,6 +120,7 @@ namespace Microsoft.SharePoint
         {
             if (parent == null || webs.Count > 0)
                 throw new InvalidOperationException("Error deleting Web site \"" + Url + "\".");
+            SPWebEventReceiver.Raise(this, "WebDeleting");
             parent.webs.Remove(this);
             SPStandIn.Save();
         }
@@ -154,7 +155,7 @@ namespace Microsoft.SharePoint
                 int.Parse(SPStandIn.Str(r, "member")), SPStandIn.Str(r, "mask", "9223372036854775807"))));
             web.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             web.receivers.AddRange(e.Elements("EventReceiver").Select(r => new SPEventReceiverDefinition { id = SPStandIn.IdOf(r),
-                assembly = SPStandIn.Str(r, "assembly", ""), web = web }));
+                assembly = SPStandIn.Str(r, "assembly", ""), className = SPStandIn.Str(r, "class"), type = SPStandIn.Str(r, "type"), web = web }));
             web.lists.AddRange(e.Elements("List").Select(l => SPList.Load(l, web)));
             web.webs.AddRange(e.Elements("Web").Select(w => Load(w, site, web)));
             return web;
@@ -167,7 +168,8 @@ namespace Microsoft.SharePoint
                 new XAttribute("template", WebTemplate), new XAttribute("configuration", Configuration), SPStandIn.PropertiesOf(mProperties),
                 roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
                 features.Select(f => f.Write()),
-                receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly))),
+                receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly),
+                    SPStandIn.At("class", r.className), SPStandIn.At("type", r.type))),
                 lists.Select(l => l.Write()), webs.Select(w => w.Write()));
         }
     }

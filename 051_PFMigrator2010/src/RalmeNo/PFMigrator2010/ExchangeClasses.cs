@@ -203,7 +203,7 @@ namespace RalmeNo.PFMigrator2010
     /// Orders discussion items by ThreadIndex length only, shorter first, so an item whose index
     /// extends another's sorts after it.
     /// </summary>
-    public class CompareDiscussion : IComparer<ExchangeItem2010>
+    public partial class CompareDiscussion : IComparer<ExchangeItem2010>
     {
 
         public int Compare(ExchangeItem2010 x, ExchangeItem2010 y)

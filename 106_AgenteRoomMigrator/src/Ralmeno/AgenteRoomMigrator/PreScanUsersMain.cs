@@ -1,7 +1,7 @@
 using System.Collections;
+using Ralmeno.Service;
 using eRoom.eRoomAPI;
 using Ralmeno.Common;
-using Ralmeno.Common.Manager;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml;
 using System.Xml.Serialization;

@@ -1,6 +1,5 @@
 using eRoom.eRoomAPI;
 using Ralmeno.Common;
-using Ralmeno.Common.Manager;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 

@@ -1,6 +1,5 @@
 using System;
 using Ralmeno.Common;
-using Ralmeno.Common.Exceptions;
 
 namespace RalmeNo.Migrator
 {

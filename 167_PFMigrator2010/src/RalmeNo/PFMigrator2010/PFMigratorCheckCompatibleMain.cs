@@ -1,4 +1,3 @@
-using Ralmeno.PFMigrator;
 
 namespace RalmeNo.PFMigrator2010
 {

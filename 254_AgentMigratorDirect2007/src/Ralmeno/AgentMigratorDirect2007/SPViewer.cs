@@ -7,7 +7,6 @@ using Microsoft.SharePoint.WebControls;
 using Microsoft.Win32;
 using System.Runtime.CompilerServices;
 using Ralmeno.Common;
-using Ralmeno.Common.SPSService;
 using SP2007 = Microsoft.SharePoint;
 
 namespace Ralmeno.AgentMigratorDirect2007

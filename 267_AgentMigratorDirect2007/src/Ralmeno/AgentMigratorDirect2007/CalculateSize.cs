@@ -8,7 +8,6 @@ using Ralmeno.Common;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
 using System.Xml;
-using MigratorDirect2007Item.DataIO;
 
 namespace Ralmeno.AgentMigratorDirect2007
 {

@@ -1,0 +1,9 @@
+namespace Ralmeno.AgentMigratorDirect2003
+{
+    /// <summary>
+    /// The comparer the viewers keep for sorting items by name; they call none of its members.
+    /// </summary>
+    public class SPSQLItemNameComparer
+    {
+    }
+}

@@ -1,0 +1,51 @@
+// Stand-in for Microsoft.SharePoint.SPAudit: a site collection's audit log, kept as AuditEntry elements
+// (event=, source=, data=, occurred=) of its Site element; WriteAuditEvent adds one and saves the farm.
+using System;
+using System.Collections.Generic;
+
+namespace Microsoft.SharePoint
+{
+    public enum SPAuditEventType
+    {
+        Custom = 100
+    }
+
+    public class SPAudit
+    {
+        private readonly List<SPAuditEntry> mEntries;
+
+        internal SPAudit(List<SPAuditEntry> entries)
+        {
+            mEntries = entries;
+        }
+
+        public void WriteAuditEvent(SPAuditEventType eventType, string sourceName, string eventData)
+        {
+            mEntries.Add(new SPAuditEntry { Event = eventType, SourceName = sourceName, EventData = eventData, Occurred = DateTime.UtcNow });
+            SPStandIn.Save();
+        }
+
+        public SPAuditEntryCollection GetEntries()
+        {
+            return new SPAuditEntryCollection(() => mEntries);
+        }
+    }
+
+    public class SPAuditEntry
+    {
+        public SPAuditEventType Event { get; internal set; }
+
+        public string SourceName { get; internal set; }
+
+        public string EventData { get; internal set; }
+
+        public DateTime Occurred { get; internal set; }
+    }
+
+    public class SPAuditEntryCollection : SPBaseCollection<SPAuditEntry>
+    {
+        internal SPAuditEntryCollection(Func<IEnumerable<SPAuditEntry>> source) : base(source)
+        {
+        }
+    }
+}
