@@ -53,6 +53,11 @@ namespace Ralmeno.Common
         {
         }
 
+        public EvtaBex(EnumApplication application, string name)
+            : this(application.ToString(), name)
+        {
+        }
+
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);

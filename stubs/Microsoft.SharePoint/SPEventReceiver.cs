@@ -3,6 +3,7 @@
 // plays the host), their SPItemEventProperties/SPListEventProperties/SPWebEventProperties, and the
 // SPEventReceiverType values that name each event.
 using System;
+using System.Linq;
 
 namespace Microsoft.SharePoint
 {
@@ -155,6 +156,22 @@ namespace Microsoft.SharePoint
 
     public class SPWebEventProperties : SPEventPropertiesBase
     {
+        public SPWebEventProperties()
+        {
+        }
+
+        internal SPWebEventProperties(string fullUrl)
+        {
+            FullUrl = fullUrl;
+            UserLoginName = Environment.UserDomainName + "\\" + Environment.UserName;
+            UserDisplayName = Environment.UserName;
+        }
+
+        public string FullUrl { get; private set; }
+
+        public string UserDisplayName { get; private set; }
+
+        public string UserLoginName { get; private set; }
     }
 
     public class SPEventReceiverBase
@@ -215,5 +232,25 @@ namespace Microsoft.SharePoint
         public virtual void WebDeleted(SPWebEventProperties properties) { }
         public virtual void WebMoving(SPWebEventProperties properties) { }
         public virtual void WebMoved(SPWebEventProperties properties) { }
+
+        /// <summary>
+        /// As the host does, SPWeb.Delete raises WebDeleting and SPSite.Delete raises SiteDeleting, before the
+        /// deletion, on each receiver of that type (EventReceiver elements with class= and type=) registered on
+        /// the web or a web above it.
+        /// </summary>
+        internal static void Raise(SPWeb web, string type)
+        {
+            SPWebEventProperties properties = new SPWebEventProperties(web.Url);
+            for (SPWeb w = web; w != null; w = w.parent)
+                foreach (SPEventReceiverDefinition definition in w.receivers.Where(r => r.type == type).ToList())
+                {
+                    SPWebEventReceiver receiver = (SPWebEventReceiver)Activator.CreateInstance(
+                        Type.GetType(definition.className + ", " + definition.assembly, true));
+                    if (type == "SiteDeleting")
+                        receiver.SiteDeleting(properties);
+                    else
+                        receiver.WebDeleting(properties);
+                }
+        }
     }
 }
