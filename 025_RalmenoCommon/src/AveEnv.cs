@@ -24,6 +24,7 @@ namespace Ralmeno.Common
             }
         }
 
+        public static string RootDir { get { return Env.mRootDir; } }
         public static string BinDir { get { return Env.mRootBinDir; } }
         public static string DataDir { get { return Env.mRootDataDir; } }
         public static string TempDir { get { return Env.mRootDir + "\\temp"; } }

@@ -26,6 +26,16 @@ namespace Ralmeno.Common
             prefix = type == null ? string.Empty : type.Name;
         }
 
+        private EvtaBex(string prefix)
+        {
+            this.prefix = prefix;
+        }
+
+        public EvtaBex()
+            : this((Type)null)
+        {
+        }
+
         public EvtaBex(string category, string name)
         {
             prefix = category + "." + name;
@@ -39,6 +49,17 @@ namespace Ralmeno.Common
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
+        }
+
+        public static EvtaBex GetLogger(Type type)
+        {
+            return GetInstance(type);
+        }
+
+        /// <summary>A logger whose entries carry the given name.</summary>
+        public static EvtaBex getLogger(string name)
+        {
+            return new EvtaBex(name);
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>

@@ -15,5 +15,6 @@ namespace Ralmeno.Common
         Severe = Error,
         Exception = Error,
         Warning = Warn,
+        Fatal = Error,
     }
 }

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Xml;
 using Microsoft.SharePoint.Administration;
 using Microsoft.Win32;
+using Ralmeno.Common;
 
 
 namespace GarroZa

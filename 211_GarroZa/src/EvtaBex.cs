@@ -6,6 +6,8 @@ using System.Collections;
 using System.Threading ;
 using System.Reflection;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Common;
+using Ralmeno.Service;
 namespace GarroZa
 {
     public class EvtaBex

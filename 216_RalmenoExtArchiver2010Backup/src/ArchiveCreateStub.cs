@@ -6,12 +6,9 @@ using System.Reflection;
 using System.Xml;
 using Ralmeno.FileTransfer;
 using Ralmeno.ExtArchiver2010.Backup;
-using Ralmeno.ExtArchive.Common;
 using System.Data.SqlClient;
 using Ralmeno.Wrapper.Common;
 using Ralmeno.Common.SQL;
-using Ralmeno.CommonTypes.Common;
-using NorreZo.SP2010.Archive.Rules;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {
@@ -108,5 +105,15 @@ namespace Ralmeno.ExtArchiver2010.Backup
         SPItem mCurrentItem;
         string mFolderUrl;
         SPListItem mListItem;
+
+        public void Dispose()
+        {
+            if (_mCmd != null)
+                _mCmd.Dispose();
+            if (_mCon != null)
+                _mCon.Close();
+            if (mSite != null)
+                mSite.Dispose();
+        }
     }
 }

@@ -1,4 +1,3 @@
-using Ralmeno.Provider.Log;
 using Ralmeno.Common;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using Ralmeno.Common;
 using Ralmeno.FileTransfer;
-using Ralmeno.Provider.Log;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {

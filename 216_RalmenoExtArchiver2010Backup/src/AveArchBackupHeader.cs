@@ -2,10 +2,8 @@ using System.Collections;
 
 using Ralmeno.Common;
 using System.Xml;
-using Ralmeno.CommonTypes.Common;
 using Ralmeno.Wrapper.Common;
 using Ralmeno.Common.SQL;
-using Ralmeno.Provider.Log;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {

@@ -3,10 +3,7 @@ using Ralmeno.Common;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Utilities;
 using Ralmeno.Wrapper.Common;
-using Ralmeno.Provider.Log;
-using Ralmeno.Wrapper.Backup;
 using Ralmeno.Common.SQL;
-using Ralmeno.CommonTypes.Common;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {

@@ -90,5 +90,25 @@ namespace Ralmeno.ExtArchiver2010.Backup
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return mRoot; }
         }
+
+        /// <summary>
+        /// The next list the reader thread has queued; null once it has finished and the queue is empty.
+        /// </summary>
+        public ListEntity MoveNext()
+        {
+            while (true)
+            {
+                lock (mSpObjs)
+                {
+                    if (mSpObjs.Count > 0)
+                        return mSpObjs.Dequeue();
+                    if (mError != null)
+                        throw mError;
+                    if (mFinished)
+                        return null;
+                }
+                Thread.Sleep(100);
+            }
+        }
     }
 }

@@ -7,9 +7,6 @@ using Ralmeno.Common;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
-using AveCommon;
-using Ralmeno.CommonTypes.Common;
-using Ralmeno.Exception;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {
@@ -102,6 +99,14 @@ namespace Ralmeno.ExtArchiver2010.Backup
             {
                 mHideSystemList = value;
             }
+        }
+
+        public void Dispose()
+        {
+            if (mSqlCmd != null)
+                mSqlCmd.Dispose();
+            if (mSqlConn != null)
+                mSqlConn.Close();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ralmeno.Arch.common;
-using Ralmeno.CommonTypes.Common;
 using Ralmeno.Wrapper.Common;
 
 namespace Ralmeno.ExtArchiver2010.Backup

@@ -3,9 +3,6 @@ using Ralmeno.Arch.common;
 using Ralmeno.ExtArchiver2010.Backup;
 using System.Data.SqlClient;
 using Ralmeno.Common;
-using Ralmeno.CommonTypes;
-using AveCommon;
-using Ralmeno.CommonTypes.Common;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {

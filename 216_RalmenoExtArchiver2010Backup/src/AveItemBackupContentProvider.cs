@@ -1,11 +1,7 @@
-using Ralmeno.CommonTypes.Common;
 using Ralmeno.Common;
-using Ralmeno.CommonTypes;
-using Ralmeno.Wrapper.Backup;
 using Ralmeno.Wrapper.Common;
 using Ralmeno.Arch.common;
 using Microsoft.SharePoint;
-using Ralmeno.Exception;
 using System.Reflection;
 
 namespace Ralmeno.ExtArchiver2010.Backup

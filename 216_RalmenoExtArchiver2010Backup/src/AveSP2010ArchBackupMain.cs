@@ -3,38 +3,18 @@ using System.Collections;
 using Ralmeno.Common;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint;
-using Ralmeno.Exception;
 using System.Collections.Generic;
 using Ralmeno.Wrapper.Common;
-using Ralmeno.Wrapper.Backup;
 using Ralmeno.Arch.common;
 using Ralmeno.FileTransfer;
-using AveCommon;
-using Ralmeno.Compress;
-using Microsoft.SharePoint.BusinessData.MetadataModel;
-using Microsoft.SharePoint.BusinessData.MetadataModel.Collections;
-using Microsoft.SharePoint.Taxonomy;
 using Microsoft.SharePoint.Administration;
 using System.Security.Cryptography;
-using NorreZo.Common.Logger;
-using AgentCommon;
-using Ralmeno.Common.Share;
 using Ralmeno.Common.SQL;
-using Ralmeno.ArchMetadataPick;
 using System.Threading;
-using Ralmeno.ExtArchiver2010.Dispatch;
 using Microsoft.SharePoint.Workflow;
-using Microsoft.SharePoint.Client;
-using Newtonsoft.Json.Linq;
-using CloudDispatcher.NorreZoCloud;
-using CloudDispatcher.Utility;
-using AveSPWrapperCommon;
-using Microsoft.SharePoint.Publishing;
 using System.Data.SqlClient;
-using NorreZo.SP2010.Archive.Rules;
 using System.Reflection;
 
-using Ralmeno.CommonTypes.Common;
 
 
 namespace Ralmeno.ExtArchiver2010.Backup

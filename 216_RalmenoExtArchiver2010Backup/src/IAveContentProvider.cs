@@ -1,4 +1,3 @@
-using Ralmeno.CommonTypes.Common;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ralmeno.Common;
-using AveCommon;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {

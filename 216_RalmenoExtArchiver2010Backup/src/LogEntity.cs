@@ -1,6 +1,5 @@
 using System;
 using Ralmeno.Common;
-using Ralmeno.Logger;
 
 namespace Ralmeno.ExtArchiver2010.Backup
 {

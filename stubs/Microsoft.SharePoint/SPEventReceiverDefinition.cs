@@ -10,6 +10,7 @@ namespace Microsoft.SharePoint
     {
         internal Guid id;
         internal string assembly;
+        internal string className;
         internal SPWeb web;
 
         public Guid Id
@@ -20,6 +21,11 @@ namespace Microsoft.SharePoint
         public string Assembly
         {
             get { return assembly; }
+        }
+
+        public string Class
+        {
+            get { return className; }
         }
 
         public void Delete()

@@ -8,7 +8,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
 {
-    public class SPListItem
+    public class SPListItem : SPItem
     {
         private readonly Dictionary<string, object> mFields = new Dictionary<string, object>();
         internal Guid id;

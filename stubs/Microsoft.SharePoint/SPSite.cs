@@ -19,6 +19,7 @@ namespace Microsoft.SharePoint
         internal List<SPGroup> groups = new List<SPGroup>();
         internal List<SPFeature> features = new List<SPFeature>();
         private string mRequestUrl;
+        internal long storage;
 
         private SPSite()
         {
@@ -112,6 +113,30 @@ namespace Microsoft.SharePoint
             SPStandIn.Save();
         }
 
+        /// <summary>Deletes the site collection unless a receiver of SiteDeleting on its root web cancels.</summary>
+        public void Delete(bool deleteADAccounts)
+        {
+            if (SPWebEventProperties.Raise(rootWeb, (r, p) => r.SiteDeleting(p)))
+                Delete();
+        }
+
+        /// <summary>A site collection is host-named when it was created so; the farm file's sites are path-based.</summary>
+        public bool HostHeaderIsSiteName
+        {
+            get { return false; }
+        }
+
+        public UsageInfo Usage
+        {
+            get { return new UsageInfo { Storage = storage }; }
+        }
+
+        /// <summary>Stand-in for SPSite.UsageInfo: the bytes the site collection stores.</summary>
+        public struct UsageInfo
+        {
+            public long Storage;
+        }
+
         public void Close()
         {
         }
@@ -145,11 +170,13 @@ namespace Microsoft.SharePoint
             users = site.users;
             features = site.features;
             groups = site.groups;
+            storage = site.storage;
         }
 
         internal static SPSite Load(XElement e, SPContentDatabase db)
         {
-            SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db };
+            SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db,
+                storage = long.Parse(SPStandIn.Str(e, "storage", "0")) };
             site.users.AddRange(e.Elements("User").Select(u => new SPUser { id = int.Parse(SPStandIn.Str(u, "id")),
                 loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
             site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
@@ -161,7 +188,7 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url),
+            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url), new XAttribute("storage", storage),
                 users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
         }
     }

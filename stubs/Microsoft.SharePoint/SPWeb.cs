@@ -33,6 +33,12 @@ namespace Microsoft.SharePoint
         /// <summary>The name of the site definition the web was made from (e.g. "STS").</summary>
         public string WebTemplate { get; internal set; }
 
+        /// <summary>The number of that site definition (1 for "STS", 53 for "BLANKINTERNET").</summary>
+        public int WebTemplateId { get; internal set; }
+
+        /// <summary>The locale id of the web's language (1033 English).</summary>
+        public uint Language { get; internal set; }
+
         /// <summary>The configuration of that site definition the web was made from.</summary>
         public short Configuration { get; internal set; }
 
@@ -115,11 +121,13 @@ namespace Microsoft.SharePoint
             SPStandIn.Save();
         }
 
-        /// <summary>Deletes a subweb that has no subwebs of its own.</summary>
+        /// <summary>Deletes a subweb that has no subwebs of its own, unless a receiver of WebDeleting cancels.</summary>
         public void Delete()
         {
             if (parent == null || webs.Count > 0)
                 throw new InvalidOperationException("Error deleting Web site \"" + Url + "\".");
+            if (!SPWebEventProperties.Raise(this, (r, p) => r.WebDeleting(p)) || !parent.webs.Contains(this))
+                return;
             parent.webs.Remove(this);
             SPStandIn.Save();
         }
@@ -147,14 +155,15 @@ namespace Microsoft.SharePoint
         {
             SPWeb web = new SPWeb { id = SPStandIn.IdOf(e), name = SPStandIn.Str(e, "name", ""), site = site, parent = parent,
                 Title = SPStandIn.Str(e, "title", ""), Description = SPStandIn.Str(e, "description", ""),
-                WebTemplate = SPStandIn.Str(e, "template", "STS"), Configuration = short.Parse(SPStandIn.Str(e, "configuration", "0")) };
+                WebTemplate = SPStandIn.Str(e, "template", "STS"), Configuration = short.Parse(SPStandIn.Str(e, "configuration", "0")),
+                WebTemplateId = int.Parse(SPStandIn.Str(e, "templateId", "1")), Language = uint.Parse(SPStandIn.Str(e, "language", "1033")) };
             foreach (XElement p in e.Elements("Property"))
                 web.mProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             web.roles.AddRange(e.Elements("RoleAssignment").Select(r => new KeyValuePair<int, string>(
                 int.Parse(SPStandIn.Str(r, "member")), SPStandIn.Str(r, "mask", "9223372036854775807"))));
             web.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             web.receivers.AddRange(e.Elements("EventReceiver").Select(r => new SPEventReceiverDefinition { id = SPStandIn.IdOf(r),
-                assembly = SPStandIn.Str(r, "assembly", ""), web = web }));
+                assembly = SPStandIn.Str(r, "assembly", ""), className = SPStandIn.Str(r, "class", ""), web = web }));
             web.lists.AddRange(e.Elements("List").Select(l => SPList.Load(l, web)));
             web.webs.AddRange(e.Elements("Web").Select(w => Load(w, site, web)));
             return web;
@@ -164,10 +173,12 @@ namespace Microsoft.SharePoint
         {
             return new XElement("Web", SPStandIn.At("name", parent == null ? null : name), new XAttribute("id", id),
                 new XAttribute("title", Title ?? ""), new XAttribute("description", Description ?? ""),
-                new XAttribute("template", WebTemplate), new XAttribute("configuration", Configuration), SPStandIn.PropertiesOf(mProperties),
+                new XAttribute("template", WebTemplate), new XAttribute("configuration", Configuration),
+                new XAttribute("templateId", WebTemplateId), new XAttribute("language", Language), SPStandIn.PropertiesOf(mProperties),
                 roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
                 features.Select(f => f.Write()),
-                receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly))),
+                receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly),
+                    SPStandIn.At("class", r.className == "" ? null : r.className))),
                 lists.Select(l => l.Write()), webs.Select(w => w.Write()));
         }
     }

@@ -11,6 +11,7 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using ArchiveBrowser;
 using Microsoft.Win32;
+using Ralmeno.Common;
 
 namespace AveExternStoreWrapper
 {

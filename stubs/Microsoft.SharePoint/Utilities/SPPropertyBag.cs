@@ -5,5 +5,9 @@ namespace Microsoft.SharePoint.Utilities
 {
     public class SPPropertyBag : StringDictionary
     {
+        public void Update()
+        {
+            SPStandIn.Save();
+        }
     }
 }

@@ -1024,6 +1024,21 @@ namespace Ralmeno.Common
             return b;
         }
 
+        /// <summary>The eight bytes of a long, most significant first.</summary>
+        public static byte[] LongToBytes(long a)
+        {
+            byte[] buf = new byte[8];
+            ToBigBytes((int)(a >> 32), buf, 0);
+            ToBigBytes((int)a, buf, 4);
+            return buf;
+        }
+
+        /// <summary>The long of eight bytes, most significant first (the inverse of LongToBytes).</summary>
+        public static long BytesToLong(byte[] buf, int offset)
+        {
+            return ((long)ToBigInt(buf, offset) << 32) | ToBigUint(buf, offset + 4);
+        }
+
         // big endian -> small endian 数据模式转化
         public static uint ToBigUint(byte[] buf, int offset)
         {

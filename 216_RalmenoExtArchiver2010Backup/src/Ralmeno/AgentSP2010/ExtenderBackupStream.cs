@@ -2,12 +2,9 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 
 using Ralmeno.Common;
-using Ralmeno.CommonTypes;
 using Ralmeno.Message;
 using Ralmeno.FileTransfer;
-using Ralmeno.Wrapper.Backup;
 using Ralmeno.Wrapper.Common;
-using AveCommon;
 
 namespace Ralmeno.AgentSP2010
 {

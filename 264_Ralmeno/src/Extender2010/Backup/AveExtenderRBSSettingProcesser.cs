@@ -1,6 +1,5 @@
 using Ralmeno.Common;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Extender2010.Core;
 using System.Runtime.CompilerServices;
 
 namespace Ralmeno.Extender2010.Backup

@@ -7,10 +7,8 @@ using System.Data.SqlClient;
 using Ralmeno.FileTransfer;
 using System.Security.Principal;
 using System.Security.AccessControl;
-using Ralmeno.Extender2010.Core.RealTimeArchive;
 using Ralmeno.AgentSP2010;
 using Ralmeno.Wrapper.Common;
-using Ralmeno.Backup2010.Core;
 using System.IO.Compression;
 using System.Runtime.CompilerServices;
 

@@ -1,9 +1,7 @@
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
 using Ralmeno.Common;
-using Ralmeno.Extender2010.Core.RealTimeArchive;
 using Ralmeno.FileTransfer;
-using Ralmeno.Extender2010.Core;
 using System.Data.SqlClient;
 using Ralmeno.Wrapper.Common;
 using System.Runtime.CompilerServices;

@@ -1,22 +1,14 @@
 using Ralmeno.Common;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.FileTransfer;
-using Ralmeno.Backup2010.Core;
 using Ralmeno.AgentSP2010;
-using Ralmeno.Backup2010.Core.DataCompressSetting;
-using Ralmeno.Backup2010.PathService;
 using Ralmeno.Wrapper.Common;
-using Ralmeno.Wrapper.SP2010;
 using System.Security.Principal;
 using Microsoft.SharePoint;
 using System.Net.NetworkInformation;
 using System.Security.AccessControl;
-using Microsoft.SharePoint.Rpc;
 using System.Data.SqlClient;
-using Microsoft.SharePoint.Administration.Claims;
-using Ralmeno.Backup2010.Core.RemoteStore;
 using System.Runtime.CompilerServices;
-using DocAve.SP2010.Archive.Common;
 
 namespace Ralmeno.Extender2010.Backup
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Ralmeno.Common;
 using System.IO;
 using System.Xml;
-using Ralmeno.Backup2010.Core;
 using System.Data.SqlClient;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;

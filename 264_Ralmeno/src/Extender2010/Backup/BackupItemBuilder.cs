@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.IO;
-using Ralmeno.Backup2010.Core;
 using Ralmeno.Common;
-using Ralmeno.Backup2010.PathService;
 using System.Collections;
 using System.Runtime.CompilerServices;
 

@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.Backup2010.Core;
 using System.Xml;
 using System.IO;
 using System.Runtime.CompilerServices;

@@ -6,7 +6,6 @@ using Microsoft.SharePoint.Administration;
 using System.Data.SqlClient;
 using System.Security.AccessControl;
 using Ralmeno.Common;
-using Ralmeno.Backup2010.Core;
 using System.Runtime.CompilerServices;
 
 namespace Ralmeno.Extender2010.Backup

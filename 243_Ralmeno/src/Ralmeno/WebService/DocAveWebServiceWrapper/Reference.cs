@@ -13,6 +13,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
         
         private object[] results;
         
+        internal ServerTimeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
         public string Result {
             get;
         }
@@ -25,6 +30,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
         
         private object[] results;
         
+        internal SendMessageWithoutConfirmCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
         public bool Result {
             get;
         }
@@ -36,6 +46,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
     public class SendMessageWithConfirmCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
         private object[] results;
+        
+        internal SendMessageWithConfirmCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
         
         public bool Result {
             get;
@@ -53,6 +68,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
         
         private object[] results;
         
+        internal SendMqMessageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
         public bool Result {
             get;
         }
@@ -64,6 +84,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
     public class PutDataBufferCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
         private object[] results;
+        
+        internal PutDataBufferCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
         
         public int Result {
             get;
@@ -77,6 +102,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
         
         private object[] results;
         
+        internal GetDataBufferCountCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
         public int Result {
             get;
         }
@@ -89,6 +119,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
         
         private object[] results;
         
+        internal GetDataBufferCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
         public byte[] Result {
             get;
         }
@@ -100,6 +135,11 @@ namespace Ralmeno.WebService.DocAveWebServiceWrapper {
     public class RemoveDataBuffersCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
         private object[] results;
+        
+        internal RemoveDataBuffersCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
         
         public bool Result {
             get;

@@ -8,7 +8,9 @@ namespace Ralmeno.WebService.Properties {
         private static Settings defaultInstance;
         
         public static Settings Default {
-            get;
+            get {
+                return defaultInstance ?? (defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings()))));
+            }
         }
         
         /// <summary>
@@ -20,7 +22,9 @@ namespace Ralmeno.WebService.Properties {
         [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/DocAveWebService.asmx")]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
         public string DocAveWebServiceWrapper_DocAveWebServiceWrapper_DocAveWebService {
-            get;
+            get {
+                return ((string)(this["DocAveWebServiceWrapper_DocAveWebServiceWrapper_DocAveWebService"]));
+            }
         }
     }
 }
