@@ -1,15 +1,14 @@
+using System;
+
 namespace Ralmeno.Common
 {
-    /// <summary>
-    /// The error the product's classes raise on a state they cannot go on from.
-    /// </summary>
-    public class AveException : System.Exception
+    ///<summary>
+    /// An error of the agent's own code, its message formatted from a format string and its arguments.
+    ///</summary>
+    public class AveException : Exception
     {
-        /// <summary>
-        /// An error whose message is the format filled with the arguments.
-        /// </summary>
         public AveException(string format, params object[] args)
-            : base(string.Format(format, args))
+            : base(args == null || args.Length == 0 ? format : string.Format(format, args))
         {
         }
     }

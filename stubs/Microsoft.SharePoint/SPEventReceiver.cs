@@ -160,12 +160,18 @@ namespace Microsoft.SharePoint
         {
         }
 
-        internal SPWebEventProperties(string fullUrl)
+        internal SPWebEventProperties(SPWeb web)
         {
-            FullUrl = fullUrl;
+            Web = web;
+            SiteId = web.Site.ID;
+            FullUrl = web.Url;
             UserLoginName = Environment.UserDomainName + "\\" + Environment.UserName;
             UserDisplayName = Environment.UserName;
         }
+
+        public SPWeb Web { get; private set; }
+
+        public Guid SiteId { get; private set; }
 
         public string FullUrl { get; private set; }
 
@@ -235,22 +241,27 @@ namespace Microsoft.SharePoint
 
         /// <summary>
         /// As the host does, SPWeb.Delete raises WebDeleting and SPSite.Delete raises SiteDeleting, before the
-        /// deletion, on each receiver of that type (EventReceiver elements with class= and type=) registered on
-        /// the web or a web above it.
+        /// deletion, on each receiver of that type (EventReceiver elements with class=, assembly= and type=; no
+        /// type: every web event) registered on the web or a web above it. False when a receiver cancels.
         /// </summary>
-        internal static void Raise(SPWeb web, string type)
+        internal static bool Raise(SPWeb web, string type)
         {
-            SPWebEventProperties properties = new SPWebEventProperties(web.Url);
+            SPWebEventProperties properties = new SPWebEventProperties(web);
             for (SPWeb w = web; w != null; w = w.parent)
-                foreach (SPEventReceiverDefinition definition in w.receivers.Where(r => r.type == type).ToList())
+                foreach (SPEventReceiverDefinition definition in w.receivers.Where(r => string.IsNullOrEmpty(r.type) || r.type == type).ToList())
                 {
-                    SPWebEventReceiver receiver = (SPWebEventReceiver)Activator.CreateInstance(
-                        Type.GetType(definition.className + ", " + definition.assembly, true));
+                    Type receiverType = Type.GetType(definition.className + ", " + definition.assembly);
+                    if (receiverType == null || !typeof(SPWebEventReceiver).IsAssignableFrom(receiverType))
+                        continue;
+                    SPWebEventReceiver receiver = (SPWebEventReceiver)Activator.CreateInstance(receiverType, true);
                     if (type == "SiteDeleting")
                         receiver.SiteDeleting(properties);
                     else
                         receiver.WebDeleting(properties);
+                    if (properties.Cancel)
+                        return false;
                 }
+            return true;
         }
     }
 }

@@ -24,6 +24,11 @@ namespace Microsoft.SharePoint
             get { return assembly; }
         }
 
+        public string Class
+        {
+            get { return className; }
+        }
+
         public void Delete()
         {
             web.receivers.Remove(this);

@@ -20,6 +20,7 @@ namespace Microsoft.SharePoint
         internal List<SPFeature> features = new List<SPFeature>();
         internal List<SPAuditEntry> audit = new List<SPAuditEntry>();
         private string mRequestUrl;
+        internal long storage;
 
         private SPSite()
         {
@@ -112,11 +113,35 @@ namespace Microsoft.SharePoint
             return web;
         }
 
+        /// <summary>Deletes the site collection unless a receiver of SiteDeleting on its root web cancels.</summary>
         public void Delete()
         {
-            SPWebEventReceiver.Raise(rootWeb, "SiteDeleting");
+            if (!SPWebEventReceiver.Raise(rootWeb, "SiteDeleting"))
+                return;
             db.sites.RemoveAll(s => s.id == id);
             SPStandIn.Save();
+        }
+
+        public void Delete(bool deleteADAccounts)
+        {
+            Delete();
+        }
+
+        /// <summary>A site collection is host-named when it was created so; the farm file's sites are path-based.</summary>
+        public bool HostHeaderIsSiteName
+        {
+            get { return false; }
+        }
+
+        public UsageInfo Usage
+        {
+            get { return new UsageInfo { Storage = storage }; }
+        }
+
+        /// <summary>Stand-in for SPSite.UsageInfo: the bytes the site collection stores.</summary>
+        public struct UsageInfo
+        {
+            public long Storage;
         }
 
         public void Close()
@@ -153,11 +178,13 @@ namespace Microsoft.SharePoint
             features = site.features;
             groups = site.groups;
             audit = site.audit;
+            storage = site.storage;
         }
 
         internal static SPSite Load(XElement e, SPContentDatabase db)
         {
-            SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db };
+            SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db,
+                storage = long.Parse(SPStandIn.Str(e, "storage", "0")) };
             site.users.AddRange(e.Elements("User").Select(u => new SPUser { id = int.Parse(SPStandIn.Str(u, "id")),
                 loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
             site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
@@ -176,6 +203,8 @@ namespace Microsoft.SharePoint
                 users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()),
                 audit.Select(a => new XElement("AuditEntry", new XAttribute("event", a.Event), new XAttribute("source", a.SourceName),
                     new XAttribute("data", a.EventData), new XAttribute("occurred", a.Occurred.ToString("o")))), rootWeb.Write());
+            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url), new XAttribute("storage", storage),
+                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
         }
     }
 }
