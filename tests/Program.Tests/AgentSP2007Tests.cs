@@ -1,6 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using Microsoft.SharePoint;
 using Ralmeno.AgentSP2007;
+using Ralmeno.Common;
+using Ralmeno.Service;
 using Xunit;
 
 namespace Program.Tests
@@ -57,6 +67,113 @@ namespace Program.Tests
             SPStandIn.Load(farm);
             Assert.Null(Tasks().GetItemById(2)["Milestone"]);
             Assert.Empty(((SPFieldChoice)Tasks().Fields.GetField("Milestone")).Choices.Cast<string>());
+        }
+    }
+
+    // The service's own start of the archive server (MainServ.StartArchServer, run on a thread of
+    // MainServ.Run when the agent supports an SP2007 archiver), on the agent the Service fixture runs.
+    [Collection("Service")]
+    public class ArchServerStartTests
+    {
+        private ServiceFixture mService;
+
+        public ArchServerStartTests(ServiceFixture service)
+        {
+            mService = service;
+        }
+
+        // Runs StartArchServer with the SP2007 archiver (agentType 4096) supported, the agent root
+        // in root and a manager on 127.0.0.1 that answers the agent-info request (type 53) with
+        // answer; returns the requests that manager received.
+        private static List<string> StartArchServer(string root, string answer)
+        {
+            TcpListener manager = new TcpListener(IPAddress.Loopback, 0);
+            manager.Start();
+            List<string> received = new List<string>();
+            Thread managing = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        AveNetwork conn = AveNetwork.WrapExistConnection(manager.AcceptSocket());
+                        try
+                        {
+                            string message = conn.ReceiveMessage();
+                            lock (received)
+                                received.Add(message);
+                            conn.SendMessage(message.Contains("type=\"53\"") ? answer : "<Response type=\"0\" />");
+                        }
+                        catch
+                        {
+                        }
+                        finally
+                        {
+                            conn.Shutdown();
+                        }
+                    }
+                }
+                catch (SocketException)
+                {
+                }
+            }) { IsBackground = true };
+            managing.Start();
+            ServiceEnvironment env = MainServ.env;
+            string server = env.mServerName, rootDir = env.mRootDir;
+            int port = env.mPort;
+            long agents = env.mSupportAgents;
+            try
+            {
+                env.mServerName = "127.0.0.1";
+                env.mPort = ((IPEndPoint)manager.LocalEndpoint).Port;
+                env.mRootDir = root;
+                env.mSupportAgents = 4096;
+                typeof(MainServ).GetMethod("StartArchServer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new MainServ(), null);
+            }
+            finally
+            {
+                env.mServerName = server;
+                env.mPort = port;
+                env.mRootDir = rootDir;
+                env.mSupportAgents = agents;
+                manager.Stop();
+            }
+            lock (received)
+                return new List<string>(received);
+        }
+
+        // The archive server's program kept no code: a script in its place records how the
+        // service starts it (its port, then the product's event source).
+        [Fact]
+        public void ServiceStartsTheArchiveServerOnItsPort()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "arch-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            string exe = Path.Combine(root, "bin", "DocAveSP2007ArchServ.exe");
+            File.WriteAllText(exe, "#!/bin/sh\necho \"$@\" > \"" + root + "/started.txt\"\n");
+            Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+
+            List<string> received = StartArchServer(root, "<Response type=\"53\"><AgentInfo default=\"true\" /></Response>");
+
+            string started = Path.Combine(root, "started.txt");
+            for (int i = 0; i < 50 && !File.Exists(started); i++)
+                Thread.Sleep(100);
+            Assert.Equal("4040 " + MainServ.env.mProductEvent, File.ReadAllText(started).Trim());
+            Assert.Contains(received, m => m.Contains("<RealTimeBackup"));
+        }
+
+        // Without the archive server's program the start logs its failure and still asks the
+        // manager for the real-time archive settings.
+        [Fact]
+        public void WithoutTheArchiveServerProgramTheStartGoesOn()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "arch-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+
+            List<string> received = StartArchServer(root, "<Response type=\"53\"><AgentInfo default=\"true\" /></Response>");
+
+            Assert.Contains(received, m => m.Contains("<AgentInfoRequest"));
+            Assert.Contains(received, m => m.Contains("<RealTimeBackup"));
         }
     }
 }
