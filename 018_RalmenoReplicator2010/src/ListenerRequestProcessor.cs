@@ -1,8 +1,8 @@
+using Ralmeno.Replicator;
 using System.Data.SqlClient;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.WebControls;
 

@@ -20,7 +20,6 @@ namespace Ralmeno.Common
         private static string sCIID = string.Empty;
         private static bool sLogToConsole;
         private readonly string prefix;
-        private static readonly EvtaBex sShared = new EvtaBex();
 
         private EvtaBex(Type type)
         {
@@ -37,16 +36,10 @@ namespace Ralmeno.Common
         {
         }
 
-        /// <summary>A logger whose entries carry no class name.</summary>
-        public EvtaBex()
-            : this((Type)null)
-        {
-        }
-
         /// <summary>A logger whose entries carry the given name (a class's full name).</summary>
         public EvtaBex(string name)
         {
-            prefix = name;
+            prefix = name ?? string.Empty;
         }
 
         /// <summary>A logger of a product's log category, its entries carrying the given name.</summary>
@@ -55,20 +48,49 @@ namespace Ralmeno.Common
         {
         }
 
-        /// <summary>The program's one shared logger.</summary>
-        public static EvtaBex Logger
+        public EvtaBex()
+            : this((Type)null)
         {
-            get { return sShared; }
         }
 
-        public static EvtaBex Instance
+        public EvtaBex(EnumApplication application, string name)
+            : this(application.ToString(), name)
         {
-            get { return sShared; }
         }
 
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
+        }
+
+        /// <summary>
+        /// The logger of no particular class. The parts ask for it under several names: Instance,
+        /// Logger, DefaultLogger, DocAveAgentLogger, GetInstance(), getInstance(), GetDefaultLogger(),
+        /// getLogger(), Getlogger() are the same.
+        /// </summary>
+        public static EvtaBex Instance
+        {
+            get { return new EvtaBex(); }
+        }
+
+        public static EvtaBex DefaultLogger { get { return Instance; } }
+        public static EvtaBex DocAveAgentLogger { get { return Instance; } }
+        public static EvtaBex GetInstance() { return Instance; }
+        public static EvtaBex getInstance() { return Instance; }
+        public static EvtaBex GetDefaultLogger() { return Instance; }
+        public static EvtaBex getLogger() { return Instance; }
+        public static EvtaBex Getlogger() { return Instance; }
+
+        /// <summary>A class's logger, or one named by a string (a class's full name or a context).</summary>
+        public static EvtaBex GetLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex getLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex GetLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex getLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex Logger(string name) { return new EvtaBex(name); }
+
+        public static EvtaBex GetLogger(string category, string name)
+        {
+            return new EvtaBex(category, name);
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>
@@ -117,6 +139,9 @@ namespace Ralmeno.Common
         public bool IsInfoEnabled { get { return sLevel >= JallaZa.Info; } }
         public bool IsWarnEnabled { get { return sLevel >= JallaZa.Warn; } }
         public bool IsErrorEnabled { get { return true; } }
+
+        /// <summary>Info with a format string and its values.</summary>
+        public void Infox(string format, params object[] args) { Write(JallaZa.Info, Format(format, args), null); }
 
         public void Debug(string msg, params object[] args) { Write(JallaZa.Debug, Format(msg, args), null); }
         public void Debug(string msg, Exception e) { Write(JallaZa.Debug, msg, e); }

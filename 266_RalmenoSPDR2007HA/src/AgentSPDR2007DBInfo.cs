@@ -1,9 +1,7 @@
 using System.Xml.XPath;
-using Ralmeno.DocAveAgentMetadata;
 using System.Data.SqlClient;
 using Ralmeno.Common;
 using Ralmeno.SPDR2007HAUtility;
-using Ralmeno.VCSPFarm;
 
 namespace Ralmeno.SPDR2007HA
 {

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.SharePoint.SPList and SPListCollection: a list of a web (a List element of the
 // farm XML) with its items; Delete() and Update() write the farm back. Its url attribute is the list's
-// folder in its web (the title when absent); baseType="DocumentLibrary" makes it a library.
+// folder in its web (the title when absent); baseType="DocumentLibrary" makes it a library; its content
+// types are ContentType elements (name, id).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +18,7 @@ namespace Microsoft.SharePoint
         internal SPWeb web;
         internal readonly List<SPListItem> items = new List<SPListItem>();
         internal readonly List<SPField> fields = new List<SPField>();
+        internal readonly List<SPContentType> contentTypes = new List<SPContentType>();
 
         public string Title
         {
@@ -58,6 +60,24 @@ namespace Microsoft.SharePoint
         public bool EnableVersioning { get; set; }
 
         public bool EnableMinorVersions { get; set; }
+
+        public SPWeb ParentWeb
+        {
+            get { return web; }
+        }
+
+        public SPContentTypeCollection ContentTypes
+        {
+            get { return new SPContentTypeCollection(() => contentTypes); }
+        }
+
+        public SPListItem GetItemById(int id)
+        {
+            SPListItem item = items.FirstOrDefault(i => i.itemId == id);
+            if (item == null)
+                throw new ArgumentException("Item does not exist. It may have been deleted by another user.");
+            return item;
+        }
 
         public SPListItemCollection Items
         {
@@ -151,6 +171,10 @@ namespace Microsoft.SharePoint
             list.items.ForEach(i => i.list = list);
             for (int n = 0; n < list.items.Count; n++)
                 list.items[n].number = n + 1;
+            foreach (SPListItem item in list.items.Where(i => i.itemId == 0))
+                item.itemId = list.items.Max(i => i.itemId) + 1;
+            list.contentTypes.AddRange(e.Elements("ContentType").Select(c =>
+                new SPContentType { name = SPStandIn.Str(c, "name", ""), id = new SPContentTypeId(SPStandIn.Str(c, "id", "")) }));
             return list;
         }
 
@@ -160,6 +184,9 @@ namespace Microsoft.SharePoint
                 new XAttribute("baseType", baseType), new XAttribute("forceCheckout", ForceCheckout), new XAttribute("enableVersioning", EnableVersioning),
                 new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()), items.Select(i => i.Write()),
                 rootFolderProperties.Count == 0 ? null : new XElement("RootFolder", SPStandIn.PropertiesOf(rootFolderProperties)));
+                new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()),
+                contentTypes.Select(c => new XElement("ContentType", new XAttribute("name", c.name), new XAttribute("id", c.id.ToString()))),
+                items.Select(i => i.Write()));
         }
     }
 

@@ -9,7 +9,7 @@ namespace DocAveFileMigratorBrowseFileSystem
         /// <summary>
         /// One static logger shared by every BrowserFS instance.
         /// </summary>
-        private static EvtaBex mLog = EvtaBex.Logger;
+        private static EvtaBex mLog = EvtaBex.Instance;
 
         #region "Public"
         public string host;

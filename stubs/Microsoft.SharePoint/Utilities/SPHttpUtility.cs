@@ -1,5 +1,6 @@
 // Stand-in for Microsoft.SharePoint.Utilities.SPHttpUtility: encoding of URL parts and script strings.
 using System.Text;
+// Stand-in for Microsoft.SharePoint.Utilities.SPHttpUtility: HTML encoding, handed on to the framework's.
 using System.Web;
 
 namespace Microsoft.SharePoint.Utilities
@@ -24,6 +25,9 @@ namespace Microsoft.SharePoint.Utilities
                     result.Append(c);
             }
             return result.ToString();
+        public static string HtmlEncode(string s)
+        {
+            return HttpUtility.HtmlEncode(s);
         }
     }
 }
