@@ -50,20 +50,6 @@ namespace Microsoft.SharePoint
         public SPView View { get; set; }
         public WebPartPages.ViewType ViewType { get; set; }
     }
-
-    public class SPView
-    {
-        public SPView()
-        {
-            ID = Guid.NewGuid();
-            Type = "HTML";
-        }
-
-        public Guid ID { get; set; }
-        public string Type { get; set; }
-        public string Url { get; set; }
-        public string StyleID { get; set; }
-    }
 }
 
 namespace Microsoft.SharePoint.WebPartPages

@@ -112,16 +112,6 @@ namespace Microsoft.SharePoint
         {
         }
 
-        /// <summary>The column of that title (or internal name).</summary>
-        public SPField this[string strDisplayName]
-        {
-            get
-            {
-                SPField field = Source().FirstOrDefault(f => f.Title == strDisplayName || f.InternalName == strDisplayName);
-                if (field == null)
-                    throw new ArgumentException("Value does not fall within the expected range.");
-                return field;
-            }
         /// <summary>True when a column has this title or internal name.</summary>
         public bool ContainsField(string fieldName)
         {
@@ -139,6 +129,12 @@ namespace Microsoft.SharePoint
         private SPField Find(string name)
         {
             return Source().FirstOrDefault(f => f.Title == name || f.InternalName == name);
+        }
+
+        /// <summary>The column of that title (or internal name).</summary>
+        public SPField this[string strDisplayName]
+        {
+            get { return GetField(strDisplayName); }
         }
     }
 }

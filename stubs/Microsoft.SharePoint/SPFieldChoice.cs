@@ -19,5 +19,10 @@ namespace Microsoft.SharePoint
         {
             get { return mChoices; }
         }
+
+        public void Update(bool pushChangesToLists)
+        {
+            SPStandIn.Save();
+        }
     }
 }

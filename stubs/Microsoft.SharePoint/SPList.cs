@@ -105,11 +105,6 @@ namespace Microsoft.SharePoint
 
         internal int template = 101;
 
-        public SPWeb ParentWeb
-        {
-            get { return web; }
-        }
-
         public SPView DefaultView
         {
             get { return new SPView { Url = url + "/Forms/AllItems.aspx" }; }
@@ -119,30 +114,11 @@ namespace Microsoft.SharePoint
 
         public bool EnableAssignToEmail { get; set; }
 
-        public SPListItem GetItemById(int id)
-        {
-            SPListItem item = items.FirstOrDefault(i => i.number == id);
-            if (item == null)
-                throw new ArgumentException("Item does not exist. It may have been deleted by another user.");
-            return item;
-        }
-
         /// <summary>Whether the web's current user holds the rights: a site collection administrator holds all.</summary>
         public bool DoesUserHavePermissions(SPBasePermissions permissionMask)
         {
             SPUser user = web.CurrentUser;
             return permissionMask == SPBasePermissions.EmptyMask || (user != null && user.IsSiteAdmin);
-        }
-
-        /// <summary>Adds an item (a folder when FSObjType is 1) to the folder at dirRef, numbered after the others.</summary>
-        internal SPListItem AddItem(string dirRef, string leafName, bool folder)
-        {
-            SPListItem item = new SPListItem { id = Guid.NewGuid(), list = this, number = items.Count == 0 ? 1 : items.Max(i => i.number) + 1 };
-            item["FileLeafRef"] = leafName;
-            item["FileDirRef"] = dirRef;
-            item["FSObjType"] = folder ? "1" : "0";
-            items.Add(item);
-            return item;
         }
 
         public void Delete()
@@ -169,8 +145,6 @@ namespace Microsoft.SharePoint
             list.fields.AddRange(e.Elements("Field").Select(SPField.Load));
             list.items.AddRange(e.Elements("Item").Select(SPListItem.Load));
             list.items.ForEach(i => i.list = list);
-            for (int n = 0; n < list.items.Count; n++)
-                list.items[n].number = n + 1;
             foreach (SPListItem item in list.items.Where(i => i.itemId == 0))
                 item.itemId = list.items.Max(i => i.itemId) + 1;
             list.contentTypes.AddRange(e.Elements("ContentType").Select(c =>
@@ -182,11 +156,10 @@ namespace Microsoft.SharePoint
         {
             return new XElement("List", new XAttribute("id", id), new XAttribute("title", title), new XAttribute("url", url), new XAttribute("template", template),
                 new XAttribute("baseType", baseType), new XAttribute("forceCheckout", ForceCheckout), new XAttribute("enableVersioning", EnableVersioning),
-                new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()), items.Select(i => i.Write()),
-                rootFolderProperties.Count == 0 ? null : new XElement("RootFolder", SPStandIn.PropertiesOf(rootFolderProperties)));
                 new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()),
                 contentTypes.Select(c => new XElement("ContentType", new XAttribute("name", c.name), new XAttribute("id", c.id.ToString()))),
-                items.Select(i => i.Write()));
+                items.Select(i => i.Write()),
+                rootFolderProperties.Count == 0 ? null : new XElement("RootFolder", SPStandIn.PropertiesOf(rootFolderProperties)));
         }
     }
 

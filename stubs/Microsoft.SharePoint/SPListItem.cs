@@ -97,37 +97,9 @@ namespace Microsoft.SharePoint
             get { return IsFolder ? new SPFolder(list, DirRef.Length == 0 ? Name : DirRef + "/" + Name, this) : null; }
         }
 
-        public SPList ParentList
-        {
-            get { return list; }
-        }
-
-        public SPWeb Web
-        {
-            get { return list.web; }
-        }
-
-        /// <summary>The item's number in its list (1 for the first).</summary>
-        public int ID
-        {
-            get { return number; }
-        }
-
-        internal int number;
-
         public Guid UniqueId
         {
             get { return id; }
-        }
-
-        public string Name
-        {
-            get { return Convert.ToString(this["FileLeafRef"] ?? this["Title"]); }
-        }
-
-        public SPContentType ContentType
-        {
-            get { return new SPContentType(IsFolder ? "Folder" : list.baseType == SPBaseType.DocumentLibrary ? "Document" : "Item"); }
         }
 
         /// <summary>The item's versions: the stand-in keeps only the current one.</summary>
@@ -163,9 +135,8 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Item", new XAttribute("id", id), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))),
+            return new XElement("Item", new XAttribute("id", id), new XAttribute("ID", itemId), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))),
                 SPStandIn.PropertiesOf(properties));
-            return new XElement("Item", new XAttribute("id", id), new XAttribute("ID", itemId), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))));
         }
     }
 

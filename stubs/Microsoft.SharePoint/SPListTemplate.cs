@@ -3,5 +3,11 @@ namespace Microsoft.SharePoint
 {
     public class SPListTemplate
     {
+        public enum QuickLaunchOptions
+        {
+            Off,
+            On,
+            Default,
+        }
     }
 }

@@ -1,27 +1,11 @@
-// Stand-ins for small Microsoft.SharePoint types the connector names: list templates' quick launch
-// option, permission levels, document templates, and a choice column.
+// Stand-ins for small Microsoft.SharePoint types the connector names: permission levels and document
+// templates.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace Microsoft.SharePoint
 {
-    public class SPListTemplate
-    {
-        public enum QuickLaunchOptions
-        {
-            Off,
-            On,
-            Default,
-        }
-    }
-
-    public enum SPListTemplateType
-    {
-        GenericList = 100,
-        DocumentLibrary = 101,
-    }
-
     public class SPRoleDefinition
     {
         public int Id { get; internal set; }
@@ -42,21 +26,6 @@ namespace Microsoft.SharePoint
         public string SchemaXml
         {
             get { return "<DocumentTemplates><DocumentTemplate DisplayName=\"None\" Type=\"100\" /><DocumentTemplate DisplayName=\"Microsoft Office Word document\" Type=\"101\" Default=\"TRUE\" /></DocumentTemplates>"; }
-        }
-    }
-
-    public class SPFieldChoice : SPField
-    {
-        private readonly StringCollection mChoices = new StringCollection();
-
-        public StringCollection Choices
-        {
-            get { return mChoices; }
-        }
-
-        public void Update(bool pushChangesToLists)
-        {
-            SPStandIn.Save();
         }
     }
 }

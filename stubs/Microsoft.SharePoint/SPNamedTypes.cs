@@ -2,15 +2,7 @@
 // catch clauses) and never calls: plain, with no members but the ones the code reads.
 namespace Microsoft.SharePoint
 {
-    public class SPFileCollection
-    {
-    }
-
     public class SPPermission
-    {
-    }
-
-    public enum SPBasePermissions : ulong
     {
     }
 

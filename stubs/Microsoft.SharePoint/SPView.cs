@@ -7,6 +7,16 @@ namespace Microsoft.SharePoint
 {
     public class SPView
     {
+        public SPView()
+        {
+            ID = Guid.NewGuid();
+            Type = "HTML";
+        }
+
+        public Guid ID { get; set; }
+        public string Type { get; set; }
+        public string Url { get; set; }
+        public string StyleID { get; set; }
         internal readonly List<string> viewFields = new List<string>();
 
         public string ServerRelativeUrl { get; internal set; }

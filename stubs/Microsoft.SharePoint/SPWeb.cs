@@ -113,11 +113,6 @@ namespace Microsoft.SharePoint
 
         public bool AllowUnsafeUpdates { get; set; }
 
-        public uint Language
-        {
-            get { return 1033; }
-        }
-
         /// <summary>The web's permission levels: the stand-in keeps none.</summary>
         public SPRoleDefinitionCollection RoleDefinitions
         {

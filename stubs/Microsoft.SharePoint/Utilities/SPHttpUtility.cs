@@ -1,12 +1,15 @@
-// Stand-in for Microsoft.SharePoint.Utilities.SPHttpUtility: encoding of URL parts and script strings.
-using System.Text;
-// Stand-in for Microsoft.SharePoint.Utilities.SPHttpUtility: HTML encoding, handed on to the framework's.
+// Stand-in for Microsoft.SharePoint.Utilities.SPHttpUtility: HTML, URL and script string encoding.
 using System.Web;
 
 namespace Microsoft.SharePoint.Utilities
 {
     public static class SPHttpUtility
     {
+        public static string HtmlEncode(string s)
+        {
+            return HttpUtility.HtmlEncode(s);
+        }
+
         /// <summary>Encodes a URL key or value (a space becomes "+").</summary>
         public static string UrlKeyValueEncode(string keyOrValueToEncode)
         {
@@ -16,7 +19,7 @@ namespace Microsoft.SharePoint.Utilities
         /// <summary>The text escaped for a JavaScript string literal.</summary>
         public static string EcmaScriptStringLiteralEncode(string scriptLiteralToEncode)
         {
-            StringBuilder result = new StringBuilder();
+            System.Text.StringBuilder result = new System.Text.StringBuilder();
             foreach (char c in scriptLiteralToEncode ?? string.Empty)
             {
                 if (c == '\\' || c == '\'' || c == '"' || c < ' ' || c == '<' || c == '>')
@@ -25,9 +28,6 @@ namespace Microsoft.SharePoint.Utilities
                     result.Append(c);
             }
             return result.ToString();
-        public static string HtmlEncode(string s)
-        {
-            return HttpUtility.HtmlEncode(s);
         }
     }
 }
