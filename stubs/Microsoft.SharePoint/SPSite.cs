@@ -188,7 +188,7 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url), new XAttribute("storage", storage),
+            return new XElement("Site", new XAttribute("id", id), SPStandIn.At("storage", storage == 0 ? null : (object)storage), new XAttribute("url", url),
                 users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
         }
     }
