@@ -22,7 +22,7 @@ namespace Program.Tests
 
         // A site collection of two webs, the receiver registered on both, and the agent's root
         // (HKLM\SOFTWARE\ralmeno\DocAve5 path) whose VCEnv.cfg names the manager's port.
-        static void NewFarm(int managerPort)
+        static string NewFarm(int managerPort)
         {
             string root = Path.Combine(Path.GetTempPath(), "sitebin-" + Guid.NewGuid().ToString("N"), "agent");
             Directory.CreateDirectory(Path.Combine(root, "data"));
@@ -38,6 +38,7 @@ namespace Program.Tests
                 Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service")
                     .SetValue("ImagePath", root + "\\bin\\Agent.exe");
             SPStandIn.Load(Path.Combine(root, "farm.xml"));
+            return Path.GetDirectoryName(root);
         }
 
         [Fact]
@@ -45,7 +46,7 @@ namespace Program.Tests
         {
             TcpListener manager = new TcpListener(IPAddress.Loopback, 0);
             manager.Start();
-            NewFarm(((IPEndPoint)manager.LocalEndpoint).Port);
+            string folder = NewFarm(((IPEndPoint)manager.LocalEndpoint).Port);
             Task<string> request = Task.Run(() =>
             {
                 AveNetwork connection = AveNetwork.WrapExistConnection(manager.AcceptSocket());
@@ -66,6 +67,7 @@ namespace Program.Tests
                 Assert.Empty(site.RootWeb.Webs);
                 Assert.Equal("Top", site.RootWeb.Title);
             }
+            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -75,7 +77,7 @@ namespace Program.Tests
             closed.Start();
             int port = ((IPEndPoint)closed.LocalEndpoint).Port;
             closed.Stop();
-            NewFarm(port);
+            string folder = NewFarm(port);
 
             using (SPSite site = new SPSite("http://sp1/sites/a"))
                 site.Delete(false);
@@ -86,6 +88,7 @@ namespace Program.Tests
                 Assert.False(site.RootWeb.Properties.ContainsKey("BackedUp"));
                 Assert.Single(site.RootWeb.Webs);
             }
+            Directory.Delete(folder, true);
         }
     }
 }
