@@ -1,3 +1,4 @@
+using Ralmeno.Replicator;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -5,9 +6,7 @@ using System.Runtime.InteropServices;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 
-using Microsoft.SharePoint.Security;
 
-using Ralmeno.Replicator2010.JobDataAccessLayer;
 
 
 namespace Ralmeno.Replicator2010

@@ -16,5 +16,13 @@ namespace Ralmeno.Common
         Exception = Error,
         Warning = Warn,
         Fatal = Error,
+        Normal = Info,
+        Method = Verbose,
+        Verbose2 = Verbose,
+        FatalError = Error,
+        SevError = Error,
+        SystemError = Error,
+        CriticalError = Error,
+        Information = Info,
     }
 }

@@ -18,6 +18,7 @@ namespace Microsoft.SharePoint
         internal List<SPUser> users = new List<SPUser>();
         internal List<SPGroup> groups = new List<SPGroup>();
         internal List<SPFeature> features = new List<SPFeature>();
+        internal List<SPAuditEntry> audit = new List<SPAuditEntry>();
         private string mRequestUrl;
         internal long storage;
 
@@ -76,6 +77,11 @@ namespace Microsoft.SharePoint
             get { return new SPFeatureCollection(features); }
         }
 
+        public SPAudit Audit
+        {
+            get { return new SPAudit(audit); }
+        }
+
         public SPWebCollection AllWebs
         {
             get { return new SPWebCollection(this, () => rootWeb.Tree()); }
@@ -107,17 +113,18 @@ namespace Microsoft.SharePoint
             return web;
         }
 
+        /// <summary>Deletes the site collection unless a receiver of SiteDeleting on its root web cancels.</summary>
         public void Delete()
         {
+            if (!SPWebEventReceiver.Raise(rootWeb, "SiteDeleting"))
+                return;
             db.sites.RemoveAll(s => s.id == id);
             SPStandIn.Save();
         }
 
-        /// <summary>Deletes the site collection unless a receiver of SiteDeleting on its root web cancels.</summary>
         public void Delete(bool deleteADAccounts)
         {
-            if (SPWebEventProperties.Raise(rootWeb, (r, p) => r.SiteDeleting(p)))
-                Delete();
+            Delete();
         }
 
         /// <summary>A site collection is host-named when it was created so; the farm file's sites are path-based.</summary>
@@ -170,6 +177,7 @@ namespace Microsoft.SharePoint
             users = site.users;
             features = site.features;
             groups = site.groups;
+            audit = site.audit;
             storage = site.storage;
         }
 
@@ -181,6 +189,9 @@ namespace Microsoft.SharePoint
                 loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
             site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
             site.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
+            site.audit.AddRange(e.Elements("AuditEntry").Select(a => new SPAuditEntry { Event = (SPAuditEventType)Enum.Parse(typeof(SPAuditEventType),
+                SPStandIn.Str(a, "event")), SourceName = SPStandIn.Str(a, "source", ""), EventData = SPStandIn.Str(a, "data", ""),
+                Occurred = DateTime.Parse(SPStandIn.Str(a, "occurred"), null, System.Globalization.DateTimeStyles.RoundtripKind) }));
             site.rootWeb = SPWeb.Load(e.Element("Web") ?? new XElement("Web"), site, null);
             site.mRequestUrl = site.url;
             return site;
@@ -189,6 +200,11 @@ namespace Microsoft.SharePoint
         internal XElement Write()
         {
             return new XElement("Site", new XAttribute("id", id), SPStandIn.At("storage", storage == 0 ? null : (object)storage), new XAttribute("url", url),
+            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url),
+                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()),
+                audit.Select(a => new XElement("AuditEntry", new XAttribute("event", a.Event), new XAttribute("source", a.SourceName),
+                    new XAttribute("data", a.EventData), new XAttribute("occurred", a.Occurred.ToString("o")))), rootWeb.Write());
+            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url), new XAttribute("storage", storage),
                 users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
         }
     }

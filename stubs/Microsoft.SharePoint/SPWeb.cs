@@ -126,7 +126,7 @@ namespace Microsoft.SharePoint
         {
             if (parent == null || webs.Count > 0)
                 throw new InvalidOperationException("Error deleting Web site \"" + Url + "\".");
-            if (!SPWebEventProperties.Raise(this, (r, p) => r.WebDeleting(p)) || !parent.webs.Contains(this))
+            if (!SPWebEventReceiver.Raise(this, "WebDeleting") || !parent.webs.Contains(this))
                 return;
             parent.webs.Remove(this);
             SPStandIn.Save();
@@ -163,7 +163,7 @@ namespace Microsoft.SharePoint
                 int.Parse(SPStandIn.Str(r, "member")), SPStandIn.Str(r, "mask", "9223372036854775807"))));
             web.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             web.receivers.AddRange(e.Elements("EventReceiver").Select(r => new SPEventReceiverDefinition { id = SPStandIn.IdOf(r),
-                assembly = SPStandIn.Str(r, "assembly", ""), className = SPStandIn.Str(r, "class", ""), web = web }));
+                assembly = SPStandIn.Str(r, "assembly", ""), className = SPStandIn.Str(r, "class", ""), type = SPStandIn.Str(r, "type", ""), web = web }));
             web.lists.AddRange(e.Elements("List").Select(l => SPList.Load(l, web)));
             web.webs.AddRange(e.Elements("Web").Select(w => Load(w, site, web)));
             return web;
@@ -179,7 +179,7 @@ namespace Microsoft.SharePoint
                 roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
                 features.Select(f => f.Write()),
                 receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly),
-                    SPStandIn.At("class", r.className == "" ? null : r.className))),
+                    SPStandIn.At("class", r.className == "" ? null : r.className), SPStandIn.At("type", r.type == "" ? null : r.type))),
                 lists.Select(l => l.Write()), webs.Select(w => w.Write()));
         }
     }

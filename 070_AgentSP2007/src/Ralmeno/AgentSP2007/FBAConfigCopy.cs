@@ -6,7 +6,7 @@ namespace Ralmeno.AgentSP2007
 {
     internal class FBAConfigCopy
     {
-        static EvtaBex mLog = EvtaBex.Instance(WorkingContext.AgentCommon);
+        static EvtaBex mLog = EvtaBex.GetLogger(WorkingContext.AgentCommon);
         /// <summary>
         /// This is static, so every caller in the process shares it.
         /// </summary>

@@ -1,12 +1,9 @@
 using System.Xml;
 using System.IO;
 
-using Ralmeno.ActiveDirectory.Data;
 using Ralmeno.Common;
-using Ralmeno.Common.Sharepoint;
 
 using FileMigratorCommon;
-using Ralmeno.Web_API_Service;
 
 
 namespace Ralmeno.AgentFileMigrator
@@ -26,7 +23,7 @@ namespace Ralmeno.AgentFileMigrator
         /// Static, so one logger is shared by every destination tree; it writes under the
         /// "SourceNode" name and rolls daily.
         /// </summary>
-        private static EvtaBex mLog = EvtaBex.Instance(AUtility.MigratorLogFilePath, "SourceNode", EnumRollingType.Day);
+        private static EvtaBex mLog = EvtaBex.GetLogger(AUtility.MigratorLogFilePath, "SourceNode", EnumRollingType.Day);
 
         private bool loopFlag = true;
 
