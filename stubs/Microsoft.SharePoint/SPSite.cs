@@ -200,12 +200,9 @@ namespace Microsoft.SharePoint
         internal XElement Write()
         {
             return new XElement("Site", new XAttribute("id", id), SPStandIn.At("storage", storage == 0 ? null : (object)storage), new XAttribute("url", url),
-            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url),
                 users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()),
                 audit.Select(a => new XElement("AuditEntry", new XAttribute("event", a.Event), new XAttribute("source", a.SourceName),
                     new XAttribute("data", a.EventData), new XAttribute("occurred", a.Occurred.ToString("o")))), rootWeb.Write());
-            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url), new XAttribute("storage", storage),
-                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
         }
     }
 }
