@@ -20,6 +20,8 @@ namespace Ralmeno.Common
         private static string sCIID = string.Empty;
         private static bool sLogToConsole;
         private readonly string prefix;
+        private readonly string file;
+        private readonly JallaZa level = JallaZa.Verbose;
 
         private EvtaBex(Type type)
         {
@@ -36,6 +38,17 @@ namespace Ralmeno.Common
         public EvtaBex(string name)
         {
             prefix = name ?? string.Empty;
+        }
+
+        /// <summary>
+        /// A logger of its own file: its lines of the given level and above go to fileName; the
+        /// compression and keeping time are the job's settings, which the logger leaves to the job.
+        /// </summary>
+        public EvtaBex(string fileName, string name, JallaZa level, bool isCompress, int remainDays)
+            : this(name)
+        {
+            file = fileName;
+            this.level = level;
         }
 
         public EvtaBex(string category, string name)
@@ -163,7 +176,7 @@ namespace Ralmeno.Common
 
         private void Write(JallaZa severity, string msg, Exception e)
         {
-            if (severity > sLevel)
+            if (severity > sLevel || severity > level)
             {
                 return;
             }
@@ -180,7 +193,7 @@ namespace Ralmeno.Common
                 }
                 try
                 {
-                    string file = LogFile;
+                    string file = this.file ?? LogFile;
                     Directory.CreateDirectory(Path.GetDirectoryName(file));
                     FileInfo info = new FileInfo(file);
                     if (info.Exists && info.Length > sLogSize)

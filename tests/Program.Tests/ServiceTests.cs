@@ -38,7 +38,7 @@ namespace Program.Tests
                 + "<VaultServer host=\"127.0.0.1\" port=\"" + ((IPEndPoint)mManager.LocalEndpoint).Port + "\" /></VaultClient>");
             File.WriteAllText(Path.Combine(Root, "data", "version.txt"), "6.0.0\nRalmeno\n");
             Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service")
-                .SetValue("ImagePath", Root.Replace('/', '\\') + "\\bin\\VaultClientService.exe");
+                .SetValue("ImagePath", Root + "\\bin\\VaultClientService.exe");
             new Thread(Manage) { IsBackground = true }.Start();
             MainServ serv = new MainServ();
             new Thread(serv.Run) { IsBackground = true }.Start();

@@ -5,7 +5,7 @@ using System.Security.Permissions;
 using System.Security.AccessControl;
 using Ralmeno.FEWReplicatorUtility;
 
-namespace Ralmeno.DeploymentManager
+namespace Ralmeno.AgentDeployManager
 {
     public class AgentService : AgentServiceBase, IRequestService
     {

@@ -1,0 +1,4 @@
+// The module classes of GuiService's agentType table that the library holds, one line each.
+using System.Runtime.CompilerServices;
+
+[assembly: TypeForwardedTo(typeof(Ralmeno.AgentDeployManager.AgentService))]

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Xml;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The agent's modules of issue 9: a request reaches the class GuiService creates from
+    /// bin\Agent&lt;classname&gt;.dll, laid out as the service's build does it (AgentModules.dll).
+    /// </summary>
+    [Collection("Service")]
+    public class DeployManagerModuleTests
+    {
+        private ServiceFixture mService;
+
+        public DeployManagerModuleTests(ServiceFixture service)
+        {
+            mService = service;
+        }
+
+        private void LayOut(string classname)
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"),
+                Path.Combine(mService.Root, "bin", "Agent" + classname + ".dll"), true);
+        }
+
+        [Fact]
+        public void DeployManagerRequestReachesItsModule()
+        {
+            LayOut("DeployManager");
+            XmlDocument doc = mService.Send("<Request type=\"7\" agentType=\"137438953472\"><SolutionBrowse /></Request>");
+            Assert.Contains("Ralmeno.AgentDeployManager.AgentService holds no handler for this message", doc.OuterXml);
+        }
+
+        [Fact]
+        public void ContentManagerRequestWithoutItsModuleClassGetsTheServiceError()
+        {
+            LayOut("ContentManager");
+            XmlDocument doc = mService.Send("<Request type=\"7\" agentType=\"17179869184\"><ContentBrowse /></Request>");
+            Assert.NotNull(doc.SelectSingleNode("//Error"));
+            Assert.DoesNotContain("holds no handler", doc.OuterXml);
+        }
+    }
+}
