@@ -20,7 +20,6 @@ using Ralmeno.AgentContentManager_Adv;
 using Ralmeno.AgentSP2007;
 using Ralmeno.DataTransfer;
 using Ralmeno.Common;
-using Ralmeno.AgentSiteLevelDeployManager;
 
 
 namespace Ralmeno.AgentContentManager_Adv

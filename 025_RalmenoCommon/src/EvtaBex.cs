@@ -28,18 +28,6 @@ namespace Ralmeno.Common
             prefix = type == null ? string.Empty : type.Name;
         }
 
-        /// <summary>A logger whose lines carry no class name.</summary>
-        public EvtaBex()
-            : this((Type)null)
-        {
-        }
-
-        /// <summary>A logger whose lines carry the given name.</summary>
-        public EvtaBex(string name)
-        {
-            prefix = name ?? string.Empty;
-        }
-
         /// <summary>
         /// A logger of its own file: its lines of the given level and above go to fileName; the
         /// compression and keeping time are the job's settings, which the logger leaves to the job.
@@ -61,22 +49,61 @@ namespace Ralmeno.Common
         {
         }
 
+        /// <summary>A logger whose entries carry the given name (a class's full name).</summary>
+        public EvtaBex(string name)
+        {
+            prefix = name ?? string.Empty;
+        }
+
+        /// <summary>A logger of a product's log category, its entries carrying the given name.</summary>
+        public EvtaBex(string product, string category, string name)
+            : this(category, name)
+        {
+        }
+
+        public EvtaBex()
+            : this((Type)null)
+        {
+        }
+
+        public EvtaBex(EnumApplication application, string name)
+            : this(application.ToString(), name)
+        {
+        }
+
         public static EvtaBex GetInstance(Type type)
         {
             return new EvtaBex(type);
         }
 
-        /// <summary>A logger whose lines carry the given name (a class's full name).</summary>
-        public static EvtaBex getLogger(string name)
+        /// <summary>
+        /// The logger of no particular class. The parts ask for it under several names: Instance,
+        /// Logger, DefaultLogger, DocAveAgentLogger, GetInstance(), getInstance(), GetDefaultLogger(),
+        /// getLogger(), Getlogger() are the same.
+        /// </summary>
+        public static EvtaBex Instance
         {
-            return new EvtaBex(name);
+            get { return new EvtaBex(); }
         }
 
-        /// <summary>Makes the given file the program's log and returns a logger named after it.</summary>
-        public static EvtaBex Instance(string logFileName)
+        public static EvtaBex DefaultLogger { get { return Instance; } }
+        public static EvtaBex DocAveAgentLogger { get { return Instance; } }
+        public static EvtaBex GetInstance() { return Instance; }
+        public static EvtaBex getInstance() { return Instance; }
+        public static EvtaBex GetDefaultLogger() { return Instance; }
+        public static EvtaBex getLogger() { return Instance; }
+        public static EvtaBex Getlogger() { return Instance; }
+
+        /// <summary>A class's logger, or one named by a string (a class's full name or a context).</summary>
+        public static EvtaBex GetLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex getLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex GetLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex getLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex Logger(string name) { return new EvtaBex(name); }
+
+        public static EvtaBex GetLogger(string category, string name)
         {
-            LoadLogFile(logFileName);
-            return new EvtaBex(Path.GetFileNameWithoutExtension(logFileName));
+            return new EvtaBex(category, name);
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>
@@ -125,6 +152,9 @@ namespace Ralmeno.Common
         public bool IsInfoEnabled { get { return sLevel >= JallaZa.Info; } }
         public bool IsWarnEnabled { get { return sLevel >= JallaZa.Warn; } }
         public bool IsErrorEnabled { get { return true; } }
+
+        /// <summary>Info with a format string and its values.</summary>
+        public void Infox(string format, params object[] args) { Write(JallaZa.Info, Format(format, args), null); }
 
         public void Debug(string msg, params object[] args) { Write(JallaZa.Debug, Format(msg, args), null); }
         public void Debug(string msg, Exception e) { Write(JallaZa.Debug, msg, e); }

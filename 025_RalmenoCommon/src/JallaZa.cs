@@ -15,6 +15,14 @@ namespace Ralmeno.Common
         Severe = Error,
         Exception = Error,
         Warning = Warn,
+        Fatal = Error,
+        Normal = Info,
+        Method = Verbose,
+        Verbose2 = Verbose,
+        FatalError = Error,
         SevError = Error,
+        SystemError = Error,
+        CriticalError = Error,
+        Information = Info,
     }
 }

@@ -7,11 +7,7 @@ namespace Ralmeno.Replicator
     using Ralmeno.Common;
     using Ralmeno.DataTransfer;
 
-    using DocAveWebServiceWrapper;
 
-    using global::Ralmeno.Replicator.DBManager;
-    using global::Ralmeno.Replicator.SPWrapper;
-    using global::Ralmeno.Replicator.SPWrapper2007;
 
     using Microsoft.SharePoint;
 

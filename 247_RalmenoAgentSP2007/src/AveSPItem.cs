@@ -22,7 +22,7 @@ namespace Ralmeno.AgentSP2007
 
         private const int MAX_ATTRIBUTE_SIZE = 32;
 
-        private static EvtaBex mLog = EvtaBex.Instance("AveBackup", "Item");
+        private static EvtaBex mLog = EvtaBex.GetLogger("AveBackup", "Item");
 
         /// <summary>
         /// Static and public: one table shared by all items.

@@ -2,3 +2,4 @@
 using System.Runtime.CompilerServices;
 
 [assembly: TypeForwardedTo(typeof(Ralmeno.AgentDeployManager.AgentService))]
+[assembly: TypeForwardedTo(typeof(Ralmeno.AgentLotusNotes.LotusNotesAgentService))]

@@ -10,6 +10,6 @@ namespace NorreZo.SP2010.CMDMRP.Command
         /// <summary>
         /// Separate logger field, same common command-task log file as the base.
         /// </summary>
-        private static EvtaBex mLog = EvtaBex.Instance(CodedUISystem.CommandTaskInstance.CommonLogFileName);
+        private static EvtaBex mLog = EvtaBex.GetLogger(CodedUISystem.CommandTaskInstance.CommonLogFileName);
     }
 }

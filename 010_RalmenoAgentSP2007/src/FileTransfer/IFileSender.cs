@@ -1,7 +1,7 @@
 namespace Ralmeno.FileTransfer
 {
     /// <summary>
-    /// The sender of a job's files to the media; the job classes keep one in a field and call none of its members.
+    /// Sends files to the media server: the agent's programs hold one per job.
     /// </summary>
     public interface IFileSender
     {

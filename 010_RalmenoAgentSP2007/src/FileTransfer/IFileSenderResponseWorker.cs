@@ -1,7 +1,7 @@
 namespace Ralmeno.FileTransfer
 {
     /// <summary>
-    /// The worker that handles the media's answers to a sender; its implementers are called through no member of it.
+    /// Handles the media server's answers to the files a sender sent.
     /// </summary>
     public interface IFileSenderResponseWorker
     {
