@@ -13,6 +13,19 @@ namespace Ralmeno.Common
         private static readonly byte[] mKey = Encoding.ASCII.GetBytes("AveCrypt");
         private static readonly byte[] mIV = Encoding.ASCII.GetBytes("Ralmeno1");
 
+        public AveCrypto()
+        {
+        }
+
+        /// <summary>
+        /// The web restore's form (its field is marked "for BUG 6150"). No caller reads the flag; 006's
+        /// stream cipher keeps a bugFix beside the last block it holds back, and a text here is
+        /// transformed whole, final block included, so the flag changes nothing.
+        /// </summary>
+        public AveCrypto(bool bugFix)
+        {
+        }
+
         public string Encrypt(string text)
         {
             if (string.IsNullOrEmpty(text))

@@ -98,8 +98,13 @@ namespace Ralmeno.AgentSP2007
                         }
                     }
                 }
-                // MoveNext returns false only once this is true and the queue is empty.
-                this.mFinish = true;
+                // MoveNext returns false only once this is true and the queue is empty; a consumer
+                // already waiting on the empty queue is woken to see it.
+                lock (this.mBackupQueue)
+                {
+                    this.mFinish = true;
+                    Monitor.Pulse(this.mBackupQueue);
+                }
             }
 
             catch (Exception x)
@@ -204,6 +209,8 @@ namespace Ralmeno.AgentSP2007
                 // releases the lock until a Pulse arrives.
                 if (this.mBackupQueue.Count == 0 && !this.mFinish)
                     Monitor.Wait(this.mBackupQueue);
+                if (this.mBackupQueue.Count == 0)
+                    return false;
 
                 this.mCurrent = this.mBackupQueue.Dequeue();
 

@@ -1,4 +1,5 @@
 using System;
+using Ralmeno.Common;
 
 namespace Ralmeno.AgentSP2007
 {
@@ -30,6 +31,24 @@ namespace Ralmeno.AgentSP2007
             {
                 this.mName = value;
             }
+        }
+
+        /// <summary>
+        /// Reads one line of the job's content.tree: the tabs before the name give its type (none for
+        /// the farm, one for a web application, two for a site: the lines the builder counts); the
+        /// name is also its pattern.
+        /// </summary>
+        public void PerseLine(string line)
+        {
+            int level = 0;
+            while (level < line.Length && line[level] == '\t')
+                level++;
+            if (level == line.Length || level > (int)NodeType.Site)
+                throw new AveException("Unknown format:{0}", line);
+            this.mType = (NodeType)level;
+            this.mName = line.Substring(level);
+            this.mPattern = this.mName;
+            this.mPatternLen = this.mPattern.Length;
         }
     }
 }
