@@ -10,6 +10,7 @@ using System.Resources;
 using System.Net.Sockets;
 using System.DirectoryServices;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Common;
 
 namespace IUSSAPVCService
 {

@@ -1,5 +1,6 @@
 // Stand-in for System.DirectoryServices.DirectoryEntry. On an IIS:// metabase path the node's properties
-// are read when the entry is made and written back by CommitChanges. On an LDAP:// (or GC:) path it binds,
+// are read when the entry is made and written back by CommitChanges, its children found and removed at once.
+// On an LDAP:// (or GC:) path it binds,
 // on first use, to the directory of the stand-in (Directory.cs): LDAP://server names a domain by its DNS
 // or NetBIOS name or its domain controller's name or address, LDAP://server/DN an object in it, and a
 // given user and password must be an account of the directory with that password.
@@ -140,13 +141,20 @@ namespace System.DirectoryServices
             }
         }
 
-        /// <summary>The children of GC:: the global catalog of each forest (its root domain).</summary>
+        /// <summary>The children of a metabase node, or of GC:: the global catalog of each forest (its root domain).</summary>
         public DirectoryEntries Children
         {
             get
             {
                 List<DirectoryEntry> children = new List<DirectoryEntry>();
-                if (path.Equals("GC:", StringComparison.OrdinalIgnoreCase))
+                if (IsMetabase)
+                {
+                    foreach (string child in Metabase.ChildPaths(path))
+                    {
+                        children.Add(new DirectoryEntry(child));
+                    }
+                }
+                else if (path.Equals("GC:", StringComparison.OrdinalIgnoreCase))
                 {
                     foreach (DirectoryDomain d in Directory.Domains)
                     {
@@ -186,6 +194,25 @@ namespace System.DirectoryServices
         public IEnumerator GetEnumerator()
         {
             return entries.GetEnumerator();
+        }
+
+        /// <summary>The child of that name and schema class; ADSI's error when there is none.</summary>
+        public DirectoryEntry Find(string name, string schemaClassName)
+        {
+            DirectoryEntry entry = entries.Find(e => string.Equals(e.Path.Substring(e.Path.LastIndexOf('/') + 1), name, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(e.SchemaClassName, schemaClassName, StringComparison.OrdinalIgnoreCase));
+            if (entry == null)
+            {
+                throw new COMException("The system cannot find the path specified.", unchecked((int)0x80070003));
+            }
+            return entry;
+        }
+
+        /// <summary>Deletes the child (a metabase node, with the nodes under it) at once.</summary>
+        public void Remove(DirectoryEntry entry)
+        {
+            Metabase.Remove(entry.Path);
+            entries.Remove(entry);
         }
     }
 }

@@ -57,6 +57,46 @@ namespace System.DirectoryServices
             }
         }
 
+        /// <summary>The ADSI paths of the nodes right under a node, e.g. "IIS://localhost/W3SVC/1/Filters/F1".</summary>
+        public static List<string> ChildPaths(string adsPath)
+        {
+            lock (sLock)
+            {
+                Load();
+                string key = KeyOf(adsPath) + "/";
+                int server = adsPath.IndexOf("://", StringComparison.Ordinal) + 3;
+                int slash = adsPath.IndexOf('/', server);
+                string prefix = (slash < 0 ? adsPath : adsPath.Substring(0, slash)) + "/";
+                List<string> paths = new List<string>();
+                foreach (string k in sNodes.Keys)
+                {
+                    if (k.StartsWith(key, StringComparison.Ordinal) && k.IndexOf('/', key.Length) < 0)
+                    {
+                        paths.Add(prefix + k);
+                    }
+                }
+                return paths;
+            }
+        }
+
+        /// <summary>Deletes a node with the nodes under it.</summary>
+        public static void Remove(string adsPath)
+        {
+            lock (sLock)
+            {
+                Load();
+                string key = KeyOf(adsPath);
+                foreach (string k in new List<string>(sNodes.Keys))
+                {
+                    if (k == key || k.StartsWith(key + "/", StringComparison.Ordinal))
+                    {
+                        sNodes.Remove(k);
+                    }
+                }
+                Save();
+            }
+        }
+
         private static void Load()
         {
             if (sNodes != null)

@@ -1,0 +1,62 @@
+using System.IO;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>IUSSAPVCService.exe (117) run from its start command.</summary>
+    public class IUSSAPVCServiceTests
+    {
+        [Fact]
+        public void UninstallTakesTheArchivingFilterRedirectAndTrustLevelOutOfTheSiteAndDeletesTheArchiveData()
+        {
+            using (ProgramRun run = new ProgramRun("IUSSAPVCService"))
+            {
+                string root = Path.Combine(run.Root, "agent");
+                string site = Path.Combine(run.Root, "site");
+                Directory.CreateDirectory(Path.Combine(root, "data", "SP2007", "Arch"));
+                Directory.CreateDirectory(Path.Combine(root, "bin", "SP2007Arch", "config"));
+                Directory.CreateDirectory(site);
+                File.WriteAllText(Path.Combine(root, "bin", "SP2007Arch", "config", "ArchiveConfig.xml"),
+                    "<archiveconfig><website name='1' firstLevel='WSS_Medium' /></archiveconfig>");
+                File.WriteAllText(Path.Combine(site, "web.config"), "<configuration><system.web><securityPolicy>" +
+                    "<trustLevel name='AveTrustLevel' policyFile='ave.config' /></securityPolicy><trust level='AveTrustLevel' /></system.web></configuration>");
+                File.WriteAllText(Path.Combine(run.Root, "farm.xml"),
+                    "<Farm><WebApplication name='SharePoint - 80' url='http://sp1/'><IisSettings zone='Default' instanceId='1' /></WebApplication></Farm>");
+                File.WriteAllText(Path.Combine(run.Root, "metabase.xml"), "<Metabase>" +
+                    "<Node path='W3SVC/1/Filters' class='IIsFilters'><Property name='FilterLoadOrder'><Value>A,Ralmeno Docave,B</Value></Property></Node>" +
+                    "<Node path='W3SVC/1/Filters/Ralmeno Docave' class='IIsFilter' />" +
+                    "<Node path='W3SVC/1/Root' class='IIsWebVirtualDir'><Property name='Path'><Value>" + site + "</Value></Property></Node>" +
+                    "<Node path='W3SVC/1/Root/redirectee' class='IIsWebVirtualDir' /></Metabase>");
+                run.SetMachineKey(@"Software\ralmeno\DocAve4", "path", root + "\\");
+                run.Env["MONO_IOMAP"] = "all";
+                run.Env["SPSTANDIN_FARM"] = Path.Combine(run.Root, "farm.xml");
+                run.Env["IISSTANDIN_METABASE"] = Path.Combine(run.Root, "metabase.xml");
+
+                run.Start("IUSSAPVCService.exe", "uninstall");
+
+                string metabase = File.ReadAllText(Path.Combine(run.Root, "metabase.xml"));
+                Assert.Contains("<Value>A,B</Value>", metabase);
+                Assert.DoesNotContain("Ralmeno Docave", metabase);
+                Assert.DoesNotContain("REDIRECTEE", metabase);
+                string webConfig = File.ReadAllText(Path.Combine(site, "web.config"));
+                Assert.Contains("<trust level=\"WSS_Medium\" />", webConfig);
+                Assert.DoesNotContain("AveTrustLevel", webConfig);
+                Assert.False(Directory.Exists(Path.Combine(root, "data", "SP2007", "Arch")));
+                Assert.Contains("uninstall cyc successfully.", File.ReadAllText(Path.Combine(run.Bin, "Logs", "IUSSAPVCService.log")));
+            }
+        }
+
+        [Fact]
+        public void StartWithoutAServiceManagerLogsItsFailure()
+        {
+            using (ProgramRun run = new ProgramRun("IUSSAPVCService"))
+            {
+                run.Start("IUSSAPVCService.exe", "start");
+
+                string log = File.ReadAllText(Path.Combine(run.Bin, "Logs", "IUSSAPVCService.log"));
+                Assert.Contains("starting CYC failed.", log);
+                Assert.DoesNotContain("starting CYC successfully.", log);
+            }
+        }
+    }
+}
