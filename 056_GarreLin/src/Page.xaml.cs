@@ -50,6 +50,14 @@ namespace GarreLin
         private List<DoubleAnimation> animationList_unselected = new List<DoubleAnimation>();
 
 
+        /// <summary>
+        /// The storyboard of the page's resources, under its key (WPF makes no field of a resource's name).
+        /// </summary>
+        private Storyboard LayoutAnimation
+        {
+            get { return (Storyboard)LayoutRoot.Resources["LayoutAnimation"]; }
+        }
+
         public Page()
         {
             this.InitializeComponent();

@@ -70,6 +70,14 @@ namespace DaldeVia
         //动画集合
         List<DoubleAnimation> aniLabelList = new List<DoubleAnimation>();
 
+        /// <summary>
+        /// The storyboard of the page's resources, under its key (WPF makes no field of a resource's name).
+        /// </summary>
+        private Storyboard LayoutAnimation
+        {
+            get { return (Storyboard)LayoutRoot.Resources["LayoutAnimation"]; }
+        }
+
         //初始化组建
         public Page()
         {

@@ -39,6 +39,14 @@ namespace DraneRex
             "#ff0000","#262626","#081a3e","#2d1c8e","#6a1342","#b35e20","#0f3a62"
         };
 
+        /// <summary>
+        /// The storyboard of the page's resources, under its key (WPF makes no field of a resource's name).
+        /// </summary>
+        private Storyboard LayoutAnimation
+        {
+            get { return (Storyboard)LayoutRoot.Resources["LayoutAnimation"]; }
+        }
+
         private int setTimeoutCount = 0;
         private List<string> nameLabelList_root = new List<string>();
         private List<string> nameLabelList_color = new List<string>();

@@ -45,6 +45,14 @@ namespace ZaldaZo
         private Image upBtu = null;
         private int cuTopListPageNo = 1;
 
+        /// <summary>
+        /// The storyboard of the page's resources, under its key (WPF makes no field of a resource's name).
+        /// </summary>
+        private Storyboard LayoutAnimation
+        {
+            get { return (Storyboard)LayoutRoot.Resources["LayoutAnimation"]; }
+        }
+
         public Page()
         {
             InitializeComponent();

@@ -16,12 +16,19 @@ namespace Ralmeno.ExtArchiver2010
 
         public void Run(string contentDBConnString, Guid contentDBId, SPWebApplication webApp)
         {
-            mLog.Log(JallaZa.Info, "Start to Uninstall BlobStore");
-
             // Throws when no content database of webApp has this id.
             SPContentDatabase contentDB = (from SPContentDatabase item in webApp.ContentDatabases
                                            where item.Id == contentDBId
                                            select item).ToList()[0];
+            Run(contentDBConnString, contentDBId, contentDB, webApp.Name);
+        }
+
+        /// <summary>
+        /// The main window's form: the content database is given with the name of its web application.
+        /// </summary>
+        public void Run(string contentDBConnString, Guid contentDBId, SPContentDatabase contentDB, string webAppName)
+        {
+            mLog.Log(JallaZa.Info, "Start to Uninstall BlobStore: " + webAppName + " " + contentDBId);
             CommonUtility.ClosePool(contentDBConnString);
             SPRemoteBlobStorageSettings rbsSetting = contentDB.RemoteBlobStorageSettings;
             rbsSetting.MinimumBlobStorageSize = long.MaxValue;

@@ -36,6 +36,14 @@ namespace EvvaRen
         private List<DoubleAnimation> aniLabelList = new List<DoubleAnimation>();
         
 
+        /// <summary>
+        /// The storyboard of the page's resources, under its key (WPF makes no field of a resource's name).
+        /// </summary>
+        private Storyboard LayoutAnimation
+        {
+            get { return (Storyboard)Resources["LayoutAnimation"]; }
+        }
+
 		/// <summary>
         /// 页的控制类
         /// 生成页中的上边标题、左边标题、所有图的控制等

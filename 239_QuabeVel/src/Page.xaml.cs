@@ -15,6 +15,14 @@ namespace QuabeVel
 {
     public partial class Page : UserControl
     {
+        /// <summary>
+        /// The storyboard of the page's resources, under its key (WPF makes no field of a resource's name).
+        /// </summary>
+        private Storyboard LayoutAnimation
+        {
+            get { return (Storyboard)LayoutRoot.Resources["LayoutAnimation"]; }
+        }
+
         //Page constructor
         public Page()
         {
