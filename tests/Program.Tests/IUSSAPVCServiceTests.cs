@@ -47,13 +47,17 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void StartWithoutAServiceManagerLogsItsFailure()
+        public void InstallWithoutInstallutilOrAServiceManagerLogsBothFailures()
         {
             using (ProgramRun run = new ProgramRun("IUSSAPVCService"))
             {
-                run.Start("IUSSAPVCService.exe", "start");
+                run.SetMachineKey(@"Software\ralmeno\DocAve4", "path", run.Root + "\\");
+
+                run.Start("IUSSAPVCService.exe", "install");
 
                 string log = File.ReadAllText(Path.Combine(run.Bin, "Logs", "IUSSAPVCService.log"));
+                Assert.Contains("install cyc failured.", log);
+                Assert.DoesNotContain("install cyt successfully.", log);
                 Assert.Contains("starting CYC failed.", log);
                 Assert.DoesNotContain("starting CYC successfully.", log);
             }
