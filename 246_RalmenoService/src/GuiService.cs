@@ -731,6 +731,14 @@ namespace Ralmeno.Service
             Process[] processes = Process.GetProcesses();
             foreach (Process p in processes)
             {
+                try
+                {
+                    p.ProcessName.ToString();
+                }
+                catch (InvalidOperationException)
+                {
+                    continue; // the process ended after the list was taken
+                }
                 if (p.ProcessName.StartsWith("DocAve") && p.ProcessName.Contains("Browser"))
                 {
                     mLog.Info("stop browser process:{0}", p.ProcessName);
