@@ -66,16 +66,68 @@ namespace Microsoft.SharePoint
         public bool Cancel { get; set; }
     }
 
+    /// <summary>What the host tells an item receiver: the item (null once it is gone), its list and web, and who acted.</summary>
     public class SPItemEventProperties : SPEventPropertiesBase
     {
+        public SPListItem ListItem { get; set; }
+
+        public Guid ListId { get; set; }
+
+        public int ListItemId { get; set; }
+
+        public Guid SiteId { get; set; }
+
+        public string WebUrl { get; set; }
+
+        public string AfterUrl { get; set; }
+
+        public string UserDisplayName { get; set; }
+
+        public string UserLoginName { get; set; }
+
+        /// <summary>Opens the web the event happened in, by its URL.</summary>
+        public SPWeb OpenWeb()
+        {
+            return new SPSite(WebUrl).OpenWeb();
+        }
     }
 
+    /// <summary>What the host tells a list receiver: the list, its web and the field that changed.</summary>
     public class SPListEventProperties : SPEventPropertiesBase
     {
+        public SPWeb Web { get; set; }
+
+        public SPList List { get; set; }
+
+        public Guid ListId { get; set; }
+
+        public SPField Field { get; set; }
+
+        public string FieldName { get; set; }
+
+        public string UserDisplayName { get; set; }
+
+        public string UserLoginName { get; set; }
     }
 
+    /// <summary>What the host tells a web receiver: the web (null once it is gone) and its URLs.</summary>
     public class SPWebEventProperties : SPEventPropertiesBase
     {
+        public SPWeb Web { get; set; }
+
+        public Guid WebId { get; set; }
+
+        public Guid SiteId { get; set; }
+
+        public string FullUrl { get; set; }
+
+        public string ServerRelativeUrl { get; set; }
+
+        public string NewServerRelativeUrl { get; set; }
+
+        public string UserDisplayName { get; set; }
+
+        public string UserLoginName { get; set; }
     }
 
     public class SPEventReceiverBase

@@ -30,6 +30,12 @@ namespace Microsoft.SharePoint
         private string mInternalName;
         private SPFieldType mType;
         private bool mHidden;
+        private Guid mId;
+
+        public Guid Id
+        {
+            get { return mId; }
+        }
 
         public string Title
         {
@@ -55,6 +61,7 @@ namespace Microsoft.SharePoint
         {
             return new SPField
             {
+                mId = SPStandIn.IdOf(e),
                 mTitle = SPStandIn.Str(e, "title", ""),
                 mInternalName = SPStandIn.Str(e, "internalName", SPStandIn.Str(e, "title", "")),
                 mType = (SPFieldType)Enum.Parse(typeof(SPFieldType), SPStandIn.Str(e, "type", "Text"), true),
@@ -64,7 +71,7 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Field", new XAttribute("title", mTitle), new XAttribute("internalName", mInternalName),
+            return new XElement("Field", new XAttribute("id", mId), new XAttribute("title", mTitle), new XAttribute("internalName", mInternalName),
                 new XAttribute("type", mType), mHidden ? new XAttribute("hidden", "true") : null);
         }
     }

@@ -15,6 +15,37 @@ namespace Microsoft.SharePoint
             mItem = item;
         }
 
+        public string Name
+        {
+            get { return mItem["FileLeafRef"].ToString(); }
+        }
+
+        public Guid UniqueId
+        {
+            get { return mItem.id; }
+        }
+
+        /// <summary>The stand-in's files hold no content.</summary>
+        public long Length
+        {
+            get { return 0; }
+        }
+
+        public SPListItem Item
+        {
+            get { return mItem; }
+        }
+
+        public bool Exists
+        {
+            get { return mItem != null; }
+        }
+
+        public DateTime CheckedOutDate
+        {
+            get { return mItem.checkedOutDate; }
+        }
+
         /// <summary>The file's URL in its web, e.g. Pages/default.aspx.</summary>
         public string Url
         {
@@ -36,6 +67,7 @@ namespace Microsoft.SharePoint
             if (mItem.checkedOut)
                 throw new InvalidOperationException("The file \"" + Url + "\" is checked out for editing.");
             mItem.checkedOut = true;
+            mItem.checkedOutDate = DateTime.UtcNow;
         }
 
         public void CheckIn(string checkInComment)

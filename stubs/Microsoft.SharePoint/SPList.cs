@@ -53,6 +53,25 @@ namespace Microsoft.SharePoint
             get { return ParentWebUrl.TrimEnd('/') + "/" + url + (baseType == SPBaseType.DocumentLibrary ? "/Forms" : "") + "/AllItems.aspx"; }
         }
 
+        public SPWeb ParentWeb
+        {
+            get { return web; }
+        }
+
+        public bool Hidden { get; set; }
+
+        /// <summary>A document library's template, else a generic list's.</summary>
+        public SPListTemplateType BaseTemplate
+        {
+            get { return baseType == SPBaseType.DocumentLibrary ? SPListTemplateType.DocumentLibrary : SPListTemplateType.GenericList; }
+        }
+
+        /// <summary>The farm file names no views.</summary>
+        public SPViewCollection Views
+        {
+            get { return new SPViewCollection(() => new SPView[0]); }
+        }
+
         public bool ForceCheckout { get; set; }
 
         public bool EnableVersioning { get; set; }

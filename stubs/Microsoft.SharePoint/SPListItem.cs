@@ -14,6 +14,7 @@ namespace Microsoft.SharePoint
         internal Guid id;
         internal SPList list;
         internal bool checkedOut;
+        internal DateTime checkedOutDate;
         internal readonly List<System.Web.UI.WebControls.WebParts.WebPart> webParts = new List<System.Web.UI.WebControls.WebParts.WebPart>();
 
         public object this[string fieldName]
@@ -24,6 +25,40 @@ namespace Microsoft.SharePoint
                 return mFields.TryGetValue(fieldName, out value) ? value : null;
             }
             set { mFields[fieldName] = value; }
+        }
+
+        public Guid UniqueId
+        {
+            get { return id; }
+        }
+
+        /// <summary>The item's number in its list, counted from 1 in the order of the farm file.</summary>
+        public int ID
+        {
+            get { return list.items.IndexOf(this) + 1; }
+        }
+
+        /// <summary>The file name of a library item; a list item is named ID_.000, as SharePoint names it.</summary>
+        public string Name
+        {
+            get { return this["FileLeafRef"] != null ? this["FileLeafRef"].ToString() : ID + "_.000"; }
+        }
+
+        /// <summary>The item's URL in its web, e.g. Lists/Tasks/1_.000 or Shared Documents/a.docx.</summary>
+        public string Url
+        {
+            get { return list.url + "/" + Name; }
+        }
+
+        public SPList ParentList
+        {
+            get { return list; }
+        }
+
+        /// <summary>Items of the farm file are no folders.</summary>
+        public SPFolder Folder
+        {
+            get { return null; }
         }
 
         public SPFile File

@@ -40,6 +40,12 @@ namespace Microsoft.SharePoint
             mRequestUrl = url;
         }
 
+        /// <summary>The farm file's sites are reached by their default zone's URL.</summary>
+        public SPUrlZone Zone
+        {
+            get { return SPUrlZone.Default; }
+        }
+
         public Guid ID
         {
             get { return id; }

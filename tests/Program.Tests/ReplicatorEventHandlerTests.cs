@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml;
+using Microsoft.SharePoint;
+using Microsoft.Win32;
+using Ralmeno.Replicator.EventHandler;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// Plays the SharePoint host for 078's event receivers: the farm comes from the stand-in, the
+    /// receiver's settings from ROOT\data\Replicator2008.xml (ROOT in HKLM\SOFTWARE\ralmeno\DocAve5),
+    /// and a listener stand-in on 127.0.0.1 reads what the receiver sends. The receiver keeps one
+    /// connection and its settings for the whole process, so both tests share them.
+    /// </summary>
+    [Collection("Windows Forms")]
+    public class ReplicatorEventHandlerTests
+    {
+        static readonly string Root = Path.Combine(Path.GetTempPath(), "replevents-" + Guid.NewGuid().ToString("N"));
+        static readonly TcpListener Listener = StartListener();
+        static Socket sConnection;
+
+        static TcpListener StartListener()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Directory.CreateDirectory(Path.Combine(Root, "data"));
+            File.WriteAllText(Path.Combine(Root, "data", "Replicator2008.xml"),
+                "<Replicator2008><ListenerConfig port=\"" + ((IPEndPoint)listener.LocalEndpoint).Port + "\">"
+                + "<HandlerConfig logLevel=\"Info\" excludedProcessNames=\"OWSTIMER\" disableAllEvents=\"false\" maxLogFileSize=\"10\" maxLogFileSurviveTime=\"7\" />"
+                + "</ListenerConfig></Replicator2008>");
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ralmeno\DocAve5").SetValue("Path", Root);
+            return listener;
+        }
+
+        static SPListItem NewItem(string guidField)
+        {
+            SPStandIn.Load(Dialogs.TempFile("replevents", "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\">"
+                + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\" connectTimeout=\"1\">"
+                + "<Site url=\"http://sp1/sites/a\"><Web title=\"Top\"><List title=\"Tasks\"><Item><Field name=\"Title\" value=\"t1\" />" + guidField
+                + "</Item></List></Web></Site></ContentDatabase></WebApplication></Farm>"));
+            return new SPSite("http://sp1/sites/a").RootWeb.Lists["Tasks"].Items.First();
+        }
+
+        static void RaiseItemAdded(SPListItem item)
+        {
+            new AveItemEventReceiver().ItemAdded(new SPItemEventProperties
+            {
+                EventType = SPEventReceiverType.ItemAdded, ListItem = item, ListId = item.ParentList.ID, ListItemId = item.ID,
+                WebUrl = "http://sp1/sites/a", UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
+            });
+        }
+
+        /// <summary>The next message the receiver sends: 0x80, the XML, 0x00.</summary>
+        static XmlDocument Receive()
+        {
+            if (sConnection == null)
+            {
+                Assert.True(Listener.Server.Poll(15000000, SelectMode.SelectRead), "the receiver did not connect");
+                sConnection = Listener.AcceptSocket();
+            }
+            sConnection.ReceiveTimeout = 15000;
+            byte[] one = new byte[1];
+            MemoryStream body = new MemoryStream();
+            sConnection.Receive(one);
+            Assert.Equal(0x80, one[0]);
+            while (sConnection.Receive(one) == 1 && one[0] != 0)
+                body.WriteByte(one[0]);
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Encoding.UTF8.GetString(body.ToArray()));
+            return doc;
+        }
+
+        [Fact]
+        public void AnAddedItemGoesToTheListenerWithItsPathAndUser()
+        {
+            SPListItem item = NewItem("<Field name=\"ows_GUID\" value=\"7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de001\" />");
+
+            RaiseItemAdded(item);
+
+            XmlElement e = (XmlElement)Receive().SelectSingleNode("/EventMode/Event[@operationType='ItemAdded']");
+            Assert.Equal(@"DOMAIN\user1", e.GetAttribute("UserLoginName"));
+            Assert.Equal("User One", e.GetAttribute("UserDisplayName"));
+            Assert.Equal("False", e.GetAttribute("isHiddenList"));
+            Assert.Equal(new[] { "1 2 http://sp1/", "2 100 http://sp1/sites/a", "3 200 .", "4 300 Tasks", "5 510 1_.000" },
+                e.SelectNodes("Item").Cast<XmlElement>().Select(i => i.GetAttribute("level") + " " + i.GetAttribute("type") + " " + i.GetAttribute("displayName")));
+            XmlElement node = (XmlElement)e.SelectSingleNode("Item[@level='5']");
+            Assert.Equal("7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de001", node.GetAttribute("tpGuid"));
+            Assert.Equal(item.UniqueId.ToString(), node.GetAttribute("guid"));
+        }
+
+        [Fact]
+        public void AnItemWhoseGuidOnlyTheContentDatabaseHoldsIsLoggedAndNotSent()
+        {
+            // Without ows_GUID the receiver asks the content database (SQL Server: none here).
+            RaiseItemAdded(NewItem(""));
+            RaiseItemAdded(NewItem("<Field name=\"ows_GUID\" value=\"7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de002\" />"));
+
+            XmlElement e = (XmlElement)Receive().SelectSingleNode("/EventMode/Event");
+            Assert.Equal("7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de002", ((XmlElement)e.SelectSingleNode("Item[@level='5']")).GetAttribute("tpGuid"));
+            string logs = string.Concat(Directory.GetFiles(Path.Combine(Root, "Logs", "EventHandlerLogs")).Select(File.ReadAllText));
+            Assert.Contains("ItemAdded event error", logs);
+        }
+    }
+}
