@@ -43,7 +43,8 @@ namespace Program.Tests
             SPStandIn.Load(Dialogs.TempFile("replevents", "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\">"
                 + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\" connectTimeout=\"1\">"
                 + "<Site url=\"http://sp1/sites/a\"><Web title=\"Top\"><List title=\"Tasks\"><Item><Field name=\"Title\" value=\"t1\" />" + guidField
-                + "</Item></List></Web></Site></ContentDatabase></WebApplication></Farm>"));
+                + "</Item><Field title=\"Due\" internalName=\"DueDate\" type=\"DateTime\" /></List><Web name=\"sub\" title=\"Sub\" /></Web></Site>"
+                + "</ContentDatabase></WebApplication></Farm>"));
             return new SPSite("http://sp1/sites/a").RootWeb.Lists["Tasks"].Items.First();
         }
 
@@ -105,6 +106,39 @@ namespace Program.Tests
             Assert.Equal("7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de002", ((XmlElement)e.SelectSingleNode("Item[@level='5']")).GetAttribute("tpGuid"));
             string logs = string.Concat(Directory.GetFiles(Path.Combine(Root, "Logs", "EventHandlerLogs")).Select(File.ReadAllText));
             Assert.Contains("ItemAdded event error", logs);
+        }
+    
+        [Fact]
+        public void AnAddedColumnGoesToTheListenerWithItsList()
+        {
+            SPList list = NewItem("").ParentList;
+
+            new AveListEventReceiver().FieldAdded(new SPListEventProperties
+            {
+                EventType = SPEventReceiverType.FieldAdded, Web = list.ParentWeb, List = list, ListId = list.ID,
+                Field = list.Fields.First(), FieldName = "DueDate", UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
+            });
+
+            XmlElement e = (XmlElement)Receive().SelectSingleNode("/EventMode/Event");
+            Assert.Equal("FieldAdded", e.GetAttribute("operationType"));
+            Assert.Equal("GenericList", e.GetAttribute("listBaseType"));
+            Assert.Equal("4 300 Tasks", e.SelectNodes("Item").Cast<XmlElement>().Select(i => i.GetAttribute("level") + " " + i.GetAttribute("type") + " " + i.GetAttribute("displayName")).Last());
+        }
+
+        [Fact]
+        public void AMovedWebGoesToTheListenerWithItsNewUrl()
+        {
+            SPWeb web = new SPSite(NewItem("").ParentList.ParentWeb.Url).OpenWeb("sub");
+
+            new AveWebEventReceiver().WebMoved(new SPWebEventProperties
+            {
+                EventType = SPEventReceiverType.WebMoved, Web = web, WebId = web.ID, SiteId = web.Site.ID, FullUrl = web.Url,
+                ServerRelativeUrl = "/sites/a/sub", NewServerRelativeUrl = "/sites/a/moved", UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
+            });
+
+            XmlElement e = (XmlElement)Receive().SelectSingleNode("/EventMode/Event[@operationType='WebMoved']/Item[@level='3']");
+            Assert.Equal("/sites/a/moved", e.GetAttribute("NewServerRelativeUrl"));
+            Assert.Equal(web.ID.ToString(), e.GetAttribute("WebId"));
         }
     }
 }
