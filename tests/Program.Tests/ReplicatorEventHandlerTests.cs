@@ -48,13 +48,18 @@ namespace Program.Tests
             return new SPSite("http://sp1/sites/a").RootWeb.Lists["Tasks"].Items.First();
         }
 
+        static SPItemEventProperties Properties(SPEventReceiverType type, SPListItem item)
+        {
+            return new SPItemEventProperties
+            {
+                EventType = type, ListItem = item, ListId = item.ParentList.ID, ListItemId = item.ID,
+                WebUrl = "http://sp1/sites/a", UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
+            };
+        }
+
         static void RaiseItemAdded(SPListItem item)
         {
-            new AveItemEventReceiver().ItemAdded(new SPItemEventProperties
-            {
-                EventType = SPEventReceiverType.ItemAdded, ListItem = item, ListId = item.ParentList.ID, ListItemId = item.ID,
-                WebUrl = "http://sp1/sites/a", UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
-            });
+            new AveItemEventReceiver().ItemAdded(Properties(SPEventReceiverType.ItemAdded, item));
         }
 
         /// <summary>The next message the receiver sends: 0x80, the XML, 0x00.</summary>
@@ -139,6 +144,24 @@ namespace Program.Tests
             XmlElement e = (XmlElement)Receive().SelectSingleNode("/EventMode/Event[@operationType='WebMoved']/Item[@level='3']");
             Assert.Equal("/sites/a/moved", e.GetAttribute("NewServerRelativeUrl"));
             Assert.Equal(web.ID.ToString(), e.GetAttribute("WebId"));
+        }
+    
+        [Fact]
+        public void ADeletedItemGoesToTheListenerAsItsDeletingEventSawIt()
+        {
+            // SharePoint raises ItemDeleting while the item stands and ItemDeleted once it is gone.
+            SPListItem item = NewItem("<Field name=\"ows_GUID\" value=\"7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de003\" />");
+            AveItemEventReceiver receiver = new AveItemEventReceiver();
+            receiver.ItemDeleting(Properties(SPEventReceiverType.ItemDeleting, item));
+            SPItemEventProperties deleted = Properties(SPEventReceiverType.ItemDeleted, item);
+            deleted.ListItem = null;
+
+            receiver.ItemDeleted(deleted);
+
+            XmlElement e = (XmlElement)Receive().SelectSingleNode("/EventMode/Event[@operationType='ItemDeleted']/Item[@level='5']");
+            Assert.Equal("510", e.GetAttribute("type"));
+            Assert.Equal("7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de003", e.GetAttribute("displayName"));
+            Assert.Equal(item.UniqueId.ToString(), e.GetAttribute("guid"));
         }
     }
 }
