@@ -3,6 +3,7 @@
 // plays the host), their SPItemEventProperties/SPListEventProperties/SPWebEventProperties, and the
 // SPEventReceiverType values that name each event.
 using System;
+using System.Linq;
 
 namespace Microsoft.SharePoint
 {
@@ -89,6 +90,84 @@ namespace Microsoft.SharePoint
         public SPWeb OpenWeb()
         {
             return new SPSite(WebUrl).OpenWeb();
+        private SPWeb mWeb;
+        private SPListItem mListItem;
+
+        public SPItemEventProperties()
+        {
+            AfterProperties = new SPItemEventDataCollection();
+            BeforeProperties = new SPItemEventDataCollection();
+        }
+
+        public SPItemEventProperties(SPListItem item)
+            : this()
+        {
+            mListItem = item;
+        }
+
+        /// <summary>The web the event happens in; the item's list gives its id and title.</summary>
+        public SPWeb Web
+        {
+            get { return mWeb; }
+            set { mWeb = value; }
+        }
+
+        public SPListItem ListItem
+        {
+            get { return mListItem; }
+            set { mListItem = value; }
+        }
+
+        public SPList List
+        {
+            get { return mListItem == null ? null : mListItem.list; }
+        }
+
+        public string BeforeUrl { get; set; }
+        public string AfterUrl { get; set; }
+        public Guid ListId { get; set; }
+        public string ListTitle { get; set; }
+        public int ListItemId { get; set; }
+        public int CurrentUserId { get; set; }
+        public bool Versionless { get; set; }
+        public SPItemEventDataCollection AfterProperties { get; private set; }
+        public SPItemEventDataCollection BeforeProperties { get; private set; }
+
+        public Guid SiteId
+        {
+            get { return mWeb == null ? Guid.Empty : mWeb.Site.ID; }
+        }
+
+        public string WebUrl
+        {
+            get { return mWeb == null ? null : mWeb.Url; }
+        }
+
+        public string RelativeWebUrl
+        {
+            get { return mWeb == null ? null : mWeb.ServerRelativeUrl; }
+        }
+
+        /// <summary>The event's web, opened again as the host does for each call.</summary>
+        public SPWeb OpenWeb()
+        {
+            return mWeb;
+        }
+    }
+
+    public class SPItemEventDataCollection : System.Collections.IEnumerable
+    {
+        private readonly System.Collections.Hashtable mValues = new System.Collections.Hashtable(StringComparer.OrdinalIgnoreCase);
+
+        public object this[string key]
+        {
+            get { return mValues[key]; }
+            set { mValues[key] = value; }
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            return mValues.GetEnumerator();
         }
     }
 
@@ -128,11 +207,34 @@ namespace Microsoft.SharePoint
         public string UserDisplayName { get; set; }
 
         public string UserLoginName { get; set; }
+        public SPWebEventProperties()
+        {
+        }
+
+        internal SPWebEventProperties(SPWeb web)
+        {
+            Web = web;
+            SiteId = web.Site.ID;
+            FullUrl = web.Url;
+            UserLoginName = Environment.UserDomainName + "\\" + Environment.UserName;
+            UserDisplayName = Environment.UserName;
+        }
+
+        public SPWeb Web { get; private set; }
+
+        public Guid SiteId { get; private set; }
+
+        public string FullUrl { get; private set; }
+
+        public string UserDisplayName { get; private set; }
+
+        public string UserLoginName { get; private set; }
     }
 
     public class SPEventReceiverBase
     {
-        protected bool EventFiringEnabled { get; set; } = true;
+        /// <summary>False while the receiver has turned event firing off for its own changes.</summary>
+        public bool EventFiringEnabled { get; protected set; } = true;
 
         protected void DisableEventFiring()
         {
@@ -187,5 +289,30 @@ namespace Microsoft.SharePoint
         public virtual void WebDeleted(SPWebEventProperties properties) { }
         public virtual void WebMoving(SPWebEventProperties properties) { }
         public virtual void WebMoved(SPWebEventProperties properties) { }
+
+        /// <summary>
+        /// As the host does, SPWeb.Delete raises WebDeleting and SPSite.Delete raises SiteDeleting, before the
+        /// deletion, on each receiver of that type (EventReceiver elements with class=, assembly= and type=; no
+        /// type: every web event) registered on the web or a web above it. False when a receiver cancels.
+        /// </summary>
+        internal static bool Raise(SPWeb web, string type)
+        {
+            SPWebEventProperties properties = new SPWebEventProperties(web);
+            for (SPWeb w = web; w != null; w = w.parent)
+                foreach (SPEventReceiverDefinition definition in w.receivers.Where(r => string.IsNullOrEmpty(r.type) || r.type == type).ToList())
+                {
+                    Type receiverType = Type.GetType(definition.className + ", " + definition.assembly);
+                    if (receiverType == null || !typeof(SPWebEventReceiver).IsAssignableFrom(receiverType))
+                        continue;
+                    SPWebEventReceiver receiver = (SPWebEventReceiver)Activator.CreateInstance(receiverType, true);
+                    if (type == "SiteDeleting")
+                        receiver.SiteDeleting(properties);
+                    else
+                        receiver.WebDeleting(properties);
+                    if (properties.Cancel)
+                        return false;
+                }
+            return true;
+        }
     }
 }

@@ -18,7 +18,9 @@ namespace Microsoft.SharePoint
         internal List<SPUser> users = new List<SPUser>();
         internal List<SPGroup> groups = new List<SPGroup>();
         internal List<SPFeature> features = new List<SPFeature>();
+        internal List<SPAuditEntry> audit = new List<SPAuditEntry>();
         private string mRequestUrl;
+        internal long storage;
 
         private SPSite()
         {
@@ -45,6 +47,20 @@ namespace Microsoft.SharePoint
         {
             get { return SPUrlZone.Default; }
         }
+
+        /// <summary>Opens the site collection as the user of the token (the stand-in does not check rights).</summary>
+        public SPSite(Guid id, SPUserToken userToken)
+            : this(id)
+        {
+        }
+
+        /// <summary>The site collection's system account.</summary>
+        public SPUser SystemAccount
+        {
+            get { return new SPUser { loginName = "SHAREPOINT\\system", isSiteAdmin = true }; }
+        }
+
+        public bool AllowUnsafeUpdates { get; set; }
 
         public Guid ID
         {
@@ -81,6 +97,11 @@ namespace Microsoft.SharePoint
             get { return new SPFeatureCollection(features); }
         }
 
+        public SPAudit Audit
+        {
+            get { return new SPAudit(audit); }
+        }
+
         public SPWebCollection AllWebs
         {
             get { return new SPWebCollection(this, () => rootWeb.Tree()); }
@@ -103,7 +124,7 @@ namespace Microsoft.SharePoint
         {
             string relative = strUrl;
             string path = Uri.UnescapeDataString(new Uri(url).AbsolutePath).TrimEnd('/');
-            if (relative.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase))
+            if (relative.StartsWith(path + "/", StringComparison.OrdinalIgnoreCase) || relative.Equals(path, StringComparison.OrdinalIgnoreCase))
                 relative = relative.Substring(path.Length);
             relative = relative.Trim('/');
             SPWeb web = rootWeb.Tree().FirstOrDefault(w => string.Equals(w.RelativePath, relative, StringComparison.OrdinalIgnoreCase));
@@ -112,10 +133,43 @@ namespace Microsoft.SharePoint
             return web;
         }
 
+        public SPWeb OpenWeb(Guid gWebId)
+        {
+            SPWeb web = rootWeb.Tree().FirstOrDefault(w => w.id == gWebId);
+            if (web == null)
+                throw new FileNotFoundException("There is no Web with the id " + gWebId + ".");
+            return web;
+        }
+
+        /// <summary>Deletes the site collection unless a receiver of SiteDeleting on its root web cancels.</summary>
         public void Delete()
         {
+            if (!SPWebEventReceiver.Raise(rootWeb, "SiteDeleting"))
+                return;
             db.sites.RemoveAll(s => s.id == id);
             SPStandIn.Save();
+        }
+
+        public void Delete(bool deleteADAccounts)
+        {
+            Delete();
+        }
+
+        /// <summary>A site collection is host-named when it was created so; the farm file's sites are path-based.</summary>
+        public bool HostHeaderIsSiteName
+        {
+            get { return false; }
+        }
+
+        public UsageInfo Usage
+        {
+            get { return new UsageInfo { Storage = storage }; }
+        }
+
+        /// <summary>Stand-in for SPSite.UsageInfo: the bytes the site collection stores.</summary>
+        public struct UsageInfo
+        {
+            public long Storage;
         }
 
         public void Close()
@@ -151,15 +205,21 @@ namespace Microsoft.SharePoint
             users = site.users;
             features = site.features;
             groups = site.groups;
+            audit = site.audit;
+            storage = site.storage;
         }
 
         internal static SPSite Load(XElement e, SPContentDatabase db)
         {
-            SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db };
+            SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db,
+                storage = long.Parse(SPStandIn.Str(e, "storage", "0")) };
             site.users.AddRange(e.Elements("User").Select(u => new SPUser { id = int.Parse(SPStandIn.Str(u, "id")),
                 loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
             site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
             site.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
+            site.audit.AddRange(e.Elements("AuditEntry").Select(a => new SPAuditEntry { Event = (SPAuditEventType)Enum.Parse(typeof(SPAuditEventType),
+                SPStandIn.Str(a, "event")), SourceName = SPStandIn.Str(a, "source", ""), EventData = SPStandIn.Str(a, "data", ""),
+                Occurred = DateTime.Parse(SPStandIn.Str(a, "occurred"), null, System.Globalization.DateTimeStyles.RoundtripKind) }));
             site.rootWeb = SPWeb.Load(e.Element("Web") ?? new XElement("Web"), site, null);
             site.mRequestUrl = site.url;
             return site;
@@ -167,8 +227,10 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Site", new XAttribute("id", id), new XAttribute("url", url),
-                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()), rootWeb.Write());
+            return new XElement("Site", new XAttribute("id", id), SPStandIn.At("storage", storage == 0 ? null : (object)storage), new XAttribute("url", url),
+                users.Select(u => u.Write()), groups.Select(g => g.Write()), features.Select(f => f.Write()),
+                audit.Select(a => new XElement("AuditEntry", new XAttribute("event", a.Event), new XAttribute("source", a.SourceName),
+                    new XAttribute("data", a.EventData), new XAttribute("occurred", a.Occurred.ToString("o")))), rootWeb.Write());
         }
     }
 }

@@ -8,6 +8,6 @@ namespace Ralmeno.AgentSP2007
         /// <summary>
         /// Logs under the AgentCommon working context.
         /// </summary>
-        static EvtaBex mLog = EvtaBex.Instance(WorkingContext.AgentCommon);
+        static EvtaBex mLog = EvtaBex.GetLogger(WorkingContext.AgentCommon);
     }
 }

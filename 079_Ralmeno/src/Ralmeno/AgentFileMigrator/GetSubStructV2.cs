@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Ralmeno.Common;
-using Ralmeno.Common.BrowseFileSystem;
 
 namespace Ralmeno.AgentFileMigrator
 {
@@ -22,7 +21,7 @@ namespace Ralmeno.AgentFileMigrator
         /// </summary>
         public static List<string> mFoldersList = new List<string>();
         public static List<string> mFilesList = new List<string>();
-        private static EvtaBex mLog = EvtaBex.Logger;
+        private static EvtaBex mLog = EvtaBex.Instance;
 
         private static string[] mSizeFilter;
         public static List<string[]> mCreatedTimeFilterList = new List<string[]>();

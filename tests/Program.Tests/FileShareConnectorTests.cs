@@ -1,0 +1,258 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Microsoft.SharePoint;
+using Microsoft.Win32;
+using RalmeNo.FileShare;
+using Xunit;
+
+namespace Program.Tests
+{
+    // The SharePoint-hosted file-share connector (042): the host's part is done here, on a farm of
+    // the SharePoint stand-in (static state, so these share the collection of the other farm tests).
+    [Collection("Windows Forms")]
+    public class FileShareConnectorTests
+    {
+        static string NewFarm(string fileShareFlag)
+        {
+            string farm = Dialogs.TempFile("fsdl", "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\"><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
+                + "<Site url=\"http://sp1/sites/fs\"><Web title=\"Team\"><List title=\"Files\" url=\"Files\" baseType=\"DocumentLibrary\" template=\"30000\">"
+                + "<Item><Field name=\"FileLeafRef\" value=\"a.txt\" /><Field name=\"FileDirRef\" value=\"\" /><Field name=\"FSObjType\" value=\"0\" />"
+                + "<Field name=\"FileShareFlag\" value=\"" + fileShareFlag + "\" /><Field name=\"38D7918E8D62_DiskName\" value=\"a (1).txt\" /></Item>"
+                + "<Item><Field name=\"FileLeafRef\" value=\"Sub\" /><Field name=\"FileDirRef\" value=\"\" /><Field name=\"FSObjType\" value=\"1\" /></Item>"
+                + "</List></Web></Site></ContentDatabase></WebApplication></Farm>");
+            SPStandIn.Load(farm);
+            return farm;
+        }
+
+        // The host raises ItemDeleting for the library's file a.txt, whose folder records the share.
+        static SPItemEventProperties DeleteFile(SPWeb web)
+        {
+            SPList list = web.Lists["Files"];
+            AveRootFolder root = new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = @"\\fs1\docs" };
+            list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(root);
+            SPItemEventProperties properties = new SPItemEventProperties { Web = web, ListItem = list.Items[0], ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt" };
+            new AveFSDLItemEventHandler().ItemDeleting(properties);
+            return properties;
+        }
+
+        [Fact]
+        public void DeletingAFileRecordsItsShareNameInItsFolder()
+        {
+            string farm = NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                Assert.False(DeleteFile(web).Cancel);
+            }
+
+            SPStandIn.Load(farm);
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                AveRootFolder record = AveFileUtilities.Deserialize((string)web.Lists["Files"].RootFolder.Properties["AVEROOTFOLDER"]);
+                Assert.Equal("a (1).txt", record.DeletedFiles["a.txt"]);
+            }
+        }
+
+        [Fact]
+        public void AFileWhoseAddNeverSettledIsNotRecorded()
+        {
+            NewFarm("-1");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                DeleteFile(web);
+                AveRootFolder record = AveFileUtilities.Deserialize((string)web.Lists["Files"].RootFolder.Properties["AVEROOTFOLDER"]);
+                Assert.Empty(record.DeletedFiles);
+            }
+        }
+
+        // ItemAdding for a new file: refused in a folder whose share contents were never loaded,
+        // allowed in the loaded root folder.
+        [Fact]
+        public void AddingIntoAFolderThatIsNotLoadedIsCancelled()
+        {
+            NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPList list = web.Lists["Files"];
+                list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = @"\\fs1\docs" });
+                SPItemEventProperties intoSub = new SPItemEventProperties { Web = web, ListId = list.ID, ListTitle = "Files", AfterUrl = "Files/Sub/b.txt" };
+                new AveFSDLItemEventHandler().ItemAdding(intoSub);
+                SPItemEventProperties intoRoot = new SPItemEventProperties { Web = web, ListId = list.ID, ListTitle = "Files", AfterUrl = "Files/b.txt" };
+                new AveFSDLItemEventHandler().ItemAdding(intoRoot);
+
+                Assert.True(intoSub.Cancel);
+                Assert.False(intoRoot.Cancel);
+            }
+        }
+
+        [Fact]
+        public void LoadMenuRendersItsLoadItems()
+        {
+            StringWriter html = new StringWriter();
+            new FSDLLoadMenu(true).RenderControl(new HtmlTextWriter(html));
+            Assert.Contains("id=\"LoadFolder\"", html.ToString());
+            Assert.Contains("LoadItem('current')", html.ToString());
+            Assert.Contains("id=\"LoadList\"", html.ToString());
+            Assert.Contains("LoadItem('sub')", html.ToString());
+            Assert.Contains("RalmeNoSPFileConnector/loadcurrentfolder.png", html.ToString());
+        }
+
+        // The list view's toolbar of a connected library, built while the licence reads expired (as the
+        // licence check answers here): New, Upload and Actions are hidden and neither Load nor Sync is offered.
+        [Fact]
+        public void ToolbarOffersNoConnectorMenusWhileTheLicenceIsExpired()
+        {
+            NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPList list = web.Lists["Files"];
+                list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files" });
+                SPContext.Current = new SPContext(web, list);
+                AveFSDLMenuToolbar toolbar = new AveFSDLMenuToolbar(list.RootFolder, true, true, true, true, false, false);
+                StringWriter html = new StringWriter();
+                toolbar.RenderControl(new HtmlTextWriter(html));
+
+                Assert.Contains("id=\"ListSettings\"", html.ToString());
+                Assert.Contains("var listType=30000;", html.ToString());
+                Assert.DoesNotContain("id=\"New0\"", html.ToString());
+                Assert.DoesNotContain("id=\"Upload\"", html.ToString());
+                Assert.DoesNotContain("LoadItem(", html.ToString());
+                Assert.DoesNotContain("id=\"SynFolder\"", html.ToString());
+            }
+        }
+
+        // The host serves the connector's new-library page (its controls set as the page markup would)
+        // with no archive server answering: the page activates the connector's feature on the web, offers
+        // the three media types and marks the server down for its scripts.
+        [Fact]
+        public void NewLibraryPageActivatesTheConnectorFeature()
+        {
+            string farm = NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPContext.Current = new SPContext(web, null);
+                FSDLNew page = new FSDLNew();
+                foreach (FieldInfo field in typeof(FSDLNew).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+                {
+                    // The breadcrumb is the master page's, which needs a site map: left out.
+                    if (typeof(Control).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(SiteMapPath) && field.GetValue(page) == null)
+                    {
+                        field.SetValue(page, Activator.CreateInstance(field.FieldType));
+                    }
+                }
+                CheckServer(ClosedPort());
+                StringWriter output = new StringWriter();
+                HttpContext context = new HttpContext(new HttpRequest("FSDLNew.aspx", "http://sp1/sites/fs/_layouts/FSDLNew.aspx", "ListTemplate=30000"), new HttpResponse(output));
+                page.ProcessRequest(context);
+
+                Assert.Equal("false", ((HiddenField)typeof(FSDLNew).GetField("IsServerAlive", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Value);
+                DropDownList mediaTypes = (DropDownList)typeof(FSDLNew).GetField("FSDLTemplete", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.Equal(new[] { "UNCPath", "CloudFiles", "AzureFiles" }, mediaTypes.Items.Cast<ListItem>().Select(i => i.Value));
+                DropDownList documentTemplates = (DropDownList)typeof(FSDLNew).GetField("DocumentTemplete", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.Equal("101", documentTemplates.SelectedValue);
+            }
+            Assert.Contains("e503c941-a831-492f-9a27-1dfa7e96d818", File.ReadAllText(farm), StringComparison.OrdinalIgnoreCase);
+        }
+
+        // The connector asks the archive server of the agent (127.0.0.1, port ServPort) whether it is
+        // alive and licensed; the server here answers as a licence check must: expired.
+        [Fact]
+        public void ServerCheckAsksTheArchiveServerOnThisMachine()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string received = null;
+            Thread server = new Thread(() =>
+            {
+                using (Socket socket = listener.AcceptSocket())
+                {
+                    received = Receive(socket);
+                    Send(socket, "<ArchiveServer isAlive=\"true\"><License isExpire=\"true\" /></ArchiveServer>");
+                }
+            });
+            server.Start();
+            ServerAndLicenseStatus status = CheckServer(((IPEndPoint)listener.LocalEndpoint).Port);
+            server.Join(10000);
+            listener.Stop();
+
+            Assert.Equal(AveFileUtilities.MESSAGE_TESTCONNECTION + AveFileUtilities.LIST_BASETYPE_FSDL, received);
+            Assert.True(status.IsServerAlive);
+            Assert.True(status.IsLicenseExpired);
+        }
+
+        [Fact]
+        public void NoArchiveServerMeansServerDown()
+        {
+            ServerAndLicenseStatus status = CheckServer(ClosedPort());
+            Assert.False(status.IsServerAlive);
+            Assert.True(status.IsLicenseExpired);
+        }
+
+        static int ClosedPort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        static ServerAndLicenseStatus CheckServer(int port)
+        {
+            // The agent's root (its service key) and the archive server's port; a check made in the
+            // last 10 seconds would be reused, so the last check's time is cleared.
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service"))
+            {
+                key.SetValue("ImagePath", "\"" + Path.GetTempPath() + "fsdlagent\\bin\\Agent.exe\"");
+            }
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ralmeno\DocAve5\ArchAudit"))
+            {
+                key.SetValue("ServPort", port, RegistryValueKind.DWord);
+            }
+            typeof(AveFileUtilities).GetField("mLastCheckTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
+            return AveFileUtilities.LicenseAndServerInfo(AveFileUtilities.LIST_BASETYPE_FSDL);
+        }
+
+        // The agent's framing: a 16 byte header (type in byte 0, body length big endian at byte 5).
+        static string Receive(Socket socket)
+        {
+            byte[] header = Read(socket, 16);
+            int length = (header[5] << 24) | (header[6] << 16) | (header[7] << 8) | header[8];
+            return Encoding.UTF8.GetString(Read(socket, length));
+        }
+
+        static byte[] Read(Socket socket, int length)
+        {
+            byte[] buffer = new byte[length];
+            for (int got = 0; got < length;)
+            {
+                int n = socket.Receive(buffer, got, length - got, SocketFlags.None);
+                if (n <= 0)
+                    throw new IOException("connection closed");
+                got += n;
+            }
+            return buffer;
+        }
+
+        static void Send(Socket socket, string message)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(message);
+            byte[] block = new byte[16 + body.Length];
+            block[0] = 80;
+            block[5] = (byte)(body.Length >> 24);
+            block[6] = (byte)(body.Length >> 16);
+            block[7] = (byte)(body.Length >> 8);
+            block[8] = (byte)body.Length;
+            body.CopyTo(block, 16);
+            socket.Send(block);
+        }
+    }
+}
