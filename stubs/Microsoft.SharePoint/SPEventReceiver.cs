@@ -67,29 +67,8 @@ namespace Microsoft.SharePoint
         public bool Cancel { get; set; }
     }
 
-    /// <summary>What the host tells an item receiver: the item (null once it is gone), its list and web, and who acted.</summary>
     public class SPItemEventProperties : SPEventPropertiesBase
     {
-        public SPListItem ListItem { get; set; }
-
-        public Guid ListId { get; set; }
-
-        public int ListItemId { get; set; }
-
-        public Guid SiteId { get; set; }
-
-        public string WebUrl { get; set; }
-
-        public string AfterUrl { get; set; }
-
-        public string UserDisplayName { get; set; }
-
-        public string UserLoginName { get; set; }
-
-        /// <summary>Opens the web the event happened in, by its URL.</summary>
-        public SPWeb OpenWeb()
-        {
-            return new SPSite(WebUrl).OpenWeb();
         private SPWeb mWeb;
         private SPListItem mListItem;
 
@@ -123,6 +102,8 @@ namespace Microsoft.SharePoint
             get { return mListItem == null ? null : mListItem.list; }
         }
 
+        public string UserDisplayName { get; set; }
+        public string UserLoginName { get; set; }
         public string BeforeUrl { get; set; }
         public string AfterUrl { get; set; }
         public Guid ListId { get; set; }
@@ -189,9 +170,21 @@ namespace Microsoft.SharePoint
         public string UserLoginName { get; set; }
     }
 
-    /// <summary>What the host tells a web receiver: the web (null once it is gone) and its URLs.</summary>
     public class SPWebEventProperties : SPEventPropertiesBase
     {
+        public SPWebEventProperties()
+        {
+        }
+
+        internal SPWebEventProperties(SPWeb web)
+        {
+            Web = web;
+            SiteId = web.Site.ID;
+            FullUrl = web.Url;
+            UserLoginName = Environment.UserDomainName + "\\" + Environment.UserName;
+            UserDisplayName = Environment.UserName;
+        }
+
         public SPWeb Web { get; set; }
 
         public Guid WebId { get; set; }
@@ -207,28 +200,6 @@ namespace Microsoft.SharePoint
         public string UserDisplayName { get; set; }
 
         public string UserLoginName { get; set; }
-        public SPWebEventProperties()
-        {
-        }
-
-        internal SPWebEventProperties(SPWeb web)
-        {
-            Web = web;
-            SiteId = web.Site.ID;
-            FullUrl = web.Url;
-            UserLoginName = Environment.UserDomainName + "\\" + Environment.UserName;
-            UserDisplayName = Environment.UserName;
-        }
-
-        public SPWeb Web { get; private set; }
-
-        public Guid SiteId { get; private set; }
-
-        public string FullUrl { get; private set; }
-
-        public string UserDisplayName { get; private set; }
-
-        public string UserLoginName { get; private set; }
     }
 
     public class SPEventReceiverBase

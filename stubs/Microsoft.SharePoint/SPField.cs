@@ -33,11 +33,6 @@ namespace Microsoft.SharePoint
         private SPFieldType mType;
         private bool mHidden;
         private Guid mId;
-
-        public Guid Id
-        {
-            get { return mId; }
-        }
         private bool mFromBaseType;
         private bool mReadOnlyField;
         private bool mRequired;
@@ -60,6 +55,11 @@ namespace Microsoft.SharePoint
         public bool Hidden
         {
             get { return mHidden; }
+        }
+
+        public Guid Id
+        {
+            get { return mId; }
         }
 
         public bool FromBaseType
@@ -90,16 +90,9 @@ namespace Microsoft.SharePoint
 
         internal static SPField Load(XElement e)
         {
-            return new SPField
-            {
-                mId = SPStandIn.IdOf(e),
-                mTitle = SPStandIn.Str(e, "title", ""),
-                mInternalName = SPStandIn.Str(e, "internalName", SPStandIn.Str(e, "title", "")),
-                mType = (SPFieldType)Enum.Parse(typeof(SPFieldType), SPStandIn.Str(e, "type", "Text"), true),
-                mHidden = SPStandIn.Flag(e, "hidden")
-            };
             SPFieldType type = (SPFieldType)Enum.Parse(typeof(SPFieldType), SPStandIn.Str(e, "type", "Text"), true);
             SPField field = type == SPFieldType.Choice ? new SPFieldChoice(e.Elements("Choice").Select(c => c.Value)) : new SPField();
+            field.mId = SPStandIn.IdOf(e);
             field.mTitle = SPStandIn.Str(e, "title", "");
             field.mInternalName = SPStandIn.Str(e, "internalName", field.mTitle);
             field.mType = type;
@@ -113,8 +106,6 @@ namespace Microsoft.SharePoint
         internal XElement Write()
         {
             return new XElement("Field", new XAttribute("id", mId), new XAttribute("title", mTitle), new XAttribute("internalName", mInternalName),
-                new XAttribute("type", mType), mHidden ? new XAttribute("hidden", "true") : null);
-            return new XElement("Field", new XAttribute("title", mTitle), new XAttribute("internalName", mInternalName),
                 new XAttribute("type", mType), mHidden ? new XAttribute("hidden", "true") : null,
                 mFromBaseType ? new XAttribute("fromBaseType", "true") : null, mReadOnlyField ? new XAttribute("readOnly", "true") : null,
                 mRequired ? new XAttribute("required", "true") : null,

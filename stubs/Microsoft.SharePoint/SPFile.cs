@@ -15,37 +15,6 @@ namespace Microsoft.SharePoint
             mItem = item;
         }
 
-        public string Name
-        {
-            get { return mItem["FileLeafRef"].ToString(); }
-        }
-
-        public Guid UniqueId
-        {
-            get { return mItem.id; }
-        }
-
-        /// <summary>The stand-in's files hold no content.</summary>
-        public long Length
-        {
-            get { return 0; }
-        }
-
-        public SPListItem Item
-        {
-            get { return mItem; }
-        }
-
-        public bool Exists
-        {
-            get { return mItem != null; }
-        }
-
-        public DateTime CheckedOutDate
-        {
-            get { return mItem.checkedOutDate; }
-        }
-
         /// <summary>The file's URL in its web, e.g. Pages/default.aspx.</summary>
         public string Url
         {
@@ -70,6 +39,17 @@ namespace Microsoft.SharePoint
         public SPListItem Item
         {
             get { return mItem; }
+        }
+
+        public Guid UniqueId
+        {
+            get { return mItem.id; }
+        }
+
+        /// <summary>When the file was last checked out (UTC).</summary>
+        public DateTime CheckedOutDate
+        {
+            get { return mItem.checkedOutDate; }
         }
 
         public bool Exists

@@ -1,7 +1,3 @@
-// Stand-in for Microsoft.SharePoint.SPFolder: a folder of a web by its URL in the web. The root folder of a
-// list is named by the list's URL in its web (the url attribute of a List element, its title when
-// absent); the farm file holds no other folders, so a folder below a list's root does not exist, and the
-// web's own folder is the one with an empty URL.
 // Stand-in for Microsoft.SharePoint.SPFolder: a folder of a list. The root folder is named by the list's URL
 // in its web (the url attribute of a List element, its title when absent); a subfolder is an item of the
 // list whose FSObjType field is 1, its FileLeafRef the folder's name and its FileDirRef the path of its
@@ -15,8 +11,6 @@ namespace Microsoft.SharePoint
     public class SPFolder
     {
         private readonly SPList mList;
-        private readonly SPWeb mWeb;
-        private readonly string mUrl;
         private readonly string mPath;
         private readonly SPListItem mItem;
 
@@ -28,15 +22,6 @@ namespace Microsoft.SharePoint
         internal SPFolder(SPList list, string path, SPListItem item)
         {
             mList = list;
-            mWeb = list.web;
-            mUrl = list.url;
-        }
-
-        internal SPFolder(SPWeb web, string url)
-        {
-            mWeb = web;
-            mUrl = url.Trim('/');
-            mList = web.lists.Find(l => string.Equals(l.url, mUrl, StringComparison.OrdinalIgnoreCase));
             mPath = path;
             mItem = item;
         }
@@ -49,7 +34,6 @@ namespace Microsoft.SharePoint
 
         public string Url
         {
-            get { return mUrl; }
             get { return mPath.Length == 0 ? mList.url : mList.url + "/" + mPath; }
         }
 
@@ -65,44 +49,12 @@ namespace Microsoft.SharePoint
 
         public Guid ParentListId
         {
-            get { return mList == null ? Guid.Empty : mList.id; }
+            get { return mList.id; }
         }
 
         public SPWeb ParentWeb
         {
-            get { return mWeb; }
-        }
-
-        public string Name
-        {
-            get { return mUrl.Substring(mUrl.LastIndexOf('/') + 1); }
-        }
-
-        public string ServerRelativeUrl
-        {
-            get { return mWeb.ServerRelativeUrl.TrimEnd('/') + "/" + mUrl; }
-        }
-
-        /// <summary>A list's root folder has the list's id, the web's folder the web's.</summary>
-        public Guid UniqueId
-        {
-            get { return mList != null ? mList.id : mWeb.ID; }
-        }
-
-        public bool Exists
-        {
-            get { return mList != null || mUrl.Length == 0; }
-        }
-
-        public SPFolder ParentFolder
-        {
-            get { return mUrl.Length == 0 ? null : new SPFolder(mWeb, mUrl.Substring(0, Math.Max(mUrl.LastIndexOf('/'), 0))); }
-        }
-
-        /// <summary>Root folders have no item.</summary>
-        public SPListItem Item
-        {
-            get { return null; }
+            get { return mList.web; }
         }
 
         public bool Exists

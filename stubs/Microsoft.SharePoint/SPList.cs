@@ -55,24 +55,7 @@ namespace Microsoft.SharePoint
             get { return ParentWebUrl.TrimEnd('/') + "/" + url + (baseType == SPBaseType.DocumentLibrary ? "/Forms" : "") + "/AllItems.aspx"; }
         }
 
-        public SPWeb ParentWeb
-        {
-            get { return web; }
-        }
-
         public bool Hidden { get; set; }
-
-        /// <summary>A document library's template, else a generic list's.</summary>
-        public SPListTemplateType BaseTemplate
-        {
-            get { return baseType == SPBaseType.DocumentLibrary ? SPListTemplateType.DocumentLibrary : SPListTemplateType.GenericList; }
-        }
-
-        /// <summary>The farm file names no views.</summary>
-        public SPViewCollection Views
-        {
-            get { return new SPViewCollection(() => new SPView[0]); }
-        }
 
         public bool ForceCheckout { get; set; }
 
@@ -123,6 +106,12 @@ namespace Microsoft.SharePoint
         }
 
         internal int template = 101;
+
+        /// <summary>The farm file names no views.</summary>
+        public SPViewCollection Views
+        {
+            get { return new SPViewCollection(() => new SPView[0]); }
+        }
 
         public SPView DefaultView
         {

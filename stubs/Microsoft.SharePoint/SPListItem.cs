@@ -29,27 +29,6 @@ namespace Microsoft.SharePoint
             set { mFields[fieldName] = value; }
         }
 
-        public Guid UniqueId
-        {
-            get { return id; }
-        }
-
-        /// <summary>The item's number in its list, counted from 1 in the order of the farm file.</summary>
-        public int ID
-        {
-            get { return list.items.IndexOf(this) + 1; }
-        }
-
-        /// <summary>The file name of a library item; a list item is named ID_.000, as SharePoint names it.</summary>
-        public string Name
-        {
-            get { return this["FileLeafRef"] != null ? this["FileLeafRef"].ToString() : ID + "_.000"; }
-        }
-
-        /// <summary>The item's URL in its web, e.g. Lists/Tasks/1_.000 or Shared Documents/a.docx.</summary>
-        public string Url
-        {
-            get { return list.url + "/" + Name; }
         public int ID
         {
             get { return itemId; }
@@ -60,10 +39,6 @@ namespace Microsoft.SharePoint
             get { return list; }
         }
 
-        /// <summary>Items of the farm file are no folders.</summary>
-        public SPFolder Folder
-        {
-            get { return null; }
         public SPWeb Web
         {
             get { return list.web; }
@@ -72,6 +47,16 @@ namespace Microsoft.SharePoint
         public SPFieldCollection Fields
         {
             get { return list.Fields; }
+        }
+
+        /// <summary>The item's URL in its web: its file's (e.g. Shared Documents/a.docx), else ID_.000 in its list's folder, as SharePoint names it.</summary>
+        public string Url
+        {
+            get
+            {
+                string dir = DirRef.Length == 0 ? list.url : list.url + "/" + DirRef;
+                return dir + "/" + (this["FileLeafRef"] != null ? this["FileLeafRef"] : itemId + "_.000");
+            }
         }
 
         /// <summary>The file's name for an item of a library, else its title.</summary>

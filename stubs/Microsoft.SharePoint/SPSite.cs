@@ -42,12 +42,6 @@ namespace Microsoft.SharePoint
             mRequestUrl = url;
         }
 
-        /// <summary>The farm file's sites are reached by their default zone's URL.</summary>
-        public SPUrlZone Zone
-        {
-            get { return SPUrlZone.Default; }
-        }
-
         /// <summary>Opens the site collection as the user of the token (the stand-in does not check rights).</summary>
         public SPSite(Guid id, SPUserToken userToken)
             : this(id)
@@ -61,6 +55,12 @@ namespace Microsoft.SharePoint
         }
 
         public bool AllowUnsafeUpdates { get; set; }
+
+        /// <summary>The farm file's sites are reached by their default zone's URL.</summary>
+        public SPUrlZone Zone
+        {
+            get { return SPUrlZone.Default; }
+        }
 
         public Guid ID
         {

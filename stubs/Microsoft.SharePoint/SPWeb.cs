@@ -112,30 +112,6 @@ namespace Microsoft.SharePoint
             get { return new SPEventReceiverDefinitionCollection(() => receivers); }
         }
 
-        /// <summary>The web's language; the farm file names none, so English.</summary>
-        public uint Language { get; internal set; } = 1033;
-
-        /// <summary>The folder at a URL in the web or on the server.</summary>
-        public SPFolder GetFolder(string strUrl)
-        {
-            return new SPFolder(this, InWeb(strUrl));
-        }
-
-        /// <summary>The file of the library item at a URL in the web or on the server (Exists false when none is there).</summary>
-        public SPFile GetFile(string strUrl)
-        {
-            string url = InWeb(strUrl);
-            SPListItem item = lists.SelectMany(l => l.items).FirstOrDefault(i => i.File != null && string.Equals(i.File.Url, url, StringComparison.OrdinalIgnoreCase));
-            return new SPFile(item);
-        }
-
-        private string InWeb(string url)
-        {
-            string web = ServerRelativeUrl.TrimEnd('/') + "/";
-            url = url.StartsWith(web, StringComparison.OrdinalIgnoreCase) ? url.Substring(web.Length) : url;
-            return url.Trim('/');
-        }
-
         /// <summary>The file of the library item with the given id.</summary>
         /// <summary>The user of the request being served; the host (or a test) sets it.</summary>
         public SPUser CurrentUser { get; set; }

@@ -53,7 +53,7 @@ namespace Program.Tests
             return new SPItemEventProperties
             {
                 EventType = type, ListItem = item, ListId = item.ParentList.ID, ListItemId = item.ID,
-                WebUrl = "http://sp1/sites/a", UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
+                Web = item.ParentList.ParentWeb, UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
             };
         }
 
@@ -93,7 +93,7 @@ namespace Program.Tests
             Assert.Equal(@"DOMAIN\user1", e.GetAttribute("UserLoginName"));
             Assert.Equal("User One", e.GetAttribute("UserDisplayName"));
             Assert.Equal("False", e.GetAttribute("isHiddenList"));
-            Assert.Equal(new[] { "1 2 http://sp1/", "2 100 http://sp1/sites/a", "3 200 .", "4 300 Tasks", "5 510 1_.000" },
+            Assert.Equal(new[] { "1 2 http://sp1/", "2 100 http://sp1/sites/a", "3 200 .", "4 300 Tasks", "5 510 t1" },
                 e.SelectNodes("Item").Cast<XmlElement>().Select(i => i.GetAttribute("level") + " " + i.GetAttribute("type") + " " + i.GetAttribute("displayName")));
             XmlElement node = (XmlElement)e.SelectSingleNode("Item[@level='5']");
             Assert.Equal("7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de001", node.GetAttribute("tpGuid"));
