@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace Ralmeno.Common
 {
+    using Win32;
     public class TraceEntry
     {
         /// <summary>

@@ -1,3 +1,4 @@
+using Ralmeno.AgentSP2007;
 namespace Ralmeno.Replicator.TreeControl
 {
     using System.Collections.Generic;
