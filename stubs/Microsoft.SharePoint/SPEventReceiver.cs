@@ -102,6 +102,8 @@ namespace Microsoft.SharePoint
             get { return mListItem == null ? null : mListItem.list; }
         }
 
+        public string UserDisplayName { get; set; }
+        public string UserLoginName { get; set; }
         public string BeforeUrl { get; set; }
         public string AfterUrl { get; set; }
         public Guid ListId { get; set; }
@@ -150,8 +152,22 @@ namespace Microsoft.SharePoint
         }
     }
 
+    /// <summary>What the host tells a list receiver: the list, its web and the field that changed.</summary>
     public class SPListEventProperties : SPEventPropertiesBase
     {
+        public SPWeb Web { get; set; }
+
+        public SPList List { get; set; }
+
+        public Guid ListId { get; set; }
+
+        public SPField Field { get; set; }
+
+        public string FieldName { get; set; }
+
+        public string UserDisplayName { get; set; }
+
+        public string UserLoginName { get; set; }
     }
 
     public class SPWebEventProperties : SPEventPropertiesBase
@@ -169,15 +185,21 @@ namespace Microsoft.SharePoint
             UserDisplayName = Environment.UserName;
         }
 
-        public SPWeb Web { get; private set; }
+        public SPWeb Web { get; set; }
 
-        public Guid SiteId { get; private set; }
+        public Guid WebId { get; set; }
 
-        public string FullUrl { get; private set; }
+        public Guid SiteId { get; set; }
 
-        public string UserDisplayName { get; private set; }
+        public string FullUrl { get; set; }
 
-        public string UserLoginName { get; private set; }
+        public string ServerRelativeUrl { get; set; }
+
+        public string NewServerRelativeUrl { get; set; }
+
+        public string UserDisplayName { get; set; }
+
+        public string UserLoginName { get; set; }
     }
 
     public class SPEventReceiverBase

@@ -41,6 +41,17 @@ namespace Microsoft.SharePoint
             get { return mItem; }
         }
 
+        public Guid UniqueId
+        {
+            get { return mItem.id; }
+        }
+
+        /// <summary>When the file was last checked out (UTC).</summary>
+        public DateTime CheckedOutDate
+        {
+            get { return mItem.checkedOutDate; }
+        }
+
         public bool Exists
         {
             get { return mItem.list.items.Contains(mItem); }
@@ -125,6 +136,7 @@ namespace Microsoft.SharePoint
             if (mItem.checkedOut)
                 throw new InvalidOperationException("The file \"" + Url + "\" is checked out for editing.");
             mItem.checkedOut = true;
+            mItem.checkedOutDate = DateTime.UtcNow;
         }
 
         public void CheckIn(string checkInComment)

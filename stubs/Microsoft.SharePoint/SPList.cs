@@ -55,6 +55,8 @@ namespace Microsoft.SharePoint
             get { return ParentWebUrl.TrimEnd('/') + "/" + url + (baseType == SPBaseType.DocumentLibrary ? "/Forms" : "") + "/AllItems.aspx"; }
         }
 
+        public bool Hidden { get; set; }
+
         public bool ForceCheckout { get; set; }
 
         public bool EnableVersioning { get; set; }
@@ -104,6 +106,12 @@ namespace Microsoft.SharePoint
         }
 
         internal int template = 101;
+
+        /// <summary>The farm file names no views.</summary>
+        public SPViewCollection Views
+        {
+            get { return new SPViewCollection(() => new SPView[0]); }
+        }
 
         public SPView DefaultView
         {
