@@ -2735,7 +2735,9 @@ namespace Ralmeno.Service
                 mLog.Log(JallaZa.Error, "GuiService001205", xe.OuterXml);
             }
 
-            Assembly dll = Assembly.LoadFile(path);
+            // By the platform's path: loaded by its backslash form, the copy of the library would be a
+            // second assembly, whose module the cast below refuses.
+            Assembly dll = Assembly.LoadFile(path.Replace('\\', Path.DirectorySeparatorChar));
 
             object obj = dll.CreateInstance(assembly);
 
