@@ -5,9 +5,8 @@ using System.Xml;
 using Microsoft.Win32;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.VCSPFarm;
+using Ralmeno.Sms;
 using System.Security;
-using Ralmeno.SPDRHA.Utility;
 
 namespace Ralmeno.SPDRHA.SPDR2010Discover
 {

@@ -1,7 +1,7 @@
+using Ralmeno.Replicator;
 using System;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Ralmeno.Common.SQL;
 using Ralmeno.Common;
 
 namespace Ralmeno.Replicator2010

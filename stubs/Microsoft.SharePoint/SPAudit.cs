@@ -1,3 +1,5 @@
+// Stand-in for Microsoft.SharePoint.SPAuditEventType and SPAuditItemType (the audit log's kinds of
+// events and of audited objects).
 // Stand-in for Microsoft.SharePoint.SPAudit: a site collection's audit log, kept as AuditEntry elements
 // (event=, source=, data=, occurred=) of its Site element; WriteAuditEvent adds one and saves the farm.
 using System;
@@ -7,6 +9,16 @@ namespace Microsoft.SharePoint
 {
     public enum SPAuditEventType
     {
+        CheckOut = 1, CheckIn, View, Delete, Update, ProfileChange, ChildDelete, SchemaChange,
+        SecGroupCreate, SecGroupDelete, SecGroupMemberAdd, SecGroupMemberDel, SecRoleDefCreate,
+        SecRoleDefDelete, SecRoleDefModify, SecRoleDefBreakInherit, SecRoleBindUpdate,
+        SecRoleBindInherit, SecRoleBindBreakInherit, EventsDeleted, AuditMaskChange, Search, Copy,
+        Move, Undelete, Workflow, Custom = 100
+    }
+
+    public enum SPAuditItemType
+    {
+        Document = 1, ListItem, List, Folder, Web, Site,
         Custom = 100
     }
 

@@ -2,19 +2,7 @@
 // catch clauses) and never calls: plain, with no members but the ones the code reads.
 namespace Microsoft.SharePoint
 {
-    public class SPView
-    {
-    }
-
     public class SPFileCollection
-    {
-    }
-
-    public class SPContentType
-    {
-    }
-
-    public struct SPContentTypeId
     {
     }
 
@@ -23,10 +11,6 @@ namespace Microsoft.SharePoint
     }
 
     public enum SPBasePermissions : ulong
-    {
-    }
-
-    public enum SPListTemplateType
     {
     }
 

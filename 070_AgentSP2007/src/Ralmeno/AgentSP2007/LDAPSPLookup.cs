@@ -41,7 +41,7 @@ namespace Ralmeno.AgentSP2007
             SidTypeWellKnownGroup = 5
         }        
 
-        static EvtaBex mLog = EvtaBex.Instance(WorkingContext.AgentCommon);
+        static EvtaBex mLog = EvtaBex.GetLogger(WorkingContext.AgentCommon);
         /// <summary>
         /// These statics are shared by every thread that uses the lookup.
         /// </summary>

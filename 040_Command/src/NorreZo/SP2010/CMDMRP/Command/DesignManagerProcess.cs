@@ -12,6 +12,6 @@ namespace NorreZo.SP2010.CMDMRP.Command
     /// </summary>
     public class DesignManagerProcess : CommandPrimaryProcessBase
     {
-        private static EvtaBex mLog = EvtaBex.Instance(CodedUISystem.CommandTaskInstance.CommonLogFileName);
+        private static EvtaBex mLog = EvtaBex.GetLogger(CodedUISystem.CommandTaskInstance.CommonLogFileName);
     }
 }
