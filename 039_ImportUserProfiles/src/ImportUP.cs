@@ -1183,7 +1183,7 @@ namespace ImportUserProfiles
         {
             string directory = Assembly.GetExecutingAssembly().Location;
             // The result file sits next to the executing assembly and is overwritten on each run.
-            directory = directory.Substring(0, directory.LastIndexOf(@"\"))+@"\tempresult.txt";
+            directory = directory.Substring(0, directory.LastIndexOf(Path.DirectorySeparatorChar))+@"\tempresult.txt";
             using (StreamWriter sw = new StreamWriter(directory))
             {
                 sw.Write(Result);

@@ -1,8 +1,6 @@
-using System;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using Microsoft.Office.Server;
-using Microsoft.Office.Server.UserProfiles;
 using System.Xml;
 using Microsoft.SharePoint;
 using Xunit;
@@ -50,48 +48,65 @@ namespace Program.Tests
     }
 
     /// <summary>
-    /// The user profile import (039) on a farm and the user profiles of its shared services provider
+    /// ImportUserProfiles.exe (039) on a farm and the user profiles of its shared services provider
     /// (the Microsoft.Office.Server stand-in).
     /// </summary>
-    [Collection("Windows Forms")]
     public class ImportUserProfilesTests
     {
-        [Fact]
-        public void ImportCreatesTheProfileAndWritesItsPropertiesWithTheirDefinitions()
+        const string Farm = "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\"><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
+            + "<Site url=\"http://sp1/\"><Web title=\"My\" /></Site></ContentDatabase></WebApplication></Farm>";
+        const string Ssp = "<SharedServices><SharedResourceProvider name=\"SSP1\"><WebApplication url=\"http://sp1/\" />"
+            + "<ProfileProperty name=\"Department\" displayName=\"Department\" type=\"string\" length=\"25\" /></SharedResourceProvider></SharedServices>";
+        const string Definition = " DefaultPrivacy=\"true\" DisplayName=\"{0}\" Type=\"string\" Length=\"50\" IsAlias=\"false\" IsUserEditable=\"true\" IsVisibleOnEditor=\"true\" IsVisibleOnViewer=\"false\"";
+
+        static string Run(MonoProgram program, string backup)
         {
-            SPStandIn.Load(Dialogs.TempFile("profiles", "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\"><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
-                + "<Site url=\"http://sp1/\"><Web title=\"My\" /></Site></ContentDatabase></WebApplication></Farm>"));
-            string ssp = Dialogs.TempFile("ssp", "<SharedServices><SharedResourceProvider name=\"SSP1\"><WebApplication url=\"http://sp1/\" />"
-                + "<ProfileProperty name=\"Department\" displayName=\"Department\" type=\"string\" length=\"25\" /></SharedResourceProvider></SharedServices>");
-            ServerStandIn.Load(ssp);
-            const string Definition = " DefaultPrivacy=\"true\" DisplayName=\"{0}\" Type=\"string\" Length=\"50\" IsAlias=\"false\" IsUserEditable=\"true\" IsVisibleOnEditor=\"true\" IsVisibleOnViewer=\"false\"";
-            string profile = "<UserProfile UserLoginName=\"DOM\\bob\"><AccountName Value=\"DOM\\bob\" />"
-                + "<Department Value=\"SALES\"><Definition" + string.Format(Definition, "Dept") + " /></Department>"
-                + "<Hobby Value=\"Chess\"><Definition" + string.Format(Definition, "Hobby") + " /></Hobby></UserProfile>";
-
-            ImportUserProfiles.ImportUP import = new ImportUserProfiles.ImportUP();
-            using (SPSite site = new SPSite("http://sp1/"))
-            {
-                UserProfile user = import.GetUserProfile(site.WebApplication, "DOM\\bob");
-                import.UpdateUserProperty(profile, new UserProfileManager(ServerContext.GetContext(site)), user, "DOM\\bob", site);
-            }
-
-            XElement provider = XDocument.Load(ssp).Root.Element("SharedResourceProvider");
-            XElement bob = provider.Elements("UserProfile").Single(u => (string)u.Attribute("account") == "DOM\\bob");
-            // An existing property takes the value lower-cased; a new one is created and takes it as written.
-            Assert.Equal(new[] { "Department=sales", "Hobby=Chess" }, bob.Elements("Value").Select(v => v.Attribute("property").Value + "=" + v.Value).OrderBy(v => v));
-            XElement hobby = provider.Elements("ProfileProperty").Single(p => (string)p.Attribute("name") == "Hobby");
-            Assert.Equal("Private", (string)hobby.Attribute("privacy"));
-            Assert.Equal("50", (string)hobby.Attribute("length"));
-            Assert.Equal("Dept", (string)provider.Elements("ProfileProperty").Single(p => (string)p.Attribute("name") == "Department").Attribute("displayName"));
+            File.WriteAllText(Path.Combine(program.Temp, "farm.xml"), Farm);
+            File.WriteAllText(Path.Combine(program.Temp, "ssp.xml"), Ssp);
+            program.Lay("ImportUserProfiles.exe", "Microsoft.SharePoint.dll", "Microsoft.Office.Server.dll");
+            return program.Run("ImportUserProfiles.exe", "\"" + backup + "\" http://sp1/ \"OLD\\bob\" http://src/ True old new False", null,
+                "SPSTANDIN_FARM", Path.Combine(program.Temp, "farm.xml"), "SPSTANDIN_SSP", Path.Combine(program.Temp, "ssp.xml"));
         }
 
         [Fact]
-        public void ImportOfAnEmptyBackupFails()
+        public void ImportCreatesTheMappedProfileAndWritesItsPropertiesWithTheirDefinitions()
         {
-            ImportUserProfiles.ImportUP import = new ImportUserProfiles.ImportUP();
-            Exception error = Assert.Throws<Exception>(() => import.RestoreMySiteUserProfile("", "http://sp1/", null));
-            Assert.Equal("Backup data is null.", error.Message);
+            using (MonoProgram program = new MonoProgram())
+            {
+                string backup = Path.Combine(program.Temp, "profiles.xml");
+                File.WriteAllText(backup, "<Profiles><WebApplication Url=\"http://src/\"><UserProfile UserLoginName=\"OLD\\bob\"><AccountName Value=\"OLD\\bob\" />"
+                    + "<Department Value=\"OLD\\Sales\"><Definition" + string.Format(Definition, "Dept") + " /></Department>"
+                    + "<Hobby Value=\"Chess\"><Definition" + string.Format(Definition, "Hobby") + " /></Hobby></UserProfile>"
+                    + "<UserProfile UserLoginName=\"OLD\\eve\"><Hobby Value=\"Go\" /></UserProfile></WebApplication></Profiles>");
+
+                Assert.Equal("Completed", Run(program, backup).Trim());
+                Assert.Equal(0, program.ExitCode);
+
+                XElement provider = XDocument.Load(Path.Combine(program.Temp, "ssp.xml")).Root.Element("SharedResourceProvider");
+                // Only the accounts asked for, under the new domain; an existing property takes the value lower-cased and
+                // mapped, a new one is created and takes it as written.
+                XElement bob = provider.Elements("UserProfile").Single();
+                Assert.Equal("new\\bob", (string)bob.Attribute("account"));
+                Assert.Equal(new[] { "Department=new\\sales", "Hobby=Chess" }, bob.Elements("Value").Select(v => v.Attribute("property").Value + "=" + v.Value).OrderBy(v => v));
+                XElement hobby = provider.Elements("ProfileProperty").Single(p => (string)p.Attribute("name") == "Hobby");
+                Assert.Equal("Private", (string)hobby.Attribute("privacy"));
+                Assert.Equal("50", (string)hobby.Attribute("length"));
+                Assert.Equal("Dept", (string)provider.Elements("ProfileProperty").Single(p => (string)p.Attribute("name") == "Department").Attribute("displayName"));
+            }
+        }
+
+        [Fact]
+        public void ImportOfABackupThatIsNoXmlFails()
+        {
+            using (MonoProgram program = new MonoProgram())
+            {
+                string backup = Path.Combine(program.Temp, "profiles.xml");
+                File.WriteAllText(backup, "no profiles");
+
+                Assert.StartsWith("Backup failed.\n", Run(program, backup));
+                Assert.Equal(1, program.ExitCode);
+                Assert.Null(XDocument.Load(Path.Combine(program.Temp, "ssp.xml")).Root.Element("SharedResourceProvider").Element("UserProfile"));
+            }
         }
     }
 }
