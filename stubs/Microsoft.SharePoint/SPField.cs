@@ -130,5 +130,11 @@ namespace Microsoft.SharePoint
         {
             return Source().FirstOrDefault(f => f.Title == name || f.InternalName == name);
         }
+
+        /// <summary>The column of that title (or internal name).</summary>
+        public SPField this[string strDisplayName]
+        {
+            get { return GetField(strDisplayName); }
+        }
     }
 }
