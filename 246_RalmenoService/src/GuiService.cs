@@ -355,7 +355,7 @@ namespace Ralmeno.Service
                 }
                 else
                 {
-                    Process.Start(mRequest.env.mRootDir + "\\bin\\DocAveAPVCRestart20.exe",
+                    new StartProcess(null, null, null, null, null).Start(mRequest.env.mRootDir + "\\bin\\DocAveAPVCRestart20.exe",
                                     "-r " + Process.GetCurrentProcess().Id.ToString());
                 }
                 

@@ -273,7 +273,7 @@ namespace Ralmeno.Service
             }
             else
             {
-                Process.Start(env.mRootDir + "\\bin\\DocAveAPVCRestart20.exe", "-h " + System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
+                new StartProcess(null, null, null, null, null).Start(env.mRootDir + "\\bin\\DocAveAPVCRestart20.exe", "-h " + System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
             }
         }
     }
