@@ -101,7 +101,10 @@ namespace Program.Tests
                         {
                             string message = conn.ReceiveMessage();
                             lock (received)
+                            {
                                 received.Add(message);
+                                Monitor.PulseAll(received);
+                            }
                             conn.SendMessage(message.Contains("type=\"53\"") ? answer : "<Response type=\"0\" />");
                         }
                         catch
@@ -129,6 +132,11 @@ namespace Program.Tests
                 env.mRootDir = root;
                 env.mSupportAgents = 4096;
                 typeof(MainServ).GetMethod("StartArchServer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new MainServ(), null);
+                // The real-time archive request comes last and is only sent, not answered: the
+                // manager may still be reading it, and stopping the manager would drop it.
+                lock (received)
+                    for (DateTime end = DateTime.Now.AddSeconds(10); !received.Exists(m => m.Contains("<RealTimeBackup")) && DateTime.Now < end; )
+                        Monitor.Wait(received, 100);
             }
             finally
             {
@@ -150,7 +158,8 @@ namespace Program.Tests
             string root = Path.Combine(Path.GetTempPath(), "arch-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(root, "bin"));
             string exe = Path.Combine(root, "bin", "DocAveSP2007ArchServ.exe");
-            File.WriteAllText(exe, "#!/bin/sh\necho \"$@\" > \"" + root + "/started.txt\"\n");
+            // Written aside and moved: the test reads started.txt as soon as it exists.
+            File.WriteAllText(exe, "#!/bin/sh\necho \"$@\" > \"" + root + "/started.tmp\" && mv \"" + root + "/started.tmp\" \"" + root + "/started.txt\"\n");
             Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
 
             List<string> received = StartArchServer(root, "<Response type=\"53\"><AgentInfo default=\"true\" /></Response>");
