@@ -112,10 +112,11 @@ namespace Program.Tests
             Set(sharePointKey, "Location", mRoot + "hive/");
         }
 
-        // A helper tool the form starts: writes its arguments to <name>.args.
+        // A helper tool the form starts: writes its arguments to <name>.args (aside, then moved:
+        // Args reads the file as soon as it exists).
         void Tool(string name)
         {
-            File.WriteAllText(mRoot + "bin/" + name, "#!/bin/sh\nprintf '%s\\n' \"$*\" > \"" + mRoot + name + ".args\"\n");
+            File.WriteAllText(mRoot + "bin/" + name, "#!/bin/sh\nprintf '%s\\n' \"$*\" > \"" + mRoot + name + ".tmp\" && mv \"" + mRoot + name + ".tmp\" \"" + mRoot + name + ".args\"\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + mRoot + "bin/" + name + "\"").WaitForExit();
         }
 
