@@ -7,6 +7,7 @@ using System.Text;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.Common;
 
 namespace WelsaLix
 {

@@ -1,6 +1,8 @@
 using System;
 using System.Xml;
 
+using Ralmeno.Common;
+
 namespace WebPartCommon
 {
     /// <summary>

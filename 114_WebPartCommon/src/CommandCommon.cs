@@ -79,7 +79,11 @@ namespace WebPartCommon
         Error,
         Warn,
         Info,
-        Debug
+        Debug,
+        Exception = Error,
+        Warning = Warn,
+        Information = Info,
+        Normal = Info
     }
         public enum DataBlockUsage
     {

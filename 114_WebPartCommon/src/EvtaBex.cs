@@ -8,6 +8,8 @@ using System.Collections;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Microsoft.Win32;
+using Ralmeno.Common;
+using Ralmeno.Service;
 
 namespace WebPartCommon
 {

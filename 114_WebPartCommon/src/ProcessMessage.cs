@@ -4,6 +4,7 @@ using System.Security;
 using System.Xml;
 using Microsoft.Win32;
 using WebPartCommon;
+using Ralmeno.Common;
 
 namespace WebPartCommon
 {

@@ -3,6 +3,7 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using AveJSAnalyzer;
 namespace JalnoRia
 {
     public class GaldaLorControlBase : UserControl, INamingContainer, IControlResolver, ICallbackEventHandler

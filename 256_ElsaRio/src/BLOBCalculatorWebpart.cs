@@ -3,6 +3,8 @@ using System.Web.UI;
 using JalnoRia;
 using System.Resources;
 
+using ElsaRio.LanguageResources;
+
 namespace ElsaRio
 {
     /// <summary>

@@ -11,6 +11,8 @@ using System.Collections.Generic;
 using JalnoRia;
 using System.Web.SessionState;
 
+using ElsaRio.LanguageResources;
+
 namespace ElsaRio
 {
     /// <summary>

@@ -8,7 +8,6 @@ using System.Resources;
 using JalnoRia;
 using ElsaRio;
 using ElsaRio.LanguageResources;
-using ElsaRio.com.norrezo.www;
 
 namespace ElsaRio
 {

@@ -1,6 +1,7 @@
 using System.Text;
 using System.Web;
-using NorreZo.Reporting.Data;
+
+using ElsaRio.LanguageResources;
 
 namespace ElsaRio
 {

@@ -71,7 +71,7 @@ namespace ElsaRio
             }
             if (!string.IsNullOrEmpty(Page.Request.Form[RequestConst.EXPORT_TYPE_STRING]))
             {
-                WebPartUtility.ExportToDataSheet(Page.Response, Page.Request.Form[RequestConst.EXPORT_TYPE_STRING], RequestConst.DOCAVE_REPORT_RDL_MOST_ACTIVE_USERS);
+                WebPartUtility.ExportToDataSheet(Page.Response, Page.Request.Form[RequestConst.EXPORT_TYPE_STRING], RequestConst.NORREZO_REPORT_RDL_MOST_ACTIVE_USERS);
             }
         }
 
@@ -289,7 +289,7 @@ namespace ElsaRio
             {
             }
 
-            response.DocAveReportServer = ReportCenterMessage.mServerInfo;
+            response.NorreZoReportServer = ReportCenterMessage.mServerInfo;
             return response;
         }
         #endregion

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml;
 using JalnoRia;
-using Resources;
 using System.Web;
 
 namespace ElsaRio

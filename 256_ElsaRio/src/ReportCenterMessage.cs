@@ -16,16 +16,14 @@ using Microsoft.SharePoint.Administration;
 using Microsoft.Win32;
 
 using WebPartCommon;
-using ReportCenterConfigManager;
 
-using ResourcesCenter;
 
 
 namespace ElsaRio
 {
     class ReportCenterMessage
     {
-        private static ElraVo mNetWork = null;
+        private static Ralmeno.Common.AveNetwork mNetWork = null;
         private static ServiceEnvironment mEnv = null;
 
         public static string SPLoginName = null;
@@ -348,7 +346,7 @@ namespace ElsaRio
             {
                 mEnv.initialize();
 
-                mNetWork = ElraVo.Connect(mEnv.mServerName, mEnv.mPort);
+                mNetWork = Ralmeno.Common.AveNetwork.Connect(mEnv.mServerName, mEnv.mPort);
                 WebPartUtility.m_Log.Info("Connect successfully.[" + mEnv.mServerName + "][" + mEnv.mPort + "]");
 
                 mNetWork.SendMessage("<Request type=\"100\"><WebPartRequest type=\"11\"/></Request>", (Byte)MessageType.MSG_REQUEST_WEBPART);
@@ -392,7 +390,7 @@ namespace ElsaRio
 
                 WebPartUtility.m_Log.Info(string.Concat(new object[] { "Connecting to norrezo control service with server name [", mEnv.mServerName, "] and port [", mEnv.mPort, "]" }));
 
-                mNetWork = ElraVo.Connect(mEnv.mServerName, mEnv.mPort);
+                mNetWork = Ralmeno.Common.AveNetwork.Connect(mEnv.mServerName, mEnv.mPort);
 
                 WebPartUtility.m_Log.Info(string.Concat(new object[] { "Connect successfully.[", mEnv.mServerName, "][", mEnv.mPort, "]" }));
 
@@ -495,7 +493,7 @@ namespace ElsaRio
                 }
                 // Each call opens its own connection to the data port and shuts it down after
                 // reading the reply.
-                mNetWork = ElraVo.Connect(mServerInfo.HostName, mServerInfo.DataPort);
+                mNetWork = Ralmeno.Common.AveNetwork.Connect(mServerInfo.HostName, mServerInfo.DataPort);
                 // The flag selects the message type. WEBPART_DATASHEET_MESSAGE is used only when
                 // it is true; otherwise the default SendMessage overload is used.
                 if (useReportCenterDataLock)

@@ -21,6 +21,8 @@ using Microsoft.SharePoint.WebControls;
 using Microsoft.SharePoint.WebPartPages;
 
 using JalnoRia;
+using ElsaRio.LanguageResources;
+
 namespace ElsaRio
 {
     /// <summary>

@@ -93,6 +93,15 @@ namespace ElsaRio
         /// Names for the parts of a remote call request: the request itself, the class and method
         /// to invoke, and its argument list.
         /// </summary>
+        internal static readonly String STRING = STRING_TYPE;
+        internal static readonly String INT = INTEGTER_TYPE;
+        internal static readonly String DOT_NET_REMOTING_DTO = "RemotingDto";
+        internal static readonly String WEB_PART_REQUEST = "WebPartRequest";
+        internal static readonly String URL = "url";
+        internal static readonly String USER = "user";
+        internal static readonly String GROUP = "group";
+        internal static readonly String JOB_ID = "jobId";
+
         internal static readonly String REQUEST = "Request";
         internal static readonly String CLIENT_WEBPART_REQUEST = "ClientWebPartRequest";
         internal static readonly String CLASS_NAME = "className";

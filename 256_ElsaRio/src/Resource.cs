@@ -9,14 +9,11 @@ using Microsoft.SharePoint.WebPartPages;
 using System.Xml.Serialization;
 using System.Web.Services;
 using System.Net.Security;
-using NorreZo.Web.ReportCenter.Ave.DTO;
 using Microsoft.Office.Server.Search.Administration;
 using System.Security.Permissions;
 using System.Security.Principal;
-using NorreZo.Web.ReportCenter.Ave;
 using Microsoft.Office.Server;
 using System.Data.SqlClient;
-using NorreZo.Web.ReportCenter.NorreZoWebPartCommon.Helper;
 using Microsoft.SharePoint.Administration;
 
 namespace ElsaRio

@@ -4,7 +4,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
-using ElsaRio.widget;
 using JalnoRia;
 
 namespace ElsaRio

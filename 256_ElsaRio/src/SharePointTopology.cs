@@ -19,7 +19,7 @@ namespace ElsaRio
     /// </summary>
     public class BLOB_Response
     {
-        public ServerInfo DocAveReportServer;
+        public ServerInfo NorreZoReportServer;
         public Dictionary<string, string> Resources = null;
         public Resource BLOBCalculatorResource;
         public string DataType;
@@ -213,7 +213,7 @@ namespace ElsaRio
             string EDString = Page.Request.Form[RequestConst.EXPORT_TYPE_STRING];
             if (!string.IsNullOrEmpty(EDString))
             {
-                WebPartUtility.ExportToDataSheet(Page.Response, EDString, RequestConst.DOCAVE_REPORT_RDL_NETWORKING);
+                WebPartUtility.ExportToDataSheet(Page.Response, EDString, RequestConst.NORREZO_REPORT_RDL_NETWORKING);
             }
 
         }

@@ -104,7 +104,7 @@ namespace ElsaRio
             string EDString = Page.Request.Form[RequestConst.EXPORT_TYPE_STRING];
             if (!string.IsNullOrEmpty(EDString))
             {
-                WebPartUtility.ExportToDataSheet(Page.Response, EDString, RequestConst.DOCAVE_REPORT_RDL_SHAREPOINT_SERVICES);
+                WebPartUtility.ExportToDataSheet(Page.Response, EDString, RequestConst.NORREZO_REPORT_RDL_SHAREPOINT_SERVICES);
             }
 
         }
@@ -260,7 +260,7 @@ namespace ElsaRio
                 //get the resourceNode
                 res = WebPartMsgControler.GetResponseOfSPSFarms(respNode);
                 // GetResources then adds the labels and DataType to this same object.
-                res.DocAveReportServer = ReportCenterMessage.mServerInfo;
+                res.NorreZoReportServer = ReportCenterMessage.mServerInfo;
                 GetResources(res);
                 return res;
             }
@@ -269,7 +269,7 @@ namespace ElsaRio
                 // On failure the client still gets the server info and the labels, just with no
                 // farm data.
                 res = new SPSResponse();
-                res.DocAveReportServer = ReportCenterMessage.mServerInfo;
+                res.NorreZoReportServer = ReportCenterMessage.mServerInfo;
                 return GetResources(res);
             }
         }

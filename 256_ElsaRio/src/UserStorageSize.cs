@@ -67,10 +67,10 @@ namespace ElsaRio
                 switch (updateDbMessageNode.Attributes["requestType"])
                 {
                     case "USS_UpdateDatabase":
-                        rdlName = RequestConst.DOCAVE_REPORT_RDL_USER_STORAGE_SIZING;
+                        rdlName = RequestConst.NORREZO_REPORT_RDL_USER_STORAGE_SIZING;
                         break;
                     case "USS_CC_UpdateDatabase":
-                        rdlName = RequestConst.DOCAVE_REPORT_RDL_CONTENT_CONTRIBUTORS;
+                        rdlName = RequestConst.NORREZO_REPORT_RDL_CONTENT_CONTRIBUTORS;
                         break;
                 }
                 WebPartUtility.ExportToDataSheet(Page.Response, Page.Request.Form[RequestConst.EXPORT_TYPE_STRING], rdlName);
@@ -319,7 +319,7 @@ namespace ElsaRio
 
                 USS_Response res = new USS_Response();
                 GetAllResources(ref res);
-                res.DocAveReportServer = ReportCenterMessage.mServerInfo;
+                res.NorreZoReportServer = ReportCenterMessage.mServerInfo;
                 res.DataType = "AllProfiles";
                 return res;
             }
@@ -342,14 +342,14 @@ namespace ElsaRio
                 responseNode = responseNode.ChildNodes[0].ChildNodes[0];
                 USS_Response res = WebPartMsgControler.GetResponseUSSProfiles(responseNode);
                 GetAllResources(ref res);
-                res.DocAveReportServer = ReportCenterMessage.mServerInfo;
+                res.NorreZoReportServer = ReportCenterMessage.mServerInfo;
                 return res;
             }
             catch
             {
                 USS_Response res = new USS_Response();
                 res.DataType = "AllProfiles";
-                res.DocAveReportServer = ReportCenterMessage.mServerInfo;
+                res.NorreZoReportServer = ReportCenterMessage.mServerInfo;
                 return res;
             }
         }
@@ -441,14 +441,14 @@ namespace ElsaRio
                 responseNode = responseNode.ChildNodes[0].ChildNodes[0];
                 USS_Response res = WebPartMsgControler.GetResponseUSSProfiles(responseNode);
                 GetAllResources(ref res);
-                res.DocAveReportServer = ReportCenterMessage.mServerInfo;
+                res.NorreZoReportServer = ReportCenterMessage.mServerInfo;
                 return res;
             }
             catch
             {
                 USS_Response res = new USS_Response();
                 res.DataType = "AllProfiles";
-                res.DocAveReportServer = ReportCenterMessage.mServerInfo;
+                res.NorreZoReportServer = ReportCenterMessage.mServerInfo;
                 return res;
             }
         }

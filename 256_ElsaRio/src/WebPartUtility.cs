@@ -18,10 +18,13 @@ using System.Web;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
 using Microsoft.SqlServer.ReportingServices.ReportExecutionService;
+using Ralmeno.Common;
+
+using ElsaRio.LanguageResources;
 
 namespace ElsaRio
 {
-    internal delegate T GenerateObjectDelegate<T>(XmlNode dataElement);
+    internal delegate T GenerateObjectDelegate<T>(XmlElement dataElement);
     internal sealed class WebPartUtility
     {
         /// <summary>

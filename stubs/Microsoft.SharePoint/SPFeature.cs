@@ -12,6 +12,18 @@ namespace Microsoft.SharePoint
     public class SPFeature
     {
         internal Guid id;
+        internal object parent;
+
+        /// <summary>The site or web the feature is activated on.</summary>
+        public object Parent
+        {
+            get { return parent; }
+        }
+
+        public Administration.SPFeatureDefinition Definition
+        {
+            get { return Administration.SPFarm.Local.FeatureDefinitions[id]; }
+        }
         private readonly SPFeaturePropertyCollection mProperties = new SPFeaturePropertyCollection();
 
         public SPFeaturePropertyCollection Properties
@@ -54,13 +66,18 @@ namespace Microsoft.SharePoint
     {
         private readonly List<SPFeature> mFeatures;
 
-        internal SPFeatureCollection(SPWeb web) : this(web.features)
+        private readonly object mParent;
+
+        internal SPFeatureCollection(SPWeb web) : this(web.features, web)
         {
         }
 
-        internal SPFeatureCollection(List<SPFeature> features) : base(() => features)
+        internal SPFeatureCollection(List<SPFeature> features, object parent) : base(() => features)
         {
             mFeatures = features;
+            mParent = parent;
+            foreach (SPFeature feature in features)
+                feature.parent = parent;
         }
 
         public SPFeature this[Guid featureId]
@@ -72,7 +89,7 @@ namespace Microsoft.SharePoint
         {
             if (this[featureId] != null && !force)
                 throw new InvalidOperationException("Feature " + featureId + " is already activated.");
-            SPFeature feature = this[featureId] ?? new SPFeature { id = featureId };
+            SPFeature feature = this[featureId] ?? new SPFeature { id = featureId, parent = mParent };
             if (!mFeatures.Contains(feature))
                 mFeatures.Add(feature);
             SPStandIn.Save();

@@ -36,6 +36,17 @@ namespace Microsoft.SharePoint
         private bool mReadOnlyField;
         private bool mRequired;
 
+        internal SPField()
+        {
+        }
+
+        /// <summary>A custom column type's column of this name.</summary>
+        protected SPField(string name)
+        {
+            mTitle = name;
+            mInternalName = name;
+        }
+
         public string Title
         {
             get { return mTitle; }

@@ -26,6 +26,18 @@ namespace Microsoft.SharePoint
             get { return mItem.list.web.ServerRelativeUrl.TrimEnd('/') + "/" + Url; }
         }
 
+        /// <summary>The file's content (the content attribute of its Item, as UTF-8 text).</summary>
+        public byte[] OpenBinary()
+        {
+            return System.Text.Encoding.UTF8.GetBytes(mItem.fileContent ?? "");
+        }
+
+        public void SaveBinary(byte[] file)
+        {
+            mItem.fileContent = System.Text.Encoding.UTF8.GetString(file);
+            SPStandIn.Save();
+        }
+
         public SPFolder ParentFolder
         {
             get { return mItem.list.RootFolder; }

@@ -18,6 +18,12 @@ namespace Microsoft.SharePoint
             get { return mList.url; }
         }
 
+        /// <summary>The root folder's property bag (FolderProperty elements of the List).</summary>
+        public System.Collections.Hashtable Properties
+        {
+            get { return mList.folderProperties; }
+        }
+
         public Guid ParentListId
         {
             get { return mList.id; }

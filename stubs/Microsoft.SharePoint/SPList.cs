@@ -19,6 +19,7 @@ namespace Microsoft.SharePoint
         internal readonly List<SPListItem> items = new List<SPListItem>();
         internal readonly List<SPField> fields = new List<SPField>();
         internal readonly List<SPContentType> contentTypes = new List<SPContentType>();
+        internal readonly System.Collections.Hashtable folderProperties = new System.Collections.Hashtable();
 
         public string Title
         {
@@ -38,6 +39,11 @@ namespace Microsoft.SharePoint
         public SPBaseType BaseType
         {
             get { return baseType; }
+        }
+
+        public int ItemCount
+        {
+            get { return items.Count; }
         }
 
         public SPFolder RootFolder
@@ -103,6 +109,8 @@ namespace Microsoft.SharePoint
                 EnableMinorVersions = SPStandIn.Flag(e, "enableMinorVersions") };
             list.url = SPStandIn.Str(e, "url", list.title);
             list.fields.AddRange(e.Elements("Field").Select(SPField.Load));
+            foreach (XElement p in e.Elements("FolderProperty"))
+                list.folderProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             list.items.AddRange(e.Elements("Item").Select(SPListItem.Load));
             list.items.ForEach(i => i.list = list);
             foreach (SPListItem item in list.items.Where(i => i.itemId == 0))
@@ -117,6 +125,7 @@ namespace Microsoft.SharePoint
             return new XElement("List", new XAttribute("id", id), new XAttribute("title", title), new XAttribute("url", url),
                 new XAttribute("baseType", baseType), new XAttribute("forceCheckout", ForceCheckout), new XAttribute("enableVersioning", EnableVersioning),
                 new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()),
+                folderProperties.Keys.Cast<object>().Select(k => new XElement("FolderProperty", new XAttribute("name", k), SPStandIn.At("value", folderProperties[k]))),
                 contentTypes.Select(c => new XElement("ContentType", new XAttribute("name", c.name), new XAttribute("id", c.id.ToString()))),
                 items.Select(i => i.Write()));
         }
@@ -140,6 +149,11 @@ namespace Microsoft.SharePoint
                     throw new ArgumentException("List '" + strListName + "' does not exist at site with URL '" + mWeb.Url + "'.");
                 return list;
             }
+        }
+
+        public SPList GetList(Guid uniqueID, bool fetchMetadata)
+        {
+            return this[uniqueID];
         }
 
         public SPList this[Guid uniqueID]

@@ -74,7 +74,7 @@ namespace Microsoft.SharePoint
 
         public SPFeatureCollection Features
         {
-            get { return new SPFeatureCollection(features); }
+            get { return new SPFeatureCollection(features, this); }
         }
 
         public SPAudit Audit
@@ -186,7 +186,7 @@ namespace Microsoft.SharePoint
             SPSite site = new SPSite { id = SPStandIn.IdOf(e), url = SPStandIn.Str(e, "url", "").TrimEnd('/'), db = db,
                 storage = long.Parse(SPStandIn.Str(e, "storage", "0")) };
             site.users.AddRange(e.Elements("User").Select(u => new SPUser { id = int.Parse(SPStandIn.Str(u, "id")),
-                loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin") }));
+                loginName = SPStandIn.Str(u, "login", ""), isSiteAdmin = SPStandIn.Flag(u, "siteAdmin"), name = SPStandIn.Str(u, "name", null), site = site }));
             site.groups.AddRange(e.Elements("Group").Select(g => SPGroup.Load(g, site)));
             site.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             site.audit.AddRange(e.Elements("AuditEntry").Select(a => new SPAuditEntry { Event = (SPAuditEventType)Enum.Parse(typeof(SPAuditEventType),

@@ -17,6 +17,20 @@ namespace Microsoft.SharePoint
             get { return loginName; }
         }
 
+        internal string name;
+        internal SPSite site;
+
+        public string Name
+        {
+            get { return name ?? loginName; }
+        }
+
+        /// <summary>The site's groups that have the user as a member.</summary>
+        public SPGroupCollection Groups
+        {
+            get { return new SPGroupCollection(site, () => site.groups.Where(g => g.members.Contains(id))); }
+        }
+
         public bool IsSiteAdmin
         {
             get { return isSiteAdmin; }
@@ -30,7 +44,7 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("User", new XAttribute("id", id), new XAttribute("login", loginName), new XAttribute("siteAdmin", isSiteAdmin));
+            return new XElement("User", new XAttribute("id", id), new XAttribute("login", loginName), new XAttribute("siteAdmin", isSiteAdmin), SPStandIn.At("name", name));
         }
     }
 

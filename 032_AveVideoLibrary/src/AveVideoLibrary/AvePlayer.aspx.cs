@@ -11,16 +11,14 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using System.IO;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Client;
 using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebPartPages;
 using System.Drawing;
 using System.Net;
 using System.Text;
-using Microsoft.SharePoint.Client.UserProfiles;
 using System.Reflection;
-using Ralmeno.FSDL.Common;
+using Ralmeno.Common;
 using Microsoft.SharePoint.Administration;
 using RalmeNo.FileShare;
 
@@ -29,7 +27,7 @@ namespace AveVideoLibrary
     public class AvePlayer : System.Web.UI.Page
     {
         #region Fields
-        private static AveConLogger mLog = AveConLogger.GetInstance(MethodInfo.GetCurrentMethod().DeclaringType);
+        private static EvtaBex mLog = EvtaBex.GetInstance(MethodInfo.GetCurrentMethod().DeclaringType);
         private int mItemId;
         private Guid mListId = Guid.Empty;
         private string mMediaType = string.Empty;

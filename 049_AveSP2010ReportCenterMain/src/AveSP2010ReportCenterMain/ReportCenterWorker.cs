@@ -1,9 +1,6 @@
 using System;
 using Ralmeno.Common;
-using AveDBUtility;
-using AveUtility;
 using RenlaFen;
-using AveReportCenterOS.AveSystemInfo;
 
 
 namespace AveSP2010ReportCenterMain

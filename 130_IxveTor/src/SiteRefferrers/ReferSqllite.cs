@@ -1,4 +1,3 @@
-using Ralmeno.Utility.Collection;
 using System.Data.SQLite;
 
 namespace IxveTor.SiteRefferrers

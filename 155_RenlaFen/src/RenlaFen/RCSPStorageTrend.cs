@@ -4,10 +4,7 @@ using System.Data.SqlClient;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
-using Ralmeno.Common.Exceptions;
 using System.Collections.Generic;
-using Microsoft.SharePoint.Library;
-using CommonUtility20.SqlConnectionUtil;
 
 namespace RenlaFen
 {

@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
-using Ralmeno.Common.Exceptions;
-using CommonUtility20.SqlConnectionUtil;
 
 namespace RenlaFen
 {

@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Microsoft.SharePoint.Administration;
 using Ralmeno.Common;
-using Ralmeno.Common.Exceptions;
-using CommonUtility20.SqlConnectionUtil;
 
 namespace RenlaFen
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
-using EvmeRex.Storage;
 using Microsoft.SharePoint;
 using System.Data.Common;
 using System.Runtime.CompilerServices;

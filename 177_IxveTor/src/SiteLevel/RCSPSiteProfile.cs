@@ -8,7 +8,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using IxveTor.LanguageResources;
 
 #pragma warning disable 1591
 

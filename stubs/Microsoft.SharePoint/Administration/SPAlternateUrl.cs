@@ -40,6 +40,16 @@ namespace Microsoft.SharePoint.Administration
             return zone == SPUrlZone.Default ? new SPAlternateUrl(mWebApp.url) : null;
         }
 
+        public SPAlternateUrl this[int index]
+        {
+            get
+            {
+                if (index != 0)
+                    throw new ArgumentOutOfRangeException("index");
+                return GetResponseUrl(SPUrlZone.Default);
+            }
+        }
+
         public IEnumerator<SPAlternateUrl> GetEnumerator()
         {
             yield return GetResponseUrl(SPUrlZone.Default);

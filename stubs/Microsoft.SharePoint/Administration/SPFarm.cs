@@ -16,6 +16,13 @@ namespace Microsoft.SharePoint.Administration
         internal SPWebService admin;
         internal SPTimerService timer;
         internal Guid ebsClassId;
+        internal Version buildVersion;
+
+        /// <summary>The farm's build (the buildVersion attribute, 12.0.0.0 when absent).</summary>
+        public Version BuildVersion
+        {
+            get { return buildVersion; }
+        }
 
         public static SPFarm Local
         {
@@ -57,6 +64,7 @@ namespace Microsoft.SharePoint.Administration
             SPFarm farm = new SPFarm().ReadBase<SPFarm>(e);
             string ebs = SPStandIn.Str(e, "externalBinaryStoreClassId");
             farm.ebsClassId = string.IsNullOrEmpty(ebs) ? Guid.Empty : new Guid(ebs);
+            farm.buildVersion = new Version(SPStandIn.Str(e, "buildVersion", "12.0.0.0"));
             farm.servers.AddRange(e.Elements("Server").Select(SPServer.Load));
             farm.solutions.AddRange(e.Elements("Solution").Select(SPSolution.Load));
             farm.featureDefinitions.AddRange(e.Elements("FeatureDefinition").Select(d => new SPFeatureDefinition().ReadBase<SPFeatureDefinition>(d)));
@@ -69,7 +77,7 @@ namespace Microsoft.SharePoint.Administration
         internal XElement Write()
         {
             return WriteBase("Farm", SPStandIn.At("externalBinaryStoreClassId", ebsClassId == Guid.Empty ? null : (object)ebsClassId),
-                servers.Select(s => s.Write()), solutions.Select(s => s.Write()), featureDefinitions.Select(d => d.WriteBase("FeatureDefinition")),
+                SPStandIn.At("buildVersion", buildVersion), servers.Select(s => s.Write()), solutions.Select(s => s.Write()), featureDefinitions.Select(d => d.WriteBase("FeatureDefinition")),
                 timer.Write(), content.Write(), admin.Write());
         }
     }

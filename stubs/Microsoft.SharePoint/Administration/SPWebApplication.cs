@@ -23,6 +23,9 @@ namespace Microsoft.SharePoint.Administration
                 UriComponents.SchemeAndServer, UriFormat.Unescaped, StringComparison.OrdinalIgnoreCase) == 0);
         }
 
+        /// <summary>The IIS application pool the web application runs in (the applicationPoolUser attribute names its account).</summary>
+        public SPApplicationPool ApplicationPool { get; internal set; }
+
         public SPAlternateUrlCollection AlternateUrls
         {
             get { return new SPAlternateUrlCollection(this); }
@@ -54,6 +57,7 @@ namespace Microsoft.SharePoint.Administration
             SPWebApplication app = administration ? new SPAdministrationWebApplication() : new SPWebApplication();
             app.ReadBase<SPWebApplication>(e);
             app.url = new Uri(SPStandIn.Str(e, "url"));
+            app.ApplicationPool = new SPApplicationPool { Username = SPStandIn.Str(e, "applicationPoolUser", "") };
             foreach (XElement iis in e.Elements("IisSettings"))
                 app.mIisSettings[(SPUrlZone)Enum.Parse(typeof(SPUrlZone), SPStandIn.Str(iis, "zone", "Default"), true)] = SPIisSettings.Load(iis);
             app.databases.AddRange(e.Elements("ContentDatabase").Select(d => SPContentDatabase.Load(d, app)));
@@ -63,7 +67,7 @@ namespace Microsoft.SharePoint.Administration
         internal XElement Write()
         {
             return WriteBase(this is SPAdministrationWebApplication ? "AdministrationWebApplication" : "WebApplication",
-                new XAttribute("url", url), mIisSettings.Select(p => p.Value.Write(p.Key)), databases.Select(d => d.Write()));
+                new XAttribute("url", url), SPStandIn.At("applicationPoolUser", ApplicationPool == null || ApplicationPool.Username == "" ? null : ApplicationPool.Username), mIisSettings.Select(p => p.Value.Write(p.Key)), databases.Select(d => d.Write()));
         }
     }
 

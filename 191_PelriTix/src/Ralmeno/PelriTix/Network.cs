@@ -190,6 +190,17 @@ namespace Ralmeno.Common
             SendDataBlock(dataBlock);
         }
 
+        /// <summary>Sends the message as a data block of the given type.</summary>
+        public void SendMessage(string message, byte type)
+        {
+            byte[] buf = new byte[System.Text.Encoding.UTF8.GetByteCount(message) + 16];
+            System.Text.Encoding.UTF8.GetBytes(message, 0, message.Length, buf, 16);
+            AveDataBlock dataBlock = AveDataBlock.CreateSendingBlock(buf);
+            dataBlock.DataSize = buf.Length - 16;
+            dataBlock.Type = type;
+            SendDataBlock(dataBlock);
+        }
+
         public string ReceiveMessage()
         {
             AveDataBlock receiveBlock = AveDataBlock.CreateSendingBlock();
