@@ -39,7 +39,7 @@ namespace Program.Tests
                 + "<Web name=\"sub\" title=\"Sub\" /></Web></Site>"
                 + "<Site url=\"http://sp1/sites/b\"><User id=\"1\" login=\"CORP\\admin\" siteAdmin=\"true\" /><Web title=\"Second\" /></Site>"
                 + "</ContentDatabase></WebApplication></Farm>");
-            File.WriteAllText(Path.Combine(Root, "data", "VCEnv.cfg"), "<VaultClient agentName=\"agent1\" agentAddress=\"agent1.local\" port=\"14001\" agentType=\"0\">"
+            File.WriteAllText(Path.Combine(Root, "data", "VCEnv.cfg"), "<VaultClient agentName=\"agent1\" agentAddress=\"agent1.local\" port=\"14001\" agentType=\"0\" FarmName=\"Farm1\">"
                 + "<VaultServer host=\"127.0.0.1\" port=\"" + managerPort + "\" /></VaultClient>");
             Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DocAve Communication Service")
                 .SetValue("ImagePath", Root + "\\bin\\Agent.exe");
@@ -71,8 +71,15 @@ namespace Program.Tests
             Step(page, "LoadRecursive");
             Step(page, "PreRenderRecursiveInternal");
             StringWriter html = new StringWriter();
-            control.RenderControl(new HtmlTextWriter(html));
-            return html.ToString();
+            if (control is Microsoft.SharePoint.WebPartPages.WebPart || !(control is System.Web.UI.WebControls.WebParts.WebPart))
+                control.RenderControl(new HtmlTextWriter(html));
+            else
+                // Mono's System.Web cannot draw a WebPart's own frame (its Direction is unimplemented):
+                // the zone's chrome draws the part's contents.
+                typeof(System.Web.UI.WebControls.WebControl).GetMethod("RenderContents", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(control, new object[] { new HtmlTextWriter(html) });
+            http.Response.Flush();
+            return output + html.ToString();
         }
 
         static void Step(Control control, string name, params object[] args)
@@ -153,6 +160,112 @@ namespace Program.Tests
             string result = Callback(chart, LoadProfiles);
 
             Assert.Contains("\"DataType\":\"AllProfiles\",\"TableDetail\":null,\"TotalCount\":0,\"ProfileData\":null", result);
+        }
+    
+        [Fact]
+        public void WebPartCommonAsksTheManagerForTheSitesMediaServer()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            NewFarm(((IPEndPoint)listener.LocalEndpoint).Port);
+            Task<string[]> manager = Manager(listener,
+                "<Response><MediaServerInfo host=\"media1\" dataPort=\"12001\" controlPort=\"12000\"><Drive name=\"D:\" /></MediaServerInfo></Response>");
+
+            WebPartCommon.ProcessMessage message = new WebPartCommon.ProcessMessage(new WebPartCommon.EvtaBex(typeof(ReportCenterWebPartTests), "ElsaRio"));
+            message.GetMediaInfo(message.mFarmName, "http://sp1/sites/a");
+            listener.Stop();
+
+            Assert.Equal("<Request type=\"100\"><WebPartRequest type=\"1\"><SiteMapMessage farmName='Farm1' planType=\"108\" site=\"http://sp1/sites/a\"/></WebPartRequest></Request>", manager.Result[0]);
+            Assert.Equal("media1", message.mMediaHostName);
+            Assert.Equal(12000, message.mMediaControlport);
+            Assert.Equal(12001, message.mMediaDataPort);
+            Assert.Equal("<Drive name=\"D:\" />", message.mLogicalDriveInfo);
+        }
+
+        [Fact]
+        public void WebPartCommonWithoutAManagerFailsToConnect()
+        {
+            NewFarm(ClosedPort());
+            WebPartCommon.ProcessMessage message = new WebPartCommon.ProcessMessage(new WebPartCommon.EvtaBex(typeof(ReportCenterWebPartTests), "ElsaRio"));
+
+            Assert.ThrowsAny<Exception>(() => message.GetMediaInfo(message.mFarmName, "http://sp1/sites/a"));
+            Assert.Equal("", message.mMediaHostName);
+        }
+
+        /// <summary>The host's activation of the site creation tracer's feature on a web, by the signed-in user.</summary>
+        static void Activate(SPFeatureCollection features, string user)
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://sp1/sites/a/_layouts/ManageFeatures.aspx", ""), new HttpResponse(new StringWriter()));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);
+            SPFeatureReceiver receiver = (SPFeatureReceiver)Activator.CreateInstance(typeof(ElsaRio.StorageTrendChart).Assembly.GetType("MiveBex.SiteCreationTracer"), true);
+            receiver.FeatureActivated(new SPFeatureReceiverProperties { Feature = features.Add(Guid.NewGuid(), false) });
+        }
+    
+        [Fact]
+        public void SiteCreationTracerWritesTheNewSubsiteAndItsCreatorToTheAuditLog()
+        {
+            SPWeb sub = NewFarm(ClosedPort()).Webs["sub"];
+
+            Activate(sub.Features, "CORP\\jdoe");
+
+            SPAuditEntry entry = Assert.Single(new SPSite("http://sp1/sites/a").Audit.GetEntries());
+            Assert.Equal("RalmeNo Site Creation Tracer", entry.SourceName);
+            Assert.StartsWith("<EventData userDisplayName=\"John Doe\" userLoginName=\"CORP\\jdoe\" action=\"Site is created.\" actionTime=", entry.EventData);
+            Assert.EndsWith("siteUrl=\"http://sp1/sites/a/sub\" />", entry.EventData);
+        }
+
+        [Fact]
+        public void SiteCreationTracerOnASiteScopedFeatureWritesNothing()
+        {
+            NewFarm(ClosedPort());
+            SPSite site = new SPSite("http://sp1/sites/a");
+
+            Activate(site.Features, "CORP\\jdoe");
+
+            Assert.Empty(site.Audit.GetEntries());
+        }
+    
+        const string CompletedBackupsOfAWeek = "ralmenocompletedjob;1;w;backup;allplans";
+
+        [Fact]
+        public void JobDashboardRendersAndListsTheFarmsSiteCollections()
+        {
+            SPWeb web = NewFarm(ClosedPort());
+            WelsaLix.CustomWebPart2 dashboard = new WelsaLix.CustomWebPart2();
+
+            string html = Render(dashboard, web);
+            string sites = Callback(dashboard, "GetSitesUrl");
+
+            Assert.Contains("<div class=\"DashboardMain\">", html);
+            Assert.Equal("<select id=\"Ralmeno_all_plans_select\" name=\"Ralmeno_all_plans_select\"><option value=\"0\">http://sp1/sites/a</option>"
+                + "<option value=\"1\">http://sp1/sites/b</option></select>", sites);
+        }
+
+        [Fact]
+        public void JobDashboardAsksTheManagerForTheWeeksCompletedBackups()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            SPWeb web = NewFarm(((IPEndPoint)listener.LocalEndpoint).Port);
+            WelsaLix.CustomWebPart2 dashboard = new WelsaLix.CustomWebPart2();
+            Render(dashboard, web);
+            Task<string[]> manager = Manager(listener, "<Response><DashBoard completedNum=\"4\" completeWithErrorNum=\"1\" failedNum=\"2\" /></Response>");
+
+            string counts = Callback(dashboard, CompletedBackupsOfAWeek);
+            listener.Stop();
+
+            Assert.Equal("<Request type=\"182\" ><DashBoard nextTime=\"-604800000\" descrition=\"backup\" selectAll=\"true\" siteName=\"\" jobType=\"33\" select=\"false\" finished=\"true\"></DashBoard></Request>", manager.Result[0]);
+            Assert.Equal("4,1,0,2", counts);
+        }
+
+        [Fact]
+        public void JobDashboardWithoutAManagerHasNoCounts()
+        {
+            SPWeb web = NewFarm(ClosedPort());
+            WelsaLix.CustomWebPart2 dashboard = new WelsaLix.CustomWebPart2();
+            Render(dashboard, web);
+
+            Assert.Null(Callback(dashboard, CompletedBackupsOfAWeek));
         }
     }
 }
