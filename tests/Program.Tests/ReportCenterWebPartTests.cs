@@ -28,6 +28,8 @@ namespace Program.Tests
         // The agent's root is read once per process by the report center's messages, so every test uses this one.
         static readonly string Root = Path.Combine(Path.GetTempPath(), "webparts-" + Guid.NewGuid().ToString("N"));
 
+        const string VideosId = "5e0c6a55-2d1e-4b47-9c1e-3a8e1c0f4b10";
+
         static SPWeb NewFarm(int managerPort)
         {
             Directory.CreateDirectory(Path.Combine(Root, "data"));
@@ -35,7 +37,7 @@ namespace Program.Tests
                 + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
                 + "<Site url=\"http://sp1/sites/a\"><User id=\"1\" login=\"CORP\\admin\" name=\"Admin\" siteAdmin=\"true\" /><User id=\"2\" login=\"CORP\\jdoe\" name=\"John Doe\" />"
                 + "<Group id=\"5\" name=\"Members\" members=\"2\" />"
-                + "<Web title=\"Top\"><List title=\"Videos\"><Field title=\"Rating\" internalName=\"Rating\" type=\"Text\" /><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"V3Rating\" value=\"3.5\" /></Item></List>"
+                + "<Web title=\"Top\"><List title=\"Videos\" id=\"" + VideosId + "\"><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"DesSnapshot\" value=\"A_B|1|3\" /></Item><Item ID=\"2\"><Field name=\"Title\" value=\"clip without snapshot\" /></Item></List>"
                 + "<Web name=\"sub\" title=\"Sub\" /></Web></Site>"
                 + "<Site url=\"http://sp1/sites/b\"><User id=\"1\" login=\"CORP\\admin\" siteAdmin=\"true\" /><Web title=\"Second\" /></Site>"
                 + "</ContentDatabase></WebApplication></Farm>");
@@ -266,6 +268,126 @@ namespace Program.Tests
             Render(dashboard, web);
 
             Assert.Null(Callback(dashboard, CompletedBackupsOfAWeek));
+        }
+    
+        /// <summary>The web server's side of a request to a handler: the URL, and the bytes the handler sends back.</summary>
+        sealed class HandlerRequest : HttpWorkerRequest
+        {
+            private readonly string mPath;
+            private readonly string mQuery;
+            public readonly MemoryStream Body = new MemoryStream();
+
+            public HandlerRequest(string path, string query)
+            {
+                mPath = path;
+                mQuery = query;
+            }
+
+            public override string GetUriPath() { return mPath; }
+            public override string GetFilePath() { return mPath; }
+            public override string GetQueryString() { return mQuery; }
+            public override string GetRawUrl() { return mPath + "?" + mQuery; }
+            public override string GetHttpVerbName() { return "GET"; }
+            public override string GetHttpVersion() { return "HTTP/1.1"; }
+            public override string GetRemoteAddress() { return "127.0.0.1"; }
+            public override int GetRemotePort() { return 0; }
+            public override string GetLocalAddress() { return "127.0.0.1"; }
+            public override int GetLocalPort() { return 80; }
+            public override string GetAppPath() { return "/"; }
+            public override string GetAppPathTranslated() { return Root; }
+            public override string GetFilePathTranslated() { return Path.Combine(Root, "handler"); }
+            public override string MapPath(string virtualPath) { return Root + virtualPath; }
+            public override void SendStatus(int statusCode, string statusDescription) { }
+            public override void SendKnownResponseHeader(int index, string value) { }
+            public override void SendUnknownResponseHeader(string name, string value) { }
+            public override void SendResponseFromMemory(byte[] data, int length) { Body.Write(data, 0, length); }
+            public override void SendResponseFromFile(string filename, long offset, long length) { }
+            public override void SendResponseFromFile(IntPtr handle, long offset, long length) { }
+            public override void FlushResponse(bool finalFlush) { }
+            public override void EndOfRequest() { }
+        }
+
+        /// <summary>The host's request for the snapshot handler (AveSnapshot.ashx?List=..&amp;ID=..): the bytes it wrote.</summary>
+        static byte[] Snapshot(SPWeb web, int id)
+        {
+            HandlerRequest request = new HandlerRequest("/sites/a/_layouts/AveSnapshot.ashx", "List=" + VideosId + "&ID=" + id);
+            HttpContext http = new HttpContext(request);
+            HttpContext.Current = http;
+            SPContext.GetContext(http, 0, Guid.Empty, web);
+            new AveVideoLibrary.AveSnapshot().ProcessRequest(http);
+            http.Response.Flush();
+            return request.Body.ToArray();
+        }
+
+        [Fact]
+        public void SnapshotHandlerWritesTheItemsSnapshotWithItsBlanksRestored()
+        {
+            SPWeb web = NewFarm(ClosedPort());
+
+            Assert.Equal(new byte[] { 0x41, 0, 0x42 }, Snapshot(web, 1));
+        }
+
+        [Fact]
+        public void SnapshotHandlerWritesNothingForAnItemWithoutSnapshot()
+        {
+            SPWeb web = NewFarm(ClosedPort());
+
+            Assert.Empty(Snapshot(web, 2));
+        }
+
+        [Fact]
+        public void RatingControlCannotBeMadeWithoutTheConnectorsStrings()
+        {
+            // The rating column's control reads its texts from the file connector's resources (042's
+            // RalmeNo.FileShare.FSDLResources), which the tree does not hold.
+            Assert.Throws<System.Resources.MissingManifestResourceException>(() => new AveRatingFieldControl.AveRateWebControl());
+        }
+
+        /// <summary>
+        /// The Notes link tracking page as its markup makes it: its labels and links, set through the page's
+        /// properties, then the request with the link's query string and the page's Load.
+        /// </summary>
+        static string LinkTrackingPage(string query)
+        {
+            ValdeTro.ValdeTro page = new ValdeTro.ValdeTro();
+            HttpContext http = new HttpContext(new HttpRequest("ValdeTro.aspx", "http://sp1/_layouts/ValdeTro.aspx", query), new HttpResponse(new StringWriter()));
+            HttpContext.Current = http;
+            typeof(Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { http });
+            foreach (string name in new[] { "LabelNotesLinkTrack1", "LabelRecord", "LabelHereLink", "LabelHere", "LabelRecordView", "LabelDetails",
+                "LabelViewInSharePoint", "LabelSharePointLink", "LabelViewInNotes", "LabelNotesLink", "LabelSubject", "LabelSubjectValue",
+                "LabelCreateTime", "LabelCreateTimeValue", "LabelModifyTime", "LabelModifyTimeValue", "LabelTestSPLink" })
+            {
+                PropertyInfo property = typeof(ValdeTro.ValdeTro).GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                Control label = (Control)Activator.CreateInstance(property.PropertyType);
+                property.SetValue(page, label);
+                page.Controls.Add(label);
+            }
+            typeof(ValdeTro.ValdeTro).GetMethod("Page_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { page, EventArgs.Empty });
+            StringWriter html = new StringWriter();
+            foreach (Control control in page.Controls)
+                control.RenderControl(new HtmlTextWriter(html));
+            return html.ToString();
+        }
+
+        [Fact]
+        public void LinkTrackingPageShowsTheMigratedRecordsSharePointLinkAndSubject()
+        {
+            string subject = Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes("Budget <2011>"));
+
+            string html = LinkTrackingPage("SharePointLink=http://sp1/sites/a/Lists/Mail/1_.000&NotesLink=notes://srv/db.nsf/1&Subject=" + HttpUtility.UrlEncode(subject));
+
+            Assert.Contains("<span>This record has been migrated to SharePoint. Click </span>", html);
+            Assert.Contains("<a href=\"http://sp1/sites/a/Lists/Mail/1_.000\">http://sp1/sites/a/Lists/Mail/1_.000</a>", html);
+            Assert.Contains("<span>Budget &lt;2011&gt;</span>", html);
+        }
+
+        [Fact]
+        public void LinkTrackingPageOfARecordNotMigratedPointsToNotes()
+        {
+            string html = LinkTrackingPage("NotesLink=notes://srv/db.nsf/1&language=1041");
+
+            Assert.Contains("<span>このアイテムは SharePoint へ移行されませんでした。元のドキュメントを Notes 側で表示するには</span>", html);
+            Assert.Contains("<a href=\"notes://srv/db.nsf/1\">", html);
         }
     }
 }
