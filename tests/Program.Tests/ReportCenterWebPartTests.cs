@@ -39,7 +39,7 @@ namespace Program.Tests
                 + "<Group id=\"5\" name=\"Members\" members=\"2\" />"
                 + "<Web title=\"Top\"><List title=\"Videos\" id=\"" + VideosId + "\"><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"DesSnapshot\" value=\"A_B|1|3\" /></Item><Item ID=\"2\"><Field name=\"Title\" value=\"clip without snapshot\" /></Item></List>"
                 + "<Web name=\"sub\" title=\"Sub\" /></Web></Site>"
-                + "<Site url=\"http://sp1/sites/b\"><User id=\"1\" login=\"CORP\\admin\" siteAdmin=\"true\" /><Web title=\"Second\" /></Site>"
+                + "<Site url=\"http://sp1/sites/b\"><User id=\"1\" login=\"CORP\\admin\" siteAdmin=\"true\" /><Web title=\"Second\" language=\"1041\"><Web name=\"reports\" title=\"Reports\" language=\"1041\" /></Web></Site>"
                 + "</ContentDatabase></WebApplication></Farm>");
             File.WriteAllText(Path.Combine(Root, "data", "VCEnv.cfg"), "<VaultClient agentName=\"agent1\" agentAddress=\"agent1.local\" port=\"14001\" agentType=\"0\" FarmName=\"Farm1\">"
                 + "<VaultServer host=\"127.0.0.1\" port=\"" + managerPort + "\" /></VaultClient>");
@@ -388,6 +388,71 @@ namespace Program.Tests
 
             Assert.Contains("<span>このアイテムは SharePoint へ移行されませんでした。元のドキュメントを Notes 側で表示するには</span>", html);
             Assert.Contains("<a href=\"notes://srv/db.nsf/1\">", html);
+        }
+    
+        /// <summary>
+        /// A report center page (on ElsaRioPageBase) as the host runs it for the URL: SharePoint's master
+        /// page with its placeholders and title literals, the request, then PreLoad and Load (wired by
+        /// the page's markup); what the master's head placeholder and page title show.
+        /// </summary>
+        static string ReportPage(SPWeb web, string page, out string title)
+        {
+            RalvaVel.ElsaRioPageBase reportPage = new RalvaVel.ElsaRioPageBase();
+            MasterPage master = new MasterPage();
+            ContentPlaceHolderWith(master, "PlaceHolderAdditionalPageHead");
+            Microsoft.SharePoint.WebControls.EncodedLiteral pageTitle = new Microsoft.SharePoint.WebControls.EncodedLiteral { ID = "StorageTrendsPageTitle" };
+            ContentPlaceHolderWith(master, "PlaceHolderPageTitle", pageTitle);
+            ContentPlaceHolderWith(master, "PlaceHolderPageTitleInTitleArea", new Microsoft.SharePoint.WebControls.EncodedLiteral { ID = "StorageTrendsPageTitleArea" });
+            typeof(Page).GetField("masterPage", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reportPage, master);
+            typeof(Page).GetField("masterPageFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reportPage, "~masterurl/default.master");
+            HttpContext http = new HttpContext(new HttpRequest(page, web.Url + "/SitePages/" + page, ""), new HttpResponse(new StringWriter()));
+            HttpContext.Current = http;
+            SPContext.GetContext(http, 0, Guid.Empty, web);
+            typeof(Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reportPage, new object[] { http });
+            foreach (string step in new[] { "Page_PreLoad", "Page_Load" })
+                typeof(RalvaVel.ElsaRioPageBase).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reportPage, new object[] { reportPage, EventArgs.Empty });
+            title = pageTitle.Text;
+            StringWriter html = new StringWriter();
+            master.FindControl("PlaceHolderAdditionalPageHead").RenderControl(new HtmlTextWriter(html));
+            return html.ToString();
+        }
+
+        static void ContentPlaceHolderWith(MasterPage master, string id, params Control[] controls)
+        {
+            System.Web.UI.WebControls.ContentPlaceHolder holder = new System.Web.UI.WebControls.ContentPlaceHolder { ID = id };
+            foreach (Control control in controls)
+                holder.Controls.Add(control);
+            master.Controls.Add(holder);
+        }
+
+        [Fact]
+        public void ReportPageOfAJapaneseSiteShowsItsTitleTheSitesPathAndTheLicenseNotice()
+        {
+            NewFarm(ClosedPort());
+            SPWeb reports = new SPSite("http://sp1/sites/b").OpenWeb("reports");
+            string title;
+
+            string head = ReportPage(reports, "StorageTrends.aspx", out title);
+
+            Assert.Equal("Storage Trends", title);
+            Assert.Contains("<div id=\"shadowDiv\" style=\"display:none;\">", head);
+            Assert.Contains("<span><a class=\"ms-sitemapdirectional\" href=\"/sites/b\">Second</a></span><span> &gt; </span>"
+                + "<span><a class=\"ms-sitemapdirectional\" href=\"/sites/b/reports\">Reports</a></span><span> &gt; </span>"
+                + "<span><a class=\"ms-sitemapdirectional\" href=\"/sites/b/reports/SitePages/Infrastructure/Infrastructure.aspx\">Infrastructure</a></span>"
+                + "<span> &gt; </span><span class=\"ms-sitemapdirectional\">Storage Trends</span>", head);
+            Assert.Contains("<input id=\"FenvaDexLanguageField\" type=\"hidden\" value=\"1041\" />", head);
+        }
+
+        [Fact]
+        public void ReportPageOfAnEnglishSiteLacksItsStrings()
+        {
+            // Only the Japanese strings of the pages are in the tree (FenvaDexResource_JP): an English
+            // site's page adds nothing to the head and stops at its title.
+            SPWeb web = NewFarm(ClosedPort());
+            string title;
+
+            TargetInvocationException load = Assert.Throws<TargetInvocationException>(() => ReportPage(web, "StorageTrends.aspx", out title));
+            Assert.IsType<System.Resources.MissingManifestResourceException>(load.InnerException);
         }
     }
 }
