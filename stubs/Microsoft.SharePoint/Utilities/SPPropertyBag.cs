@@ -5,6 +5,7 @@ namespace Microsoft.SharePoint.Utilities
 {
     public class SPPropertyBag : StringDictionary
     {
+        /// <summary>Writes the farm back with the bag's values.</summary>
         public void Update()
         {
             SPStandIn.Save();
