@@ -211,7 +211,9 @@ namespace RalmeNo.FileShare
     public enum MenuToolBarType
     {
         VDL = 0,
-        FSDL = 1
+        FSDL = 1,
+        /// <summary>A page of the library that shows no connector toolbar (the video library's own views).</summary>
+        None = 2
     }
 
 }

@@ -23,6 +23,17 @@ namespace Microsoft.SharePoint
         {
             get { return id; }
         }
+
+        /// <summary>The content type this one derives from: its id less the last step (two hex digits, or "00" and a GUID).</summary>
+        public SPContentType Parent
+        {
+            get
+            {
+                string own = id.ToString();
+                int step = own.Length > 34 && own.Substring(own.Length - 34, 2) == "00" ? 34 : 2;
+                return new SPContentType { id = new SPContentTypeId(own.Substring(0, Math.Max(2, own.Length - step))) };
+            }
+        }
     }
 
     public class SPContentTypeCollection : SPBaseCollection<SPContentType>

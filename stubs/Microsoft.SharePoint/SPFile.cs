@@ -26,18 +26,6 @@ namespace Microsoft.SharePoint
             get { return mItem.list.web.ServerRelativeUrl.TrimEnd('/') + "/" + Url; }
         }
 
-        /// <summary>The file's content (the content attribute of its Item, as UTF-8 text).</summary>
-        public byte[] OpenBinary()
-        {
-            return System.Text.Encoding.UTF8.GetBytes(mItem.fileContent ?? "");
-        }
-
-        public void SaveBinary(byte[] file)
-        {
-            mItem.fileContent = System.Text.Encoding.UTF8.GetString(file);
-            SPStandIn.Save();
-        }
-
         public SPFolder ParentFolder
         {
             get { return mItem.list.GetFolderByPath(mItem.DirRef); }
@@ -62,6 +50,27 @@ namespace Microsoft.SharePoint
         public byte[] OpenBinary()
         {
             return mItem.content ?? new byte[0];
+        }
+
+        public void SaveBinary(byte[] file)
+        {
+            mItem.content = file;
+            SPStandIn.Save();
+        }
+
+        public System.IO.Stream OpenBinaryStream(SPOpenBinaryOptions openOptions)
+        {
+            return new System.IO.MemoryStream(OpenBinary());
+        }
+
+        /// <summary>The file type's icon in the layouts images, e.g. icdoc.gif; icgen.gif for a name without extension.</summary>
+        public string IconUrl
+        {
+            get
+            {
+                string extension = System.IO.Path.GetExtension(Name ?? "").TrimStart('.').ToLowerInvariant();
+                return extension.Length == 0 ? "icgen.gif" : "ic" + extension + ".gif";
+            }
         }
 
         public long Length
@@ -165,5 +174,14 @@ namespace Microsoft.SharePoint
         Published = 1,
         Draft = 2,
         Checkout = 255,
+    }
+}
+
+namespace Microsoft.SharePoint
+{
+    public enum SPOpenBinaryOptions
+    {
+        None = 0,
+        SkipVirusScan = 1
     }
 }

@@ -47,12 +47,6 @@ namespace Microsoft.SharePoint
             get { return mList.web.ServerRelativeUrl.TrimEnd('/') + "/" + Url; }
         }
 
-        /// <summary>The root folder's property bag (FolderProperty elements of the List).</summary>
-        public System.Collections.Hashtable Properties
-        {
-            get { return mList.folderProperties; }
-        }
-
         public Guid ParentListId
         {
             get { return mList.id; }

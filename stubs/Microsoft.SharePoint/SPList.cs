@@ -19,7 +19,6 @@ namespace Microsoft.SharePoint
         internal readonly List<SPListItem> items = new List<SPListItem>();
         internal readonly List<SPField> fields = new List<SPField>();
         internal readonly List<SPContentType> contentTypes = new List<SPContentType>();
-        internal readonly System.Collections.Hashtable folderProperties = new System.Collections.Hashtable();
 
         public string Title
         {
@@ -149,8 +148,6 @@ namespace Microsoft.SharePoint
             foreach (XElement p in e.Elements("RootFolder").Elements("Property"))
                 list.rootFolderProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             list.fields.AddRange(e.Elements("Field").Select(SPField.Load));
-            foreach (XElement p in e.Elements("FolderProperty"))
-                list.folderProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             list.items.AddRange(e.Elements("Item").Select(SPListItem.Load));
             list.items.ForEach(i => i.list = list);
             foreach (SPListItem item in list.items.Where(i => i.itemId == 0))
@@ -165,7 +162,6 @@ namespace Microsoft.SharePoint
             return new XElement("List", new XAttribute("id", id), new XAttribute("title", title), new XAttribute("url", url), new XAttribute("template", template),
                 new XAttribute("baseType", baseType), new XAttribute("forceCheckout", ForceCheckout), new XAttribute("enableVersioning", EnableVersioning),
                 new XAttribute("enableMinorVersions", EnableMinorVersions), fields.Select(f => f.Write()),
-                folderProperties.Keys.Cast<object>().Select(k => new XElement("FolderProperty", new XAttribute("name", k), SPStandIn.At("value", folderProperties[k]))),
                 contentTypes.Select(c => new XElement("ContentType", new XAttribute("name", c.name), new XAttribute("id", c.id.ToString()))),
                 items.Select(i => i.Write()),
                 rootFolderProperties.Count == 0 ? null : new XElement("RootFolder", SPStandIn.PropertiesOf(rootFolderProperties)));
@@ -192,9 +188,6 @@ namespace Microsoft.SharePoint
             }
         }
 
-        public SPList GetList(Guid uniqueID, bool fetchMetadata)
-        {
-            return this[uniqueID];
         /// <summary>Adds a list (a document library for base template 101 and the connector's templates) and returns its id.</summary>
         public Guid Add(string title, string description, string url, string featureId, int templateType, string docTemplateType, SPListTemplate.QuickLaunchOptions quickLaunchOptions)
         {
@@ -202,6 +195,11 @@ namespace Microsoft.SharePoint
             mWeb.lists.Add(list);
             SPStandIn.Save();
             return list.id;
+        }
+
+        public SPList GetList(Guid uniqueID, bool fetchMetadata)
+        {
+            return this[uniqueID];
         }
 
         public SPList this[Guid uniqueID]

@@ -16,7 +16,6 @@ namespace Microsoft.SharePoint
         internal int itemId;
         internal SPList list;
         internal bool checkedOut;
-        internal string fileContent;
         internal readonly List<System.Web.UI.WebControls.WebParts.WebPart> webParts = new List<System.Web.UI.WebControls.WebParts.WebPart>();
 
         public object this[string fieldName]
@@ -109,6 +108,12 @@ namespace Microsoft.SharePoint
             get { return new SPListItemVersionCollection(() => new[] { new SPListItemVersion("1.0") }); }
         }
 
+        /// <summary>The item's URL in its web: its file's, else the list's folder with the item's id.</summary>
+        public string Url
+        {
+            get { return File != null ? File.Url : list.url + "/" + itemId + "_.000"; }
+        }
+
         public void SystemUpdate(bool incrementListItemVersion)
         {
             SPStandIn.Save();
@@ -124,25 +129,9 @@ namespace Microsoft.SharePoint
             SPStandIn.Save();
         }
 
-        public void SystemUpdate(bool incrementListItemVersion)
-        {
-            SPStandIn.Save();
-        }
-
-        public Guid UniqueId
-        {
-            get { return id; }
-        }
-
-        /// <summary>The item's URL in its web: its file's, else the list's folder with the item's id.</summary>
-        public string Url
-        {
-            get { return File != null ? File.Url : list.url + "/" + itemId + "_.000"; }
-        }
-
         internal static SPListItem Load(XElement e)
         {
-            SPListItem item = new SPListItem { id = SPStandIn.IdOf(e), itemId = int.Parse(SPStandIn.Str(e, "ID", "0")), fileContent = SPStandIn.Str(e, "content") };
+            SPListItem item = new SPListItem { id = SPStandIn.IdOf(e), itemId = int.Parse(SPStandIn.Str(e, "ID", "0")) };
             foreach (XElement f in e.Elements("Field"))
                 item.mFields[SPStandIn.Str(f, "name")] = SPStandIn.Str(f, "value");
             foreach (XElement p in e.Elements("Property"))
@@ -152,7 +141,6 @@ namespace Microsoft.SharePoint
 
         internal XElement Write()
         {
-            return new XElement("Item", new XAttribute("id", id), new XAttribute("ID", itemId), SPStandIn.At("content", fileContent), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))));
             return new XElement("Item", new XAttribute("id", id), new XAttribute("ID", itemId), mFields.Select(f => new XElement("Field", new XAttribute("name", f.Key), SPStandIn.At("value", f.Value))),
                 SPStandIn.PropertiesOf(properties));
         }

@@ -17,6 +17,9 @@ namespace Microsoft.SharePoint
         public string Type { get; set; }
         public string Url { get; set; }
         public string StyleID { get; set; }
+        public string BaseViewID { get; set; }
+        /// <summary>The view's CAML query.</summary>
+        public string Query { get; set; }
         internal readonly List<string> viewFields = new List<string>();
 
         public string ServerRelativeUrl { get; internal set; }

@@ -102,19 +102,6 @@ namespace Microsoft.SharePoint
             get { return new SPFeatureCollection(this); }
         }
 
-        /// <summary>The site user the current request is signed in as; null without a request or for an unknown user.</summary>
-        public SPUser CurrentUser
-        {
-            get
-            {
-                System.Web.HttpContext http = System.Web.HttpContext.Current;
-                string login = http == null || http.User == null ? null : http.User.Identity.Name;
-                return login == null ? null : site.users.FirstOrDefault(u => string.Equals(u.loginName, login, StringComparison.OrdinalIgnoreCase));
-            }
-        }
-
-        public bool AllowUnsafeUpdates { get; set; }
-
         public SPWeb ParentWeb
         {
             get { return parent; }
@@ -138,32 +125,30 @@ namespace Microsoft.SharePoint
             get { return mNavigation ?? (mNavigation = new Navigation.SPNavigation()); }
         }
 
-        /// <summary>The list whose folder is at the server-relative URL.</summary>
-        public SPList GetList(string strUrl)
-        {
-            SPList list = lists.FirstOrDefault(l => string.Equals((ServerRelativeUrl.TrimEnd('/') + "/" + l.url).Trim('/'), strUrl.Trim('/'), StringComparison.OrdinalIgnoreCase));
-            if (list == null)
-                throw new System.IO.FileNotFoundException("The list " + strUrl + " does not exist.");
-            return list;
-        }
-
-        /// <summary>The file of the library item at the URL in this web (e.g. Pages/default.aspx).</summary>
-        public SPFile GetFile(string strUrl)
-        {
-            SPListItem item = lists.SelectMany(l => l.items).FirstOrDefault(i => i.File != null && string.Equals(i.File.Url, strUrl.TrimStart('/'), StringComparison.OrdinalIgnoreCase));
-            if (item == null)
-                throw new System.IO.FileNotFoundException("The file " + strUrl + " does not exist in " + Url + ".");
-            return item.File;
-        }
-
         public SPEventReceiverDefinitionCollection EventReceivers
         {
             get { return new SPEventReceiverDefinitionCollection(() => receivers); }
         }
 
         /// <summary>The file of the library item with the given id.</summary>
-        /// <summary>The user of the request being served; the host (or a test) sets it.</summary>
-        public SPUser CurrentUser { get; set; }
+        private SPUser mCurrentUser;
+
+        /// <summary>
+        /// The user of the request being served: the one the host (or a test) sets, else the site user the
+        /// request is signed in as; null without one.
+        /// </summary>
+        public SPUser CurrentUser
+        {
+            get
+            {
+                if (mCurrentUser != null)
+                    return mCurrentUser;
+                System.Web.HttpContext http = System.Web.HttpContext.Current;
+                string login = http == null || http.User == null ? null : http.User.Identity.Name;
+                return login == null ? null : site.users.FirstOrDefault(u => string.Equals(u.loginName, login, StringComparison.OrdinalIgnoreCase));
+            }
+            set { mCurrentUser = value; }
+        }
 
         public bool AllowUnsafeUpdates { get; set; }
 

@@ -37,7 +37,7 @@ namespace Program.Tests
                 + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
                 + "<Site url=\"http://sp1/sites/a\"><User id=\"1\" login=\"CORP\\admin\" name=\"Admin\" siteAdmin=\"true\" /><User id=\"2\" login=\"CORP\\jdoe\" name=\"John Doe\" />"
                 + "<Group id=\"5\" name=\"Members\" members=\"2\" />"
-                + "<Web title=\"Top\"><List title=\"Videos\" id=\"" + VideosId + "\"><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"DesSnapshot\" value=\"A_B|1|3\" /></Item><Item ID=\"2\"><Field name=\"Title\" value=\"clip without snapshot\" /></Item></List>"
+                + "<Web title=\"Top\"><List title=\"Videos\" id=\"" + VideosId + "\"><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"V3Rating\" value=\"3.5\" /><Field name=\"DesSnapshot\" value=\"A_B|1|3\" /></Item><Item ID=\"2\"><Field name=\"Title\" value=\"clip without snapshot\" /></Item></List>"
                 + "<Web name=\"sub\" title=\"Sub\" /></Web></Site>"
                 + "<Site url=\"http://sp1/sites/b\"><User id=\"1\" login=\"CORP\\admin\" siteAdmin=\"true\" /><Web title=\"Second\" language=\"1041\"><Web name=\"reports\" title=\"Reports\" language=\"1041\" /></Web></Site>"
                 + "</ContentDatabase></WebApplication></Farm>");
@@ -54,7 +54,7 @@ namespace Program.Tests
         /// SharePoint context, a page with a head, the control added to it, then Init, Load, PreRender and
         /// Render of the page as ASP.NET runs them.
         /// </summary>
-        static string Render(Control control, SPWeb web, string user = "CORP\\admin")
+        static string Render(Control control, SPWeb web, string user = "CORP\\admin", SPListItem item = null)
         {
             // System.Web reads its configuration through the hosting environment once a request is
             // current; ASP.NET has one, this host has none: the page reads its configuration before
@@ -65,7 +65,7 @@ namespace Program.Tests
             HttpContext http = new HttpContext(new HttpRequest("default.aspx", web.Url + "/default.aspx", ""), new HttpResponse(output));
             http.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);
             HttpContext.Current = http;
-            SPContext.GetContext(http, 0, Guid.Empty, web);
+            SPContext.Current = new SPContext(web, item == null ? null : item.ParentList, item);
             typeof(Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { http });
             page.Controls.Add(new HtmlHead());
             page.Controls.Add(control);
@@ -313,7 +313,7 @@ namespace Program.Tests
             HandlerRequest request = new HandlerRequest("/sites/a/_layouts/AveSnapshot.ashx", "List=" + VideosId + "&ID=" + id);
             HttpContext http = new HttpContext(request);
             HttpContext.Current = http;
-            SPContext.GetContext(http, 0, Guid.Empty, web);
+            SPContext.Current = new SPContext(web, null);
             new AveVideoLibrary.AveSnapshot().ProcessRequest(http);
             http.Response.Flush();
             return request.Body.ToArray();
@@ -335,12 +335,37 @@ namespace Program.Tests
             Assert.Empty(Snapshot(web, 2));
         }
 
-        [Fact]
-        public void RatingControlCannotBeMadeWithoutTheConnectorsStrings()
+        /// <summary>The rating column's control on the display form of the video's item, for the signed-in user (none: anonymous).</summary>
+        static AveRatingFieldControl.AveRateWebControl RatingControl(SPWeb web, string user, out string html)
         {
-            // The rating column's control reads its texts from the file connector's resources (042's
-            // RalmeNo.FileShare.FSDLResources), which the tree does not hold.
-            Assert.Throws<System.Resources.MissingManifestResourceException>(() => new AveRatingFieldControl.AveRateWebControl());
+            AveRatingFieldControl.AveRateWebControl control = new AveRatingFieldControl.AveRateWebControl();
+            html = Render(control, web, user, web.Lists["Videos"].GetItemById(1));
+            return control;
+        }
+
+        [Fact]
+        public void RatingControlShowsTheVideosRatingAsStars()
+        {
+            string html;
+            RatingControl(NewFarm(ClosedPort()), "CORP\\jdoe", out html);
+
+            Assert.Contains("<img id=\"star3\" src=\"/_layouts/images/RalmeNoSPMediaConnector/starblack.png\"></div>"
+                + "<div id=\"d4\" style=\"float:left;width:16px;height:16px;\" onclick=\"rate(4)\"", html);
+            Assert.Contains("<img id=\"star4\" src=\"/_layouts/images/RalmeNoSPMediaConnector/starhalf.png\">", html);
+            Assert.Contains("<img id=\"star5\" src=\"/_layouts/images/RalmeNoSPMediaConnector/starwhite.png\">", html);
+            Assert.Contains("<script>setNewRate(3.5)</script>", html);
+        }
+
+        [Fact]
+        public void RatingControlRefusesAnAnonymousRating()
+        {
+            string html;
+            SPWeb web = NewFarm(ClosedPort());
+            AveRatingFieldControl.AveRateWebControl control = RatingControl(web, "", out html);
+
+            // "E" and the connector's text for it, which its resources lack.
+            Assert.Equal("E", Callback(control, "4"));
+            Assert.Null(web.Lists["Videos"].GetItemById(1)["RatingInfo"]);
         }
 
         /// <summary>
@@ -407,7 +432,7 @@ namespace Program.Tests
             typeof(Page).GetField("masterPageFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(reportPage, "~masterurl/default.master");
             HttpContext http = new HttpContext(new HttpRequest(page, web.Url + "/SitePages/" + page, ""), new HttpResponse(new StringWriter()));
             HttpContext.Current = http;
-            SPContext.GetContext(http, 0, Guid.Empty, web);
+            SPContext.Current = new SPContext(web, null);
             typeof(Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reportPage, new object[] { http });
             foreach (string step in new[] { "Page_PreLoad", "Page_Load" })
                 typeof(RalvaVel.ElsaRioPageBase).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reportPage, new object[] { reportPage, EventArgs.Empty });

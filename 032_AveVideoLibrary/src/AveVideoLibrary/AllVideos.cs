@@ -9,6 +9,7 @@ namespace AveVideoLibrary
     using Microsoft.SharePoint.WebPartPages;
     using Microsoft.SharePoint.WebControls;
     using Microsoft.SharePoint.Utilities;
+    using Ralmeno.FSDL.Common;
 
     [System.CLSCompliant(false)]
     public class AllVideos : ConnectorGuiBase

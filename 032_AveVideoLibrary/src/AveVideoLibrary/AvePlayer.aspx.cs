@@ -18,7 +18,7 @@ using System.Drawing;
 using System.Net;
 using System.Text;
 using System.Reflection;
-using Ralmeno.Common;
+using Ralmeno.FSDL.Common;
 using Microsoft.SharePoint.Administration;
 using RalmeNo.FileShare;
 
@@ -27,7 +27,7 @@ namespace AveVideoLibrary
     public class AvePlayer : System.Web.UI.Page
     {
         #region Fields
-        private static EvtaBex mLog = EvtaBex.GetInstance(MethodInfo.GetCurrentMethod().DeclaringType);
+        private static AveConLogger mLog = AveConLogger.GetInstance(MethodInfo.GetCurrentMethod().DeclaringType);
         private int mItemId;
         private Guid mListId = Guid.Empty;
         private string mMediaType = string.Empty;

@@ -4,13 +4,13 @@ using System.Web;
 using System.IO;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
-using Ralmeno.Common;
+using Ralmeno.FSDL.Common;
 
 namespace AveVideoLibrary
 {
     public class AveSnapshot : IHttpHandler
     {
-        private static EvtaBex mLog = EvtaBex.GetInstance(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        private static AveConLogger mLog = AveConLogger.GetInstance(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
         public bool IsReusable
         {

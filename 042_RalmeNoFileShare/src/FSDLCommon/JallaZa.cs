@@ -10,5 +10,8 @@ namespace Ralmeno.FSDL.Common
         Info = 2,
         Debug = 3,
         Verbose = 4,
+        Fatal = Error,
+        SystemError = Error,
+        CriticalError = Error,
     }
 }

@@ -5,27 +5,17 @@ namespace Microsoft.SharePoint.Utilities
 {
     public static class SPHttpUtility
     {
-        public static string EcmaScriptStringLiteralEncode(string scriptLiteralToEncode)
-        {
-            return HttpUtility.JavaScriptStringEncode(scriptLiteralToEncode);
-        }
-
-        public static string UrlKeyValueEncode(string keyOrValueToEncode)
-        {
-            return HttpUtility.UrlEncode(keyOrValueToEncode);
-        }
-
-        public static string UrlKeyValueDecode(string keyOrValueToDecode)
-        {
-            return HttpUtility.UrlDecode(keyOrValueToDecode);
-        }
-
         public static string HtmlEncode(string s)
         {
             return HttpUtility.HtmlEncode(s);
         }
 
         /// <summary>Encodes a URL key or value (a space becomes "+").</summary>
+        public static string UrlKeyValueDecode(string keyOrValueToDecode)
+        {
+            return HttpUtility.UrlDecode(keyOrValueToDecode);
+        }
+
         public static string UrlKeyValueEncode(string keyOrValueToEncode)
         {
             return HttpUtility.UrlEncode(keyOrValueToEncode);

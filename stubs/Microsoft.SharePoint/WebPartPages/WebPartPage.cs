@@ -1,4 +1,3 @@
-// Stand-in for Microsoft.SharePoint.WebPartPages.WebPartPage: the ASP.NET page that holds web parts.
 // Stand-in for Microsoft.SharePoint.WebPartPages.WebPartPage and WebPartZone: a page of web parts and
 // a zone that holds them (a plain control: Mono's System.Web has no web part zones).
 namespace Microsoft.SharePoint.WebPartPages
