@@ -29,6 +29,7 @@ namespace Program.Tests
         static readonly string Root = Path.Combine(Path.GetTempPath(), "webparts-" + Guid.NewGuid().ToString("N"));
 
         const string VideosId = "5e0c6a55-2d1e-4b47-9c1e-3a8e1c0f4b10";
+        const string MediaId = "7d1e2f3a-4b5c-4d6e-8f70-8192a3b4c5d6";
 
         static SPWeb NewFarm(int managerPort)
         {
@@ -38,6 +39,9 @@ namespace Program.Tests
                 + "<Site url=\"http://sp1/sites/a\"><User id=\"1\" login=\"CORP\\admin\" name=\"Admin\" siteAdmin=\"true\" /><User id=\"2\" login=\"CORP\\jdoe\" name=\"John Doe\" />"
                 + "<Group id=\"5\" name=\"Members\" members=\"2\" />"
                 + "<Web title=\"Top\"><List title=\"Videos\" id=\"" + VideosId + "\"><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"V3Rating\" value=\"3.5\" /><Field name=\"DesSnapshot\" value=\"A_B|1|3\" /></Item><Item ID=\"2\"><Field name=\"Title\" value=\"clip without snapshot\" /></Item></List>"
+                + "<List title=\"Media\" id=\"" + MediaId + "\" baseType=\"DocumentLibrary\"><RootFolder><Property name=\"AVEPLAYERSIZE\" value=\"&lt;size height='360' width='640' /&gt;\" /></RootFolder>"
+                + "<ContentType name=\"Video\" id=\"0x010100AA\" /><Item ID=\"1\"><Field name=\"FileLeafRef\" value=\"clip.wmv\" /><Field name=\"Player\" value=\"Windows Media Player\" /></Item>"
+                + "</List>"
                 + "<Web name=\"sub\" title=\"Sub\" /></Web></Site>"
                 + "<Site url=\"http://sp1/sites/b\"><User id=\"1\" login=\"CORP\\admin\" siteAdmin=\"true\" /><Web title=\"Second\" language=\"1041\"><Web name=\"reports\" title=\"Reports\" language=\"1041\" /></Web></Site>"
                 + "</ContentDatabase></WebApplication></Farm>");
@@ -288,7 +292,7 @@ namespace Program.Tests
             public override string GetQueryString() { return mQuery; }
             public override string GetRawUrl() { return mPath + "?" + mQuery; }
             public override string GetHttpVerbName() { return "GET"; }
-            public override string GetHttpVersion() { return "HTTP/1.1"; }
+            public override string GetHttpVersion() { return "HTTP/1.0"; }
             public override string GetRemoteAddress() { return "127.0.0.1"; }
             public override int GetRemotePort() { return 0; }
             public override string GetLocalAddress() { return "127.0.0.1"; }
@@ -478,6 +482,39 @@ namespace Program.Tests
 
             TargetInvocationException load = Assert.Throws<TargetInvocationException>(() => ReportPage(web, "StorageTrends.aspx", out title));
             Assert.IsType<System.Resources.MissingManifestResourceException>(load.InnerException);
+        }
+    
+        /// <summary>The video player page (AvePlayer.aspx?ID=..&amp;List=..) as the host runs its Load: what it wrote to the response.</summary>
+        static string PlayerPage(SPWeb web, int id)
+        {
+            AveVideoLibrary.AvePlayer page = new AveVideoLibrary.AvePlayer();
+            HandlerRequest request = new HandlerRequest("/sites/a/_layouts/RalmeNoSPMediaConnector/AvePlayer.aspx", "ID=" + id + "&List=" + MediaId + "&Source=View");
+            HttpContext http = new HttpContext(request);
+            HttpContext.Current = http;
+            SPContext.Current = new SPContext(web, null);
+            typeof(Page).GetMethod("SetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { http });
+            page.Page_Load(page, EventArgs.Empty);
+            http.Response.Flush();
+            return System.Text.Encoding.UTF8.GetString(request.Body.ToArray());
+        }
+
+        [Fact]
+        public void PlayerPagePlaysTheVideoInItsListsPlayerSize()
+        {
+            SPWeb web = NewFarm(ClosedPort());
+            Guid file = web.Lists["Media"].GetItemById(1).UniqueId;
+
+            string html = PlayerPage(web, 1);
+
+            Assert.StartsWith(" <object id=\"avewmplayer\" height=\"360px\" width=\"640px\"", html);
+            Assert.Contains("<param NAME=\"url\" VALUE=\"http://sp1/sites/a/_layouts/RalmeNoSPMediaConnector/FSDLDownload.aspx?SourceUniqueId=" + file + "&amp;Source=", html);
+            Assert.Contains("&amp;FldUrl=%2fsites%2fa%2fMedia&amp;ItemId=1\">", html);
+        }
+
+        [Fact]
+        public void PlayerPageOfAnItemNotInTheListWritesNothing()
+        {
+            Assert.Equal("", PlayerPage(NewFarm(ClosedPort()), 2));
         }
     }
 }
