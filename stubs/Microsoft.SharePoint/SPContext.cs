@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.SharePoint.SPContext: the site, web, list and view of the request being
-// served. The host (or a test) sets SPContext.Current for the request before it runs page or control
-// code; GetContext builds one for another view of a list.
+// served, and the item of a list form. The host (or a test) sets SPContext.Current for the request before
+// it runs page or control code; GetContext builds one for another view of a list.
 using System;
 using System.Web;
 
@@ -11,10 +11,11 @@ namespace Microsoft.SharePoint
         [ThreadStatic]
         private static SPContext sCurrent;
 
-        public SPContext(SPWeb web, SPList list)
+        public SPContext(SPWeb web, SPList list, SPListItem item = null)
         {
             Web = web;
             List = list;
+            ListItem = item;
             ViewContext = new SPViewContext();
         }
 
@@ -33,6 +34,7 @@ namespace Microsoft.SharePoint
 
         public SPWeb Web { get; private set; }
         public SPList List { get; private set; }
+        public SPListItem ListItem { get; private set; }
         public SPSite Site { get { return Web.Site; } }
         public Guid ListId { get { return List == null ? Guid.Empty : List.ID; } }
         public SPViewContext ViewContext { get; private set; }

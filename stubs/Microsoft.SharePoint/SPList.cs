@@ -40,6 +40,11 @@ namespace Microsoft.SharePoint
             get { return baseType; }
         }
 
+        public int ItemCount
+        {
+            get { return items.Count; }
+        }
+
         public SPFolder RootFolder
         {
             get { return new SPFolder(this); }
@@ -198,6 +203,11 @@ namespace Microsoft.SharePoint
             mWeb.lists.Add(list);
             SPStandIn.Save();
             return list.id;
+        }
+
+        public SPList GetList(Guid uniqueID, bool fetchMetadata)
+        {
+            return this[uniqueID];
         }
 
         public SPList this[Guid uniqueID]
