@@ -120,11 +120,6 @@ namespace Microsoft.SharePoint
         }
 
         /// <summary>The item's URL in its web: its file's, else the list's folder with the item's id.</summary>
-        public string Url
-        {
-            get { return File != null ? File.Url : list.url + "/" + itemId + "_.000"; }
-        }
-
         public void SystemUpdate(bool incrementListItemVersion)
         {
             SPStandIn.Save();

@@ -112,11 +112,6 @@ namespace Microsoft.SharePoint
             get { return parent; }
         }
 
-        public string Name
-        {
-            get { return name; }
-        }
-
         public SPAudit Audit
         {
             get { return site.Audit; }
