@@ -38,7 +38,6 @@ namespace Ralmeno.Common.Util { }
 namespace Ralmeno.Common.Wrapper { }
 namespace Ralmeno.CommonReport { }
 namespace Ralmeno.CommonUtility { }
-namespace Ralmeno.DBMigration.DBDefine { }
 namespace Ralmeno.DocAVe.Common { }
 namespace Ralmeno.DocAVe.ContainerProcess.Archiver { }
 namespace Ralmeno.DocAVe.ContainerProcess.Archiver.Sql { }

@@ -8,6 +8,20 @@ namespace Ralmeno.Common
     ///</summary>
     public class Impersonator
     {
+        ///<summary>
+        /// The account a program is started under (the agent's processes hand it to StartProcess).
+        ///</summary>
+        public string username;
+        public string domain;
+        public string password;
+
+        public Impersonator(string username, string domain, string password)
+        {
+            this.username = username;
+            this.domain = domain;
+            this.password = password;
+        }
+
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         private class NETRESOURCE
         {

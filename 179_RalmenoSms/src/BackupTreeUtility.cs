@@ -27,6 +27,46 @@ namespace Ralmeno.Sms
             return doc.OuterXml;
         }
 
+        /// <summary>
+        /// Writes one node (and its children) as a BackupNode element.
+        /// </summary>
+        public static string BackupNodeToXml(BackupNode node)
+        {
+            doc = new XmlDocument();
+            return BackupNodeToElement(node).OuterXml;
+        }
+
+        /// <summary>
+        /// Reads a BackupNode element back: the attributes BackupNodeToXml writes, and the agent
+        /// of the farm server that holds the node.
+        /// </summary>
+        public static BackupNode XmlToBackupNode(string xml)
+        {
+            XmlDocument nodeDoc = new XmlDocument();
+            nodeDoc.XmlResolver = null;
+            nodeDoc.LoadXml(xml);
+            XmlElement element = nodeDoc.DocumentElement;
+            BackupNode node = new BackupNode();
+            if (element.HasAttribute("typeId"))
+            {
+                node.TypeId = (TypeIds)int.Parse(element.GetAttribute("typeId"));
+            }
+            node.Name = element.GetAttribute("name");
+            node.Title = element.GetAttribute("title");
+            node.FullPath = element.GetAttribute("fullPath");
+            node.Agent = element.GetAttribute("agent");
+            node.Server = element.GetAttribute("server");
+            if (element.HasAttribute("farmId"))
+            {
+                node.FarmId = new System.Guid(element.GetAttribute("farmId"));
+            }
+            if (element.HasAttribute("contentDBID"))
+            {
+                node.ContentDBID = element.GetAttribute("contentDBID");
+            }
+            return node;
+        }
+
         private static XmlElement BackupNodeToElement(BackupNode node)
         {
             XmlElement element = doc.CreateElement("BackupNode");

@@ -17,6 +17,7 @@ using Ralmeno.Vcspfarm.Message;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Ralmeno.Sms;
+using PelriTix;
 
 namespace Ralmeno.VCSPFarm
 {

@@ -24,7 +24,7 @@ namespace Program.Tests
                 File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, dll), Path.Combine(isapi, dll));
             }
             File.WriteAllText(Path.Combine(job, "user.txt"), user);
-            StandInFarm.Run(program, "AveSPFarm2007Browser.exe", job + " 0", "CommonProgramFiles", program.Root);
+            StandInFarm.Run(program, "DocAveSPFarm2007Browser.exe", job + " 0", "CommonProgramFiles", program.Root);
             return File.ReadAllText(Path.Combine(job, "FarmDiscoveryResult.xml"));
         }
 

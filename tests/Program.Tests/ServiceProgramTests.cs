@@ -30,7 +30,12 @@ namespace Program.Tests
                 + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"localhost\" maximumSiteCount=\"15000\">"
                 + "<Site url=\"http://sp1/sites/a\"><Web title=\"Top\" /></Site></ContentDatabase></WebApplication></Farm>");
             Environment.SetEnvironmentVariable("SPSTANDIN_FARM", farm);
-            // The programs read the agent's service key from a registry of this root's own.
+            UseRegistry(service);
+        }
+
+        /// <summary>The programs read the agent's service key from a registry of this root's own.</summary>
+        internal static void UseRegistry(ServiceFixture service)
+        {
             string key = Path.Combine(service.Root, "registry", "LocalMachine", "system", "currentcontrolset", "services", "docave communication service");
             Directory.CreateDirectory(key);
             File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"ImagePath\" type=\"string\">"

@@ -29,6 +29,11 @@ namespace Microsoft.SharePoint.Administration
             get { return password; }
         }
 
+        public SPWebApplication WebApplication
+        {
+            get { return webApp; }
+        }
+
         public int CurrentSiteCount
         {
             get { return sites.Count; }

@@ -52,6 +52,24 @@ namespace Microsoft.SharePoint.Administration
             get { return ebsClassId; }
         }
 
+        /// <summary>The farm's object of that id (server, solution, web application or content database), or null.</summary>
+        public SPPersistedObject GetObject(Guid id)
+        {
+            IEnumerable<SPPersistedObject> objects = servers.Cast<SPPersistedObject>().Concat(solutions);
+            foreach (SPWebService service in new[] { content, admin })
+            {
+                if (service == null)
+                {
+                    continue;
+                }
+                foreach (SPWebApplication webApp in service.WebApplications)
+                {
+                    objects = objects.Concat(new SPPersistedObject[] { webApp }).Concat(webApp.ContentDatabases.Cast<SPPersistedObject>());
+                }
+            }
+            return objects.FirstOrDefault(o => o.Id == id);
+        }
+
         internal static SPFarm Load(XElement e)
         {
             SPFarm farm = new SPFarm().ReadBase<SPFarm>(e);

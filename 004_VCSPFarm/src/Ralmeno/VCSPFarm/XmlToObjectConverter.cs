@@ -6,35 +6,36 @@ using System.Xml.Serialization;
 namespace Ralmeno.VCSPFarm
 {
     /// <summary>
-    /// Reads the objects the manager sends inside a farm message (AgentInfo, BackupPlanInfo,
-    /// RestorePlanInfo elements) as the XML serializer writes them: one child element per field.
+    /// Reads the objects the manager sends inside a farm message (an agent, as AgentInfo,
+    /// ControlAgentInfo or MemberAgentInfo, a BackupPlanInfo, a RestorePlanInfo) as the XML
+    /// serializer writes them: one child element per field, whatever the element's own name.
     /// </summary>
     public class XmlToObjectConverter
     {
         public static AgentInfo ToAgentInfo(string xml)
         {
-            return (AgentInfo)FromXml(typeof(AgentInfo), "AgentInfo", xml);
+            return (AgentInfo)FromXml(typeof(AgentInfo), xml);
         }
 
         public static BackupPlanInfo ToBackupPlanInfo(string xml)
         {
-            return (BackupPlanInfo)FromXml(typeof(BackupPlanInfo), "BackupPlanInfo", xml);
+            return (BackupPlanInfo)FromXml(typeof(BackupPlanInfo), xml);
         }
 
         public static RestorePlanInfo ToRestorePlanInfo(string xml)
         {
-            return (RestorePlanInfo)FromXml(typeof(RestorePlanInfo), "RestorePlanInfo", xml);
+            return (RestorePlanInfo)FromXml(typeof(RestorePlanInfo), xml);
         }
 
-        private static object FromXml(Type type, string elementName, string xml)
+        private static object FromXml(Type type, string xml)
         {
-            XmlSerializer serializer = new XmlSerializer(type, new XmlRootAttribute(elementName));
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.DtdProcessing = DtdProcessing.Prohibit;
             settings.XmlResolver = null;
             using (XmlReader reader = XmlReader.Create(new StringReader(xml), settings))
             {
-                return serializer.Deserialize(reader);
+                reader.MoveToContent();
+                return new XmlSerializer(type, new XmlRootAttribute(reader.LocalName)).Deserialize(reader);
             }
         }
     }

@@ -68,6 +68,23 @@ namespace Ralmeno.Sms
             return obj.GetType().GetProperty(propName, bf).GetValue(obj, null);
         }
 
+        /// <summary>
+        /// Sets a property, whatever its setter's access, or else the field of that name.
+        /// </summary>
+        public static void SetRawProperty(object obj, string propName, object value)
+        {
+            BindingFlags bf = BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            PropertyInfo property = obj.GetType().GetProperty(propName, bf);
+            if (property != null && property.GetSetMethod(true) != null)
+            {
+                property.SetValue(obj, value, null);
+            }
+            else
+            {
+                obj.GetType().GetField(propName, bf).SetValue(obj, value);
+            }
+        }
+
         public static object GetStaticProperty(string typeFullName, string propName)
         {
             BindingFlags bf = BindingFlags.IgnoreCase | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;

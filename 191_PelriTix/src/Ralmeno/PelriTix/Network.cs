@@ -743,6 +743,8 @@ namespace Ralmeno.Common
         public string mServerName;
         public int mPort;
         public string mRootDir;
+        /// <summary>True: the farm modules start their programs through bin\RalmenoProcProxy.exe; false by default.</summary>
+        public bool m_useProxy;
         public string mMyName;
         public string mMyFullName;
         public int mMyPort;
@@ -984,6 +986,24 @@ namespace Ralmeno.Common
 
     public class AveConverter
     {
+        /// <summary>Escapes text for an XML attribute or element.</summary>
+        public static string textToXml(string text)
+        {
+            return System.Security.SecurityElement.Escape(text ?? string.Empty);
+        }
+
+        /// <summary>A long as 8 bytes, most significant first.</summary>
+        public static byte[] LongToBytes(long a)
+        {
+            byte[] buf = new byte[8];
+            for (int i = 7; i >= 0; i--)
+            {
+                buf[i] = (byte)a;
+                a >>= 8;
+            }
+            return buf;
+        }
+
         // small endian -> big endian 数据模式转化
         public static int ToBigBytes(int a, byte[] buf, int offset)
         {
