@@ -5,8 +5,9 @@ namespace Ralmeno.Common
 {
     ///<summary>
     /// A client of the agent's message queue (the service's MQConnect requests): Connect keeps a
-    /// connection open for its session (type 0) and hands each message the queue sends on it to
-    /// MessageReceivers; SendMessage puts one message for its session on a new connection (type 1).
+    /// connection open for its session (type 0) and hands each message for its identifier that the
+    /// queue sends on it to MessageReceivers; SendMessage puts one message for its session on a new
+    /// connection (type 1).
     ///</summary>
     public class AveMQClient
     {
@@ -15,6 +16,7 @@ namespace Ralmeno.Common
         public event MessageReceiver MessageReceivers;
 
         private string mHost;
+        private string mIdentifier;
         private int mPort;
         private AveNetwork mNetwork;
         private Thread mReader;
@@ -23,6 +25,7 @@ namespace Ralmeno.Common
         {
             mHost = host;
             mPort = port;
+            mIdentifier = identifier;
             mNetwork = AveNetwork.Connect(host, port);
             mNetwork.SendMessage("<MQConnect type=\"0\" sessionId=\"" + AveConverter.textToXml(sessionId)
                 + "\" identifier=\"" + AveConverter.textToXml(identifier) + "\" />");
@@ -42,10 +45,11 @@ namespace Ralmeno.Common
                     {
                         return;
                     }
+                    AveMessage message = AveMessage.FromXml(xml);
                     MessageReceiver receivers = MessageReceivers;
-                    if (receivers != null)
+                    if (receivers != null && message.GetReceiver() == mIdentifier)
                     {
-                        receivers(AveMessage.FromXml(xml));
+                        receivers(message);
                     }
                 }
             }

@@ -2,7 +2,8 @@ namespace Ralmeno.Common
 {
     /// <summary>
     /// Severity of a log entry. A lower value is more severe; the aliases name the same levels
-    /// under the words the callers use.
+    /// under the words the callers use. Fatal is above Error, Method and Verbose2 trace below
+    /// Verbose.
     /// </summary>
     public enum JallaZa
     {
@@ -15,9 +16,9 @@ namespace Ralmeno.Common
         Severe = Error,
         Exception = Error,
         Warning = Warn,
-        Fatal = Error,
+        Fatal = -1,
         Normal = Info,
-        Method = Verbose,
-        Verbose2 = Verbose,
+        Method = 5,
+        Verbose2 = 6,
     }
 }

@@ -21,5 +21,11 @@ namespace Microsoft.Office.Server.Search.Administration
                 BindingFlags.NonPublic | BindingFlags.Instance).GetValue(serverContext, null);
             return new SearchContext(ssp.element);
         }
+
+        /// <summary>The search service of the shared services provider of that name.</summary>
+        public static SearchContext GetContext(string searchApplicationName)
+        {
+            return GetContext(ServerContext.GetContext(searchApplicationName));
+        }
     }
 }

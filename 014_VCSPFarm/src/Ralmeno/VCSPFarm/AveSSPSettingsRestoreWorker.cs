@@ -3,10 +3,7 @@ using System.Data.SqlClient;
 
 using Ralmeno.Common;
 using Ralmeno.CommonUtility;
-using Ralmeno.SPFarm;
 using Ralmeno.SPFarmAgent;
-using Ralmeno.SPFarm.Messages;
-using Ralmeno.SPFarm.Messages.Filters;
 using Ralmeno.SPAdmin;
 using Ralmeno.FileReceiver;
 using System.Xml.XPath;
