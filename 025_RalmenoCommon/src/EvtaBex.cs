@@ -20,10 +20,23 @@ namespace Ralmeno.Common
         private static string sCIID = string.Empty;
         private static bool sLogToConsole;
         private readonly string prefix;
+        private readonly string file;
+        private readonly JallaZa level = JallaZa.Verbose;
 
         private EvtaBex(Type type)
         {
             prefix = type == null ? string.Empty : type.Name;
+        }
+
+        /// <summary>
+        /// A logger of its own file: its lines of the given level and above go to fileName; the
+        /// compression and keeping time are the job's settings, which the logger leaves to the job.
+        /// </summary>
+        public EvtaBex(string fileName, string name, JallaZa level, bool isCompress, int remainDays)
+            : this(name)
+        {
+            file = fileName;
+            this.level = level;
         }
 
         public EvtaBex(string category, string name)
@@ -36,8 +49,25 @@ namespace Ralmeno.Common
         {
         }
 
+        /// <summary>A logger whose entries carry the given name (a class's full name).</summary>
+        public EvtaBex(string name)
+        {
+            prefix = name ?? string.Empty;
+        }
+
+        /// <summary>A logger of a product's log category, its entries carrying the given name.</summary>
+        public EvtaBex(string product, string category, string name)
+            : this(category, name)
+        {
+        }
+
         public EvtaBex()
             : this((Type)null)
+        {
+        }
+
+        public EvtaBex(EnumApplication application, string name)
+            : this(application.ToString(), name)
         {
         }
 
@@ -46,30 +76,34 @@ namespace Ralmeno.Common
             return new EvtaBex(type);
         }
 
-        /// <summary>The logger of no particular class: Instance, getInstance() and GetDefaultLogger() are the same.</summary>
+        /// <summary>
+        /// The logger of no particular class. The parts ask for it under several names: Instance,
+        /// Logger, DefaultLogger, DocAveAgentLogger, GetInstance(), getInstance(), GetDefaultLogger(),
+        /// getLogger(), Getlogger() are the same.
+        /// </summary>
         public static EvtaBex Instance
         {
             get { return new EvtaBex(); }
         }
 
-        public static EvtaBex getInstance()
-        {
-            return Instance;
-        }
+        public static EvtaBex DefaultLogger { get { return Instance; } }
+        public static EvtaBex DocAveAgentLogger { get { return Instance; } }
+        public static EvtaBex GetInstance() { return Instance; }
+        public static EvtaBex getInstance() { return Instance; }
+        public static EvtaBex GetDefaultLogger() { return Instance; }
+        public static EvtaBex getLogger() { return Instance; }
+        public static EvtaBex Getlogger() { return Instance; }
 
-        public static EvtaBex GetDefaultLogger()
-        {
-            return Instance;
-        }
+        /// <summary>A class's logger, or one named by a string (a class's full name or a context).</summary>
+        public static EvtaBex GetLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex getLogger(Type type) { return GetInstance(type); }
+        public static EvtaBex GetLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex getLogger(string name) { return new EvtaBex(name); }
+        public static EvtaBex Logger(string name) { return new EvtaBex(name); }
 
-        public static EvtaBex GetLogger(Type type)
+        public static EvtaBex GetLogger(string category, string name)
         {
-            return GetInstance(type);
-        }
-
-        public static EvtaBex GetLogger(string name)
-        {
-            return new EvtaBex(name, string.Empty);
+            return new EvtaBex(category, name);
         }
 
         /// <summary>Names the log file to write; a relative name is taken beside the program.</summary>
@@ -118,6 +152,9 @@ namespace Ralmeno.Common
         public bool IsInfoEnabled { get { return sLevel >= JallaZa.Info; } }
         public bool IsWarnEnabled { get { return sLevel >= JallaZa.Warn; } }
         public bool IsErrorEnabled { get { return true; } }
+
+        /// <summary>Info with a format string and its values.</summary>
+        public void Infox(string format, params object[] args) { Write(JallaZa.Info, Format(format, args), null); }
 
         public void Debug(string msg, params object[] args) { Write(JallaZa.Debug, Format(msg, args), null); }
         public void Debug(string msg, Exception e) { Write(JallaZa.Debug, msg, e); }
@@ -169,7 +206,7 @@ namespace Ralmeno.Common
 
         private void Write(JallaZa severity, string msg, Exception e)
         {
-            if (severity > sLevel)
+            if (severity > sLevel || severity > level)
             {
                 return;
             }
@@ -186,7 +223,7 @@ namespace Ralmeno.Common
                 }
                 try
                 {
-                    string file = LogFile;
+                    string file = this.file ?? LogFile;
                     Directory.CreateDirectory(Path.GetDirectoryName(file));
                     FileInfo info = new FileInfo(file);
                     if (info.Exists && info.Length > sLogSize)

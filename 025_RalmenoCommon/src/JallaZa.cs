@@ -2,8 +2,7 @@ namespace Ralmeno.Common
 {
     /// <summary>
     /// Severity of a log entry. A lower value is more severe; the aliases name the same levels
-    /// under the words the callers use. Fatal is above Error, Method and Verbose2 trace below
-    /// Verbose.
+    /// under the words the callers use.
     /// </summary>
     public enum JallaZa
     {
@@ -16,9 +15,14 @@ namespace Ralmeno.Common
         Severe = Error,
         Exception = Error,
         Warning = Warn,
-        Fatal = -1,
+        Fatal = Error,
         Normal = Info,
-        Method = 5,
-        Verbose2 = 6,
+        Method = Verbose,
+        Verbose2 = Verbose,
+        FatalError = Error,
+        SevError = Error,
+        SystemError = Error,
+        CriticalError = Error,
+        Information = Info,
     }
 }

@@ -1,8 +1,8 @@
+using Ralmeno.Replicator;
 using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
 using Ralmeno.Common;
-using Ralmeno.Replicator2010.Mapping;
 
 namespace Ralmeno.Replicator2010
 {

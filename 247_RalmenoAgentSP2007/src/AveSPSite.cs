@@ -128,7 +128,7 @@ namespace Ralmeno.AgentSP2007
         }
         #endregion
 
-        private static EvtaBex mLog = EvtaBex.Instance("AveBackup", "Site");
+        private static EvtaBex mLog = EvtaBex.GetLogger("AveBackup", "Site");
 
         private SPSite mSite;
 

@@ -52,7 +52,7 @@ namespace Ralmeno.AgentSP2007
             private XmlDocument xdoc;
         }
 
-        private static EvtaBex mLog = EvtaBex.Instance("AveBackup", "Web");
+        private static EvtaBex mLog = EvtaBex.GetLogger("AveBackup", "Web");
 
         private const int headerLength = 12;
         private static string mName = null;

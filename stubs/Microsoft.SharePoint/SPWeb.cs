@@ -33,6 +33,12 @@ namespace Microsoft.SharePoint
         /// <summary>The name of the site definition the web was made from (e.g. "STS").</summary>
         public string WebTemplate { get; internal set; }
 
+        /// <summary>The number of that site definition (1 for "STS", 53 for "BLANKINTERNET").</summary>
+        public int WebTemplateId { get; internal set; }
+
+        /// <summary>The locale id of the web's language (1033 English).</summary>
+        public uint Language { get; internal set; }
+
         /// <summary>The configuration of that site definition the web was made from.</summary>
         public short Configuration { get; internal set; }
 
@@ -102,6 +108,103 @@ namespace Microsoft.SharePoint
         }
 
         /// <summary>The file of the library item with the given id.</summary>
+        /// <summary>The user of the request being served; the host (or a test) sets it.</summary>
+        public SPUser CurrentUser { get; set; }
+
+        public bool AllowUnsafeUpdates { get; set; }
+
+        /// <summary>The web's permission levels: the stand-in keeps none.</summary>
+        public SPRoleDefinitionCollection RoleDefinitions
+        {
+            get { return new SPRoleDefinitionCollection(() => new SPRoleDefinition[0]); }
+        }
+
+        /// <summary>The document templates a new library may use: the blank document only.</summary>
+        public SPDocTemplateCollection DocTemplates
+        {
+            get { return new SPDocTemplateCollection(); }
+        }
+
+        /// <summary>The list whose URL (server relative, or relative to the web) is given.</summary>
+        public SPList GetList(string strUrl)
+        {
+            string url = strUrl.Trim('/');
+            string web = ServerRelativeUrl.Trim('/');
+            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(web.Length + 1);
+            SPList list = lists.FirstOrDefault(l => url.Equals(l.url, StringComparison.OrdinalIgnoreCase) || url.StartsWith(l.url + "/", StringComparison.OrdinalIgnoreCase)
+                || url.Equals(l.title, StringComparison.OrdinalIgnoreCase));
+            if (list == null)
+                throw new System.IO.FileNotFoundException("The list " + strUrl + " does not exist in " + Url + ".");
+            return list;
+        }
+
+        /// <summary>
+        /// The folder at a URL (server relative, or relative to the web). A folder that is not there
+        /// comes back with Exists false, as SharePoint's does.
+        /// </summary>
+        public SPFolder GetFolder(string strUrl)
+        {
+            string url = strUrl.Trim('/');
+            string web = ServerRelativeUrl.Trim('/');
+            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(web.Length + 1);
+            foreach (SPList list in lists)
+            {
+                if (url.Equals(list.url, StringComparison.OrdinalIgnoreCase))
+                    return list.RootFolder;
+                if (url.StartsWith(list.url + "/", StringComparison.OrdinalIgnoreCase))
+                {
+                    string path = url.Substring(list.url.Length + 1);
+                    return list.GetFolderByPath(path) ?? new SPFolder(list, path, new SPListItem());
+                }
+            }
+            SPList none = new SPList { id = Guid.Empty, url = url, web = this };
+            return new SPFolder(none, "", new SPListItem());
+        }
+
+        public SPFolder GetFolder(Guid uniqueId)
+        {
+            foreach (SPList list in lists)
+            {
+                if (list.rootFolderId == uniqueId)
+                    return list.RootFolder;
+                SPListItem item = list.items.FirstOrDefault(i => i.id == uniqueId && i.IsFolder);
+                if (item != null)
+                    return item.Folder;
+            }
+            throw new System.IO.FileNotFoundException("The folder " + uniqueId + " does not exist in " + Url + ".");
+        }
+
+        /// <summary>
+        /// The file at a URL (absolute, server relative, or relative to the web). A file that is not
+        /// there comes back with Exists false, as SharePoint's does.
+        /// </summary>
+        public SPFile GetFile(string strUrl)
+        {
+            string url = strUrl;
+            if (url.StartsWith(Url, StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(Url.Length);
+            url = url.Trim('/');
+            string web = ServerRelativeUrl.Trim('/');
+            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
+                url = url.Substring(web.Length + 1);
+            SPList list = lists.FirstOrDefault(l => url.StartsWith(l.url + "/", StringComparison.OrdinalIgnoreCase))
+                ?? new SPList { id = Guid.Empty, url = "", web = this };
+            string path = list.url.Length == 0 ? url : url.Substring(list.url.Length + 1);
+            string dir = path.Contains("/") ? path.Substring(0, path.LastIndexOf('/')) : "";
+            string leaf = path.Substring(path.LastIndexOf('/') + 1);
+            SPListItem item = list.items.FirstOrDefault(i => !i.IsFolder && string.Equals(i.DirRef, dir, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(i.Name, leaf, StringComparison.OrdinalIgnoreCase));
+            if (item == null)
+            {
+                item = new SPListItem { list = list };
+                item["FileLeafRef"] = leaf;
+                item["FileDirRef"] = dir;
+            }
+            return item.File;
+        }
+
         public SPFile GetFile(Guid uniqueId)
         {
             SPListItem item = lists.SelectMany(l => l.items).FirstOrDefault(i => i.id == uniqueId && i.File != null);
@@ -115,11 +218,13 @@ namespace Microsoft.SharePoint
             SPStandIn.Save();
         }
 
-        /// <summary>Deletes a subweb that has no subwebs of its own.</summary>
+        /// <summary>Deletes a subweb that has no subwebs of its own, unless a receiver of WebDeleting cancels.</summary>
         public void Delete()
         {
             if (parent == null || webs.Count > 0)
                 throw new InvalidOperationException("Error deleting Web site \"" + Url + "\".");
+            if (!SPWebEventReceiver.Raise(this, "WebDeleting") || !parent.webs.Contains(this))
+                return;
             parent.webs.Remove(this);
             SPStandIn.Save();
         }
@@ -147,14 +252,15 @@ namespace Microsoft.SharePoint
         {
             SPWeb web = new SPWeb { id = SPStandIn.IdOf(e), name = SPStandIn.Str(e, "name", ""), site = site, parent = parent,
                 Title = SPStandIn.Str(e, "title", ""), Description = SPStandIn.Str(e, "description", ""),
-                WebTemplate = SPStandIn.Str(e, "template", "STS"), Configuration = short.Parse(SPStandIn.Str(e, "configuration", "0")) };
+                WebTemplate = SPStandIn.Str(e, "template", "STS"), Configuration = short.Parse(SPStandIn.Str(e, "configuration", "0")),
+                WebTemplateId = int.Parse(SPStandIn.Str(e, "templateId", "1")), Language = uint.Parse(SPStandIn.Str(e, "language", "1033")) };
             foreach (XElement p in e.Elements("Property"))
                 web.mProperties[SPStandIn.Str(p, "name")] = SPStandIn.Str(p, "value");
             web.roles.AddRange(e.Elements("RoleAssignment").Select(r => new KeyValuePair<int, string>(
                 int.Parse(SPStandIn.Str(r, "member")), SPStandIn.Str(r, "mask", "9223372036854775807"))));
             web.features.AddRange(e.Elements("Feature").Select(SPFeature.Load));
             web.receivers.AddRange(e.Elements("EventReceiver").Select(r => new SPEventReceiverDefinition { id = SPStandIn.IdOf(r),
-                assembly = SPStandIn.Str(r, "assembly", ""), web = web }));
+                assembly = SPStandIn.Str(r, "assembly", ""), className = SPStandIn.Str(r, "class", ""), type = SPStandIn.Str(r, "type", ""), web = web }));
             web.lists.AddRange(e.Elements("List").Select(l => SPList.Load(l, web)));
             web.webs.AddRange(e.Elements("Web").Select(w => Load(w, site, web)));
             return web;
@@ -164,10 +270,13 @@ namespace Microsoft.SharePoint
         {
             return new XElement("Web", SPStandIn.At("name", parent == null ? null : name), new XAttribute("id", id),
                 new XAttribute("title", Title ?? ""), new XAttribute("description", Description ?? ""),
-                new XAttribute("template", WebTemplate), new XAttribute("configuration", Configuration), SPStandIn.PropertiesOf(mProperties),
+                new XAttribute("template", WebTemplate), new XAttribute("configuration", Configuration),
+                SPStandIn.At("templateId", WebTemplateId == 1 ? null : (object)WebTemplateId), SPStandIn.At("language", Language == 1033 ? null : (object)Language),
+                SPStandIn.PropertiesOf(mProperties),
                 roles.Select(r => new XElement("RoleAssignment", new XAttribute("member", r.Key), new XAttribute("mask", r.Value))),
                 features.Select(f => f.Write()),
-                receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly))),
+                receivers.Select(r => new XElement("EventReceiver", new XAttribute("id", r.id), new XAttribute("assembly", r.assembly),
+                    SPStandIn.At("class", r.className == "" ? null : r.className), SPStandIn.At("type", r.type == "" ? null : r.type))),
                 lists.Select(l => l.Write()), webs.Select(w => w.Write()));
         }
     }

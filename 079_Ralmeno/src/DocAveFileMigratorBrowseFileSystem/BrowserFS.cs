@@ -1,5 +1,4 @@
 using Ralmeno.Common;
-using Ralmeno.Common.BrowseFileSystem;
 
 namespace DocAveFileMigratorBrowseFileSystem
 {
@@ -10,7 +9,7 @@ namespace DocAveFileMigratorBrowseFileSystem
         /// <summary>
         /// One static logger shared by every BrowserFS instance.
         /// </summary>
-        private static EvtaBex mLog = EvtaBex.Logger;
+        private static EvtaBex mLog = EvtaBex.Instance;
 
         #region "Public"
         public string host;

@@ -9,9 +9,9 @@ namespace Ralmeno.AgentSP2007
     public partial class FBALookup : IAccountManager
     {
         /// <summary>
-        /// The constructor is private, so the single instance is held in mInstance.
+        /// The site wrapper makes its own; mInstance holds the shared one.
         /// </summary>
-        private FBALookup() { }
+        internal FBALookup() { }
 
         private static FBALookup mInstance;
         /// <summary>
@@ -19,6 +19,6 @@ namespace Ralmeno.AgentSP2007
         /// </summary>
         public Dictionary<SPUrlZone, MembershipProvider> mProviders;
         private SPWebApplication mWebApplication;
-        static EvtaBex mLog = EvtaBex.Instance(WorkingContext.AgentCommon);
+        static EvtaBex mLog = EvtaBex.GetLogger(WorkingContext.AgentCommon);
     }
 }

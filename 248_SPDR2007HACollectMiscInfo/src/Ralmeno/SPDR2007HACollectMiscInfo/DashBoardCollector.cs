@@ -1,7 +1,7 @@
+using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using Ralmeno.SPDR2007HAMessage;
 using Ralmeno.SPDR2007HAUtility;
 using Ralmeno.Common;
-using Ralmeno.MOSS2007Utility;
 using System.Data.SqlClient;
 
 namespace Ralmeno.SPDR2007HACollectMiscInfo
