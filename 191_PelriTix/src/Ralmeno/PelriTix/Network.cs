@@ -992,18 +992,6 @@ namespace Ralmeno.Common
             return System.Security.SecurityElement.Escape(text ?? string.Empty);
         }
 
-        /// <summary>A long as 8 bytes, most significant first.</summary>
-        public static byte[] LongToBytes(long a)
-        {
-            byte[] buf = new byte[8];
-            for (int i = 7; i >= 0; i--)
-            {
-                buf[i] = (byte)a;
-                a >>= 8;
-            }
-            return buf;
-        }
-
         // small endian -> big endian 数据模式转化
         public static int ToBigBytes(int a, byte[] buf, int offset)
         {
