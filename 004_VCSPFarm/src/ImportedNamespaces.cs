@@ -24,7 +24,6 @@ namespace Launcher { }
 namespace MetaData { }
 namespace NorreZo.Resources { }
 namespace NorreZo.Resources.Extractor { }
-namespace NorreZo.SP2010.CentralAdmin.Utility { }
 namespace NorreZo.SP2010.CentralAdmin.Utility.AveUserProfile { }
 namespace NorreZo.SP2010.CentralAdmin.Utility.Sql { }
 namespace NorreZo.SP2010.CentralAdmin.Utility.Sql.Data { }
@@ -159,7 +158,6 @@ namespace Microsoft.Office.InfoPath.Server.Repair { }
 namespace Microsoft.Office.Policy.Administration { }
 namespace Microsoft.Office.Server.Search.Administration.Query { }
 namespace Microsoft.Office.Server.Search.Administration.SchemaPropertyMapping { }
-namespace Microsoft.Office.Server.UserProfiles { }
 namespace Microsoft.SharePoint.Administration.Claims { }
 namespace Microsoft.SharePoint.Client { }
 namespace Microsoft.SharePoint.Portal.Administration { }
