@@ -22,7 +22,7 @@ using PelriTix;
 namespace Ralmeno.VCSPFarm
 {
 	[AveVersion( "$Revision: 103708 $" )]
-		internal class AveSPFarm2007Member : AgentServiceBase, IRequestService
+		public class AveSPFarm2007Member : AgentServiceBase, IRequestService
 	{
 		static AveSPFarm2007Member()
 		{

@@ -13,7 +13,7 @@ using Ralmeno.Sms;
 namespace Ralmeno.VCSPFarm
 {
     [AveVersion("$Revision: 103708 $")]
-    class AveSPFarm2007Control : AgentServiceBase, IRequestService
+    public class AveSPFarm2007Control : AgentServiceBase, IRequestService
     {
         private EvtaBex mLog = EvtaBex.GetInstance(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
         private int mBrowserPid = -1;

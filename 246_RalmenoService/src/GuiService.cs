@@ -2735,23 +2735,7 @@ namespace Ralmeno.Service
                 mLog.Log(JallaZa.Error, "GuiService001205", xe.OuterXml);
             }
 
-            // The root is taken with backslashes; LoadFile wants the platform's rooted path. A module
-            // file that is a copy of an assembly already loaded (the library) is that assembly: a copy
-            // loaded again would hold types of its own, which the service's IRequestService is not.
-            path = path.Replace('\\', Path.DirectorySeparatorChar);
-            string moduleName = AssemblyName.GetAssemblyName(path).FullName;
-            Assembly dll = null;
-            foreach (Assembly loaded in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                if (loaded.FullName == moduleName)
-                {
-                    dll = loaded;
-                }
-            }
-            if (dll == null)
-            {
-                dll = Assembly.LoadFile(path);
-            }
+            Assembly dll = Assembly.LoadFile(path);
 
             object obj = dll.CreateInstance(assembly);
 

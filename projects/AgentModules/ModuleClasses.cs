@@ -3,3 +3,5 @@ using System.Runtime.CompilerServices;
 
 [assembly: TypeForwardedTo(typeof(Ralmeno.AgentDeployManager.AgentService))]
 [assembly: TypeForwardedTo(typeof(Ralmeno.AgentLotusNotes.LotusNotesAgentService))]
+[assembly: TypeForwardedTo(typeof(Ralmeno.VCSPFarm.AveSPFarm2007Control))]
+[assembly: TypeForwardedTo(typeof(Ralmeno.VCSPFarm.AveSPFarm2007Member))]

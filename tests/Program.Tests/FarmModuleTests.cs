@@ -29,8 +29,9 @@ namespace Program.Tests
             string bin = Path.Combine(service.Root, "bin");
             foreach (string file in new[] { "Ralmeno.dll", "Microsoft.SharePoint.dll", "DocAveSPFarm2007Browser.exe" })
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(bin, file), true);
-            File.Copy(Path.Combine(bin, "Ralmeno.dll"), Path.Combine(bin, "AgentAveSPFarm2007Control.dll"), true);
-            File.Copy(Path.Combine(bin, "Ralmeno.dll"), Path.Combine(bin, "AgentAveSPFarm2007Member.dll"), true);
+            // The modules as the service's build lays them out (copies of AgentModules.dll).
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"), Path.Combine(bin, "AgentAveSPFarm2007Control.dll"), true);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"), Path.Combine(bin, "AgentAveSPFarm2007Member.dll"), true);
             // The browser loads the SharePoint search assemblies from the setup folder under CommonProgramFiles.
             string isapi = Path.Combine(service.Root, "common", "Microsoft Shared", "web server extensions", "12", "ISAPI");
             Directory.CreateDirectory(isapi);
