@@ -731,6 +731,14 @@ namespace Ralmeno.Service
             Process[] processes = Process.GetProcesses();
             foreach (Process p in processes)
             {
+                try
+                {
+                    p.ProcessName.ToString();
+                }
+                catch (InvalidOperationException)
+                {
+                    continue; // the process ended after the list was taken
+                }
                 if (p.ProcessName.StartsWith("DocAve") && p.ProcessName.Contains("Browser"))
                 {
                     mLog.Info("stop browser process:{0}", p.ProcessName);
@@ -2735,7 +2743,9 @@ namespace Ralmeno.Service
                 mLog.Log(JallaZa.Error, "GuiService001205", xe.OuterXml);
             }
 
-            Assembly dll = Assembly.LoadFile(path);
+            // By the platform's path: loaded by its backslash form, the copy of the library would be a
+            // second assembly, whose module the cast below refuses.
+            Assembly dll = Assembly.LoadFile(path.Replace('\\', Path.DirectorySeparatorChar));
 
             object obj = dll.CreateInstance(assembly);
 

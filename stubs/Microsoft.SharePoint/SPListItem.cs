@@ -16,6 +16,7 @@ namespace Microsoft.SharePoint
         internal int itemId;
         internal SPList list;
         internal bool checkedOut;
+        internal DateTime checkedOutDate;
         internal readonly List<System.Web.UI.WebControls.WebParts.WebPart> webParts = new List<System.Web.UI.WebControls.WebParts.WebPart>();
 
         public object this[string fieldName]
@@ -46,6 +47,16 @@ namespace Microsoft.SharePoint
         public SPFieldCollection Fields
         {
             get { return list.Fields; }
+        }
+
+        /// <summary>The item's URL in its web: its file's (e.g. Shared Documents/a.docx), else ID_.000 in its list's folder, as SharePoint names it.</summary>
+        public string Url
+        {
+            get
+            {
+                string dir = DirRef.Length == 0 ? list.url : list.url + "/" + DirRef;
+                return dir + "/" + (this["FileLeafRef"] != null ? this["FileLeafRef"] : itemId + "_.000");
+            }
         }
 
         /// <summary>The file's name for an item of a library, else its title.</summary>

@@ -56,6 +56,12 @@ namespace Microsoft.SharePoint
 
         public bool AllowUnsafeUpdates { get; set; }
 
+        /// <summary>The farm file's sites are reached by their default zone's URL.</summary>
+        public SPUrlZone Zone
+        {
+            get { return SPUrlZone.Default; }
+        }
+
         public Guid ID
         {
             get { return id; }

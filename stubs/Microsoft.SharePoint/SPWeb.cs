@@ -26,6 +26,11 @@ namespace Microsoft.SharePoint
             get { return id; }
         }
 
+        public string Name
+        {
+            get { return name; }
+        }
+
         public string Title { get; set; }
 
         public string Description { get; set; }
