@@ -17,11 +17,12 @@ using Ralmeno.Vcspfarm.Message;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Ralmeno.Sms;
+using PelriTix;
 
 namespace Ralmeno.VCSPFarm
 {
 	[AveVersion( "$Revision: 103708 $" )]
-		internal class AveSPFarm2007Member : AgentServiceBase, IRequestService
+		public class AveSPFarm2007Member : AgentServiceBase, IRequestService
 	{
 		static AveSPFarm2007Member()
 		{

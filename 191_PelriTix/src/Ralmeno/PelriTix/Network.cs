@@ -754,6 +754,8 @@ namespace Ralmeno.Common
         public string mServerName;
         public int mPort;
         public string mRootDir;
+        /// <summary>True: the farm modules start their programs through bin\RalmenoProcProxy.exe; false by default.</summary>
+        public bool m_useProxy;
         public string mMyName;
         public string mMyFullName;
         public int mMyPort;
@@ -995,6 +997,12 @@ namespace Ralmeno.Common
 
     public class AveConverter
     {
+        /// <summary>Escapes text for an XML attribute or element.</summary>
+        public static string textToXml(string text)
+        {
+            return System.Security.SecurityElement.Escape(text ?? string.Empty);
+        }
+
         // small endian -> big endian 数据模式转化
         public static int ToBigBytes(int a, byte[] buf, int offset)
         {
