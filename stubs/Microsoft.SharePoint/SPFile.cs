@@ -63,6 +63,27 @@ namespace Microsoft.SharePoint
             return mItem.content ?? new byte[0];
         }
 
+        public void SaveBinary(byte[] file)
+        {
+            mItem.content = file;
+            SPStandIn.Save();
+        }
+
+        public System.IO.Stream OpenBinaryStream(SPOpenBinaryOptions openOptions)
+        {
+            return new System.IO.MemoryStream(OpenBinary());
+        }
+
+        /// <summary>The file type's icon in the layouts images, e.g. icdoc.gif; icgen.gif for a name without extension.</summary>
+        public string IconUrl
+        {
+            get
+            {
+                string extension = System.IO.Path.GetExtension(Name ?? "").TrimStart('.').ToLowerInvariant();
+                return extension.Length == 0 ? "icgen.gif" : "ic" + extension + ".gif";
+            }
+        }
+
         public long Length
         {
             get { return OpenBinary().LongLength; }
@@ -165,5 +186,14 @@ namespace Microsoft.SharePoint
         Published = 1,
         Draft = 2,
         Checkout = 255,
+    }
+}
+
+namespace Microsoft.SharePoint
+{
+    public enum SPOpenBinaryOptions
+    {
+        None = 0,
+        SkipVirusScan = 1
     }
 }

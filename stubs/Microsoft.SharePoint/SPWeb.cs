@@ -107,14 +107,48 @@ namespace Microsoft.SharePoint
             get { return new SPFeatureCollection(this); }
         }
 
+        public SPWeb ParentWeb
+        {
+            get { return parent; }
+        }
+
+        public SPAudit Audit
+        {
+            get { return site.Audit; }
+        }
+
+        private Navigation.SPNavigation mNavigation;
+
+        /// <summary>The web's navigation, kept in memory (not in the farm file).</summary>
+        public Navigation.SPNavigation Navigation
+        {
+            get { return mNavigation ?? (mNavigation = new Navigation.SPNavigation()); }
+        }
+
         public SPEventReceiverDefinitionCollection EventReceivers
         {
             get { return new SPEventReceiverDefinitionCollection(() => receivers); }
         }
 
         /// <summary>The file of the library item with the given id.</summary>
-        /// <summary>The user of the request being served; the host (or a test) sets it.</summary>
-        public SPUser CurrentUser { get; set; }
+        private SPUser mCurrentUser;
+
+        /// <summary>
+        /// The user of the request being served: the one the host (or a test) sets, else the site user the
+        /// request is signed in as; null without one.
+        /// </summary>
+        public SPUser CurrentUser
+        {
+            get
+            {
+                if (mCurrentUser != null)
+                    return mCurrentUser;
+                System.Web.HttpContext http = System.Web.HttpContext.Current;
+                string login = http == null || http.User == null ? null : http.User.Identity.Name;
+                return login == null ? null : site.users.FirstOrDefault(u => string.Equals(u.loginName, login, StringComparison.OrdinalIgnoreCase));
+            }
+            set { mCurrentUser = value; }
+        }
 
         public bool AllowUnsafeUpdates { get; set; }
 

@@ -16,6 +16,13 @@ namespace Microsoft.SharePoint.Administration
         internal SPWebService admin;
         internal SPTimerService timer;
         internal Guid ebsClassId;
+        internal Version buildVersion;
+
+        /// <summary>The farm's build (the buildVersion attribute, 12.0.0.0 when absent).</summary>
+        public Version BuildVersion
+        {
+            get { return buildVersion; }
+        }
 
         public static SPFarm Local
         {
@@ -52,11 +59,30 @@ namespace Microsoft.SharePoint.Administration
             get { return ebsClassId; }
         }
 
+        /// <summary>The farm's object of that id (server, solution, web application or content database), or null.</summary>
+        public SPPersistedObject GetObject(Guid id)
+        {
+            IEnumerable<SPPersistedObject> objects = servers.Cast<SPPersistedObject>().Concat(solutions);
+            foreach (SPWebService service in new[] { content, admin })
+            {
+                if (service == null)
+                {
+                    continue;
+                }
+                foreach (SPWebApplication webApp in service.WebApplications)
+                {
+                    objects = objects.Concat(new SPPersistedObject[] { webApp }).Concat(webApp.ContentDatabases.Cast<SPPersistedObject>());
+                }
+            }
+            return objects.FirstOrDefault(o => o.Id == id);
+        }
+
         internal static SPFarm Load(XElement e)
         {
             SPFarm farm = new SPFarm().ReadBase<SPFarm>(e);
             string ebs = SPStandIn.Str(e, "externalBinaryStoreClassId");
             farm.ebsClassId = string.IsNullOrEmpty(ebs) ? Guid.Empty : new Guid(ebs);
+            farm.buildVersion = new Version(SPStandIn.Str(e, "buildVersion", "12.0.0.0"));
             farm.servers.AddRange(e.Elements("Server").Select(SPServer.Load));
             farm.solutions.AddRange(e.Elements("Solution").Select(SPSolution.Load));
             farm.featureDefinitions.AddRange(e.Elements("FeatureDefinition").Select(d => new SPFeatureDefinition().ReadBase<SPFeatureDefinition>(d)));
@@ -69,7 +95,7 @@ namespace Microsoft.SharePoint.Administration
         internal XElement Write()
         {
             return WriteBase("Farm", SPStandIn.At("externalBinaryStoreClassId", ebsClassId == Guid.Empty ? null : (object)ebsClassId),
-                servers.Select(s => s.Write()), solutions.Select(s => s.Write()), featureDefinitions.Select(d => d.WriteBase("FeatureDefinition")),
+                SPStandIn.At("buildVersion", buildVersion), servers.Select(s => s.Write()), solutions.Select(s => s.Write()), featureDefinitions.Select(d => d.WriteBase("FeatureDefinition")),
                 timer.Write(), content.Write(), admin.Write());
         }
     }

@@ -11,6 +11,11 @@ namespace Microsoft.SharePoint.Utilities
         }
 
         /// <summary>Encodes a URL key or value (a space becomes "+").</summary>
+        public static string UrlKeyValueDecode(string keyOrValueToDecode)
+        {
+            return HttpUtility.UrlDecode(keyOrValueToDecode);
+        }
+
         public static string UrlKeyValueEncode(string keyOrValueToEncode)
         {
             return HttpUtility.UrlEncode(keyOrValueToEncode);

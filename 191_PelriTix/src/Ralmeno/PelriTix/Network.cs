@@ -190,6 +190,17 @@ namespace Ralmeno.Common
             SendDataBlock(dataBlock);
         }
 
+        /// <summary>Sends the message as a data block of the given type.</summary>
+        public void SendMessage(string message, byte type)
+        {
+            byte[] buf = new byte[System.Text.Encoding.UTF8.GetByteCount(message) + 16];
+            System.Text.Encoding.UTF8.GetBytes(message, 0, message.Length, buf, 16);
+            AveDataBlock dataBlock = AveDataBlock.CreateSendingBlock(buf);
+            dataBlock.DataSize = buf.Length - 16;
+            dataBlock.Type = type;
+            SendDataBlock(dataBlock);
+        }
+
         public string ReceiveMessage()
         {
             AveDataBlock receiveBlock = AveDataBlock.CreateSendingBlock();
@@ -743,6 +754,8 @@ namespace Ralmeno.Common
         public string mServerName;
         public int mPort;
         public string mRootDir;
+        /// <summary>True: the farm modules start their programs through bin\RalmenoProcProxy.exe; false by default.</summary>
+        public bool m_useProxy;
         public string mMyName;
         public string mMyFullName;
         public int mMyPort;
@@ -984,6 +997,12 @@ namespace Ralmeno.Common
 
     public class AveConverter
     {
+        /// <summary>Escapes text for an XML attribute or element.</summary>
+        public static string textToXml(string text)
+        {
+            return System.Security.SecurityElement.Escape(text ?? string.Empty);
+        }
+
         // small endian -> big endian 数据模式转化
         public static int ToBigBytes(int a, byte[] buf, int offset)
         {
