@@ -132,6 +132,28 @@ namespace Program.Tests
             return File.Exists(path);
         }
 
+        /// <summary>
+        /// The text of a file the agent writes after its answer (up to 10 s): its writer creates the
+        /// file empty and writes the line when it closes, and holds it open meanwhile.
+        /// </summary>
+        private static string WrittenText(string path)
+        {
+            for (int i = 0; i < 100; i++, Thread.Sleep(100))
+            {
+                try
+                {
+                    string text = File.ReadAllText(path);
+                    if (text.EndsWith("\n"))
+                        return text;
+                }
+                catch (IOException)
+                {
+                    // not there yet, or still open for writing
+                }
+            }
+            return File.ReadAllText(path);
+        }
+
         [Fact]
         public void DRFarmInfoAnswersWithTheCatalogTheFarmBrowserWrote()
         {
@@ -179,8 +201,7 @@ namespace Program.Tests
                 + Agent("ControlAgentInfo", "admin") + "<BackupCatalog><BackupNode backupMethod=\"0\" /></BackupCatalog></DRBackup>");
             Assert.Equal("Succeed", ((XmlElement)doc.SelectSingleNode("//Confirmation")).GetAttribute("message"));
             Assert.True(File.Exists(Job(job, "Control", "backup.xml")));
-            Assert.True(Appears(Job(job, "jobinfo.xml")));
-            Assert.Contains("procName=\"DocAveSPFarm2007ControlBackup\"", File.ReadAllText(Job(job, "jobinfo.xml")));
+            Assert.Contains("procName=\"DocAveSPFarm2007ControlBackup\"", WrittenText(Job(job, "jobinfo.xml")));
         }
 
         [Fact]
@@ -190,8 +211,7 @@ namespace Program.Tests
             XmlDocument doc = Send(Control, "<DRRestore><RestorePlanInfo><JobId>" + job + "</JobId></RestorePlanInfo>"
                 + Agent("ControlAgentInfo", "admin") + "<BackupCatalog><BackupNode backupMethod=\"2\" /></BackupCatalog></DRRestore>");
             Assert.Equal("Succeed", ((XmlElement)doc.SelectSingleNode("//Confirmation")).GetAttribute("message"));
-            Assert.True(Appears(Job(job, "jobinfo.xml")));
-            Assert.Contains("procName=\"DocAveVssRestoreControl\"", File.ReadAllText(Job(job, "jobinfo.xml")));
+            Assert.Contains("procName=\"DocAveVssRestoreControl\"", WrittenText(Job(job, "jobinfo.xml")));
         }
 
         [Fact]
