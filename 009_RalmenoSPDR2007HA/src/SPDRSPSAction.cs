@@ -24,7 +24,7 @@ namespace Ralmeno.SPDR2007HA
         /// </summary>
         public static string arg = null;
 
-        private static EvtaBex mLog = AveLog.GetService(typeof(SPDRSPSAction));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(SPDRSPSAction));
         private static string online = "";
         public static string ready = "";
         public static string user = "";

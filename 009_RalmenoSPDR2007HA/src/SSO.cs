@@ -6,7 +6,7 @@ namespace Ralmeno.SPDR2007HA
     [AveVersion("$Revision: 115013 $")]
     internal class SSO
     {
-        private static EvtaBex mLog = AveLog.GetService(typeof(SSO));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(SSO));
 
         /// <summary>
         /// Static, so one value is shared by all SSO calls.

@@ -20,7 +20,7 @@ namespace Ralmeno.AgentFileMigrator
 
         private DbDataReader WrkReader;
         private static EvtaBex mLog;
-        private DocAveFileMigratorCommon.ExcelUtility mExcel = null;
+        private FileMigratorCommon.ExcelUtility mExcel = null;
         private string FILENAME = "";
         private bool correctInitial = false;
         private Dictionary<string, string> mDictionary = null;

@@ -4,6 +4,7 @@ using System.Timers;
 using System.Web.UI;
 using Ralmeno.Common;
 using DocAveFileMigratorCommon;
+using Setting = FileMigratorCommon.Setting;
 using Thread = System.Threading.Thread;
 using DataTable = System.Data.DataTable;
 

@@ -23,7 +23,7 @@ namespace Ralmeno.AgentFileMigrator
         /// Static, so one logger is shared by every destination tree; it writes under the
         /// "SourceNode" name and rolls daily.
         /// </summary>
-        private static EvtaBex mLog = EvtaBex.GetLogger(AUtility.MigratorLogFilePath, "SourceNode", EnumRollingType.Day);
+        private static EvtaBex mLog = EvtaBex.GetLogger("SourceNode");
 
         private bool loopFlag = true;
 

@@ -21,7 +21,7 @@ namespace Ralmeno.AgentFileMigrator
         /// <summary>
         /// Static and shared by all source trees, including the Stellent, Vignette and Excel ones.
         /// </summary>
-        public static EvtaBex mLog = EvtaBex.GetLogger(AUtility.MigratorLogFilePath, "SourceNode", EnumRollingType.Day);
+        public static EvtaBex mLog = EvtaBex.GetLogger("SourceNode");
         public List<string> dirCollections = new List<string>();
         public List<string> desDirCollections = new List<string>();
         /// <summary>
