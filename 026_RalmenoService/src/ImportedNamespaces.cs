@@ -248,7 +248,7 @@ namespace Ralmeno.Util { }
 namespace Ralmeno.Utility { }
 namespace Ralmeno.Utility.SharePoint { }
 namespace Ralmeno.UtilityLib { }
-namespace Ralmeno.VCSPAgent { }
+namespace Ralmeno.VCSPAgent { public static class AveSPDRCommonCs { } }
 namespace Ralmeno.VCSPCommon { }
 namespace Ralmeno.VCSPCommon.Common { }
 namespace Ralmeno.VCSPCommon.Commonclass { }
@@ -275,7 +275,7 @@ namespace Ralmeno.VCSPFarm.DBUtility { }
 namespace Ralmeno.VCSPFarm.Data { }
 namespace Ralmeno.VCSPFarm.Data.SubscriptionPlan { }
 namespace Ralmeno.VCSPFarm.Exceptions { }
-namespace Ralmeno.VCSPFarm.Farm.ServiceRecovery { }
+namespace Ralmeno.VCSPFarm.Farm.ServiceRecovery { public class FarmServiceOutOfPlaceParameters { } }
 namespace Ralmeno.VCSPFarm.GeneralUtility { }
 namespace Ralmeno.VCSPFarm.JobReport { }
 namespace Ralmeno.VCSPFarm.JobReport.ReportItem { }

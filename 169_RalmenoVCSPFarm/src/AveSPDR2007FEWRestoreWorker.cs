@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Xml.XPath;
 using Ralmeno.VCSPAgent;
 using Ralmeno.Common;
+using RalmeNo.FileShare;
 using System.Collections.Generic;
 using System.Management;
 using Comm = Ralmeno.VCSPAgent.AveSPDRCommonCs;
