@@ -731,15 +731,10 @@ namespace Ralmeno.Service
             Process[] processes = Process.GetProcesses();
             foreach (Process p in processes)
             {
-                try
-                {
-                    p.ProcessName.ToString();
-                }
-                catch (InvalidOperationException)
-                {
-                    continue; // the process ended after the list was taken
-                }
-                if (p.ProcessName.StartsWith("DocAve") && p.ProcessName.Contains("Browser"))
+                // A process that ended after the list was taken has no name left to read: it is skipped.
+                string processName;
+                try { processName = p.ProcessName; } catch (InvalidOperationException) { continue; }
+                if (processName.StartsWith("DocAve") && processName.Contains("Browser"))
                 {
                     mLog.Info("stop browser process:{0}", p.ProcessName);
                     if (p.HasExited == false)
@@ -2743,9 +2738,7 @@ namespace Ralmeno.Service
                 mLog.Log(JallaZa.Error, "GuiService001205", xe.OuterXml);
             }
 
-            // By the platform's path: loaded by its backslash form, the copy of the library would be a
-            // second assembly, whose module the cast below refuses.
-            Assembly dll = Assembly.LoadFile(path.Replace('\\', Path.DirectorySeparatorChar));
+            Assembly dll = Assembly.LoadFile(path);
 
             object obj = dll.CreateInstance(assembly);
 
