@@ -761,8 +761,8 @@ namespace Ralmeno.WebService
 
         public int DataSize
         {
-            get { return AveConverter.ToBigInt(m_buffer, 4); }
-            set { AveConverter.ToBigBytes(value, m_buffer, 4); }
+            get { return AveConverter.ToBigInt(m_buffer, 5); }
+            set { AveConverter.ToBigBytes(value, m_buffer, 5); }
         }
 
         public byte[] Buffer

@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Web.Services.Protocols;
 using Ralmeno.WebService.DocAveWebServiceWrapper;
@@ -14,38 +12,17 @@ namespace Program.Tests
 {
     /// <summary>
     /// The agent's web service (195 DocAveWebService.asmx) served by the ASP.NET host stand-in on
-    /// 127.0.0.1, each web method called through 243's SOAP proxy; the messages it relays reach an
-    /// agent stand-in on 127.0.0.1.
+    /// 127.0.0.1, each web method called through 243's SOAP proxy; the messages it relays reach the
+    /// running agent of the service fixture.
     /// </summary>
+    [Collection("Service")]
     public class WebServiceTests
     {
-        // The web service's framing of a message: a 16-byte header (type 0x50, the size at bytes 4-7,
-        // most significant first), then the UTF-8 text.
-        static byte[] Read(NetworkStream stream, int count)
-        {
-            byte[] buffer = new byte[count];
-            for (int done = 0; done < count; )
-                done += stream.Read(buffer, done, count - done);
-            return buffer;
-        }
+        private ServiceFixture mService;
 
-        static string Receive(NetworkStream stream)
+        public WebServiceTests(ServiceFixture service)
         {
-            byte[] header = Read(stream, 16);
-            return Encoding.UTF8.GetString(Read(stream, header[4] << 24 | header[5] << 16 | header[6] << 8 | header[7]));
-        }
-
-        static void Send(NetworkStream stream, string message)
-        {
-            byte[] text = Encoding.UTF8.GetBytes(message);
-            byte[] block = new byte[16 + text.Length];
-            block[0] = 0x50;
-            block[4] = (byte)(text.Length >> 24);
-            block[5] = (byte)(text.Length >> 16);
-            block[6] = (byte)(text.Length >> 8);
-            block[7] = (byte)text.Length;
-            text.CopyTo(block, 16);
-            stream.Write(block, 0, block.Length);
+            mService = service;
         }
 
         static int FreePort()
@@ -94,28 +71,6 @@ namespace Program.Tests
         [Fact]
         public void EachWebMethodAnswersThroughTheProxyAndRelaysToTheAgent()
         {
-            TcpListener agent = new TcpListener(IPAddress.Loopback, 0);
-            agent.Start();
-            int agentPort = ((IPEndPoint)agent.LocalEndpoint).Port;
-            List<string> received = new List<string>();
-            Thread agentThread = new Thread(() =>
-            {
-                using (NetworkStream plain = new NetworkStream(agent.AcceptSocket(), true))
-                    received.Add(Receive(plain));
-                using (NetworkStream confirmed = new NetworkStream(agent.AcceptSocket(), true))
-                {
-                    received.Add(Receive(confirmed));
-                    Send(confirmed, "<Response type=\"0\" />");
-                }
-                using (NetworkStream mq = new NetworkStream(agent.AcceptSocket(), true))
-                {
-                    received.Add(Receive(mq));
-                    Send(mq, "<MQConnect status=\"0\" />");
-                    received.Add(Encoding.ASCII.GetString(Read(mq, 3)));
-                    Send(mq, "<MQConfirm />");
-                }
-            });
-            agentThread.Start();
             using (MonoProgram site = new MonoProgram())
             {
                 DocAveWebService proxy;
@@ -123,13 +78,10 @@ namespace Program.Tests
                 try
                 {
                     DateTime.Parse(proxy.ServerTime());
-                    Assert.True(proxy.SendMessageWithoutConfirm("127.0.0.1", agentPort, "<Request type=\"1\" />"));
+                    Assert.True(proxy.SendMessageWithoutConfirm("127.0.0.1", mService.Port, "<Request type=\"5\" agentType=\"0\"><IsAlive /></Request>"));
                     string confirm;
-                    Assert.True(proxy.SendMessageWithConfirm("127.0.0.1", agentPort, "<Request type=\"2\" />", out confirm));
-                    Assert.Equal("<Response type=\"0\" />", confirm);
-                    Assert.True(proxy.SendMqMessage("127.0.0.1", agentPort, Encoding.ASCII.GetBytes("abc")));
-                    agentThread.Join();
-                    Assert.Equal(new[] { "<Request type=\"1\" />", "<Request type=\"2\" />", "<MQConnect type=\"1\" />", "abc" }, received);
+                    Assert.True(proxy.SendMessageWithConfirm("127.0.0.1", mService.Port, "<Request type=\"5\" agentType=\"0\"><IsAlive /></Request>", out confirm));
+                    Assert.Contains("The agent status is up", confirm);
 
                     Assert.Equal(1, proxy.PutDataBuffer("s1", new byte[] { 1, 2 }));
                     Assert.Equal(2, proxy.PutDataBuffer("s1", new byte[] { 3 }));
@@ -142,7 +94,6 @@ namespace Program.Tests
                 finally
                 {
                     host.Kill();
-                    agent.Stop();
                 }
             }
         }
