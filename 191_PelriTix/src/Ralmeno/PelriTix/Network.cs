@@ -180,14 +180,7 @@ namespace Ralmeno.Common
 
         public void SendMessage(string message)
         {
-            byte[] buf = null;
-            AveDataBlock dataBlock = null;
-            buf = new byte[System.Text.Encoding.UTF8.GetByteCount(message) + 16];
-            System.Text.Encoding.UTF8.GetBytes(message, 0, message.Length, buf, 16);
-            dataBlock = AveDataBlock.CreateSendingBlock(buf);
-            dataBlock.DataSize = buf.Length - 16;
-            dataBlock.Type = 80;
-            SendDataBlock(dataBlock);
+            SendMessage(message, 80);
         }
 
         /// <summary>Sends the message as a data block of the given type.</summary>
