@@ -130,7 +130,6 @@ namespace Microsoft.SharePoint
             get { return new SPEventReceiverDefinitionCollection(() => receivers); }
         }
 
-        /// <summary>The file of the library item with the given id.</summary>
         private SPUser mCurrentUser;
 
         /// <summary>
@@ -164,13 +163,18 @@ namespace Microsoft.SharePoint
             get { return new SPDocTemplateCollection(); }
         }
 
+        /// <summary>A URL (server relative, or relative to the web) as relative to the web, without slashes at its ends.</summary>
+        private string InWeb(string url)
+        {
+            url = url.Trim('/');
+            string web = ServerRelativeUrl.Trim('/');
+            return web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase) ? url.Substring(web.Length + 1) : url;
+        }
+
         /// <summary>The list whose URL (server relative, or relative to the web) is given.</summary>
         public SPList GetList(string strUrl)
         {
-            string url = strUrl.Trim('/');
-            string web = ServerRelativeUrl.Trim('/');
-            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
-                url = url.Substring(web.Length + 1);
+            string url = InWeb(strUrl);
             SPList list = lists.FirstOrDefault(l => url.Equals(l.url, StringComparison.OrdinalIgnoreCase) || url.StartsWith(l.url + "/", StringComparison.OrdinalIgnoreCase)
                 || url.Equals(l.title, StringComparison.OrdinalIgnoreCase));
             if (list == null)
@@ -184,10 +188,7 @@ namespace Microsoft.SharePoint
         /// </summary>
         public SPFolder GetFolder(string strUrl)
         {
-            string url = strUrl.Trim('/');
-            string web = ServerRelativeUrl.Trim('/');
-            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
-                url = url.Substring(web.Length + 1);
+            string url = InWeb(strUrl);
             foreach (SPList list in lists)
             {
                 if (url.Equals(list.url, StringComparison.OrdinalIgnoreCase))
@@ -224,10 +225,7 @@ namespace Microsoft.SharePoint
             string url = strUrl;
             if (url.StartsWith(Url, StringComparison.OrdinalIgnoreCase))
                 url = url.Substring(Url.Length);
-            url = url.Trim('/');
-            string web = ServerRelativeUrl.Trim('/');
-            if (web.Length > 0 && url.StartsWith(web + "/", StringComparison.OrdinalIgnoreCase))
-                url = url.Substring(web.Length + 1);
+            url = InWeb(url);
             SPList list = lists.FirstOrDefault(l => url.StartsWith(l.url + "/", StringComparison.OrdinalIgnoreCase))
                 ?? new SPList { id = Guid.Empty, url = "", web = this };
             string path = list.url.Length == 0 ? url : url.Substring(list.url.Length + 1);
@@ -244,6 +242,7 @@ namespace Microsoft.SharePoint
             return item.File;
         }
 
+        /// <summary>The file of the library item with the given id.</summary>
         public SPFile GetFile(Guid uniqueId)
         {
             SPListItem item = lists.SelectMany(l => l.items).FirstOrDefault(i => i.id == uniqueId && i.File != null);
