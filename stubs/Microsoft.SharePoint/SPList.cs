@@ -100,7 +100,7 @@ namespace Microsoft.SharePoint
             path = (path ?? "").Trim('/');
             if (path.Length == 0)
                 return RootFolder;
-            SPListItem item = items.FirstOrDefault(i => i.IsFolder && string.Equals((i.DirRef.Length == 0 ? "" : i.DirRef + "/") + i.Name, path, StringComparison.OrdinalIgnoreCase));
+            SPListItem item = items.FirstOrDefault(i => i.IsFolder && string.Equals(i.Path, path, StringComparison.OrdinalIgnoreCase));
             return item == null ? null : item.Folder;
         }
 

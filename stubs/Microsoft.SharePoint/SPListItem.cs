@@ -103,9 +103,15 @@ namespace Microsoft.SharePoint
             get { return Convert.ToString(this["FileDirRef"]) ?? ""; }
         }
 
+        /// <summary>The item's path inside its list: its folder's path and its name.</summary>
+        internal string Path
+        {
+            get { return DirRef.Length == 0 ? Name : DirRef + "/" + Name; }
+        }
+
         public SPFolder Folder
         {
-            get { return IsFolder ? new SPFolder(list, DirRef.Length == 0 ? Name : DirRef + "/" + Name, this) : null; }
+            get { return IsFolder ? new SPFolder(list, Path, this) : null; }
         }
 
         public Guid UniqueId
