@@ -125,7 +125,6 @@ namespace Microsoft.SharePoint
             get { return new SPListItemVersionCollection(() => new[] { new SPListItemVersion("1.0") }); }
         }
 
-        /// <summary>The item's URL in its web: its file's, else the list's folder with the item's id.</summary>
         public void SystemUpdate(bool incrementListItemVersion)
         {
             SPStandIn.Save();

@@ -1,7 +1,5 @@
 // Stand-in for Microsoft.Office.Server.Search.Query.FullTextSqlQuery (Microsoft.Office.Server.Search.dll):
-// a search query in the search's SQL syntax.
-// Stand-in for Microsoft.Office.Server.Search.Query.FullTextSqlQuery: the eDiscovery 2010 search
-// keeps a query in a field; it calls none of its members.
+// a search query in the search's SQL syntax; the searches keep one in a field and call none of its members.
 namespace Microsoft.Office.Server.Search.Query
 {
     public class FullTextSqlQuery

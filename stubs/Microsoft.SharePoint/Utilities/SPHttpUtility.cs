@@ -10,12 +10,12 @@ namespace Microsoft.SharePoint.Utilities
             return HttpUtility.HtmlEncode(s);
         }
 
-        /// <summary>Encodes a URL key or value (a space becomes "+").</summary>
         public static string UrlKeyValueDecode(string keyOrValueToDecode)
         {
             return HttpUtility.UrlDecode(keyOrValueToDecode);
         }
 
+        /// <summary>Encodes a URL key or value (a space becomes "+").</summary>
         public static string UrlKeyValueEncode(string keyOrValueToEncode)
         {
             return HttpUtility.UrlEncode(keyOrValueToEncode);
