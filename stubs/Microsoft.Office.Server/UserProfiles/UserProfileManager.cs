@@ -83,19 +83,24 @@ namespace Microsoft.Office.Server.UserProfiles
                     Property property = mManager.Properties.GetPropertyByName(strPropName);
                     if (property == null)
                         throw new ArgumentException("The property " + strPropName + " does not exist.");
-                    values = new UserProfileValueCollection(property, mElement.Elements("Value")
-                        .Where(v => string.Equals((string)v.Attribute("property"), strPropName, StringComparison.OrdinalIgnoreCase)).Select(v => (object)v.Value));
+                    values = new UserProfileValueCollection(property, ValuesOf(strPropName).Select(v => (object)v.Value));
                     mValues[strPropName] = values;
                 }
                 return values;
             }
         }
 
+        /// <summary>The profile's Value elements of the property.</summary>
+        private IEnumerable<XElement> ValuesOf(string property)
+        {
+            return mElement.Elements("Value").Where(v => string.Equals((string)v.Attribute("property"), property, StringComparison.OrdinalIgnoreCase));
+        }
+
         public void Commit()
         {
             foreach (KeyValuePair<string, UserProfileValueCollection> pair in mValues)
             {
-                mElement.Elements("Value").Where(v => string.Equals((string)v.Attribute("property"), pair.Key, StringComparison.OrdinalIgnoreCase)).Remove();
+                ValuesOf(pair.Key).Remove();
                 mElement.Add(pair.Value.Select(v => new XElement("Value", new XAttribute("property", pair.Key), Convert.ToString(v))));
             }
             ServerStandIn.Save();
