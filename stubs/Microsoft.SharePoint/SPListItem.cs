@@ -103,9 +103,15 @@ namespace Microsoft.SharePoint
             get { return Convert.ToString(this["FileDirRef"]) ?? ""; }
         }
 
+        /// <summary>The item's path inside its list: its folder's path and its name.</summary>
+        internal string Path
+        {
+            get { return DirRef.Length == 0 ? Name : DirRef + "/" + Name; }
+        }
+
         public SPFolder Folder
         {
-            get { return IsFolder ? new SPFolder(list, DirRef.Length == 0 ? Name : DirRef + "/" + Name, this) : null; }
+            get { return IsFolder ? new SPFolder(list, Path, this) : null; }
         }
 
         public Guid UniqueId
@@ -119,7 +125,6 @@ namespace Microsoft.SharePoint
             get { return new SPListItemVersionCollection(() => new[] { new SPListItemVersion("1.0") }); }
         }
 
-        /// <summary>The item's URL in its web: its file's, else the list's folder with the item's id.</summary>
         public void SystemUpdate(bool incrementListItemVersion)
         {
             SPStandIn.Save();
