@@ -7,7 +7,10 @@ using System.ServiceProcess;
 using System.DirectoryServices;
 using System.Data.SqlClient;
 using Microsoft.SharePoint; 
+using Microsoft.SharePoint.Client;
 using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Navigation;
+using Microsoft.SharePoint.Taxonomy;
 using Microsoft.SharePoint.WebPartPages;
 using Microsoft.SharePoint.Utilities;
 

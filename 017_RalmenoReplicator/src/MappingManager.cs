@@ -3,8 +3,13 @@ using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
+using Ralmeno.Replicator.DBManager;
 using Ralmeno.Common;
+using Ralmeno.Replicator.Lib;
 using Ralmeno.Replicator;
+using Ralmeno.ProcessCommand;
+using Ralmeno.Replicator.SPWrapper;
+using Ralmeno.Replicator.Types;
 
 namespace Ralmeno.Replicator
 {

@@ -6,8 +6,16 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using Microsoft.SharePoint;
+using Ralmeno.Replicator.DBManager;
 using Ralmeno.Common;
 using Ralmeno.Replicator;
+using Ralmeno.CacheMgr;
+using Ralmeno.ProcessCommand;
+using Ralmeno.Replicator.SPWrapper;
+using Ralmeno.Common.Template;
+using Ralmeno.Replicator.Control;
+using Ralmeno.Replicator.Lib;
+using Ralmeno.Replicator.Types;
 using Ralmeno.DataTransfer;
 namespace Ralmeno.Replicator
 {

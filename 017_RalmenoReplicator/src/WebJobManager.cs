@@ -1,5 +1,11 @@
+using Ralmeno.CacheMgr;
 using Ralmeno.Common;
 using Ralmeno.DataTransfer;
+using Ralmeno.ProcessCommand;
+using Ralmeno.Replicator.DBManager;
+using Ralmeno.Replicator.Lib;
+using Ralmeno.Replicator.SPWrapper;
+using Ralmeno.WebService.Client;
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;

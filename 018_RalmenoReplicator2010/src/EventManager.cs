@@ -2,6 +2,7 @@ using Ralmeno.Replicator;
 using System.Collections.Generic;
 using System.Security.Principal;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Security;
 using System.Timers;
 using System.Web;
 

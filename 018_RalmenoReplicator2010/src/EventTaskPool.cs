@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Security.Principal;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Security;
 namespace Ralmeno.Replicator2010
 {
     public class EventTaskPool

@@ -2,7 +2,10 @@ using Ralmeno.Replicator;
 using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Utilities;
+using Ralmeno.Replicator2010.JobDataAccessLayer;
+using Ralmeno.Tools;
 using System.Security.Principal;
 using System.Runtime.CompilerServices;
 

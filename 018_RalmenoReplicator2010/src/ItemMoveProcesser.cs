@@ -1,6 +1,7 @@
 using Ralmeno.Replicator;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Utilities;
 using System.Security.Principal;
 

@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.WebControls;
 

@@ -1,9 +1,13 @@
 using System.Collections.Generic;
 using System.Collections;
 using Microsoft.SharePoint;
+using Ralmeno.Utilities.Providers;
+using Ralmeno.Tools;
 using System.Data.Common;
 using System.CodeDom.Compiler;
 using Ralmeno.Replicator2010;
+using Ralmeno.Replicator2010.DataAccessLayer;
+using Ralmeno.Licensing2010;
 
 namespace Ralmeno.Replicator2010
 {

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 
+using Microsoft.SharePoint.Security;
 
 
 

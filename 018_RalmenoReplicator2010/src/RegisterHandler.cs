@@ -2,6 +2,7 @@ using Ralmeno.Replicator;
 using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Security;
 using System.Security.Principal;
 using Microsoft.SharePoint.WebControls;
 using System.Data.SqlClient;

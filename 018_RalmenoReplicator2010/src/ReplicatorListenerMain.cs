@@ -1,9 +1,11 @@
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
+using Microsoft.SharePoint.Security;
 using System.Data.SqlClient;
 using System.Web.Services;
 using System.Web.Services.Protocols;
+using CommonUtility;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.Net.Mail;

@@ -5,6 +5,7 @@ using System.Xml;
 using Microsoft.Win32;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
+using Ralmeno.VCSPFarm;
 using Ralmeno.Sms;
 using System.Security;
 

@@ -1,6 +1,11 @@
 using System.Data.SqlClient;
 using Ralmeno.Common;
+using Ralmeno.Agent;
+using Ralmeno.AgentFS.Tools;
 using Ralmeno.DataTransfer;
+using Ralmeno.AgentFS;
+using Ralmeno.AgentFS.Permissions;
+using Ralmeno.AgentFS.Permissions.Core;
 using Ralmeno.Replicator;
 using System.Runtime.CompilerServices;
 

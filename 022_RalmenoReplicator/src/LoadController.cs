@@ -2,7 +2,17 @@ using System.Threading;
 using System.Data.SqlClient;
 using System.Security.Principal;
 using Ralmeno.Common;
+using Ralmeno.Agent;
+using Ralmeno.AgentFS.Permissions;
 using Ralmeno.DataTransfer;
+using Ralmeno.DataTransfer_Network;
+using Ralmeno.AgentFS;
+using Ralmeno.SQLMerge;
+using Ralmeno.AgentFS.Tools;
+using Ralmeno.AgentFS.Permissions.Core;
+using Ralmeno.AgentFS.Permissions.Ntfs;
+using Ralmeno.AgentFS.Permissions.Share;
+using Ralmeno.UserImpersonate;
 using System.Runtime.CompilerServices;
 
 namespace Ralmeno.Replicator

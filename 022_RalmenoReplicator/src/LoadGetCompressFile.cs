@@ -1,5 +1,7 @@
 using Ralmeno.Common;
+using Ralmeno.DataTransfer_Network;
 using System.IO;
+using Ralmeno.AgentFS.Permissions;
 using Ralmeno.DataTransfer;
 using System.Collections;
 using System.Runtime.CompilerServices;

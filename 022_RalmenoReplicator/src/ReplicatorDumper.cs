@@ -2,15 +2,29 @@ using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using Ralmeno.Common;
+using Ralmeno.DataTransfer_Network;
 using System.Collections;
 using System.Security.Principal;
+using Ralmeno.Agent;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
+using Ralmeno.AgentFS.Permissions;
 using Microsoft.SharePoint.WebPartPages;
 using Ralmeno.AgentSP2007;
+using Ralmeno.AgentSP2007.MoveHelp;
+using Ralmeno.AgentSP2007.WrapperRuntime.MHMethod;
 using Microsoft.SharePoint.Workflow;
+using Microsoft.SharePoint.Commerce;
+using Microsoft.SharePoint.Search.Administration;
+using Microsoft.SharePoint.Search.Administration.HostControllers;
+using Microsoft.SharePoint.Search.Query;
+using Microsoft.SharePoint.Search.Administration.Web;
+using Microsoft.SharePoint.Search;
 using System.Runtime.InteropServices;
+using GlobalConstValues;
+using Microsoft.SharePoint.Taxonomy;
 using System.Runtime.CompilerServices;
+using Ralmeno.AgentSP2007.WrapperRuntime.OperObject.DirectorTask;
 
 namespace Ralmeno.Replicator
 {

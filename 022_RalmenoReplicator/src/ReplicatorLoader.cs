@@ -5,6 +5,7 @@ using Ralmeno.Common;
 using Ralmeno.AgentSP2007;
 using Microsoft.SharePoint;
 using System.Runtime.InteropServices;
+using Ralmeno.Utility;
 using System.Threading;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebPartPages;

@@ -15,7 +15,9 @@ using System.Security.Principal;
 
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Client;
 using Microsoft.SharePoint.Workflow;
+using Microsoft.SharePoint.Security;
 
 using Ralmeno.FSDL.Common;
 #endregion

@@ -14,6 +14,7 @@ using System.Collections;
 
 using Ralmeno.SPDRHA.SPDR2010HAMessage;
 using Ralmeno.SPDRHA.SPDRHAUtility;
+using Ralmeno.SPDRHA.SPDRHAFailover;
 
 namespace Ralmeno.SPDRHA.SPDR2010HASyncWorker
 {

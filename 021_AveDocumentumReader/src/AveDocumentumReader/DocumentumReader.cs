@@ -3,6 +3,7 @@ using DFCLib;
 using System.Collections;
 using System.IO;
 using Ralmeno.Common;
+using CommonUtility;
 
 namespace AveDocumentumReader
 {

@@ -1,4 +1,5 @@
 using Ralmeno.Common;
+using CommonUtility;
 
 namespace AveDocumentumReader
 {

@@ -5,6 +5,7 @@ using System.Xml;
 using System.Web.UI;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
+using Microsoft.SharePoint.Meetings;
 using RalmeNo.FileShare;
 namespace AveRatingFieldControl
 {

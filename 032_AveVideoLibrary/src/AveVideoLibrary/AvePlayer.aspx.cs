@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using System.IO;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Client;
 using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebPartPages;

@@ -1,5 +1,6 @@
 using System.Net.Sockets;
 using Ralmeno.AgentFileMigrator;
+using CommonUtility;
 using Ralmeno.Common;
 
 namespace DocAveFileMigratorCommon

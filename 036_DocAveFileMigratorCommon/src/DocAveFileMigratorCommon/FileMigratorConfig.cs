@@ -1,5 +1,6 @@
 using System.Collections;
 using Microsoft.Win32;
+using CommonUtility;
 using Ralmeno.Common;
 using Ralmeno.AgentFileMigrator;
 using Microsoft.Office.Interop.Excel;

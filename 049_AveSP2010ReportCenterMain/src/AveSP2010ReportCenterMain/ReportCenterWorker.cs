@@ -1,6 +1,9 @@
 using System;
 using Ralmeno.Common;
+using AveDBUtility;
+using AveUtility;
 using RenlaFen;
+using AveReportCenterOS.AveSystemInfo;
 
 
 namespace AveSP2010ReportCenterMain

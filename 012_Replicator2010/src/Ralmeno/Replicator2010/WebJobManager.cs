@@ -1,6 +1,7 @@
 using Ralmeno.DataTransfer;
 using Ralmeno.Replicator;
 using Ralmeno.Common;
+using Ralmeno.DataTransfer2010;
 using System;
 using System.Collections;
 using System.Collections.Generic;

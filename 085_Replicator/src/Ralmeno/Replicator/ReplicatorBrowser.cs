@@ -12,6 +12,7 @@ using Microsoft.SharePoint.WebPartPages;
 using Microsoft.SharePoint.WebControls;
 
 
+using ReplicatorCommon;
 
 using System.DirectoryServices;
 using System.Xml.Serialization;
