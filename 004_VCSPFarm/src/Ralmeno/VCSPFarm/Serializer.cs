@@ -23,10 +23,7 @@ namespace Ralmeno.VCSPFarm
 
         public static object Deserialize(string data)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.DtdProcessing = DtdProcessing.Prohibit;
-            settings.XmlResolver = null;
-            using (XmlReader reader = XmlReader.Create(new StringReader(data), settings))
+            using (XmlReader reader = XmlToObjectConverter.CreateReader(data))
             {
                 reader.MoveToContent();
                 Type type = typeof(RemoteMessage).Assembly.GetType(typeof(RemoteMessage).Namespace + "." + reader.LocalName);

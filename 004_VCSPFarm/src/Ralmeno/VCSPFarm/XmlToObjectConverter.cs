@@ -29,14 +29,23 @@ namespace Ralmeno.VCSPFarm
 
         private static object FromXml(Type type, string xml)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.DtdProcessing = DtdProcessing.Prohibit;
-            settings.XmlResolver = null;
-            using (XmlReader reader = XmlReader.Create(new StringReader(xml), settings))
+            using (XmlReader reader = CreateReader(xml))
             {
                 reader.MoveToContent();
                 return new XmlSerializer(type, new XmlRootAttribute(reader.LocalName)).Deserialize(reader);
             }
+        }
+
+        /// <summary>
+        /// A reader that refuses a DTD and fetches nothing from outside the text; Serializer and
+        /// SQLServerUtility read their messages through it too.
+        /// </summary>
+        internal static XmlReader CreateReader(string xml)
+        {
+            XmlReaderSettings settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Prohibit;
+            settings.XmlResolver = null;
+            return XmlReader.Create(new StringReader(xml), settings);
         }
     }
 }

@@ -1,6 +1,6 @@
-using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
+using Ralmeno.VCSPFarm;
 using Ralmeno.VCSPFarm.Message;
 
 namespace Ralmeno.DBMigration.DBDefine
@@ -13,10 +13,7 @@ namespace Ralmeno.DBMigration.DBDefine
     {
         public static NativeJobInfo ToNativeJobInfo(string xml)
         {
-            XmlReaderSettings settings = new XmlReaderSettings();
-            settings.DtdProcessing = DtdProcessing.Prohibit;
-            settings.XmlResolver = null;
-            using (XmlReader reader = XmlReader.Create(new StringReader(xml), settings))
+            using (XmlReader reader = XmlToObjectConverter.CreateReader(xml))
             {
                 return (NativeJobInfo)new XmlSerializer(typeof(NativeJobInfo)).Deserialize(reader);
             }
