@@ -82,11 +82,7 @@ namespace Program.Tests
         [Fact]
         public void WithNoArchiveServerTheBlobTakesTheContentDatabasePath()
         {
-            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
-            closed.Stop();
-            SetArchivePort(port);
+            SetArchivePort(ServiceFixture.FreePort());
             byte[] content = Encoding.ASCII.GetBytes("hello");
 
             AveExternStoreWrapper.AveExternStoreWrapper store = new AveExternStoreWrapper.AveExternStoreWrapper();

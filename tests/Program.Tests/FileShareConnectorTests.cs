@@ -148,7 +148,7 @@ namespace Program.Tests
                         field.SetValue(page, Activator.CreateInstance(field.FieldType));
                     }
                 }
-                CheckServer(ClosedPort());
+                CheckServer(ServiceFixture.FreePort());
                 StringWriter output = new StringWriter();
                 HttpContext context = new HttpContext(new HttpRequest("FSDLNew.aspx", "http://sp1/sites/fs/_layouts/FSDLNew.aspx", "ListTemplate=30000"), new HttpResponse(output));
                 page.ProcessRequest(context);
@@ -191,18 +191,9 @@ namespace Program.Tests
         [Fact]
         public void NoArchiveServerMeansServerDown()
         {
-            ServerAndLicenseStatus status = CheckServer(ClosedPort());
+            ServerAndLicenseStatus status = CheckServer(ServiceFixture.FreePort());
             Assert.False(status.IsServerAlive);
             Assert.True(status.IsLicenseExpired);
-        }
-
-        static int ClosedPort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         static ServerAndLicenseStatus CheckServer(int port)

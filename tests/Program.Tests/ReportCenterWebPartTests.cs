@@ -113,15 +113,6 @@ namespace Program.Tests
             });
         }
 
-        static int ClosedPort()
-        {
-            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
-            closed.Stop();
-            return port;
-        }
-
         /// <summary>The client's callback: RaiseCallbackEvent with the script's argument, then GetCallbackResult.</summary>
         static string Callback(ICallbackEventHandler control, string argument)
         {
@@ -159,7 +150,7 @@ namespace Program.Tests
         [Fact]
         public void StorageTrendChartWithoutAManagerAnswersWithNoProfiles()
         {
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
             ElsaRio.StorageTrendChart chart = new ElsaRio.StorageTrendChart();
             Render(chart, web);
 
@@ -191,7 +182,7 @@ namespace Program.Tests
         [Fact]
         public void WebPartCommonWithoutAManagerFailsToConnect()
         {
-            NewFarm(ClosedPort());
+            NewFarm(ServiceFixture.FreePort());
             WebPartCommon.ProcessMessage message = new WebPartCommon.ProcessMessage(new WebPartCommon.EvtaBex(typeof(ReportCenterWebPartTests), "ElsaRio"));
 
             Assert.ThrowsAny<Exception>(() => message.GetMediaInfo(message.mFarmName, "http://sp1/sites/a"));
@@ -210,7 +201,7 @@ namespace Program.Tests
         [Fact]
         public void SiteCreationTracerWritesTheNewSubsiteAndItsCreatorToTheAuditLog()
         {
-            SPWeb sub = NewFarm(ClosedPort()).Webs["sub"];
+            SPWeb sub = NewFarm(ServiceFixture.FreePort()).Webs["sub"];
 
             Activate(sub.Features, "CORP\\jdoe");
 
@@ -223,7 +214,7 @@ namespace Program.Tests
         [Fact]
         public void SiteCreationTracerOnASiteScopedFeatureWritesNothing()
         {
-            NewFarm(ClosedPort());
+            NewFarm(ServiceFixture.FreePort());
             SPSite site = new SPSite("http://sp1/sites/a");
 
             Activate(site.Features, "CORP\\jdoe");
@@ -236,7 +227,7 @@ namespace Program.Tests
         [Fact]
         public void JobDashboardRendersAndListsTheFarmsSiteCollections()
         {
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
             WelsaLix.CustomWebPart2 dashboard = new WelsaLix.CustomWebPart2();
 
             string html = Render(dashboard, web);
@@ -267,7 +258,7 @@ namespace Program.Tests
         [Fact]
         public void JobDashboardWithoutAManagerHasNoCounts()
         {
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
             WelsaLix.CustomWebPart2 dashboard = new WelsaLix.CustomWebPart2();
             Render(dashboard, web);
 
@@ -326,7 +317,7 @@ namespace Program.Tests
         [Fact]
         public void SnapshotHandlerWritesTheItemsSnapshotWithItsBlanksRestored()
         {
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
 
             Assert.Equal(new byte[] { 0x41, 0, 0x42 }, Snapshot(web, 1));
         }
@@ -334,7 +325,7 @@ namespace Program.Tests
         [Fact]
         public void SnapshotHandlerWritesNothingForAnItemWithoutSnapshot()
         {
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
 
             Assert.Empty(Snapshot(web, 2));
         }
@@ -351,7 +342,7 @@ namespace Program.Tests
         public void RatingControlShowsTheVideosRatingAsStars()
         {
             string html;
-            RatingControl(NewFarm(ClosedPort()), "CORP\\jdoe", out html);
+            RatingControl(NewFarm(ServiceFixture.FreePort()), "CORP\\jdoe", out html);
 
             Assert.Contains("<img id=\"star3\" src=\"/_layouts/images/RalmeNoSPMediaConnector/starblack.png\"></div>"
                 + "<div id=\"d4\" style=\"float:left;width:16px;height:16px;\" onclick=\"rate(4)\"", html);
@@ -364,7 +355,7 @@ namespace Program.Tests
         public void RatingControlRefusesAnAnonymousRating()
         {
             string html;
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
             AveRatingFieldControl.AveRateWebControl control = RatingControl(web, "", out html);
 
             // "E" and the connector's text for it, which its resources lack.
@@ -457,7 +448,7 @@ namespace Program.Tests
         [Fact]
         public void ReportPageOfAJapaneseSiteShowsItsTitleTheSitesPathAndTheLicenseNotice()
         {
-            NewFarm(ClosedPort());
+            NewFarm(ServiceFixture.FreePort());
             SPWeb reports = new SPSite("http://sp1/sites/b").OpenWeb("reports");
             string title;
 
@@ -477,7 +468,7 @@ namespace Program.Tests
         {
             // Only the Japanese strings of the pages are in the tree (FenvaDexResource_JP): an English
             // site's page adds nothing to the head and stops at its title.
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
             string title;
 
             TargetInvocationException load = Assert.Throws<TargetInvocationException>(() => ReportPage(web, "StorageTrends.aspx", out title));
@@ -501,7 +492,7 @@ namespace Program.Tests
         [Fact]
         public void PlayerPagePlaysTheVideoInItsListsPlayerSize()
         {
-            SPWeb web = NewFarm(ClosedPort());
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
             Guid file = web.Lists["Media"].GetItemById(1).UniqueId;
 
             string html = PlayerPage(web, 1);
@@ -514,7 +505,7 @@ namespace Program.Tests
         [Fact]
         public void PlayerPageOfAnItemNotInTheListWritesNothing()
         {
-            Assert.Equal("", PlayerPage(NewFarm(ClosedPort()), 2));
+            Assert.Equal("", PlayerPage(NewFarm(ServiceFixture.FreePort()), 2));
         }
     }
 }

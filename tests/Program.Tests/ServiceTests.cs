@@ -46,7 +46,8 @@ namespace Program.Tests
                 Thread.Sleep(100);
         }
 
-        private static int FreePort()
+        /// <summary>A port on 127.0.0.1 that nothing listens on.</summary>
+        internal static int FreePort()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

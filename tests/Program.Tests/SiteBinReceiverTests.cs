@@ -73,11 +73,7 @@ namespace Program.Tests
         [Fact]
         public void DeletingASiteWithNoManagerAnsweringKeepsItMarkedAsBeingBackedUp()
         {
-            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
-            closed.Stop();
-            string folder = NewFarm(port);
+            string folder = NewFarm(ServiceFixture.FreePort());
 
             using (SPSite site = new SPSite("http://sp1/sites/a"))
                 site.Delete(false);

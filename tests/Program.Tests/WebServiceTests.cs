@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Web.Services.Protocols;
 using Ralmeno.WebService.DocAveWebServiceWrapper;
@@ -25,15 +24,6 @@ namespace Program.Tests
             mService = service;
         }
 
-        static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         // The web application folder (the .asmx, bin/ with the library and the host), the agent's
         // root named by HKLM\SOFTWARE\ralmeno\DocAve5 Path, and the host started on it.
         static Process StartService(MonoProgram site, out DocAveWebService proxy)
@@ -44,7 +34,7 @@ namespace Program.Tests
             Directory.CreateDirectory(Path.Combine(site.Root, "data"));
             File.WriteAllText(Path.Combine(site.Root, "data", "VCEnv.cfg"), "<VaultClient port=\"14001\"><VaultServer host=\"127.0.0.1\" port=\"14000\" /></VaultClient>");
             site.SetKey(@"SOFTWARE\ralmeno\DocAve5", "Path", site.Root + "/");
-            int port = FreePort();
+            int port = ServiceFixture.FreePort();
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(site.Bin, "AspNetHost.exe") + "\" \"" + site.Root + "\" " + port)
             {
                 UseShellExecute = false,
@@ -108,7 +98,7 @@ namespace Program.Tests
                 try
                 {
                     string confirm;
-                    Assert.Throws<SoapException>(() => proxy.SendMessageWithConfirm("127.0.0.1", FreePort(), "<Request type=\"2\" />", out confirm));
+                    Assert.Throws<SoapException>(() => proxy.SendMessageWithConfirm("127.0.0.1", ServiceFixture.FreePort(), "<Request type=\"2\" />", out confirm));
                 }
                 finally
                 {
