@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Xml;
 using Xunit;
 
@@ -19,16 +17,10 @@ namespace Program.Tests
             mService = service;
         }
 
-        private void LayOut(string classname)
-        {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"),
-                Path.Combine(mService.Root, "bin", "Agent" + classname + ".dll"), true);
-        }
-
         [Fact]
         public void DeployManagerRequestReachesItsModule()
         {
-            LayOut("DeployManager");
+            mService.LayModule("DeployManager");
             XmlDocument doc = mService.Send("<Request type=\"7\" agentType=\"137438953472\"><SolutionBrowse /></Request>");
             Assert.Contains("Ralmeno.AgentDeployManager.AgentService holds no handler for this message", doc.OuterXml);
         }
@@ -36,7 +28,7 @@ namespace Program.Tests
         [Fact]
         public void ContentManagerRequestWithoutItsModuleClassGetsTheServiceError()
         {
-            LayOut("ContentManager");
+            mService.LayModule("ContentManager");
             XmlDocument doc = mService.Send("<Request type=\"7\" agentType=\"17179869184\"><ContentBrowse /></Request>");
             Assert.NotNull(doc.SelectSingleNode("//Error"));
             Assert.DoesNotContain("holds no handler", doc.OuterXml);

@@ -26,17 +26,13 @@ namespace Program.Tests
         public FarmModuleTests(ServiceFixture service)
         {
             mService = service;
-            string bin = Path.Combine(service.Root, "bin");
-            foreach (string file in new[] { "Ralmeno.dll", "Microsoft.SharePoint.dll", "DocAveSPFarm2007Browser.exe" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(bin, file), true);
-            // The modules as the service's build lays them out (copies of AgentModules.dll).
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"), Path.Combine(bin, "AgentAveSPFarm2007Control.dll"), true);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"), Path.Combine(bin, "AgentAveSPFarm2007Member.dll"), true);
+            service.Lay("bin", "Ralmeno.dll", "Microsoft.SharePoint.dll", "DocAveSPFarm2007Browser.exe");
+            service.LayModule("AveSPFarm2007Control");
+            service.LayModule("AveSPFarm2007Member");
             // The browser loads the SharePoint search assemblies from the setup folder under CommonProgramFiles.
-            string isapi = Path.Combine(service.Root, "common", "Microsoft Shared", "web server extensions", "12", "ISAPI");
-            Directory.CreateDirectory(isapi);
-            foreach (string dll in new[] { "Microsoft.SharePoint.Search.dll", "Microsoft.Office.Server.Search.dll" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll), Path.Combine(isapi, dll), true);
+            string isapi = Path.Combine("common", "Microsoft Shared", "web server extensions", "12", "ISAPI");
+            Directory.CreateDirectory(Path.Combine(service.Root, isapi));
+            service.Lay(isapi, "Microsoft.SharePoint.Search.dll", "Microsoft.Office.Server.Search.dll");
             Environment.SetEnvironmentVariable("CommonProgramFiles", Path.Combine(service.Root, "common"));
             string farm = Path.Combine(service.Root, "temp", "farm2.xml");
             File.WriteAllText(farm, "<Farm name=\"SPFarm_Config\">"

@@ -22,9 +22,9 @@ namespace Program.Tests
         public ServiceProgramTests(ServiceFixture service)
         {
             mService = service;
-            Lay("bin", "DocPriteVel.exe", "DocRenteLio.exe", "DocNorveRa.exe", "DocAveAPVCRestart20.exe",
+            service.Lay("bin", "DocPriteVel.exe", "DocRenteLio.exe", "DocNorveRa.exe", "DocAveAPVCRestart20.exe",
                 "Ralmeno.dll", "Microsoft.SharePoint.dll");
-            Lay("data", "DocPelriTix.exe", "Ralmeno.dll");
+            service.Lay("data", "DocPelriTix.exe", "Ralmeno.dll");
             string farm = Path.Combine(service.Root, "temp", "farm.xml");
             File.WriteAllText(farm, "<Farm name=\"SPFarm_Config\"><WebApplication name=\"SharePoint - 80\" url=\"http://sp1/\">"
                 + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"localhost\" maximumSiteCount=\"15000\">"
@@ -41,14 +41,6 @@ namespace Program.Tests
             File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"ImagePath\" type=\"string\">"
                 + SecurityElement.Escape(service.Root.Replace('/', '\\') + "\\bin\\VaultClientService.exe") + "</value></values>");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(service.Root, "registry"));
-        }
-
-        private void Lay(string folder, params string[] files)
-        {
-            foreach (string file in files)
-            {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(mService.Root, folder, file), true);
-            }
         }
 
         [Fact]

@@ -56,6 +56,19 @@ namespace Program.Tests
             return port;
         }
 
+        /// <summary>Copies files built beside the tests into a folder of the root (bin, data, ...).</summary>
+        public void Lay(string folder, params string[] files)
+        {
+            foreach (string file in files)
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Root, folder, file), true);
+        }
+
+        /// <summary>The module bin\Agent&lt;classname&gt;.dll as the service's build lays it out: a copy of AgentModules.dll.</summary>
+        public void LayModule(string classname)
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"), Path.Combine(Root, "bin", "Agent" + classname + ".dll"), true);
+        }
+
         /// <summary>The manager: keeps and answers every request of the agent with an empty Response.</summary>
         private void Manage()
         {
