@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Web;
 using System.Web.UI;
@@ -12,6 +11,7 @@ using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
 using Microsoft.Win32;
 using RalmeNo.FileShare;
+using Ralmeno.Common;
 using Xunit;
 
 namespace Program.Tests
@@ -172,11 +172,10 @@ namespace Program.Tests
             string received = null;
             Thread server = new Thread(() =>
             {
-                using (Socket socket = listener.AcceptSocket())
-                {
-                    received = Receive(socket);
-                    Send(socket, "<ArchiveServer isAlive=\"true\"><License isExpire=\"true\" /></ArchiveServer>");
-                }
+                AveNetwork connection = AveNetwork.WrapExistConnection(listener.AcceptSocket());
+                received = connection.ReceiveMessage();
+                connection.SendMessage("<ArchiveServer isAlive=\"true\"><License isExpire=\"true\" /></ArchiveServer>");
+                connection.Shutdown();
             });
             server.Start();
             ServerAndLicenseStatus status = CheckServer(((IPEndPoint)listener.LocalEndpoint).Port);
@@ -210,40 +209,6 @@ namespace Program.Tests
             }
             typeof(AveFileUtilities).GetField("mLastCheckTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DateTime.MinValue);
             return AveFileUtilities.LicenseAndServerInfo(AveFileUtilities.LIST_BASETYPE_FSDL);
-        }
-
-        // The agent's framing: a 16 byte header (type in byte 0, body length big endian at byte 5).
-        static string Receive(Socket socket)
-        {
-            byte[] header = Read(socket, 16);
-            int length = (header[5] << 24) | (header[6] << 16) | (header[7] << 8) | header[8];
-            return Encoding.UTF8.GetString(Read(socket, length));
-        }
-
-        static byte[] Read(Socket socket, int length)
-        {
-            byte[] buffer = new byte[length];
-            for (int got = 0; got < length;)
-            {
-                int n = socket.Receive(buffer, got, length - got, SocketFlags.None);
-                if (n <= 0)
-                    throw new IOException("connection closed");
-                got += n;
-            }
-            return buffer;
-        }
-
-        static void Send(Socket socket, string message)
-        {
-            byte[] body = Encoding.UTF8.GetBytes(message);
-            byte[] block = new byte[16 + body.Length];
-            block[0] = 80;
-            block[5] = (byte)(body.Length >> 24);
-            block[6] = (byte)(body.Length >> 16);
-            block[7] = (byte)(body.Length >> 8);
-            block[8] = (byte)body.Length;
-            body.CopyTo(block, 16);
-            socket.Send(block);
         }
     }
 }
