@@ -30,19 +30,6 @@ namespace Program.Tests
             return Path.Combine(mService.Root, "data", name);
         }
 
-        private string WaitForManager(string part)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                lock (mService.Received)
-                    foreach (string m in mService.Received)
-                        if (m.Contains(part))
-                            return m;
-                Thread.Sleep(100);
-            }
-            return null;
-        }
-
         private static Process Start(string dir, string script)
         {
             ProcessStartInfo info = new ProcessStartInfo("/bin/sh", "-c \"" + script + "\"");
@@ -261,7 +248,7 @@ namespace Program.Tests
                 XmlDocument pause = mService.Send("<Request type=\"0\"><JobControl jobId=\"IB1\" action=\"Pause\">" + agent);
                 Assert.Equal("Success", pause.SelectSingleNode("//Confirmation/@message").Value);
                 Assert.True(Ends(job));
-                Assert.Contains("message=\"Inactive\"", WaitForManager("jobId=\"IB1\""));
+                Assert.Contains("message=\"Inactive\"", mService.WaitForReceived("jobId=\"IB1\"", 10));
 
                 XmlDocument resume = mService.Send("<Request type=\"0\"><JobControl jobId=\"IB1\" action=\"Resume\">" + agent);
                 Assert.Equal("Success", resume.SelectSingleNode("//Confirmation/@message").Value);
@@ -301,7 +288,7 @@ namespace Program.Tests
                 XmlDocument doc = mService.Send("<Request type=\"0\"><ProcessControl restart=\"true\" killJob=\"true\" /></Request>");
                 Assert.Equal("restart", doc.SelectSingleNode("/Response/Confirmation/@message").Value);
                 Assert.True(Ends(job));
-                Assert.Contains("message=\"Failed\"", WaitForManager("jobId=\"SB20261213\""));
+                Assert.Contains("message=\"Failed\"", mService.WaitForReceived("jobId=\"SB20261213\"", 10));
             }
             finally
             {

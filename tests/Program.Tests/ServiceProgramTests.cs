@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Security;
-using System.Threading;
 using System.Xml;
 using Ralmeno.Common;
 using Xunit;
@@ -106,7 +105,7 @@ namespace Program.Tests
             {
                 XmlDocument doc = mService.Send("<Request type=\"241\"><AgentInfo userInfoId=\"u1\" /><BIDataSize odbc=\"DSN=bi\" /></Request>");
                 Assert.Equal("DSN=bi", ((XmlElement)doc.SelectSingleNode("/Response/BIDataSize")).GetAttribute("odbc"));
-                Assert.Contains("<Request type=\"241\"><Response type=\"241\"><BIDataSize odbc=\"DSN=bi\" /></Response></Request>", WaitForManager("DSN=bi"));
+                Assert.Contains("<Request type=\"241\"><Response type=\"241\"><BIDataSize odbc=\"DSN=bi\" /></Response></Request>", mService.WaitForReceived("DSN=bi", 60));
             }
             finally
             {
@@ -147,7 +146,7 @@ namespace Program.Tests
             try
             {
                 Patch("42", "Tool.txt", "Tool.txt");
-                string report = WaitForManager("serialNo=\"42\" message");
+                string report = mService.WaitForReceived("serialNo=\"42\" message", 60);
                 Assert.True(report.Contains("message=\"Patch installed successfully.\" oldVersion=\"6.0.0\""), report);
                 Assert.Equal("tool 6.1.0", File.ReadAllText(Path.Combine(bin, "Tool.txt")));
                 Assert.StartsWith("6.1.0", File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt")));
@@ -163,7 +162,7 @@ namespace Program.Tests
         public void PatchMissingAFileOfItsListIsRolledBackAndReported()
         {
             Patch("43", "Tool.txt", "Missing.txt");
-            Assert.Contains("newVersion=\"6.1.0\"", WaitForManager("serialNo=\"43\" message"));
+            Assert.Contains("newVersion=\"6.1.0\"", mService.WaitForReceived("serialNo=\"43\" message", 60));
             Assert.StartsWith("6.0.0", File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt")));
             Assert.False(Directory.Exists(Path.Combine(mService.Root, "data", "curversion")));
         }
@@ -218,22 +217,6 @@ namespace Program.Tests
             {
                 writer.Write(text);
             }
-        }
-
-        /// <summary>The first message the manager stand-in received that holds text (waits up to 60 s).</summary>
-        private string WaitForManager(string text)
-        {
-            for (int i = 0; i < 600; i++)
-            {
-                lock (mService.Received)
-                {
-                    string found = mService.Received.Find(m => m.Contains(text));
-                    if (found != null)
-                        return found;
-                }
-                Thread.Sleep(100);
-            }
-            return string.Empty;
         }
 
         /// <summary>

@@ -69,6 +69,22 @@ namespace Program.Tests
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"), Path.Combine(Root, "bin", "Agent" + classname + ".dll"), true);
         }
 
+        /// <summary>The first message the agent sent the manager that holds text, waited for up to seconds; empty if none came.</summary>
+        public string WaitForReceived(string text, int seconds)
+        {
+            for (int i = 0; i < seconds * 10; i++)
+            {
+                lock (Received)
+                {
+                    string found = Received.Find(m => m.Contains(text));
+                    if (found != null)
+                        return found;
+                }
+                Thread.Sleep(100);
+            }
+            return string.Empty;
+        }
+
         /// <summary>The manager: keeps and answers every request of the agent with an empty Response.</summary>
         private void Manage()
         {
