@@ -63,7 +63,7 @@ namespace Program.Tests
         {
             File.WriteAllText(Path.Combine(program.Temp, "farm.xml"), Farm);
             File.WriteAllText(Path.Combine(program.Temp, "ssp.xml"), Ssp);
-            program.Lay("ImportUserProfiles.exe", "Microsoft.SharePoint.dll", "Microsoft.Office.Server.dll");
+            program.Lay("Microsoft.SharePoint.dll", "Microsoft.Office.Server.dll");
             return program.Run("ImportUserProfiles.exe", "\"" + backup + "\" http://sp1/ \"OLD\\bob\" http://src/ True old new False", null,
                 "SPSTANDIN_FARM", Path.Combine(program.Temp, "farm.xml"), "SPSTANDIN_SSP", Path.Combine(program.Temp, "ssp.xml"));
         }
