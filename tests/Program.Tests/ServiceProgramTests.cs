@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Security;
-using System.Threading;
 using System.Xml;
 using Ralmeno.Common;
 using Xunit;
@@ -22,9 +21,9 @@ namespace Program.Tests
         public ServiceProgramTests(ServiceFixture service)
         {
             mService = service;
-            Lay("bin", "DocPriteVel.exe", "DocRenteLio.exe", "DocNorveRa.exe", "DocAveAPVCRestart20.exe",
+            service.Lay("bin", "DocPriteVel.exe", "DocRenteLio.exe", "DocNorveRa.exe", "DocAveAPVCRestart20.exe",
                 "Ralmeno.dll", "Microsoft.SharePoint.dll");
-            Lay("data", "DocPelriTix.exe", "Ralmeno.dll");
+            service.Lay("data", "DocPelriTix.exe", "Ralmeno.dll");
             string farm = Path.Combine(service.Root, "temp", "farm.xml");
             File.WriteAllText(farm, "<Farm name=\"SPFarm_Config\"><WebApplication name=\"SharePoint - 80\" url=\"http://sp1/\">"
                 + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"localhost\" maximumSiteCount=\"15000\">"
@@ -41,14 +40,6 @@ namespace Program.Tests
             File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"ImagePath\" type=\"string\">"
                 + SecurityElement.Escape(service.Root.Replace('/', '\\') + "\\bin\\VaultClientService.exe") + "</value></values>");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(service.Root, "registry"));
-        }
-
-        private void Lay(string folder, params string[] files)
-        {
-            foreach (string file in files)
-            {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(mService.Root, folder, file), true);
-            }
         }
 
         [Fact]
@@ -114,7 +105,7 @@ namespace Program.Tests
             {
                 XmlDocument doc = mService.Send("<Request type=\"241\"><AgentInfo userInfoId=\"u1\" /><BIDataSize odbc=\"DSN=bi\" /></Request>");
                 Assert.Equal("DSN=bi", ((XmlElement)doc.SelectSingleNode("/Response/BIDataSize")).GetAttribute("odbc"));
-                Assert.Contains("<Request type=\"241\"><Response type=\"241\"><BIDataSize odbc=\"DSN=bi\" /></Response></Request>", WaitForManager("DSN=bi"));
+                Assert.Contains("<Request type=\"241\"><Response type=\"241\"><BIDataSize odbc=\"DSN=bi\" /></Response></Request>", mService.WaitForReceived("DSN=bi", 60));
             }
             finally
             {
@@ -155,7 +146,7 @@ namespace Program.Tests
             try
             {
                 Patch("42", "Tool.txt", "Tool.txt");
-                string report = WaitForManager("serialNo=\"42\" message");
+                string report = mService.WaitForReceived("serialNo=\"42\" message", 60);
                 Assert.True(report.Contains("message=\"Patch installed successfully.\" oldVersion=\"6.0.0\""), report);
                 Assert.Equal("tool 6.1.0", File.ReadAllText(Path.Combine(bin, "Tool.txt")));
                 Assert.StartsWith("6.1.0", File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt")));
@@ -171,7 +162,7 @@ namespace Program.Tests
         public void PatchMissingAFileOfItsListIsRolledBackAndReported()
         {
             Patch("43", "Tool.txt", "Missing.txt");
-            Assert.Contains("newVersion=\"6.1.0\"", WaitForManager("serialNo=\"43\" message"));
+            Assert.Contains("newVersion=\"6.1.0\"", mService.WaitForReceived("serialNo=\"43\" message", 60));
             Assert.StartsWith("6.0.0", File.ReadAllText(Path.Combine(mService.Root, "data", "version.txt")));
             Assert.False(Directory.Exists(Path.Combine(mService.Root, "data", "curversion")));
         }
@@ -226,22 +217,6 @@ namespace Program.Tests
             {
                 writer.Write(text);
             }
-        }
-
-        /// <summary>The first message the manager stand-in received that holds text (waits up to 60 s).</summary>
-        private string WaitForManager(string text)
-        {
-            for (int i = 0; i < 600; i++)
-            {
-                lock (mService.Received)
-                {
-                    string found = mService.Received.Find(m => m.Contains(text));
-                    if (found != null)
-                        return found;
-                }
-                Thread.Sleep(100);
-            }
-            return string.Empty;
         }
 
         /// <summary>

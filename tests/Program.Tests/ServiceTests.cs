@@ -46,13 +46,43 @@ namespace Program.Tests
                 Thread.Sleep(100);
         }
 
-        private static int FreePort()
+        /// <summary>A port on 127.0.0.1 that nothing listens on.</summary>
+        internal static int FreePort()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return port;
+        }
+
+        /// <summary>Copies files built beside the tests into a folder of the root (bin, data, ...).</summary>
+        public void Lay(string folder, params string[] files)
+        {
+            foreach (string file in files)
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Root, folder, file), true);
+        }
+
+        /// <summary>The module bin\Agent&lt;classname&gt;.dll as the service's build lays it out: a copy of AgentModules.dll.</summary>
+        public void LayModule(string classname)
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgentModules.dll"), Path.Combine(Root, "bin", "Agent" + classname + ".dll"), true);
+        }
+
+        /// <summary>The first message the agent sent the manager that holds text, waited for up to seconds; empty if none came.</summary>
+        public string WaitForReceived(string text, int seconds)
+        {
+            for (int i = 0; i < seconds * 10; i++)
+            {
+                lock (Received)
+                {
+                    string found = Received.Find(m => m.Contains(text));
+                    if (found != null)
+                        return found;
+                }
+                Thread.Sleep(100);
+            }
+            return string.Empty;
         }
 
         /// <summary>The manager: keeps and answers every request of the agent with an empty Response.</summary>
