@@ -29,9 +29,6 @@ namespace Ralmeno.ExtArchiver2010.Backup
             return result;
         }
 
-        /// <summary>
-        /// Returns default(V), such as null, when the key is missing.
-        /// </summary>
         /// <summary>The number of nodes of the given type in the tree under root, root included.</summary>
         public static int GetCount(NodeItem root, NodeType type)
         {
@@ -54,6 +51,9 @@ namespace Ralmeno.ExtArchiver2010.Backup
             return (NodeType)type;
         }
 
+        /// <summary>
+        /// Returns default(V), such as null, when the key is missing.
+        /// </summary>
         public static V GetFromDictionary<T, V>(T key, IDictionary<T, V> dic)
         {
             V result;

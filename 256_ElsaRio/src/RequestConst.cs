@@ -89,10 +89,6 @@ namespace ElsaRio
         internal static readonly String STRING_TYPE = "String";
         internal static readonly String INTEGTER_TYPE = "int";
 
-        /// <summary>
-        /// Names for the parts of a remote call request: the request itself, the class and method
-        /// to invoke, and its argument list.
-        /// </summary>
         internal static readonly String STRING = STRING_TYPE;
         internal static readonly String INT = INTEGTER_TYPE;
         internal static readonly String DOT_NET_REMOTING_DTO = "RemotingDto";
@@ -102,6 +98,10 @@ namespace ElsaRio
         internal static readonly String GROUP = "group";
         internal static readonly String JOB_ID = "jobId";
 
+        /// <summary>
+        /// Names for the parts of a remote call request: the request itself, the class and method
+        /// to invoke, and its argument list.
+        /// </summary>
         internal static readonly String REQUEST = "Request";
         internal static readonly String CLIENT_WEBPART_REQUEST = "ClientWebPartRequest";
         internal static readonly String CLASS_NAME = "className";
