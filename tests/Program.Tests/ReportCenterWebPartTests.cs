@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -56,9 +57,9 @@ namespace Program.Tests
         /// <summary>
         /// The host's part for one request to the web's page: the request (signed in as the user) and its
         /// SharePoint context, a page with a head, the control added to it, then Init, Load, PreRender and
-        /// Render of the page as ASP.NET runs them.
+        /// Render of the page as ASP.NET runs them; a web server's request (a form posted) in place of the plain one.
         /// </summary>
-        static string Render(Control control, SPWeb web, string user = "CORP\\admin", SPListItem item = null)
+        static string Render(Control control, SPWeb web, string user = "CORP\\admin", SPListItem item = null, HttpWorkerRequest request = null)
         {
             // System.Web reads its configuration through the hosting environment once a request is
             // current; ASP.NET has one, this host has none: the page reads its configuration before
@@ -66,7 +67,8 @@ namespace Program.Tests
             Page page = new Page();
             HttpContext.Current = null;
             StringWriter output = new StringWriter();
-            HttpContext http = new HttpContext(new HttpRequest("default.aspx", web.Url + "/default.aspx", ""), new HttpResponse(output));
+            HttpContext http = request != null ? new HttpContext(request)
+                : new HttpContext(new HttpRequest("default.aspx", web.Url + "/default.aspx", ""), new HttpResponse(output));
             http.User = new GenericPrincipal(new GenericIdentity(user), new string[0]);
             HttpContext.Current = http;
             SPContext.Current = new SPContext(web, item == null ? null : item.ParentList, item);
@@ -265,24 +267,40 @@ namespace Program.Tests
             Assert.Null(Callback(dashboard, CompletedBackupsOfAWeek));
         }
     
-        /// <summary>The web server's side of a request to a handler: the URL, and the bytes the handler sends back.</summary>
+        /// <summary>
+        /// The web server's side of a request to a handler or page: the URL (and the form posted), and the headers and
+        /// bytes sent back.
+        /// </summary>
         sealed class HandlerRequest : HttpWorkerRequest
         {
             private readonly string mPath;
             private readonly string mQuery;
+            private readonly byte[] mForm;
             public readonly MemoryStream Body = new MemoryStream();
+            public readonly System.Collections.Generic.List<string> Headers = new System.Collections.Generic.List<string>();
 
-            public HandlerRequest(string path, string query)
+            public HandlerRequest(string path, string query, string form = null)
             {
                 mPath = path;
                 mQuery = query;
+                mForm = form == null ? null : System.Text.Encoding.UTF8.GetBytes(form);
             }
 
             public override string GetUriPath() { return mPath; }
             public override string GetFilePath() { return mPath; }
             public override string GetQueryString() { return mQuery; }
             public override string GetRawUrl() { return mPath + "?" + mQuery; }
-            public override string GetHttpVerbName() { return "GET"; }
+            public override string GetHttpVerbName() { return mForm == null ? "GET" : "POST"; }
+            public override byte[] GetPreloadedEntityBody() { return mForm; }
+            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+
+            public override string GetKnownRequestHeader(int index)
+            {
+                if (mForm != null && index == HeaderContentType)
+                    return "application/x-www-form-urlencoded";
+                return mForm != null && index == HeaderContentLength ? mForm.Length.ToString() : null;
+            }
+
             public override string GetHttpVersion() { return "HTTP/1.0"; }
             public override string GetRemoteAddress() { return "127.0.0.1"; }
             public override int GetRemotePort() { return 0; }
@@ -293,8 +311,8 @@ namespace Program.Tests
             public override string GetFilePathTranslated() { return Path.Combine(Root, "handler"); }
             public override string MapPath(string virtualPath) { return Root + virtualPath; }
             public override void SendStatus(int statusCode, string statusDescription) { }
-            public override void SendKnownResponseHeader(int index, string value) { }
-            public override void SendUnknownResponseHeader(string name, string value) { }
+            public override void SendKnownResponseHeader(int index, string value) { Headers.Add(GetKnownResponseHeaderName(index) + ": " + value); }
+            public override void SendUnknownResponseHeader(string name, string value) { Headers.Add(name + ": " + value); }
             public override void SendResponseFromMemory(byte[] data, int length) { Body.Write(data, 0, length); }
             public override void SendResponseFromFile(string filename, long offset, long length) { }
             public override void SendResponseFromFile(IntPtr handle, long offset, long length) { }
@@ -506,6 +524,75 @@ namespace Program.Tests
         public void PlayerPageOfAnItemNotInTheListWritesNothing()
         {
             Assert.Equal("", PlayerPage(NewFarm(ServiceFixture.FreePort()), 2));
+        }
+
+        /// <summary>
+        /// Site Usage's export as the page posts it (exportType=excel, dataSheetParameters=1): the manager names the data
+        /// server, which answers the export options with the report server's URL at the port given; what the page sent back.
+        /// </summary>
+        static HandlerRequest PostExport(int reportServerPort, out string[] received)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            SPWeb web = NewFarm(port);
+            // The data server is asked once a process: this one asks the manager anew.
+            typeof(ElsaRio.SiteUsageMain).Assembly.GetType("ElsaRio.ReportCenterMessage").GetField("mServerInfo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            Task<string[]> manager = Manager(listener,
+                "<Response><Server host=\"127.0.0.1\" dataPort=\"" + port + "\" /></Response>",
+                "<Response><ClientWebPartResponse><RemotingResult>"
+                + "<RemotingDto name=\"webservicepath\" value=\"http://127.0.0.1:" + reportServerPort + "/ReportServer/ReportService2005.asmx\" />"
+                + "<RemotingDto name=\"username\" value=\"reports\" /><RemotingDto name=\"password\" value=\"" + new AveCrypto().Encrypt("secret") + "\" />"
+                + "<RemotingDto name=\"domain\" value=\"CORP\" /><RemotingDto name=\"rdlpath\" value=\"/Reports\" /></RemotingResult></ClientWebPartResponse></Response>");
+            HandlerRequest request = new HandlerRequest("/sites/a/SitePages/SiteUsage.aspx", "", "exportType=excel&dataSheetParameters=1");
+
+            // The SOAP client reads the configuration while the request is current, as the application's ("/") in ASP.NET.
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            try
+            {
+                Render(new ElsaRio.SiteUsageMain(), web, request: request);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.SetData(".appVPath", null);
+            }
+            received = manager.Result;
+            listener.Stop();
+            return request;
+        }
+
+        [Fact]
+        public void SiteUsageExportSendsBackWhatTheReportServerRenderedForItsReportAndParameters()
+        {
+            int port = ServiceFixture.FreePort();
+            Process server = Process.Start(new ProcessStartInfo("mono", "\"" + ProgramRun.StubOutput("ReportServer", "ReportServer.exe") + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                // Until the stand-in listens.
+                server.StandardOutput.ReadLine();
+                string[] received;
+
+                HandlerRequest export = PostExport(port, out received);
+
+                Assert.Contains("className=\"com.ralmeno.zeus.report.service.impl.reportservice.AveReportingServiceImpl\" methodName=\"getSqlReportService\"", received[1]);
+                Assert.Contains("Content-Disposition: attachment;filename=Site+Activity.xls", export.Headers);
+                Assert.Equal("Report: /Reports/Site Activity\r\nLanguage: EN_US\r\ncolumnName=Actions\r\n", System.Text.Encoding.UTF8.GetString(export.Body.ToArray()));
+            }
+            finally
+            {
+                server.Kill();
+            }
+        }
+
+        [Fact]
+        public void SiteUsageExportWithoutAReportServerWritesNothing()
+        {
+            string[] received;
+
+            HandlerRequest export = PostExport(ServiceFixture.FreePort(), out received);
+
+            Assert.DoesNotContain(export.Headers, header => header.StartsWith("Content-Disposition"));
+            Assert.Empty(export.Body.ToArray());
         }
     }
 }
