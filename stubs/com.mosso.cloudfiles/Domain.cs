@@ -65,12 +65,27 @@ namespace com.mosso.cloudfiles.domain
     {
     }
 
-    /// <summary>Reads the response of a request that has been sent.</summary>
+    /// <summary>
+    /// Reads the answer to a request that has been sent, a refusal too (the caller reads its
+    /// status), and closes it, which frees the connection for the next request.
+    /// </summary>
     public class ResponseFactory
     {
         public ICloudFilesResponse Create(ICloudFilesRequest request)
         {
-            return new response.CloudFilesResponse(request.GetResponse());
+            HttpWebResponse answer;
+            try
+            {
+                answer = request.GetResponse();
+            }
+            catch (WebException e) when (e.Response is HttpWebResponse)
+            {
+                answer = (HttpWebResponse)e.Response;
+            }
+            using (answer)
+            {
+                return new response.CloudFilesResponse(answer);
+            }
         }
     }
 }
@@ -112,21 +127,19 @@ namespace com.mosso.cloudfiles.domain.response
 {
     public class CloudFilesResponse : ICloudFilesResponse
     {
-        private readonly HttpWebResponse mResponse;
+        private readonly string mStatusDescription;
 
         public CloudFilesResponse(HttpWebResponse response)
         {
-            mResponse = response;
+            StatusCode = response.StatusCode;
+            mStatusDescription = response.StatusDescription;
         }
 
-        public HttpStatusCode StatusCode
-        {
-            get { return mResponse.StatusCode; }
-        }
+        public HttpStatusCode StatusCode { get; private set; }
 
         public override string ToString()
         {
-            return (int)StatusCode + " " + mResponse.StatusDescription;
+            return (int)StatusCode + " " + mStatusDescription;
         }
     }
 }

@@ -73,6 +73,39 @@ namespace Program.Tests
             }
         }
 
+        // A library connected to Cloud Files: its settled file a.txt is the object "a (1).txt" of the
+        // container, put there by the account's owner. The host renames it to b.txt and raises
+        // ItemFileMoved: the connector moves the object, uploading it under the new name (the rename's
+        // message to the archive server finds none, at a free port).
+        [Fact]
+        public void RenamingAFileMovesItsCloudFilesObject()
+        {
+            com.mosso.cloudfiles.Connection owner = new com.mosso.cloudfiles.Connection(new com.mosso.cloudfiles.UserCredentials("acme", "key1"));
+            owner.CreateContainer("eng");
+            owner.PutStorageItem("eng", new MemoryStream(new byte[] { 1, 2, 3 }), "a (1).txt");
+            NewFarm("0");
+            CheckServer(ServiceFixture.FreePort());
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPList list = web.Lists["Files"];
+                // The first commit's key for the saved settings is a placeholder: Encrypt throws, once the
+                // settings are in the connector's cache, where the receiver reads them.
+                try
+                {
+                    AveFileUtilities.SaveNetShareInfo(list, new AveFileShareSettings { MediaType = FSDLMediaType.CloudFiles, ConnectionParms = new CloudFileParms("acme", "key1", "eng").ToHashtable() });
+                }
+                catch (FormatException)
+                {
+                }
+                list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = "eng" });
+                list.Items[0].File.MoveTo("Files/b.txt", false);
+                new AveFSDLItemEventHandler().ItemFileMoved(new SPItemEventProperties { Web = web, ListItem = list.Items[0], ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt", AfterUrl = "Files/b.txt" });
+            }
+
+            Assert.Equal(new[] { "b.txt" }, owner.GetContainerItemList("eng"));
+            Assert.Equal(new byte[] { 1, 2, 3 }, ((MemoryStream)owner.GetStorageItem("eng", "b.txt").ObjectStream).ToArray());
+        }
+
         // ItemAdding for a new file: refused in a folder whose share contents were never loaded,
         // allowed in the loaded root folder.
         [Fact]
