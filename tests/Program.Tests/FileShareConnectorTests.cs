@@ -195,6 +195,60 @@ namespace Program.Tests
             Assert.True(status.IsLicenseExpired);
         }
 
+        // A library on the Azure container "eng" of account acme, served by the Blob service's stand-in
+        // (stubs/BlobService), which the connector reaches as its proxy; the container's owner put the
+        // blob of the settled file a.txt (disk name "a (1).txt") there. The host renames the file to
+        // b.txt and raises ItemFileMoved: the blob is under the new name.
+        [Fact]
+        public void RenamingAFileOfAnAzureLibraryRenamesItsBlob()
+        {
+            string key = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("acme key"));
+            string root = Path.Combine(Path.GetTempPath(), "blobs-" + Guid.NewGuid().ToString("N"));
+            string container = Path.Combine(root, "acme", "eng");
+            Directory.CreateDirectory(container);
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes("the settled file");
+            File.WriteAllBytes(Path.Combine(container, "a (1).txt"), bytes);
+            int port = ServiceFixture.FreePort();
+            System.Diagnostics.Process service = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + ProgramRun.StubOutput("BlobService", "BlobService.exe") + "\" \"" + root + "\" " + port + " acme " + key) { UseShellExecute = false, RedirectStandardOutput = true });
+            service.StandardOutput.ReadLine();
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            try
+            {
+                NewFarm("0");
+                CheckServer(ServiceFixture.FreePort());
+                using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+                {
+                    SPList list = web.Lists["Files"];
+                    try
+                    {
+                        AveFileUtilities.SaveNetShareInfo(list, new AveFileShareSettings { MediaType = FSDLMediaType.AzureFiles, ConnectionParms = new AzureFileParms("acme", key, "eng").ToHashtable() });
+                    }
+                    catch (FormatException)
+                    {
+                        // Encrypt has no key (the tree holds a placeholder); the settings stay in the
+                        // connector's cache, which it reads first.
+                    }
+                    list.RootFolder.Properties["AVEROOTFOLDER"] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = "eng" });
+                    SPListItem item = list.Items[0];
+                    item.File.MoveTo("Files/b.txt", false);
+                    // What http_proxy does for a host process; this one may have read its proxy
+                    // already, so it is set here for this run and restored after.
+                    WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+                    new AveFSDLItemEventHandler().ItemFileMoved(new SPItemEventProperties { Web = web, ListItem = item, ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt", AfterUrl = "Files/b.txt" });
+                }
+
+                Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(container, "b.txt")));
+                Assert.False(File.Exists(Path.Combine(container, "a (1).txt")));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                service.Kill();
+                Directory.Delete(root, true);
+            }
+        }
+
         static ServerAndLicenseStatus CheckServer(int port)
         {
             // The agent's root (its service key) and the archive server's port; a check made in the
