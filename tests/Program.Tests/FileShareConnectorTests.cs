@@ -75,14 +75,26 @@ namespace Program.Tests
 
         // A library connected to Cloud Files: its settled file a.txt is the object "a (1).txt" of the
         // container, put there by the account's owner. The host renames it to b.txt and raises
-        // ItemFileMoved: the connector moves the object, uploading it under the new name (the rename's
-        // message to the archive server finds none, at a free port).
+        // ItemFileMoved: the connector moves the object, uploading it under the new name.
         [Fact]
         public void RenamingAFileMovesItsCloudFilesObject()
         {
             com.mosso.cloudfiles.Connection owner = new com.mosso.cloudfiles.Connection(new com.mosso.cloudfiles.UserCredentials("acme", "key1"));
             owner.CreateContainer("eng");
             owner.PutStorageItem("eng", new MemoryStream(new byte[] { 1, 2, 3 }), "a (1).txt");
+
+            RenameSettledFile(FSDLMediaType.CloudFiles, new CloudFileParms("acme", "key1", "eng").ToHashtable());
+
+            Assert.Equal(new[] { "b.txt" }, owner.GetContainerItemList("eng"));
+            Assert.Equal(new byte[] { 1, 2, 3 }, ((MemoryStream)owner.GetStorageItem("eng", "b.txt").ObjectStream).ToArray());
+        }
+
+        // Connects the farm's library Files to the media's container "eng" (settings through the
+        // connector's own save, the root folder's record as the connector writes it), renames its
+        // settled file a.txt to b.txt and raises ItemFileMoved as SharePoint does (the rename's
+        // message to the archive server finds none, at a free port).
+        private static void RenameSettledFile(FSDLMediaType media, System.Collections.Hashtable parms)
+        {
             NewFarm("0");
             CheckServer(ServiceFixture.FreePort());
             using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
@@ -92,7 +104,7 @@ namespace Program.Tests
                 // settings are in the connector's cache, where the receiver reads them.
                 try
                 {
-                    AveFileUtilities.SaveNetShareInfo(list, new AveFileShareSettings { MediaType = FSDLMediaType.CloudFiles, ConnectionParms = new CloudFileParms("acme", "key1", "eng").ToHashtable() });
+                    AveFileUtilities.SaveNetShareInfo(list, new AveFileShareSettings { MediaType = media, ConnectionParms = parms });
                 }
                 catch (FormatException)
                 {
@@ -101,9 +113,6 @@ namespace Program.Tests
                 list.Items[0].File.MoveTo("Files/b.txt", false);
                 new AveFSDLItemEventHandler().ItemFileMoved(new SPItemEventProperties { Web = web, ListItem = list.Items[0], ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt", AfterUrl = "Files/b.txt" });
             }
-
-            Assert.Equal(new[] { "b.txt" }, owner.GetContainerItemList("eng"));
-            Assert.Equal(new byte[] { 1, 2, 3 }, ((MemoryStream)owner.GetStorageItem("eng", "b.txt").ObjectStream).ToArray());
         }
 
         // ItemAdding for a new file: refused in a folder whose share contents were never loaded,
@@ -226,6 +235,42 @@ namespace Program.Tests
             ServerAndLicenseStatus status = CheckServer(ServiceFixture.FreePort());
             Assert.False(status.IsServerAlive);
             Assert.True(status.IsLicenseExpired);
+        }
+
+        // A library on the Azure container "eng" of account acme, served by the Blob service's stand-in
+        // (stubs/BlobService), which the connector reaches as its proxy; the container's owner put the
+        // blob of the settled file a.txt (disk name "a (1).txt") there. The host renames the file to
+        // b.txt and raises ItemFileMoved: the blob is under the new name.
+        [Fact]
+        public void RenamingAFileOfAnAzureLibraryRenamesItsBlob()
+        {
+            string key = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("acme key"));
+            string root = Path.Combine(Path.GetTempPath(), "blobs-" + Guid.NewGuid().ToString("N"));
+            string container = Path.Combine(root, "acme", "eng");
+            Directory.CreateDirectory(container);
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes("the settled file");
+            File.WriteAllBytes(Path.Combine(container, "a (1).txt"), bytes);
+            int port = ServiceFixture.FreePort();
+            System.Diagnostics.Process service = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + ProgramRun.StubOutput("BlobService", "BlobService.exe") + "\" \"" + root + "\" " + port + " acme " + key) { UseShellExecute = false, RedirectStandardOutput = true });
+            service.StandardOutput.ReadLine();
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            try
+            {
+                // What http_proxy does for a host process; this one may have read its proxy
+                // already, so it is set here for this run and restored after.
+                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+                RenameSettledFile(FSDLMediaType.AzureFiles, new AzureFileParms("acme", key, "eng").ToHashtable());
+
+                Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(container, "b.txt")));
+                Assert.False(File.Exists(Path.Combine(container, "a (1).txt")));
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                service.Kill();
+                Directory.Delete(root, true);
+            }
         }
 
         static ServerAndLicenseStatus CheckServer(int port)
