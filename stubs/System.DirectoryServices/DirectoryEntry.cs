@@ -100,11 +100,15 @@ namespace System.DirectoryServices
 
         public string Path { get { return path; } }
 
-        /// <summary>The entry's relative name, e.g. "CN=John Doe" or, for a domain, "DC=corp".</summary>
+        /// <summary>The entry's relative name, e.g. "CN=John Doe" or, for a domain, "DC=corp"; a metabase node's last path segment ("1" of W3SVC/1).</summary>
         public string Name
         {
             get
             {
+                if (IsMetabase)
+                {
+                    return path.Substring(path.LastIndexOf('/') + 1);
+                }
                 Bind();
                 string dn = entryObject != null ? entryObject.DistinguishedName : domain != null ? domain.DistinguishedName : "GC:";
                 return dn.Split(',')[0];

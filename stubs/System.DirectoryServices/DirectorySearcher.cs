@@ -18,6 +18,9 @@ namespace System.DirectoryServices
 
         public string Filter { get; set; }
 
+        /// <summary>The properties to load: every result here holds all of its object's properties.</summary>
+        public Collections.Specialized.StringCollection PropertiesToLoad { get; } = new Collections.Specialized.StringCollection();
+
         public SearchResultCollection FindAll()
         {
             DirectoryDomain domain = searchRoot.Domain;
@@ -125,6 +128,8 @@ namespace System.DirectoryServices
         }
 
         public int Count { get { return results.Count; } }
+
+        public SearchResult this[int index] { get { return results[index]; } }
 
         public IEnumerator GetEnumerator()
         {

@@ -41,6 +41,13 @@ namespace Program.Tests
                 + "<AdministrationWebApplication name=\"Central Administration\" url=\"http://sp1:2000/\" /></Farm>");
             Environment.SetEnvironmentVariable("SPSTANDIN_FARM", farm);
             ServiceProgramTests.UseRegistry(service);
+            // The IIS metabase: web site 7, its root the folder temp/site7 holding its web.config.
+            Directory.CreateDirectory(Path.Combine(service.Root, "temp", "site7"));
+            File.WriteAllText(Path.Combine(service.Root, "temp", "site7", "web.config"), "<configuration />");
+            string metabase = Path.Combine(service.Root, "temp", "metabase.xml");
+            File.WriteAllText(metabase, "<Metabase><Node path=\"W3SVC/7\" class=\"IIsWebServer\" /><Node path=\"W3SVC/7/root\" class=\"IIsWebVirtualDir\">"
+                + "<Property name=\"Path\"><Value>" + SecurityElement.Escape(Path.Combine(service.Root, "temp", "site7")) + "</Value></Property></Node></Metabase>");
+            Environment.SetEnvironmentVariable("IISSTANDIN_METABASE", metabase);
         }
 
         private static string Agent(string element, string user)
@@ -337,9 +344,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void SaveFBAConfigFileWritesTheSitesWebConfig()
+        {
+            SendOnly(Member, "<SaveFBAConfigFile sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"1\" jobId=\"J\" filePath=\""
+                + SecurityElement.Escape(Path.Combine(mService.Root, "temp", "site7") + "\\web.config") + "\"><configuration><system.web /></configuration></SaveFBAConfigFile>");
+            Assert.Equal("<configuration><system.web /></configuration>", File.ReadAllText(Path.Combine(mService.Root, "temp", "site7", "web.config")));
+        }
+
+        [Fact]
         public void SaveFBAConfigFileWritesNoFileThatIsNotASitesWebConfig()
         {
-            // No IIS metabase answers here, so no path is a web site's web.config.
+            // temp/web.config is in no web site's root folder.
             string file = Path.Combine(mService.Root, "temp", "web.config");
             SendOnly(Member, "<SaveFBAConfigFile sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"1\" jobId=\"J\" filePath=\""
                 + SecurityElement.Escape(file) + "\"><configuration /></SaveFBAConfigFile>");

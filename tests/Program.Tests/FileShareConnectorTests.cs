@@ -73,6 +73,32 @@ namespace Program.Tests
             }
         }
 
+        // A library connected to a local folder (UNC media, the folder its root, an account of the directory
+        // file that the logon stand-in checks): a folder added to the library is made on disk and gets its record.
+        [Fact]
+        public void AddingAFolderCreatesItOnTheShareWithItsRecord()
+        {
+            string share = Path.Combine(Path.GetTempPath(), "fsdl-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(share);
+            Environment.SetEnvironmentVariable("ADSTANDIN_DIRECTORY", Dialogs.TempFile("directory",
+                "<Directory><Domain name=\"corp.example.com\" netbios=\"CORP\"><User account=\"admin\" sid=\"S-1-5-21-1-2-3-500\" password=\"Secret1\" /></Domain></Directory>"));
+            NewFarm("0");
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                SPList list = web.Lists["Files"];
+                AveFileShareSettings settings = new AveFileShareSettings { ConnectionParms = new NormalFileParms("CORP\\admin", "Secret1", share, false).ToHashtable() };
+                // Its settings as SaveNetShareInfo keeps them for the list before encrypting them (the key is not here).
+                AveFileUtilities.UpdateConnectorSettings(list.ID, settings.ToString());
+                list.RootFolder.Properties[AveFileUtilities.KEY_FSDL_ROOTFOLDER] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = share });
+                SPFolder folder = list.Items[1].Folder;
+                new AveFSDLItemEventHandler().ItemAdded(new SPItemEventProperties { Web = web, ListItem = list.Items[1], ListId = list.ID, ListTitle = "Files", AfterUrl = "Files/Sub" });
+
+                Assert.True(Directory.Exists(Path.Combine(share, "Sub")));
+                AveRootFolder record = AveFileUtilities.Deserialize((string)web.GetFolder(folder.UniqueId).Properties[AveFileUtilities.KEY_FSDL_ROOTFOLDER]);
+                Assert.Equal(Path.Combine(share, "Sub"), record.MediaPath);
+            }
+        }
+
         // ItemAdding for a new file: refused in a folder whose share contents were never loaded,
         // allowed in the loaded root folder.
         [Fact]

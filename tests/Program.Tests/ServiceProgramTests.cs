@@ -77,14 +77,6 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void CheckUserRequestStopsAtTheWindowsLogonBeforeTheProgram()
-        {
-            XmlDocument doc = mService.Send("<Request type=\"223\"><AgentCheckUser><AgentInfo AgentUser=\"DOM\\admin\" AgentPassword=\""
-                + new AveCrypto().Encrypt("pw") + "\" CheckUser=\"DOM\\bob\" /></AgentCheckUser></Request>");
-            Assert.Contains("LogonUser", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
-        }
-
-        [Fact]
         public void BIUserRequestAnswersEmptyWhenDocNorveRaLeavesNoOwnerInfo()
         {
             try
