@@ -89,10 +89,9 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, ((MemoryStream)owner.GetStorageItem("eng", "b.txt").ObjectStream).ToArray());
         }
 
-        // Connects the farm's library Files to the media's container "eng" (settings through the
-        // connector's own save, the root folder's record as the connector writes it), renames its
-        // settled file a.txt to b.txt and raises ItemFileMoved as SharePoint does (the rename's
-        // message to the archive server finds none, at a free port).
+        // Connects the farm's library Files to the media's container "eng", renames its settled file
+        // a.txt to b.txt and raises ItemFileMoved as SharePoint does (the rename's message to the
+        // archive server finds none, at a free port).
         private static void RenameSettledFile(FSDLMediaType media, System.Collections.Hashtable parms)
         {
             NewFarm("0");
@@ -100,19 +99,26 @@ namespace Program.Tests
             using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
             {
                 SPList list = web.Lists["Files"];
-                // The first commit's key for the saved settings is a placeholder: Encrypt throws, once the
-                // settings are in the connector's cache, where the receiver reads them.
-                try
-                {
-                    AveFileUtilities.SaveNetShareInfo(list, new AveFileShareSettings { MediaType = media, ConnectionParms = parms });
-                }
-                catch (FormatException)
-                {
-                }
-                list.RootFolder.Properties[AveFileUtilities.KEY_FSDL_ROOTFOLDER] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = "eng" });
+                Connect(list, media, parms, "eng");
                 list.Items[0].File.MoveTo("Files/b.txt", false);
                 new AveFSDLItemEventHandler().ItemFileMoved(new SPItemEventProperties { Web = web, ListItem = list.Items[0], ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt", AfterUrl = "Files/b.txt" });
             }
+        }
+
+        // Connects the library to the media at that path: settings through the connector's own save, the
+        // root folder's record as the connector writes it.
+        private static void Connect(SPList list, FSDLMediaType media, System.Collections.Hashtable parms, string mediaPath)
+        {
+            // The first commit's key for the saved settings is a placeholder: Encrypt throws, once the
+            // settings are in the connector's cache, where the receiver reads them.
+            try
+            {
+                AveFileUtilities.SaveNetShareInfo(list, new AveFileShareSettings { MediaType = media, ConnectionParms = parms });
+            }
+            catch (FormatException)
+            {
+            }
+            list.RootFolder.Properties[AveFileUtilities.KEY_FSDL_ROOTFOLDER] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = mediaPath });
         }
 
         // A library connected to a local folder (UNC media, the folder its root, an account of the directory
@@ -128,10 +134,7 @@ namespace Program.Tests
             using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
             {
                 SPList list = web.Lists["Files"];
-                AveFileShareSettings settings = new AveFileShareSettings { ConnectionParms = new NormalFileParms("CORP\\admin", "Secret1", share, false).ToHashtable() };
-                // Its settings as SaveNetShareInfo keeps them for the list before encrypting them (the key is not here).
-                AveFileUtilities.UpdateConnectorSettings(list.ID, settings.ToString());
-                list.RootFolder.Properties[AveFileUtilities.KEY_FSDL_ROOTFOLDER] = AveFileUtilities.Serialize(new AveRootFolder { ID = Guid.NewGuid(), SPName = "Files", MediaPath = share });
+                Connect(list, FSDLMediaType.UNCPath, new NormalFileParms("CORP\\admin", "Secret1", share, false).ToHashtable(), share);
                 SPFolder folder = list.Items[1].Folder;
                 new AveFSDLItemEventHandler().ItemAdded(new SPItemEventProperties { Web = web, ListItem = list.Items[1], ListId = list.ID, ListTitle = "Files", AfterUrl = "Files/Sub" });
 
