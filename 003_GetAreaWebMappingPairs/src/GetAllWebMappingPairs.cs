@@ -173,7 +173,10 @@ namespace GetAreaWebMappingPairs
 
 
                     #region 开始查找
-                    GetAreas();
+                    if (GetAreas() < 0)
+                    {
+                        throw (new Exception("Can not read areas under portal site: " + mPortalSiteUrl));
+                    }
                     #endregion
 
 
@@ -451,6 +454,7 @@ namespace GetAreaWebMappingPairs
             }
             catch (Exception ex)
             {
+                WriteLog("Exception:" + ex.Message);
                 return -1;
             }
             finally
@@ -604,6 +608,10 @@ namespace GetAreaWebMappingPairs
                             {
                                 res = mMappingPairs[tmpAreaUrl].ToString();
                             }
+                            else
+                            {
+                                res = string.Empty;
+                            }
 
 
                             sbResults.Append("<Mapping portalListingUrl=\"");
@@ -634,8 +642,11 @@ namespace GetAreaWebMappingPairs
                 xDoc.RemoveAll();
                 #endregion
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                WriteLog("Exception:" + ex.Message);
+                Console.WriteLine("Failed to process portal listings: " + ex.Message);
+            }
         }
 
 
