@@ -60,9 +60,9 @@ namespace _7RestoreSite
                 mLog.Warn(e.ToString());
                 Console.Write("false");
                 
-                // The fallback always passes -overwrite, whatever the flag said. Quotes are
+                // The fallback passes -overwrite unless the flag is exactly "False". Quotes are
                 // stripped so the values cannot break out of their quoted arguments.
-                String local_args = "-o restore -url \"" + restoreWebSiteUrl.Replace("\"", "") + "\" -filename \"" + siteCollectionFileName.Replace("\"", "") + "\" -overwrite";
+                String local_args = "-o restore -url \"" + restoreWebSiteUrl.Replace("\"", "") + "\" -filename \"" + siteCollectionFileName.Replace("\"", "") + "\"" + (overWriteflag.Equals(false.ToString()) ? "" : " -overwrite");
                 String local_tempcmd = Environment.GetEnvironmentVariable("CommonProgramFiles");
                 // Keeps the backup's folder with its trailing backslash, e.g. "D:\bk\site.bak"
                 // gives "D:\bk\" and so "D:\bk\OutPut.txt". With no backslash the prefix is empty
@@ -121,13 +121,18 @@ namespace _7RestoreSite
             try
             {
                 proc = Process.Start(si);
+                StreamReader errReader = proc.StandardError;
+                string errText = null;
+                Thread errThread = new Thread(delegate() { errText = errReader.ReadToEnd(); });
+                errThread.Start();
                 if (needLog)
                     SaveExeOutput(proc.StandardOutput, outputLocation);
 
                 proc.WaitForExit();
+                errThread.Join();
                 if (proc.ExitCode != 0)
                 {
-                    string str = proc.StandardError.ReadToEnd();
+                    string str = errText;
                     // Standard error goes to a separate file, e.g. "D:\bk\01OutPut.txt".
                     SaveExeOutput(str, outputLocation + "01");
                 }
