@@ -60,7 +60,7 @@ namespace PermissionManager
 
         /// <summary>
         /// True only after the list view has been clicked since the last level was loaded;
-        /// lv_ShowInfo_ItemChecked does nothing while it is false.
+        /// lv_ShowInfo_ItemChecked does nothing while it is false and the list view lacks focus.
         /// </summary>
         static bool listviewClicked = false;
 
@@ -128,6 +128,20 @@ namespace PermissionManager
             GetRootDirectory();
             
             AddTagLabList();
+            SiteFullPermissions.Clear();
+            SiteBrowsePermissions.Clear();
+            WebFullPermissions.Clear();
+            WebBrowsePermissions.Clear();
+            ListFullPermissions.Clear();
+            ListBrowsePermissions.Clear();
+            FolderFullPermissions.Clear();
+            FolderBrowsePermissions.Clear();
+            ItemFullPermissions.Clear();
+            ItemBrowsePermissions.Clear();
+            DocumentFullPermissions.Clear();
+            DocumentBrowsePermissions.Clear();
+            VersionFullPermissions.Clear();
+            VersionBrowsePermissions.Clear();
             InitDefaultData();
             AddComboBoxsList();           
         }
@@ -584,7 +598,8 @@ namespace PermissionManager
             // added back on the next line.
             lv_ShowInfo.Clear();
             // This is reset before filling so that rows added already checked are not taken as
-            // user edits. The lists change again only after the list view has been clicked.
+            // user edits. The lists change again only after the list view has been clicked or
+            // while it has focus.
             listviewClicked = false;
             lv_ShowInfo.Columns.AddRange(new ColumnHeader[] { lv_CheckBox, lv_levelPermission, lv_Permission, lv_PerInfo });
             lb_SiteIcon.Visible = true;
@@ -1679,9 +1694,9 @@ namespace PermissionManager
             // whole loop.
             for (int i = 0; i < TagLabs.Count; i++)
             {
-                // Check changes are ignored until the list has been clicked, so rows checked while
-                // a level is being filled do not replace the lists.
-                if (listviewClicked)
+                // Check changes are ignored until the list has been clicked or has focus, so rows
+                // checked while a level is being filled do not replace the lists.
+                if (listviewClicked || lv_ShowInfo.Focused)
                 {
                     if (TagLabs[i].Text.Equals("Site", StringComparison.OrdinalIgnoreCase) && TagLabs[i].Enabled)
                     {

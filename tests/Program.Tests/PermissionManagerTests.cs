@@ -81,5 +81,35 @@ namespace Program.Tests
             Assert.Equal(Cfg, File.ReadAllText(Path.Combine(root, "bin", "sp2007arch", "config", "archiveBrowse.cfg")));
             form.Dispose();
         }
+
+        [Fact]
+        public void TheFormOpenedAgainAfterCancelSavesTheFileNotTheCancelledEdits()
+        {
+            string root = NewRoot();
+            Field<Button>(EditSiteFull(true), "bt_Cancel").PerformClick();
+            PermissionConfig form = new PermissionConfig();
+            form.Show();
+            Field<CheckBox>(form, "check_AdminOnly").Checked = true;
+            Assert.Equal("Config Succeed", Save(form));
+            string saved = File.ReadAllText(Path.Combine(root, "bin", "sp2007arch", "config", "archiveBrowse.cfg"));
+            Assert.Matches("<sitepermission>\\s*<full value=\"2048\" />\\s*<browse value=\"1\" />", saved);
+            Assert.Matches("<webpermission>\\s*<full value=\"1073741824\" />\\s*<browse value=\"65536\" />", saved);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void SaveWritesARowCheckedInTheFocusedListBeforeAnyClick()
+        {
+            string root = NewRoot();
+            PermissionConfig form = new PermissionConfig();
+            form.Show();
+            Field<ComboBox>(form, "cb_SitePermission").SelectedIndex = 0;
+            ListView lv = Field<ListView>(form, "lv_ShowInfo");
+            lv.Focus();
+            lv.Items["4"].Checked = true;
+            Assert.Equal("Config Succeed", Save(form));
+            Assert.Contains("<full value=\"2048,4\" />", File.ReadAllText(Path.Combine(root, "bin", "sp2007arch", "config", "archiveBrowse.cfg")));
+            form.Dispose();
+        }
     }
 }
