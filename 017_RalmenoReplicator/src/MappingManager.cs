@@ -92,7 +92,7 @@ namespace Ralmeno.Replicator
 		{
 			get
 			{
-				return mSourceItemsReceived;
+				return (long)TotalTransSize;
 			}
 		}
 
