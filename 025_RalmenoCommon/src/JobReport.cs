@@ -7,6 +7,7 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security;
 
 namespace Ralmeno.Common
 {
@@ -262,8 +263,7 @@ namespace Ralmeno.Common
 			} else if (level <= WARNING_EVENT) {
 				t = EventLogEntryType.Warning;
 			}
-			// Debug event is just for debug.
-			else if (level >= DEBUG_EVENT) {
+			{
                     switch (t) {
                         case EventLogEntryType.Error:
                             logger.Error ("[" + mJobId + "]" + message);
@@ -530,8 +530,8 @@ namespace Ralmeno.Common
 			if (mErrorMsg==null) {
 				content += "\" />";
 			} else {
-				// mErrorMsg goes into the attribute without escaping.
-				content+="\" Reason=\"" + mErrorMsg + "\" />";
+				// mErrorMsg goes into the attribute with XML escaping.
+				content+="\" Reason=\"" + SecurityElement.Escape (mErrorMsg) + "\" />";
 			}
 
 			try {
