@@ -316,9 +316,8 @@ namespace Ralmeno.Common
                     logger.Info ("Start to send result file.");
                     sr = new StreamReader (fileUrl, Encoding.UTF8);
                     while (true) {
-                        // A line that fails to send is logged and skipped, and the next line is
-                        // still sent. If the connection is gone, the END send below fails and the
-                        // whole attempt is retried.
+                        // A line that fails to be read or sent is logged, and the whole attempt
+                        // is retried.
                         try {
                             s = sr.ReadLine ();
                             if (s == null) {
@@ -328,6 +327,7 @@ namespace Ralmeno.Common
                             anet.SendMessage (s);
                         } catch (Exception ex) {
                             logger.Error (funcName + "Failed to send " + s + " to the net server. Reason:", ex);
+                            throw;
                         }
                     }
                     // Send END to request finish.
