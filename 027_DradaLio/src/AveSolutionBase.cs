@@ -556,6 +556,7 @@ namespace DradaLio
         /// </summary>
         public virtual void UpgradeV2(string filePath,string version)
         {
+            bool lockTaken = false;
             try
             {
                 mLog.Info("Upgrade solution begin.");
@@ -575,6 +576,8 @@ namespace DradaLio
 
                     Thread.Sleep(5 * 1000);
                 }
+
+                lockTaken = true;
 
                 // Schedules the upgrade of the language pack keyed "0" to run now.
                 this.mSolution.LanguagePacks[operationId.ToString()].Upgrade(filePath, DateTime.Now);
@@ -602,7 +605,10 @@ namespace DradaLio
             }
             finally
             {
-                this.RemoveFarmProperty();
+                if (lockTaken)
+                {
+                    this.RemoveFarmProperty();
+                }
             }
         }
 
