@@ -51,7 +51,7 @@ namespace DradaLio
         }
 
         /// <summary>
-        /// Starts a retraction only when no uninstall job is already queued, then waits for it. The
+        /// Starts a retraction only when no retraction job is already queued, then waits for it. The
         /// solution is deleted only if the wait ends before the timeout. Errors are logged and not
         /// rethrown.
         /// </summary>
@@ -62,12 +62,12 @@ namespace DradaLio
             bool operationResult = false;
             try
             {
-                if (!IsJobRunning(SPSolutionDeploymentJobType.Uninstall))
+                if (!IsJobRunning(SPSolutionDeploymentJobType.Retract))
                 {
                     RetractSolution(false);
                 }
 
-                operationResult = WaitingJobComplete(JOBTIMEOUT, SPSolutionDeploymentJobType.Uninstall);
+                operationResult = WaitingJobComplete(JOBTIMEOUT, SPSolutionDeploymentJobType.Retract);
                 if (deleteSolution)
                 {
                     if (operationResult) //If retract complete.Delete
