@@ -222,7 +222,14 @@ namespace AveRatingFieldControl
             }
             mTotalRates = ratingInfoTable.Count;
             mAverageRate = totalRate / ratingInfoTable.Count;
-            SetRatingInfo(ratingInfoTable, curListItem, mAverageRate);
+            try
+            {
+                SetRatingInfo(ratingInfoTable, curListItem, mAverageRate);
+            }
+            catch (Exception ex)
+            {
+                return "E" + ex.Message;
+            }
             return mAverageRate.ToString() + "&" + string.Format(FSDLResourceManager.GetString("VDL_AfterRate"), mAverageRate.ToString("0.00"), mTotalRates);
         }
 
@@ -297,7 +304,7 @@ namespace AveRatingFieldControl
                                 using (SPWeb web = site.OpenWeb(item.ParentList.ParentWeb.ServerRelativeUrl))
                                 {
                                     web.AllowUnsafeUpdates = true;
-                                    SPList list = web.GetList(item.ParentList.ParentWeb.ServerRelativeUrl + "/" + item.ParentList.Title);
+                                    SPList list = web.Lists[item.ParentList.ID];
                                     SPListItem listItem = list.GetItemById(item.ID);
                                     listItem["RatingInfo"] = doc.OuterXml;
                                     listItem["V3Rating"] = average;
@@ -312,6 +319,7 @@ namespace AveRatingFieldControl
             }
             catch
             {
+                throw;
             }
         }
     }
