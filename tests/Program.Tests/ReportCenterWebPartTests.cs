@@ -42,6 +42,7 @@ namespace Program.Tests
                 + "<Web title=\"Top\"><List title=\"Videos\" id=\"" + VideosId + "\"><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"V3Rating\" value=\"3.5\" /><Field name=\"DesSnapshot\" value=\"A_B|1|3\" /></Item><Item ID=\"2\"><Field name=\"Title\" value=\"clip without snapshot\" /></Item></List>"
                 + "<List title=\"Media\" id=\"" + MediaId + "\" baseType=\"DocumentLibrary\"><RootFolder><Property name=\"AVEPLAYERSIZE\" value=\"&lt;size height='360' width='640' /&gt;\" /></RootFolder>"
                 + "<ContentType name=\"Video\" id=\"0x010100AA\" /><Item ID=\"1\"><Field name=\"FileLeafRef\" value=\"clip.wmv\" /><Field name=\"Player\" value=\"Windows Media Player\" /></Item>"
+                + "<Item ID=\"3\"><Field name=\"FileLeafRef\" value=\"clip.flv\" /><Field name=\"Player\" value=\"Flash Player\" /></Item>"
                 + "</List>"
                 + "<Web name=\"sub\" title=\"Sub\" /></Web></Site>"
                 + "<Site url=\"http://sp1/sites/b\"><User id=\"1\" login=\"CORP\\admin\" siteAdmin=\"true\" /><Web title=\"Second\" language=\"1041\"><Web name=\"reports\" title=\"Reports\" language=\"1041\" /></Web></Site>"
@@ -518,6 +519,19 @@ namespace Program.Tests
             Assert.StartsWith(" <object id=\"avewmplayer\" height=\"360px\" width=\"640px\"", html);
             Assert.Contains("<param NAME=\"url\" VALUE=\"http://sp1/sites/a/_layouts/RalmeNoSPMediaConnector/FSDLDownload.aspx?SourceUniqueId=" + file + "&amp;Source=", html);
             Assert.Contains("&amp;FldUrl=%2fsites%2fa%2fMedia&amp;ItemId=1\">", html);
+        }
+
+        [Fact]
+        public void PlayerPageGivesTheFlashPlayerTheWholeDownloadUrl()
+        {
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
+
+            string html = PlayerPage(web, 3);
+
+            // The player reads its settings from one query string: the URL's own parameters come in it encoded.
+            Assert.Contains("flashvars=\"vcastr_file=http%3a%2f%2fsp1%2fsites%2fa%2f_layouts%2fRalmeNoSPMediaConnector%2fFSDLDownload.aspx%3fSourceUniqueId%3d"
+                + web.Lists["Media"].GetItemById(3).UniqueId + "%26Source%3d", html);
+            Assert.Contains("%26FldUrl%3d%252fsites%252fa%252fMedia%26ItemId%3d3&LogoText=RalmeNo&BufferTime=3&IsAutoPlay=0\"", html);
         }
 
         [Fact]

@@ -194,7 +194,7 @@ namespace AveVideoLibrary
                     StringBuilder sb = new StringBuilder();
 
                     sb.AppendLine("<script>")
-                        .AppendLine("if(window.addEventListener){window.addEventListener('onload', ReSetVidioContainerSzie, false);}")
+                        .AppendLine("if(window.addEventListener){window.addEventListener('load', ReSetVidioContainerSzie, false);}")
                         .AppendLine("else if(window.attachEvent){window.attachEvent('onload', ReSetVidioContainerSzie);}")
                         .AppendLine("function ReSetVidioContainerSzie(){")
                         .AppendLine("   if(parent){")
@@ -685,8 +685,8 @@ namespace AveVideoLibrary
             sb.Append("<param name=\"movie\" value=" + playerUrl + " />");
             sb.Append("<param name=\"quality\" value=\"high\" />");
             sb.Append("<param name=\"allowFullScreen\" value=\"true\" />");
-            sb.Append("<param name=\"FlashVars\" value=\"vcastr_file=" + SPHttpUtility.HtmlEncode(url) + "&LogoText=RalmeNo&BufferTime=3&IsAutoPlay=" + autoStart + "\" />");
-            sb.Append("<embed src=" + playerUrl + " allowfullscreen=\"true\" flashvars=\"vcastr_file=" + SPHttpUtility.HtmlEncode(url) + "&LogoText=RalmeNo&BufferTime=3&IsAutoPlay=" + autoStart + "\" quality=\"high\" pluginspage=\"http://www.macromedia.com/go/getflashplayer\" type=\"application/x-shockwave-flash\" width=\"100%\" height=\"100%\"></embed>");
+            sb.Append("<param name=\"FlashVars\" value=\"vcastr_file=" + SPHttpUtility.HtmlEncode(SPHttpUtility.UrlKeyValueEncode(url)) + "&LogoText=RalmeNo&BufferTime=3&IsAutoPlay=" + autoStart + "\" />");
+            sb.Append("<embed src=" + playerUrl + " allowfullscreen=\"true\" flashvars=\"vcastr_file=" + SPHttpUtility.HtmlEncode(SPHttpUtility.UrlKeyValueEncode(url)) + "&LogoText=RalmeNo&BufferTime=3&IsAutoPlay=" + autoStart + "\" quality=\"high\" pluginspage=\"http://www.macromedia.com/go/getflashplayer\" type=\"application/x-shockwave-flash\" width=\"100%\" height=\"100%\"></embed>");
             sb.Append("</object>");
             return sb.ToString();
         }
