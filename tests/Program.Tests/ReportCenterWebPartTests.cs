@@ -324,7 +324,12 @@ namespace Program.Tests
         /// <summary>The host's request for the snapshot handler (AveSnapshot.ashx?List=..&amp;ID=..): the bytes it wrote.</summary>
         static byte[] Snapshot(SPWeb web, int id)
         {
-            HandlerRequest request = new HandlerRequest("/sites/a/_layouts/AveSnapshot.ashx", "List=" + VideosId + "&ID=" + id);
+            return Snapshot(web, "List=" + VideosId + "&ID=" + id);
+        }
+
+        static byte[] Snapshot(SPWeb web, string query)
+        {
+            HandlerRequest request = new HandlerRequest("/sites/a/_layouts/AveSnapshot.ashx", query);
             HttpContext http = new HttpContext(request);
             HttpContext.Current = http;
             SPContext.Current = new SPContext(web, null);
@@ -347,6 +352,16 @@ namespace Program.Tests
             SPWeb web = NewFarm(ServiceFixture.FreePort());
 
             Assert.Empty(Snapshot(web, 2));
+        }
+
+        [Fact]
+        public void SnapshotHandlerWritesTheListsPlayerSize()
+        {
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
+
+            string script = System.Text.Encoding.UTF8.GetString(Snapshot(web, "op=playersize&List=" + MediaId));
+
+            Assert.Contains("<script>var videoWindowHeight=360;var videoWindowWidth=640;</script>", script);
         }
 
         /// <summary>The rating column's control on the display form of the video's item, for the signed-in user (none: anonymous).</summary>

@@ -28,6 +28,7 @@ namespace AveVideoLibrary
                     switch (strOp)
                     {
                         case "playersize":
+                            ProcessPlayerSizeRequest(context);
                             break;
                     }
                     
