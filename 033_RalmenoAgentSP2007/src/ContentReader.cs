@@ -34,11 +34,15 @@ namespace Ralmeno.AgentSP2007
 
         IEnumerator<ContentItem> IEnumerable<ContentItem>.GetEnumerator()
         {
+            if (mReader == null)
+                Reset();
             return this;
         }
 
         public IEnumerator GetEnumerator()
         {
+            if (mReader == null)
+                Reset();
             return this;
         }
         #endregion
