@@ -32,6 +32,7 @@ namespace WelneZo
                 process.StartInfo.CreateNoWindow = true;
                 process.Start();
                 // The script's exit code is not checked. Only failures to start it reach the log.
+                process.StandardError.ReadToEnd();
                 process.WaitForExit();
                 process.Dispose();
 

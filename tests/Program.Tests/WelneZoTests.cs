@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Program.Tests
@@ -22,6 +23,23 @@ namespace Program.Tests
                 program.Run("WelneZo.exe", "");
 
                 Assert.Equal(folder, File.ReadAllText(Path.Combine(folder, "deployed.txt")).Trim());
+            }
+        }
+
+        [Fact]
+        public void ADeployScriptThatWritesMuchErrorTextEnds()
+        {
+            using (MonoProgram program = new MonoProgram())
+            {
+                string folder = Path.Combine(program.Bin, "reportcenter");
+                Directory.CreateDirectory(folder);
+                string script = Path.Combine(folder, "DeploySolution.cmd");
+                File.WriteAllText(script, "#!/bin/sh\nhead -c 200000 /dev/zero | tr '\\0' x >&2\npwd > deployed.txt\n");
+                Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
+                program.SetKey(@"Software\ralmeno\NorreZo5", "path", program.Root);
+
+                Assert.True(Task.Run(() => program.Run("WelneZo.exe", "")).Wait(60000), "WelneZo.exe did not end");
+                Assert.True(File.Exists(Path.Combine(folder, "deployed.txt")));
             }
         }
 
