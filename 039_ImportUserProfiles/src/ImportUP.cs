@@ -1201,6 +1201,7 @@ namespace ImportUserProfiles
             {
                 log.WriteEntry("Start migrator userprofile");
                 string xml=string.Empty;
+                Result = "Completed";
                 LoadXML(ref xml);
                 // The import is skipped when the file could not be read or was empty.
                 if (xml != "" || xml != string.Empty)
@@ -1212,7 +1213,6 @@ namespace ImportUserProfiles
                      
                 }
                 Finish = true;
-                Result="Completed";
             }
             catch (Exception exc)
             {

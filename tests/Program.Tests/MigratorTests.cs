@@ -108,5 +108,15 @@ namespace Program.Tests
                 Assert.Null(XDocument.Load(Path.Combine(program.Temp, "ssp.xml")).Root.Element("SharedResourceProvider").Element("UserProfile"));
             }
         }
+
+        [Fact]
+        public void ImportOfAMissingBackupFails()
+        {
+            using (MonoProgram program = new MonoProgram())
+            {
+                Assert.Equal("Failed", Run(program, Path.Combine(program.Temp, "profiles.xml")).Trim());
+                Assert.Equal(1, program.ExitCode);
+            }
+        }
     }
 }
