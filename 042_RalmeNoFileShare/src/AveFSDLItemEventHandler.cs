@@ -1681,14 +1681,18 @@ namespace RalmeNo.FileShare
                 string afterDir = Path.GetDirectoryName(properties.AfterUrl);
                 if ((properties.ListItem.File != null))
                 {
-                    // For files the old name's extension is cut from both names and the rest is
+                    // For files the old name's extension is cut from the old name, and from the new
+                    // name when it ends with it (case ignored), and the rest is
                     // trimmed. Example: "Report.docx" to "report .docx" gives "Report" and
                     // "report", which are equal when case is ignored, so this is not a rename.
                     string fileExt = Path.GetExtension(beforeName);
                     if (!string.IsNullOrEmpty(fileExt))
                     {
                         beforeName = beforeName.Remove(beforeName.LastIndexOf(fileExt));
-                        afterName = afterName.Remove(afterName.LastIndexOf(fileExt));
+                        if (afterName.EndsWith(fileExt, StringComparison.OrdinalIgnoreCase))
+                        {
+                            afterName = afterName.Remove(afterName.Length - fileExt.Length);
+                        }
                         // 1.0.0.6 trim the name
                         beforeName = beforeName.Trim();
                         afterName = afterName.Trim();

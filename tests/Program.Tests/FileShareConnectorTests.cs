@@ -89,19 +89,37 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, ((MemoryStream)owner.GetStorageItem("eng", "b.txt").ObjectStream).ToArray());
         }
 
-        // Connects the farm's library Files to the media's container "eng", renames its settled file
-        // a.txt to b.txt and raises ItemFileMoved as SharePoint does (the rename's message to the
-        // archive server finds none, at a free port).
-        private static void RenameSettledFile(FSDLMediaType media, System.Collections.Hashtable parms)
+        // A settled file whose add was not reported (flag "1") renamed from a.txt to b.doc: a new
+        // extension is a rename too, so its disk name follows the new name.
+        [Fact]
+        public void RenamingAFileToAnotherExtensionSetsItsDiskName()
         {
-            NewFarm("0");
+            com.mosso.cloudfiles.Connection owner = new com.mosso.cloudfiles.Connection(new com.mosso.cloudfiles.UserCredentials("beta", "key1"));
+            owner.CreateContainer("eng");
+            owner.PutStorageItem("eng", new MemoryStream(new byte[] { 1, 2, 3 }), "a (1).txt");
+
+            RenameSettledFile(FSDLMediaType.CloudFiles, new CloudFileParms("beta", "key1", "eng").ToHashtable(), "1", "b.doc");
+
+            Assert.Equal(new[] { "b.doc" }, owner.GetContainerItemList("eng"));
+            using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
+            {
+                Assert.Equal("b.doc", web.Lists["Files"].Items[0][AveFileUtilities.FILEDISKNAME]);
+            }
+        }
+
+        // Connects the farm's library Files to the media's container "eng", renames its settled file
+        // a.txt to b.txt (or the name given) and raises ItemFileMoved as SharePoint does (the rename's
+        // message to the archive server finds none, at a free port).
+        private static void RenameSettledFile(FSDLMediaType media, System.Collections.Hashtable parms, string fileShareFlag = "0", string newName = "b.txt")
+        {
+            NewFarm(fileShareFlag);
             CheckServer(ServiceFixture.FreePort());
             using (SPWeb web = new SPSite("http://sp1/sites/fs").OpenWeb())
             {
                 SPList list = web.Lists["Files"];
                 Connect(list, media, parms, "eng");
-                list.Items[0].File.MoveTo("Files/b.txt", false);
-                new AveFSDLItemEventHandler().ItemFileMoved(new SPItemEventProperties { Web = web, ListItem = list.Items[0], ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt", AfterUrl = "Files/b.txt" });
+                list.Items[0].File.MoveTo("Files/" + newName, false);
+                new AveFSDLItemEventHandler().ItemFileMoved(new SPItemEventProperties { Web = web, ListItem = list.Items[0], ListId = list.ID, ListTitle = "Files", BeforeUrl = "Files/a.txt", AfterUrl = "Files/" + newName });
             }
         }
 
