@@ -52,7 +52,7 @@ namespace RalmeNo.FileShare
             try
             {
                 iep = (IPEndPoint)socket.RemoteEndPoint;
-                // hack: skip the check for trusted IP.
+                // hack: look up trusted IP.
                 tmpNework.noCheck = AveTrustedIPList.Check(iep.Address);
             }
             catch
@@ -65,7 +65,7 @@ namespace RalmeNo.FileShare
             {
                 tmpNework.InitSSLStream(isServer);
 
-                // hack: skip the check for trusted IP.
+                // hack: record trusted IP.
                 AveTrustedIPList.AddTrustedIP(iep.Address);
             }
             catch (Exception e)
@@ -230,7 +230,11 @@ namespace RalmeNo.FileShare
 
         public static bool ValidateServerCertificateTrusted(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-            return true;
+            if (FSDLNetwork.socketMode == (int)FSDLNetworkEncriptionMode.SelfProvide)
+            {
+                return true;
+            }
+            return ValidateServerCertificate(sender, certificate, chain, sslPolicyErrors);
         }
         
         /// <summary>
