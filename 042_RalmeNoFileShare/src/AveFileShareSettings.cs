@@ -164,7 +164,8 @@ namespace RalmeNo.FileShare
                             // loads into PublicServerProfile.
                             if (profile.ProfileName.Equals(ServerProfileName, StringComparison.OrdinalIgnoreCase) && profile.IsPublic)
                             {
-                                PublicServerProfile.LoadXml(node.OuterXml);
+                                XmlElement publicNode = node.SelectSingleNode("SourceDeviceContent") as XmlElement;
+                                PublicServerProfile.LoadXml((publicNode ?? node).OuterXml);
                             }
                         }
                         catch { }
