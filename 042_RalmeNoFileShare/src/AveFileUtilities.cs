@@ -1698,7 +1698,7 @@ namespace RalmeNo.FileShare
             try
             {
                 RegistryKey allUserKey = Registry.LocalMachine;
-                RegistryKey productKey = allUserKey.OpenSubKey(@"Software\" + ProductSeriName + @"\" + ProductName, true);
+                RegistryKey productKey = allUserKey.OpenSubKey(@"Software\" + ProductSeriName + @"\" + ProductName, false);
                 if ((productKey != null) && productKey.GetValue("path") != null)
                 {
                     re = true;
