@@ -268,7 +268,7 @@ namespace RalmeNo.FileShare
                             if (ContinuousDelimiterRegex.IsMatch(subFolderName))
                             {
                                 // Discard the subdir name "///" or/"////" or "/////" , so use this toolkit:
-                                ListFileAndSubDir(dirPath, direAbsoluteName, isContainer);
+                                ListFileAndSubDir(dirPath, direAbsoluteName, false);
                             }
                             else
                             {
