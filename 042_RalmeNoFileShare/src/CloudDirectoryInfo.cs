@@ -254,7 +254,8 @@ namespace RalmeNo.FileShare
 
         /// <summary>
         /// Strips slashes at both ends, then reports true if any object name starts with the folder
-        /// path plus "/". A folder with nothing stored under it counts as absent.
+        /// path plus "/", with or without a leading slash. A folder with nothing stored under it
+        /// counts as absent.
         /// </summary>
         private bool FolderExist(string targetFolderName)
         {
@@ -270,6 +271,11 @@ namespace RalmeNo.FileShare
             Dictionary<GetItemListParameters, string> paramitem = new Dictionary<GetItemListParameters, string>();
             paramitem.Add(GetItemListParameters.PREFIX, targetFolderName + "/");
             List<string> items = mConn.GetContainerItemList(mContainerName, paramitem);
+            if (items.Count == 0)
+            {
+                paramitem[GetItemListParameters.PREFIX] = "/" + targetFolderName + "/";
+                items = mConn.GetContainerItemList(mContainerName, paramitem);
+            }
             if (items.Count == 0)
             {
                 return false;
@@ -453,7 +459,7 @@ namespace RalmeNo.FileShare
         }
         /// <summary>
         /// Works like CopyTo, but subfolders are moved recursively and this folder is deleted at
-        /// the end, even if some items failed to copy.
+        /// the end, only if no item failed to copy.
         /// </summary>
         public override void MoveTo(string destDirName)
         {
@@ -507,6 +513,7 @@ namespace RalmeNo.FileShare
                     return;
                 }
             }
+            bool failed = false;
             CloudFileInfo info;
             foreach (DictionaryEntry de in mFiles)
             {
@@ -517,9 +524,14 @@ namespace RalmeNo.FileShare
                     {
                         info.CopyTo(mContainerName + "/" + destDirName + "/" + de.Key.ToString(), true);
                     }
+                    else
+                    {
+                        failed = true;
+                    }
                 }
                 catch
                 {
+                    failed = true;
                 }
             }
             CloudDirectoryInfo subInfo;
@@ -529,12 +541,20 @@ namespace RalmeNo.FileShare
                 {
                     subInfo = new CloudDirectoryInfo(s.Value.ToString(), mCloudConn);
                     subInfo.MoveTo(mContainerName + "/" + destDirName + "/" + subInfo.mName);
+                    if (subInfo.mExist)
+                    {
+                        failed = true;
+                    }
                 }
                 catch
                 {
+                    failed = true;
                 }
             }
-            Delete();
+            if (!failed)
+            {
+                Delete();
+            }
         }
 
         /// <summary>
@@ -570,6 +590,13 @@ namespace RalmeNo.FileShare
                     try
                     {
                         mConn.DeleteStorageItem(mContainerName, mRelativePath + "/" + de.Key.ToString());
+                    }
+                    catch
+                    {
+                    }
+                    try
+                    {
+                        mConn.DeleteStorageItem(mContainerName, "/" + mRelativePath + "/" + de.Key.ToString());
                     }
                     catch
                     {

@@ -123,6 +123,23 @@ namespace Program.Tests
             }
         }
 
+        // A folder of a Cloud Files container whose objects were stored with a leading slash: deleting
+        // it deletes them; moving it, which copies only the objects named without one, keeps them.
+        [Fact]
+        public void CloudFolderOfObjectsWithALeadingSlashIsDeletedAndNotLostInAMove()
+        {
+            com.mosso.cloudfiles.Connection owner = new com.mosso.cloudfiles.Connection(new com.mosso.cloudfiles.UserCredentials("gamma", "key1"));
+            owner.CreateContainer("eng");
+            owner.PutStorageItem("eng", new MemoryStream(new byte[] { 1 }), "/Sub/x.txt");
+            owner.PutStorageItem("eng", new MemoryStream(new byte[] { 2 }), "/Old/y.txt");
+            CloudConnection conn = new CloudConnection(new CloudFileParms("gamma", "key1", "eng").ToHashtable());
+
+            new CloudDirectoryInfo("eng/Sub", conn).Delete();
+            new CloudDirectoryInfo("eng/Old", conn).MoveTo("eng/New");
+
+            Assert.Equal(new[] { "/Old/y.txt" }, owner.GetContainerItemList("eng"));
+        }
+
         // Connects the library to the media at that path: settings through the connector's own save, the
         // root folder's record as the connector writes it.
         private static void Connect(SPList list, FSDLMediaType media, System.Collections.Hashtable parms, string mediaPath)
