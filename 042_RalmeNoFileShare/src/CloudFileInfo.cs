@@ -307,7 +307,8 @@ namespace RalmeNo.FileShare
             }
             // The source is fetched before the destination upload opens, so a missing source
             // throws without starting an upload. It is copied in 64 KB chunks. The finally block
-            // closes the source and completes the upload even if a read or write throws.
+            // closes the source and completes the upload only when every chunk was copied.
+            bool copied = false;
             mItem = mConn.GetStorageItem(mContainerName, mRelativePath);
             try
             {
@@ -325,12 +326,13 @@ namespace RalmeNo.FileShare
                     } 
                 }
                 while (count > 0);
+                copied = true;
 
             }
             finally
             {
                 mItem.ObjectStream.Close();
-                if (!mHasEndWrite)
+                if (copied && !mHasEndWrite)
                 {
                     mConn.EndWrite();
                     // This branch runs only while the flag is false, so this always sets it to
@@ -455,10 +457,14 @@ namespace RalmeNo.FileShare
                 byte[] data = new byte[str.Length];
                 int readSize = 0;
                 int count = 0;
-                int left = 0;
+                int left = (int)str.Length;
                 while (readSize != str.Length)
                 {
                     count = str.Read(data, readSize, left);
+                    if (count <= 0)
+                    {
+                        throw new EndOfStreamException();
+                    }
                     readSize += count;
                     left = (int)(str.Length - readSize);
                 }
