@@ -278,7 +278,7 @@ namespace RalmeNo.FileShare
 
             //添加自定义的菜单栏
             //插入自定义菜单栏
-            if (toolbarType == MenuToolBarType.FSDL)
+            if (toolbarType == MenuToolBarType.FSDL && mWebPart != null)
             {
                 AveFSDLMenuToolbar mAveMenuToolBar = new AveFSDLMenuToolbar(mCurrentFolder, mHasLoadPermission, mHasSynPermission, mIsAlive, mIsLicenseExpired, mIsCurrentFolderInLoadingList, mShowInGrid);
                 mAveMenuToolBar.ID = "FSDLMenuToolBar";
@@ -974,6 +974,10 @@ namespace RalmeNo.FileShare
         {
             if (eventArgu.StartsWith("load", StringComparison.OrdinalIgnoreCase))
             {
+                if (!mHasLoadPermission)
+                {
+                    return FSDLResourceManager.GetString("FSDL_Error");
+                }
                 try
                 {
                     SPFolder mCurrentFolder = SPContext.Current.Web.GetFolder(mRootFolder);
@@ -1067,6 +1071,10 @@ namespace RalmeNo.FileShare
             }
             else if (eventArgu.StartsWith("SPTOFS", StringComparison.OrdinalIgnoreCase))
             {
+                if (!mHasMovePermission)
+                {
+                    return FSDLResourceManager.GetString("FSDL_Error");
+                }
                 //将sp的转为netshare的
                 /*格式为SPTOFS:itemid*/
                 string[] tempArgus = eventArgu.Split(new char[] { ':' },StringSplitOptions.RemoveEmptyEntries);
@@ -1075,6 +1083,10 @@ namespace RalmeNo.FileShare
             }
             else if (eventArgu.StartsWith("FSTOSP", StringComparison.OrdinalIgnoreCase))
             {
+                if (!mHasMovePermission)
+                {
+                    return FSDLResourceManager.GetString("FSDL_Error");
+                }
                 //将netshare转为sp的
                 /*格式为FSTOSP:itemid*/
                 string[] tempArgus = eventArgu.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
@@ -1083,6 +1095,10 @@ namespace RalmeNo.FileShare
             }
             else if (eventArgu.StartsWith("syn", StringComparison.OrdinalIgnoreCase))
             {
+                if (!mHasSynPermission)
+                {
+                    return FSDLResourceManager.GetString("FSDL_Error");
+                }
                 return DealWithSYN(eventArgu);
             }
             else if (eventArgu.StartsWith("progressload", StringComparison.OrdinalIgnoreCase))
@@ -1117,6 +1133,10 @@ namespace RalmeNo.FileShare
             }
             else if (eventArgu.StartsWith("Convert", StringComparison.OrdinalIgnoreCase))
             {
+                if (!mHasMovePermission)
+                {
+                    return FSDLResourceManager.GetString("FSDL_Error");
+                }
                 return ConvertToFSorNS(eventArgu);
             }
             else
@@ -1750,7 +1770,7 @@ namespace RalmeNo.FileShare
             SPFolder currentFolder = SPContext.Current.Web.GetFolder(mRootFolder);
             string mFolderPath = string.Empty;
 
-            using (SPWeb web = SPControl.GetContextWeb(Context))
+            SPWeb web = SPControl.GetContextWeb(Context);
             {
                 //比较文件夹，如果是列表的RootFolder即根路径则使用列表中存放的FDSL根目录
                 if (currentFolder.Url.Equals(mCurrentList.RootFolder.Url, StringComparison.OrdinalIgnoreCase) || (mCurrentList.ParentWeb.WebTemplate.Equals("MPS", StringComparison.OrdinalIgnoreCase) && currentFolder.Url.Equals(mCurrentList.RootFolder.Url + "/1")))
