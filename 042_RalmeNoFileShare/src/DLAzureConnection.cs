@@ -286,6 +286,7 @@ namespace RalmeNo.FileShare
         {
             // Finishes the last block, or the single PUT, before any block list is sent.
             EndWriteStream(this.mRequest);
+            this.mRequest = null;
             if (mUseSetOfBlocks)
             {
                 using (MemoryStream stream = new MemoryStream())
@@ -314,6 +315,7 @@ namespace RalmeNo.FileShare
                         this.mStream = CreateWirteStream(stream.Length, true, dic);
                         AzureClient.Utilities.CopyStream(stream, this.mStream, stream.Length);
                         EndWriteStream(this.mRequest);
+                        this.mRequest = null;
 
                         mLog.Log(JallaZa.Debug, "AzureFileOpration01618", new object[] { "Put block list successfully, block count: " + mBlockIds.Count });
                     }
