@@ -162,9 +162,9 @@ namespace RalmeNo.FileShare
             Hosttail = remotepath.IndexOf("\\", 2);
             if (Hosttail - 2 > 0)
             {
-                return remotepath.Substring(1, Hosttail - 2);
+                return remotepath.Substring(2, Hosttail - 2);
             }
-            return remotepath.Substring(1);
+            return remotepath.Substring(2);
         }
 
         private static bool CheckIfAnIPv6Address(string HostPath)
@@ -321,7 +321,7 @@ namespace RalmeNo.FileShare
                             }
 
                             // this thread doesn't own the lock now
-                            Monitor.Wait(mNetShares);
+                            Monitor.Wait(mNetShares, maxWaitTime - usedTime);
                         }
                     }
                     else
