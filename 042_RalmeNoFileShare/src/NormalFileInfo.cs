@@ -170,7 +170,12 @@ namespace RalmeNo.FileShare
                 // source stream must support Length.
                 do
                 {
-                    spStream.Write(buffer, 0, fileStream.Read(buffer, 0, buffer.Length));
+                    int readCount = fileStream.Read(buffer, 0, buffer.Length);
+                    if (readCount <= 0)
+                    {
+                        break;
+                    }
+                    spStream.Write(buffer, 0, readCount);
                     
                     
                 }
