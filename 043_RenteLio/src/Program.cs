@@ -633,11 +633,13 @@ namespace RenteLio
             try
             {
                 mProcess = System.Diagnostics.Process.Start(startInfo);
+                mProcess.OutputDataReceived += (sender, e) => { };
+                mProcess.BeginOutputReadLine();
+                string sErr = mProcess.StandardError.ReadToEnd();
                 // Wait for it to finish.
                 mProcess.WaitForExit();
                 if (mProcess.ExitCode != 0)
                 {
-                    string sErr = mProcess.StandardError.ReadToEnd();
                     mLog.Warn("Stsadm exception: " + sErr);
                     // A non-zero exit whose error text contains "already exist" counts as success
                     // and returns 0. The match is a case-sensitive substring test.

@@ -1,4 +1,6 @@
+using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Program.Tests
@@ -35,6 +37,24 @@ namespace Program.Tests
 
                 Assert.Equal(1, program.ExitCode);
                 Assert.Equal(new[] { "http://127.0.0.1:8080/\tfalse\tfalse" }, File.ReadAllLines(Path.Combine(program.Temp, "InstallSln.ret")));
+            }
+        }
+
+        [Fact]
+        public void DocRenteLioInstallEndsWhenStsadmWritesMuchText()
+        {
+            using (MonoProgram program = Agent.Lay(string.Format(Farm, Solution)))
+            {
+                string bin = Path.Combine(program.Root, "Microsoft Shared", "web server extensions", "12", "BIN");
+                Directory.CreateDirectory(bin);
+                string stsadm = Path.Combine(bin, "stsadm.exe");
+                File.WriteAllText(stsadm, "#!/bin/sh\nhead -c 200000 /dev/zero | tr '\\0' o\nhead -c 200000 /dev/zero | tr '\\0' e >&2\n");
+                Process.Start("chmod", "+x \"" + stsadm + "\"").WaitForExit();
+
+                Assert.True(Task.Run(() => StandInFarm.Run(program, "DocRenteLio.exe", "InstallSln false http://127.0.0.1:8080/", "CommonProgramFiles", program.Root)).Wait(60000),
+                    "DocRenteLio.exe did not end");
+                Assert.Equal(0, program.ExitCode);
+                Assert.Equal(new[] { "http://127.0.0.1:8080/\ttrue\ttrue" }, File.ReadAllLines(Path.Combine(program.Temp, "InstallSln.ret")));
             }
         }
 
