@@ -11,14 +11,14 @@ public class EmRuntime__
     {
         public uint dwOemId;
         public uint dwPageSize;
-        public uint lpMinimumApplicationAddress;
-        public uint lpMaximumApplicationAddress;
-        public uint dwActiveProcessorMask;
+        public UIntPtr lpMinimumApplicationAddress;
+        public UIntPtr lpMaximumApplicationAddress;
+        public UIntPtr dwActiveProcessorMask;
         public uint dwNumberOfProcessors;
         public uint dwProcessorType;
         public uint dwAllocationGranularity;
-        public uint dwProcessorLevel;
-        public uint dwProcessorRevision;
+        public ushort dwProcessorLevel;
+        public ushort dwProcessorRevision;
     }
     [DllImport("kernel32", CharSet = CharSet.Auto)]
     [MethodImpl(MethodImplOptions.NoInlining)]
