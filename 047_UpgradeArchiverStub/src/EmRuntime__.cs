@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 
@@ -74,11 +75,11 @@ public class EmRuntime__
 
 		public uint dwPageSize;
 
-		public uint lpMinimumApplicationAddress;
+		public IntPtr lpMinimumApplicationAddress;
 
-		public uint lpMaximumApplicationAddress;
+		public IntPtr lpMaximumApplicationAddress;
 
-		public uint dwActiveProcessorMask;
+		public UIntPtr dwActiveProcessorMask;
 
 		public uint dwNumberOfProcessors;
 
