@@ -60,7 +60,7 @@ namespace Ralmeno.Arch.common
             // time.
             if (mProviderInfo != null)
                 return;
-            mProviderInfo = new AveRBSProviderInformation();
+            AveRBSProviderInformation info = new AveRBSProviderInformation();
             //Read from RBS configure table
             SqlCommand retrieveCmd = new SqlCommand();
             retrieveCmd.Connection = mConn;
@@ -68,7 +68,7 @@ namespace Ralmeno.Arch.common
             retrieveCmd.Parameters.AddWithValue("@CollectionName", "Microsoft.SharePoint");
             // If no collection row exists, ExecuteScalar returns null and the int cast throws, so
             // construction fails.
-            mProviderInfo.ProviderColId = (int)retrieveCmd.ExecuteScalar();
+            info.ProviderColId = (int)retrieveCmd.ExecuteScalar();
             //get blobstore id
             retrieveCmd.Parameters.Clear();
             retrieveCmd.CommandText = "SELECT blob_store_id,blob_store_location FROM [mssqlrbs_resources].[rbs_internal_blob_stores] WHERE blob_store_name=@ProviderName";
@@ -79,10 +79,11 @@ namespace Ralmeno.Arch.common
                 // null.
                 if (reader.Read())
                 {
-                    mProviderInfo.ProviderId = reader.GetInt16(0);
-                    mProviderInfo.ProviderStoreLocation = reader.GetString(1);
+                    info.ProviderId = reader.GetInt16(0);
+                    info.ProviderStoreLocation = reader.GetString(1);
                 }
             }
+            mProviderInfo = info;
         }
 
         /// <summary>
