@@ -85,6 +85,7 @@ namespace AveCheckADUserAndGroup
         /// </summary>
         static DirectorySearcher mSearcher = null;
         static string mFindGroupName = string.Empty;
+        static HashSet<string> mVisitedGroups = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         static Domain mDomain = null;
         /// <summary>
         /// Set only when a single user lookup matches, and read for Main's success message.
@@ -289,11 +290,11 @@ namespace AveCheckADUserAndGroup
                         // Only the text after the last backslash is searched, always as a group,
                         // and always in mDomain, the domain taken from the first entry.
                         reVal = CheckUserGroup(s.Substring(s.LastIndexOf('\\') + 1), true, netBios);
-                        // Membership is checked first. The password check runs only for a group
-                        // that contains the login, and the first passing entry wins.
-                        if (CheckLoginName(reVal) && CheckUserPass())
+                        // Membership is checked first. The password is checked once, for the
+                        // first group that contains the login, and that entry decides the result.
+                        if (CheckLoginName(reVal))
                         {
-                            hasFound = true;
+                            hasFound = CheckUserPass();
                             break;
                         }
                     }
@@ -459,7 +460,8 @@ namespace AveCheckADUserAndGroup
                         }
                         // The bind happens when Name is read on the next line. A rejected password
                         // throws there and the method returns false.
-                        entry = new DirectoryEntry(path + ip, mFindUser, mPass);
+                        entry = new DirectoryEntry(path + ip,
+                            string.IsNullOrEmpty(mFindDomain) ? mFindUser : mFindDomain + @"\" + mFindUser, mPass);
                         string name = entry.Name;
                         return true;
                     }
@@ -628,11 +630,13 @@ namespace AveCheckADUserAndGroup
         }
         /// <summary>
         /// Finds security groups named name and searches their members, recursively, for
-        /// mLoginName. Each member is tried as a user by samaccountname, and a member that matches
-        /// no user is tried as a group. Any exception returns false.
+        /// mLoginName. Each member is tried as a user by cn or samaccountname, and a member that
+        /// matches no user is tried as a group. Any exception returns false.
         /// </summary>
         static bool FindGroupUser(string name)
         {
+            if (!mVisitedGroups.Add(name))
+                return false;
             SearchResultCollection srs = null;
             try
             {
@@ -671,7 +675,7 @@ namespace AveCheckADUserAndGroup
                             // Filter. That is why each search sets the filter immediately before
                             // FindAll.
                             mSearcher.Filter = string.Format(
-                     "(&(&(objectCategory=person)(objectClass=user))(samaccountname={0}))",
+                     "(&(&(objectCategory=person)(objectClass=user))(|(cn={0})(samaccountname={0})))",
                      EscapeLdapFilter(groupName));
 
                             SearchResultCollection srs_p = mSearcher.FindAll();
@@ -755,11 +759,6 @@ namespace AveCheckADUserAndGroup
                     return;
 
                 string resultFileName = mPath + @"\" + RESULTFILE;
-                // Deleting first means the append leaves only this message in the file.
-                if (File.Exists(resultFileName))
-                {
-                    File.Delete(resultFileName);
-                }
 
                 bool mutexIsUnClear;
                 // The named mutex is shared by every process that uses "WriteResult". If this call
@@ -768,6 +767,12 @@ namespace AveCheckADUserAndGroup
                 mutex = new Mutex(true, RESULTMUTEX, out mutexIsUnClear);
                 if (!mutexIsUnClear)
                     mutex.WaitOne();
+
+                // Deleting first means the append leaves only this message in the file.
+                if (File.Exists(resultFileName))
+                {
+                    File.Delete(resultFileName);
+                }
 
                 File.AppendAllText(resultFileName, msg);
             }
