@@ -12,6 +12,7 @@ namespace GarreLin
     using System.Windows.Media.Imaging;
     using System.Windows.Shapes;
     using System.Windows.Browser;
+    using System.Globalization;
 
     public partial class Page : UserControl
     {
@@ -139,9 +140,9 @@ namespace GarreLin
             /* 读取数据列表 */
             for (int i = 0; i < valuesListKeys.Length; i++)
             {
-                // Values are parsed with the current culture. A bad value throws after clearAll
+                // Values are parsed with the invariant culture. A bad value throws after clearAll
                 // has already emptied the chart.
-                data.Add(Double.Parse((valuesListKeys[i])));
+                data.Add(Double.Parse((valuesListKeys[i]), CultureInfo.InvariantCulture));
             }
 
             // Shares of the total. For example, [1, 3] gives [0.25, 0.75]. If the sum is 0 or
@@ -952,7 +953,7 @@ namespace GarreLin
         private String getLimitTitle(String oldTitle, int len)
         {
             String result = "";//设置其他标题
-            if (currentLanguage == "en")
+            if (currentLanguage != "ja")
             {
                 if (oldTitle.Length > len)
                 { result = oldTitle.Substring(0, len) + "..."; }
