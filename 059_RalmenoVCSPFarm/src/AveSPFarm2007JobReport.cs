@@ -244,11 +244,12 @@ namespace Ralmeno.VCSPFarm
         }
 
         /// <summary>
-        /// err is placed as it is into the message attribute.
+        /// err is XML-escaped and then placed into the message attribute.
         /// </summary>
         public void JobFailed(string err)
         {
             string message = "";
+            err = System.Security.SecurityElement.Escape(err);
 
             if (mIsBackupJob)
             {
