@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Runtime;
@@ -11,9 +12,9 @@ public class EmRuntime__ {
     private struct SYSTEM_INFO {
         public uint dwOemId;
         public uint dwPageSize;
-        public uint lpMinimumApplicationAddress;
-        public uint lpMaximumApplicationAddress;
-        public uint dwActiveProcessorMask;
+        public IntPtr lpMinimumApplicationAddress;
+        public IntPtr lpMaximumApplicationAddress;
+        public UIntPtr dwActiveProcessorMask;
         public uint dwNumberOfProcessors;
         public uint dwProcessorType;
         public uint dwAllocationGranularity;
