@@ -37,7 +37,7 @@ namespace Ralmeno.VCSPFarm
         /// static initializers run in textual order.
         /// </summary>
         public static readonly Assembly Microsoft_Office_Project_Server_PWA_Dll = Assembly.Load(String.Format(
-            "PWA={0}, Culture=neutral, PublicKeyToken=8bb2190bd7fed0aa", Microsoft_SharePoint_Dll.GetName().Version));
+            "PWA, Version={0}, Culture=neutral, PublicKeyToken=8bb2190bd7fed0aa", Microsoft_SharePoint_Dll.GetName().Version));
         public static readonly Assembly Microsoft_SharePointLearningKit_Dll = Assembly.Load(
             "Microsoft.SharePointLearningKit, Version=12.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c");
         public static readonly Assembly Microsoft_LearningComponents_Dll = Assembly.Load(
