@@ -614,7 +614,7 @@ namespace WelsaLix
         /// Shortens a time of the form 'text (suffix)'. Only the part before the first '(' is kept;
         /// its last character is dropped and the rest is parsed as a DateTime. The result is
         /// printed in the server's current culture inside &lt;C&gt;. Values without '(' pass
-        /// through unchanged. Any failure returns '...', including a '(' at position 0, where
+        /// through, escaped for XML. Any failure returns '...', including a '(' at position 0, where
         /// Substring gets length -1.
         /// </summary>
         private string FormatTime(string date)
@@ -631,7 +631,7 @@ namespace WelsaLix
                 }
                 else
                 {
-                    output = date;
+                    output = System.Security.SecurityElement.Escape(date);
                 }
                 return output;
             }
@@ -876,13 +876,13 @@ namespace WelsaLix
                                     // case-sensitively, and its case differs from the
                                     // RalmeNo_detail markers, so the spellings here and there
                                     // must stay identical.
-                                    formartStr += "<C>Ralmeno_SiteName" + outString + "</C>";
+                                    formartStr += "<C>Ralmeno_SiteName" + System.Security.SecurityElement.Escape(outString) + "</C>";
                                 }
                                 else { formartStr += "<Items>"; formartStr += "<C>...</C>"; }
 
                                 if (node.Attributes["planName"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["planName"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["planName"].Value) + "</C>";
                                 }
 
                                 else { formartStr += "<C>...</C>"; }
@@ -892,19 +892,19 @@ namespace WelsaLix
                                     // The PlanID cell must come before the JobID and detail cells
                                     // in each row. TableBody increments detailnum on it, and the
                                     // JobID and detail inputs take that number in their ids.
-                                    formartStr += "<C>RalmeNo_detail_PlanID" + node.Attributes["planId"].Value + "</C>";
+                                    formartStr += "<C>RalmeNo_detail_PlanID" + System.Security.SecurityElement.Escape(node.Attributes["planId"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>RalmeNo_detail_PlanID...</C>"; }
 
                                 if (node.Attributes["jobId"] != null)
                                 {
-                                    formartStr += "<C>RalmeNo_detail_JobID" + node.Attributes["jobId"].Value + "</C>";
+                                    formartStr += "<C>RalmeNo_detail_JobID" + System.Security.SecurityElement.Escape(node.Attributes["jobId"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>RalmeNo_detail_JobID...</C>"; }
 
                                 if (node.Attributes["progress"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["progress"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["progress"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>...</C>"; }
 
@@ -913,19 +913,19 @@ namespace WelsaLix
                                 // adds '...' so the row keeps as many cells as the backup header.
                                 if (node.Attributes["backupLevel"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["backupLevel"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["backupLevel"].Value) + "</C>";
                                 }
                                 else { if (!isRestore) { formartStr += "<C>...</C>"; } else { formartStr += ""; } }
 
                                 if (node.Attributes["planType"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["planType"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["planType"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>...</C>"; }
 
                                 if (node.Attributes["detail"] != null)
                                 {
-                                    formartStr += "<C>RalmeNo_detail" + node.Attributes["detail"].Value + "</C>";
+                                    formartStr += "<C>RalmeNo_detail" + System.Security.SecurityElement.Escape(node.Attributes["detail"].Value) + "</C>";
                                     formartStr += "</Items>";
                                 }
                                 else { formartStr += "<C>RalmeNo_detail...</C>"; formartStr += "</Items>"; }
@@ -944,14 +944,14 @@ namespace WelsaLix
                                     outString = outString.Replace("['", "");
                                     outString = outString.Replace("']", "");
                                     outString = outString.Replace("'", "");
-                                    formartStr += "<C>Ralmeno_SiteName" + outString + "</C>";
+                                    formartStr += "<C>Ralmeno_SiteName" + System.Security.SecurityElement.Escape(outString) + "</C>";
 
                                 }
                                 else { formartStr += "<Items>"; formartStr += "<C>...</C>"; }
 
                                 if (node.Attributes["planName"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["planName"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["planName"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>...</C>"; }
 
@@ -966,13 +966,13 @@ namespace WelsaLix
 
                                 if (node.Attributes["backupLevel"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["backupLevel"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["backupLevel"].Value) + "</C>";
                                 }
                                 else { if (!isRestore) { formartStr += "<C>...</C>"; } else { formartStr += ""; } }
 
                                 if (node.Attributes["planType"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["planType"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["planType"].Value) + "</C>";
                                     formartStr += "</Items>";
                                 }
                                 else { formartStr += "<C>...</C>"; formartStr += "</Items>"; }
@@ -988,30 +988,30 @@ namespace WelsaLix
                                 if (node.Attributes["planName"] != null)
                                 {
                                     formartStr += "<Items>";
-                                    formartStr += "<C>" + node.Attributes["planName"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["planName"].Value) + "</C>";
                                 }
                                 else { formartStr += "<Items>"; formartStr += "<C>...</C>"; }
 
                                 if (node.Attributes["planId"] != null)
                                 {
-                                    formartStr += "<C>RalmeNo_detail_PlanID" + node.Attributes["planId"].Value + "</C>";
+                                    formartStr += "<C>RalmeNo_detail_PlanID" + System.Security.SecurityElement.Escape(node.Attributes["planId"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>RalmeNo_detail_PlanID...</C>"; }
                                 if (node.Attributes["jobId"] != null)
                                 {
-                                    formartStr += "<C>RalmeNo_detail_JobID" + node.Attributes["jobId"].Value + "</C>";
+                                    formartStr += "<C>RalmeNo_detail_JobID" + System.Security.SecurityElement.Escape(node.Attributes["jobId"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>RalmeNo_detail_JobID...</C>"; }
 
                                 if (node.Attributes["backupLevel"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["backupLevel"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["backupLevel"].Value) + "</C>";
                                 }
                                 else { if (!isRestore) { formartStr += "<C>...</C>"; } else { formartStr += ""; } }
 
                                 if (node.Attributes["planType"] != null)
                                 {
-                                    formartStr += "<C>" + node.Attributes["planType"].Value + "</C>";
+                                    formartStr += "<C>" + System.Security.SecurityElement.Escape(node.Attributes["planType"].Value) + "</C>";
                                 }
                                 else { formartStr += "<C>...</C>"; }
 
@@ -1029,7 +1029,7 @@ namespace WelsaLix
                                 else { formartStr += "<C>...</C>"; }
                                 if (node.Attributes["detail"] != null)
                                 {
-                                    formartStr += "<C>RalmeNo_detail" + node.Attributes["detail"].Value + "</C>";
+                                    formartStr += "<C>RalmeNo_detail" + System.Security.SecurityElement.Escape(node.Attributes["detail"].Value) + "</C>";
                                     formartStr += "</Items>";
                                 }
                                 else { formartStr += "<C>RalmeNo_detail...</C>"; formartStr += "</Items>"; }
@@ -1042,9 +1042,8 @@ namespace WelsaLix
 
                 XmlDocument ouputDoc = new XmlDocument();
                 string outMessage = "<JobTable TotalNum=\"10\" Num=\"4\" ><Format></Format><Content>" + formartStr + "</Content></JobTable>";
-                // formartStr is built from raw attribute values. If one contains markup
-                // characters, LoadXml throws, the catch returns null, and TableJobRun renders only
-                // the header.
+                // formartStr is built from escaped attribute values. If LoadXml still throws, the
+                // catch returns null, and TableJobRun renders only the header.
                 ouputDoc.LoadXml(outMessage);
                 XmlNode output = ouputDoc.SelectSingleNode("/JobTable");
                 WriteLogToFile("Formart XML :" + outMessage);
@@ -1826,9 +1825,10 @@ namespace WelsaLix
                     num = 0;
                     // A table argument looks like '1ralmenorunningjob;2;h;backup;allplans;3': the
                     // digit, then the chart settings saved by GetJobChartRunning, then the page
-                    // number. Stripping the prefix leaves count, unit, backup or restore, plan
-                    // filter and page in chartPram[0] to chartPram[4]. The stripped string starts
-                    // with a digit, so none of the prefix checks after the switch match it.
+                    // number. Stripping the prefix leaves count, unit, backup or restore and plan
+                    // filter in chartPram[0] to chartPram[3], the site when filtered, and the page
+                    // last. The stripped string starts with a digit, so none of the prefix checks
+                    // after the switch match it.
                     eventArgument = eventArgument.Replace("1ralmenorunningjob;", "");
                     chartPram = eventArgument.Split(';');
                     // CreateStrToXml reads chartPram[0] to chartPram[3], and chartPram[4] when a
@@ -1844,10 +1844,10 @@ namespace WelsaLix
                     }
                     try
                     {
-                        // chartPram[4] is the one-based page number, turned into a zero-based page
+                        // The last part is the one-based page number, turned into a zero-based page
                         // here. If it is not a number, the catch leaves num at 0 and the first
                         // page is requested.
-                        num = System.Convert.ToInt32(chartPram[4]);
+                        num = System.Convert.ToInt32(chartPram[chartPram.Length - 1]);
                         num = num - 1;
                     }
                     catch (Exception)
@@ -1874,7 +1874,7 @@ namespace WelsaLix
                     }
                     try
                     {
-                        num = System.Convert.ToInt32(chartPram[4]);
+                        num = System.Convert.ToInt32(chartPram[chartPram.Length - 1]);
                         num = num - 1;
                     }
                     catch (Exception)
@@ -1903,7 +1903,7 @@ namespace WelsaLix
                     }
                     try
                     {
-                        num = System.Convert.ToInt32(chartPram[4]);
+                        num = System.Convert.ToInt32(chartPram[chartPram.Length - 1]);
                         num = num - 1;
                     }
                     catch (Exception)
@@ -1929,7 +1929,7 @@ namespace WelsaLix
                     }
                     try
                     {
-                        num = System.Convert.ToInt32(chartPram[4]);
+                        num = System.Convert.ToInt32(chartPram[chartPram.Length - 1]);
                         num = num - 1;
                     }
                     catch (Exception)
@@ -1955,7 +1955,7 @@ namespace WelsaLix
                     }
                     try
                     {
-                        num = System.Convert.ToInt32(chartPram[4]);
+                        num = System.Convert.ToInt32(chartPram[chartPram.Length - 1]);
                         num = num - 1;
                     }
                     catch (Exception)
@@ -1980,7 +1980,7 @@ namespace WelsaLix
                     }
                     try
                     {
-                        num = System.Convert.ToInt32(chartPram[4]);
+                        num = System.Convert.ToInt32(chartPram[chartPram.Length - 1]);
                         num = num - 1;
                     }
                     catch (Exception)
@@ -2018,6 +2018,7 @@ namespace WelsaLix
                             if (site == null) { continue; }
                             ouputMessage += "<option value=\"" + selectnum + "\">" + System.Web.HttpUtility.HtmlEncode(site.Url) + "</option>";
                             selectnum++;
+                            site.Dispose();
                         }
                     }
                 }
@@ -2078,6 +2079,8 @@ namespace WelsaLix
                 client = AveNetwork.Connect(serverEnvironment.mServerName, serverEnvironment.mPort);
                 client.SendMessage(requestMessage);
                 responseXml = client.ReceiveMessage();
+                client.Shutdown();
+                client = null;
                 WriteLogToFile("Response Xml form Server:" + responseXml);
             }
             catch (Exception ex)

@@ -267,6 +267,43 @@ namespace Program.Tests
 
             Assert.Null(Callback(dashboard, CompletedBackupsOfAWeek));
         }
+
+        /// <summary>The job table's callback (the bar's digit, the chart's settings, the page) against a manager that answers with the jobs.</summary>
+        static string JobTable(string argument, string jobs, out string request)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            SPWeb web = NewFarm(((IPEndPoint)listener.LocalEndpoint).Port);
+            WelsaLix.CustomWebPart2 dashboard = new WelsaLix.CustomWebPart2();
+            Render(dashboard, web);
+            Task<string[]> manager = Manager(listener, "<Response><DashBoard>" + jobs + "</DashBoard></Response>");
+
+            string table = Callback(dashboard, argument);
+            listener.Stop();
+            request = manager.Result[0];
+            return table;
+        }
+
+        [Fact]
+        public void JobDashboardListsACompletedJobWhosePlanNameHoldsAnAmpersand()
+        {
+            string request;
+            string table = JobTable("3ralmenocompletedjob;1;w;backup;allplans;1",
+                "<JobInfoResultSet type=\"3\"><Job planName=\"Sales &amp; Ops\" planId=\"7\" jobId=\"J1\" backupLevel=\"Full\" planType=\"Backup\" /></JobInfoResultSet>", out request);
+
+            Assert.Contains("<td>Sales &amp; Ops</td>", table);
+            Assert.Contains("<td><input type=\"hidden\" id=\"details1_JobID\" value=\"J1\" />J1</td>", table);
+        }
+
+        [Fact]
+        public void JobDashboardAsksForTheSecondPageOfASiteFilteredTable()
+        {
+            string request;
+            JobTable("1ralmenorunningjob;1;w;backup;siteurl;http://sp1/sites/a;2", "<JobInfoResultSet type=\"1\" />", out request);
+
+            Assert.Contains("siteName=\"http://sp1/sites/a\"", request);
+            Assert.Contains("<JobInfoResultSet sizeOfPage=\"5\" beginNum=\"5\" type=\"1\" />", request);
+        }
     
         /// <summary>
         /// The web server's side of a request to a handler or page: the URL (and the form posted), and the headers and
