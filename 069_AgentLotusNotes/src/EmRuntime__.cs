@@ -11,12 +11,12 @@ public class EmRuntime__
         public UInt32 dwOemId;
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 dwPageSize;
-        [MarshalAs(UnmanagedType.U4)]
-        public UInt32 lpMinimumApplicationAddress;
-        [MarshalAs(UnmanagedType.U4)]
-        public UInt32 lpMaximumApplicationAddress;
-        [MarshalAs(UnmanagedType.U4)]
-        public UInt32 dwActiveProcessorMask;
+        [MarshalAs(UnmanagedType.SysInt)]
+        public IntPtr lpMinimumApplicationAddress;
+        [MarshalAs(UnmanagedType.SysInt)]
+        public IntPtr lpMaximumApplicationAddress;
+        [MarshalAs(UnmanagedType.SysUInt)]
+        public UIntPtr dwActiveProcessorMask;
         [MarshalAs(UnmanagedType.U4)]
         public UInt32 dwNumberOfProcessors;
         [MarshalAs(UnmanagedType.U4)]
