@@ -5,10 +5,18 @@ namespace Ralmeno.AgentSP2007
     internal class SPConfigElement : ConfigurationElement
     {
         [ConfigurationProperty("key", IsRequired = false)]
-        public string Key { get; set; }
+        public string Key
+        {
+            get { return (string)this["key"]; }
+            set { this["key"] = value; }
+        }
 
         [ConfigurationProperty("value", IsRequired = false)]
-        public string Value { get; set; }
+        public string Value
+        {
+            get { return (string)this["value"]; }
+            set { this["value"] = value; }
+        }
     }
     internal class SharePointConfiguration : ConfigurationSection
     {
@@ -17,6 +25,9 @@ namespace Ralmeno.AgentSP2007
         /// </summary>
         [ConfigurationCollection(typeof(SPConfigElementCollection), AddItemName = "add")]
         [ConfigurationProperty("PeoplePickerWildcards", IsDefaultCollection = false)]
-        public SPConfigElementCollection PeoplePickerWildcards { get; }
+        public SPConfigElementCollection PeoplePickerWildcards
+        {
+            get { return (SPConfigElementCollection)this["PeoplePickerWildcards"]; }
+        }
     }
 }
