@@ -17,7 +17,7 @@ namespace Replicator.Cleaner
         /// matches no deleted row or has an older timestamp; only this one fills ItemType, with
         /// ItemId.
         /// </summary>
-        private static readonly string QueryTableName = "select mh.SiteId,mh.ListId,0 as ItemType,mh.ItemId,mh.ItemUrl,mh.Attr,mh.LinkType from (select *,SUBSTRING(ItemUrl, len(ItemUrl) - CHARINDEX('/', REVERSE(ItemUrl)) + 2, CHARINDEX('/',REVERSE(ItemUrl)) - 2) as ViewName from ItemMHData) as MH left join Views as V on MH.ListId = V.ListId and MH.SiteId = V.SiteId and MH.ViewName = V.DocViewName collate chinese_prc_cs_ai where V.Id is null " +
+        private static readonly string QueryTableName = "select mh.SiteId,mh.ListId,0 as ItemType,mh.ItemId,mh.ItemUrl,mh.Attr,mh.LinkType from (select *,SUBSTRING(ItemUrl, len(ItemUrl) - CHARINDEX('/', REVERSE(ItemUrl)) + 2, case when CHARINDEX('/',REVERSE(ItemUrl)) < 2 then 0 else CHARINDEX('/',REVERSE(ItemUrl)) - 2 end) as ViewName from ItemMHData) as MH left join Views as V on MH.ListId = V.ListId and MH.SiteId = V.SiteId and MH.ViewName = V.DocViewName collate chinese_prc_cs_ai where V.Id is null " +
                                                         "union " +
                                                         "select mh.SiteId,mh.ListId,0 as ItemType,mh.ItemId,mh.ItemUrl,mh.Attr,mh.LinkType from (select * from ItemMHData where ItemUrl like 'Lists/%') as MH left join Views as V on MH.ListId = V.ListId and MH.SiteId = V.SiteId where V.Id is not null " +
                                                         "union " +
@@ -31,7 +31,7 @@ namespace Replicator.Cleaner
                                                         "( IsNull(SUBSTRING(ItemUrl, CHARINDEX('/',ItemUrl,5)+1, CHARINDEX('/',ItemUrl,CHARINDEX('/',ItemUrl,5)+1)-CHARINDEX('/',ItemUrl,5)-1),mh.ItemID) not in   " +
                                                         "(select tp_ID from AllUserData where tp_SiteId = mh.SiteId and tp_ListId = mh.ListId and tp_IsCurrent = 1 and tp_RowOrdinal = 0  and  tp_DeleteTransactionId <> 0x00)  " +
                                                         "or   " +
-                                                        "A.tp_Ts <  (select top 1 tp_ts from AllUserData where tp_SiteId = mh.SiteId and tp_ListId = mh.ListId and tp_IsCurrent = 1 and tp_RowOrdinal = 0 and  tp_ID=  tp_Id) " +
+                                                        "A.tp_Ts <  (select top 1 tp_ts from AllUserData where tp_SiteId = mh.SiteId and tp_ListId = mh.ListId and tp_IsCurrent = 1 and tp_RowOrdinal = 0 and  tp_ID=  IsNull(SUBSTRING(mh.ItemUrl, CHARINDEX('/',mh.ItemUrl,5)+1, CHARINDEX('/',mh.ItemUrl,CHARINDEX('/',mh.ItemUrl,5)+1)-CHARINDEX('/',mh.ItemUrl,5)-1),mh.ItemID)) " +
                                                         ")";
 
         /// <summary>
