@@ -610,11 +610,11 @@ namespace SiteBinTool
                 // 呼叫執行緒執行, 最多等候1200秒
                 mWorkThread = new Thread(new ThreadStart(RecoverSiteProperty));
                 mWorkThread.Start();
-                int count = 0;
-                while (mWorkThread.IsAlive && count < 1200)
+                DateTime waitEnd = DateTime.Now.AddSeconds(1200);
+                while (mWorkThread.IsAlive && DateTime.Now < waitEnd)
                 {
-                    count++;
-                    Thread.Sleep(1000);
+                    Application.DoEvents();
+                    mWorkThread.Join(100);
                 }
                 // CheckNodeStatus reads and clears hasNodeChecked, which the worker set. False
                 // means the walk found nothing checked.
@@ -644,7 +644,7 @@ namespace SiteBinTool
                         string siteCollection = siteNode.Name;
                         // 如果SiteCollection已經被打勾表示要回復Web,List根目錄到最底層
                         // 全部回復
-                        if (siteNode.Checked && siteNode.Nodes.Count == 0)
+                        if (IsNodeChecked(siteNode) && siteNode.Nodes.Count == 0)
                         {
                             hasNodeChecked = true;
                             mSiteManager.RemoveSiteCollectionProperty(siteCollection);
@@ -654,7 +654,7 @@ namespace SiteBinTool
                         List<string> webs = new List<string>();
                         foreach (TreeNode webNode in siteNode.Nodes)
                         {
-                            if (webNode.Checked)
+                            if (IsNodeChecked(webNode))
                             {
                                 hasNodeChecked = true;
                                 webs.Add(webNode.Name);
@@ -662,7 +662,7 @@ namespace SiteBinTool
                         }
                         // 這個Web是rootWeb要做回復到最底層
                         // 回復 [rootWeb底層]
-                        if (siteNode.Checked)
+                        if (IsNodeChecked(siteNode))
                         {
                             hasNodeChecked = true;
                             // Here the root web "." goes after the checked webs. RemoveSiteHandler
@@ -703,11 +703,11 @@ namespace SiteBinTool
                 // 呼叫執行緒執行, 最多等候1200秒
                 mWorkThread = new Thread(new ThreadStart(RemoveSiteHandler));
                 mWorkThread.Start();
-                int count = 0;
-                while (mWorkThread.IsAlive && count < 1200)
+                DateTime waitEnd = DateTime.Now.AddSeconds(1200);
+                while (mWorkThread.IsAlive && DateTime.Now < waitEnd)
                 {
-                    count++;
-                    Thread.Sleep(1000);
+                    Application.DoEvents();
+                    mWorkThread.Join(100);
                 }
                 if (!CheckNodeStatus())
                 {
@@ -734,7 +734,7 @@ namespace SiteBinTool
                         string siteCollection = siteNode.Name;
                         // 如果SiteCollection已經被打勾表示要刪除Web,List根目錄到最底層
                         // 全部刪除Event Handler
-                        if (siteNode.Checked && siteNode.Nodes.Count == 0)
+                        if (IsNodeChecked(siteNode) && siteNode.Nodes.Count == 0)
                         {
                             hasNodeChecked = true;
                             mSiteManager.RemoveSiteCollectionEventHandler(siteCollection);
@@ -744,14 +744,14 @@ namespace SiteBinTool
                         // 2. 再抓取勾選到的Web
                         List<string> webs = new List<string>();
                         // 低層階層
-                        if (siteNode.Checked)
+                        if (IsNodeChecked(siteNode))
                         {
                             webs.Add(".");
                         }
                         // 抓rootWeb打勾的Web
                         foreach (TreeNode webNode in siteNode.Nodes)
                         {
-                            if (webNode.Checked)
+                            if (IsNodeChecked(webNode))
                             {
                                 hasNodeChecked = true;
                                 webs.Add(webNode.Name);
@@ -804,11 +804,11 @@ namespace SiteBinTool
                         // 呼叫執行緒執行, 最多等候1200秒
                         mWorkThread = new Thread(new ThreadStart(RemoveSite));
                         mWorkThread.Start();
-                        int count = 0;
-                        while (mWorkThread.IsAlive && count < 1200)
+                        DateTime waitEnd = DateTime.Now.AddSeconds(1200);
+                        while (mWorkThread.IsAlive && DateTime.Now < waitEnd)
                         {
-                            count++;
-                            Thread.Sleep(1000);
+                            Application.DoEvents();
+                            mWorkThread.Join(100);
                         }
                         // The tree is reloaded only when at least one removal reported success.
                         // Invoke called from the UI thread runs ReloadTreeView right away.
@@ -949,7 +949,7 @@ namespace SiteBinTool
                         // 紀錄現在的SiteCollection的名稱
                         string siteCollection = siteNode.Name;
                         // 如果SiteCollection已經被打勾表示要刪除Web,List根目錄到最底層
-                        if (siteNode.Checked)
+                        if (IsNodeChecked(siteNode))
                         {
                             hasNodeChecked = true;
                             if (!mParentNodeList.Contains(siteNode.Parent))
@@ -968,7 +968,7 @@ namespace SiteBinTool
                         List<string> webs = new List<string>();
                         foreach (TreeNode webNode in siteNode.Nodes)
                         {
-                            if (webNode.Checked)
+                            if (IsNodeChecked(webNode))
                             {
                                 hasNodeChecked = true;
                                 if (webNode.Name == ".")
@@ -1017,6 +1017,18 @@ namespace SiteBinTool
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Reads a node's check state on the thread that owns the tree view.
+        /// </summary>
+        private bool IsNodeChecked(TreeNode node)
+        {
+            if (mSiteTreeView.InvokeRequired)
+            {
+                return (bool)mSiteTreeView.Invoke(new Func<TreeNode, bool>(IsNodeChecked), node);
+            }
+            return node.Checked;
         }
 
         /// <summary>
