@@ -76,7 +76,17 @@ namespace Ralmeno.Replicator.EventHandler
                 // branch.
                 if (itemEvent.ListItem.Folder != null)
                 {
-                    this.TpGUID=itemEvent.ListItem["ows_GUID"].ToString();
+                    try
+                    {
+                        this.TpGUID=itemEvent.ListItem["ows_GUID"].ToString();
+                    }
+                    catch (ArgumentException)
+                    {
+                        using (SPSite s = new SPSite(itemEvent.SiteId))
+                        {
+                            this.TpGUID = MessageBuilder.GetItemTP_GUID(itemEvent.ListItem, s.ContentDatabase.DatabaseConnectionString, s.ID);
+                        }
+                    }
                     this.DeletingType = SharePointType.Folder;
                     this.Name = itemEvent.ListItem.Name;
                     this.ID = itemEvent.ListItem.Folder.UniqueId.ToString();
