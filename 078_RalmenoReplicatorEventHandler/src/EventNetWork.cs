@@ -71,10 +71,9 @@ namespace Ralmeno.Replicator.EventHandler
                 byte[] bMessage = System.Text.Encoding.UTF8.GetBytes(message);
                 mClient.GetStream().Write(bMessage, 0, bMessage.Length);
 
-                // The body buffer is reused for the terminator. An empty message has no element,
-                // so this throws and returns false after the head byte has already gone out.
-                bMessage[0] = 0x00;
-                mClient.GetStream().Write(bMessage, 0, 1);
+                // The terminator has its own one-byte buffer, so an empty message is sent as 80 00.
+                byte[] tail = new byte[] { 0x00 };
+                mClient.GetStream().Write(tail, 0, 1);
                 mClient.GetStream().Flush();
             }
             catch (Exception ex)
