@@ -302,9 +302,16 @@ namespace Ralmeno.Replicator.EventHandler
             {
 
                 fieldId = property.ListId.ToString() + property.FieldName;
-                if (mBeforeDelete.ContainsKey(fieldId))
+                DeletingObject deletingObject = null;
+                if (mBeforeDelete != null)
                 {
-                    DeletingObject deletingObject = mBeforeDelete[fieldId];
+                    lock (mBeforeDelete)
+                    {
+                        mBeforeDelete.TryGetValue(fieldId, out deletingObject);
+                    }
+                }
+                if (deletingObject != null)
+                {
                     allChangedViewUrls = deletingObject.ViewUrls;
                 }
                 else
@@ -365,6 +372,10 @@ namespace Ralmeno.Replicator.EventHandler
             //Web has been deleted
             if (changedWeb == null)
             {
+                if (mBeforeDelete == null)
+                {
+                    return;
+                }
                 lock (mBeforeDelete)
                 {
                     if (mBeforeDelete.ContainsKey(property.WebId.ToString()))
@@ -402,7 +413,7 @@ namespace Ralmeno.Replicator.EventHandler
         public void ProcessWebDelete(SPWebEventProperties property, SPEventReceiverType operationType)
         {
             SPWeb changedWeb = property.Web;
-            SPSite site = changedWeb.Site;
+            SPSite site = changedWeb != null ? changedWeb.Site : new SPSite(property.SiteId);
             SPWebApplication application = site.WebApplication;
             string time = DateTime.UtcNow.Ticks.ToString();
             XmlDocument doc = new XmlDocument();
@@ -430,6 +441,11 @@ namespace Ralmeno.Replicator.EventHandler
             if (operationType == SPEventReceiverType.WebMoved)
             {
                 element.SetAttribute("NewServerRelativeUrl", property.NewServerRelativeUrl);
+            }
+
+            if (changedWeb == null)
+            {
+                site.Dispose();
             }
 
             PutMessage(doc.OuterXml);
@@ -621,6 +637,13 @@ namespace Ralmeno.Replicator.EventHandler
             SPWebApplication webapp;
             SPSite site = null;
             SPWeb web = null;
+
+            if (mBeforeDelete == null)
+            {
+                EventTracer.Debug("Can find deleting value for " + operationType.ToString() + ",this message will not be processed!");
+                EventTracer.LeaveFunction("BuildDeletedItemEvent");
+                return;
+            }
 
             // The whole message is built under the lock. The entry is not removed after use; it is
             // left for the 2-second expiry, so a fake delete and a real one can both use it.
@@ -922,7 +945,7 @@ namespace Ralmeno.Replicator.EventHandler
             }
             else
             {
-                SPSite parentSite = web.Site;
+                SPSite parentSite = new SPSite(web.Site.ID);
                 try
                 {
                     string wCommand = string.Empty;

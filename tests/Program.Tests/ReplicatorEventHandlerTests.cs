@@ -145,6 +145,23 @@ namespace Program.Tests
             Assert.Equal("/sites/a/moved", e.GetAttribute("NewServerRelativeUrl"));
             Assert.Equal(web.ID.ToString(), e.GetAttribute("WebId"));
         }
+
+        [Fact]
+        public void ADeletedWebGoesToTheListenerFromItsEventProperties()
+        {
+            // SharePoint raises WebDeleted once the web is gone, so the properties hold no web.
+            SPWeb web = new SPSite(NewItem("").ParentList.ParentWeb.Url).OpenWeb("sub");
+
+            new AveWebEventReceiver().WebDeleted(new SPWebEventProperties
+            {
+                EventType = SPEventReceiverType.WebDeleted, WebId = web.ID, SiteId = web.Site.ID, FullUrl = web.Url,
+                ServerRelativeUrl = "/sites/a/sub", UserLoginName = @"DOMAIN\user1", UserDisplayName = "User One"
+            });
+
+            XmlElement e = (XmlElement)Receive().SelectSingleNode("/EventMode/Event[@operationType='WebDeleted']/Item[@level='3']");
+            Assert.Equal("/sites/a/sub", e.GetAttribute("ServerRelativeUrl"));
+            Assert.Equal(web.ID.ToString(), e.GetAttribute("WebId"));
+        }
     
         [Fact]
         public void ADeletedItemGoesToTheListenerAsItsDeletingEventSawIt()
