@@ -18,6 +18,7 @@ namespace Ralmeno.Replicator.EventHandler
         private static EventNetWork mNetWork;
         static bool mThreadDead;
         private static readonly int mLimitCachLength = 1024;
+        private static readonly object mThreadLock = new object();
 
 
         /// <summary>
@@ -117,11 +118,13 @@ namespace Ralmeno.Replicator.EventHandler
                     }
                     // Collects for 3 seconds, then sends whatever the buffer holds.
                     DateTime waitTime = DateTime.UtcNow.AddMilliseconds(3000);
+                    bool bUpdated = false;
                     while (DateTime.UtcNow < waitTime)
                     {
-                        if (MsgQueue.Count > 0)
+                        if (!bUpdated && MsgQueue.Count > 0)
                         {
                             Update(MsgQueue.Count);
+                            bUpdated = true;
                         }
                         else
                         {
@@ -215,10 +218,13 @@ namespace Ralmeno.Replicator.EventHandler
 
         private static void StartSendMessageThread()
         {
-            if (mThreadDead)
+            lock (mThreadLock)
             {
-                ThreadPool.QueueUserWorkItem(new WaitCallback(SendMessageThread));
-                mThreadDead = false;
+                if (mThreadDead)
+                {
+                    ThreadPool.QueueUserWorkItem(new WaitCallback(SendMessageThread));
+                    mThreadDead = false;
+                }
             }
         }
     }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Xml;
 using Microsoft.SharePoint;
 using Microsoft.Win32;
@@ -179,6 +181,22 @@ namespace Program.Tests
             Assert.Equal("510", e.GetAttribute("type"));
             Assert.Equal("7d0c0b43-5a3c-4e5b-9f0e-2b7e1c0de003", e.GetAttribute("displayName"));
             Assert.Equal(item.UniqueId.ToString(), e.GetAttribute("guid"));
+        }
+
+        [Fact]
+        public void ABacklogGoesToTheListenerFromItsOldestMessage()
+        {
+            // 1200 queued at once: the sender takes 128 a packet, one packet every 3 seconds.
+            Assert.NotNull(MessageControl.Instance);
+            MessageControl.MsgQueue = new LinkedList<string>(Enumerable.Range(0, 1200).Select(i => "<Event n=\"" + i + "\" />"));
+            while (MessageControl.MsgQueue.Count > 1200 - 128)
+                Thread.Sleep(10);
+            // The first packet is taken; the rest would need half a minute to go out.
+            lock (MessageControl.MsgQueue)
+                MessageControl.MsgQueue.Clear();
+
+            Assert.Equal(Enumerable.Range(0, 128).Select(i => i.ToString()),
+                Receive().SelectNodes("/EventMode/Event").Cast<XmlElement>().Select(e => e.GetAttribute("n")));
         }
     }
 }
