@@ -74,5 +74,18 @@ namespace Program.Tests
             Assert.Equal(before, File.ReadAllText(ssp));
             form.Dispose();
         }
+
+        [Fact]
+        public void ShowAllColumnsBeforeASiteIsChosenListsNoColumns()
+        {
+            string ssp;
+            E_Discovery_Tool.MainForm form = NewForm(out ssp);
+            Dialogs.Field<ComboBox>(form, "webAppComboBox").SelectedIndex = 0;
+
+            Dialogs.Field<CheckBox>(form, "ShowAllColumnsCheckBox").Checked = true;
+
+            Assert.Empty(Dialogs.Field<CooperateListView>(form, "siteColumnListBox").Items);
+            form.Dispose();
+        }
     }
 }

@@ -601,11 +601,11 @@ namespace E_Discovery_Tool
             {
                 serial++;
                 string crawledProperty = String.Empty;
-                if (spField.Title.Equals("Created By"))
+                if (spField.Title.Equals(manager.GetString("line4", MainForm.culture)))
                 {
                     crawledProperty = "ows_Created_x0020_By";
                 }
-                else if (spField.Title.Equals("Modified By"))
+                else if (spField.Title.Equals(manager.GetString("line5", MainForm.culture)))
                 {
                     crawledProperty = "ows_Modified_x0020_By";
                 }
@@ -681,8 +681,6 @@ namespace E_Discovery_Tool
             foreach (SPField spField in mWorker.LoadSiteColumns(mSiteUrl, mWebUrl).Values)
             {
                 string crawledProperty = String.Empty;
-                // Looks the titles up in the resources, while GetAllColumnsAndProperties compares
-                // against the literal English titles.
                 if (spField.Title.Equals(manager.GetString("line4", MainForm.culture)))
                 {
                     crawledProperty = "ows_Created_x0020_By";
@@ -872,6 +870,9 @@ namespace E_Discovery_Tool
             // Loading covers LoadSites clearing and refilling this combo, so SelectedItem is not
             // read while the list is being rebuilt.
             if (statusLabel.Text == MainForm.STATUS_LOADING || statusLabel.Text == MainForm.STATUS_PROCESSING || statusLabel.Text == MainForm.STATUS_BLANK)
+                return;
+
+            if (siteComboBox.SelectedItem == null)
                 return;
 
             mWebUrl = siteComboBox.SelectedItem.ToString();
