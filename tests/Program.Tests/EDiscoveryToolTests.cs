@@ -18,15 +18,16 @@ namespace Program.Tests
     {
         const string SharePointSet = "00130329-0000-0130-c000-000000131346";
 
-        static E_Discovery_Tool.MainForm NewForm(out string ssp)
+        static E_Discovery_Tool.MainForm NewForm(out string ssp, string crawled = "")
         {
             SPStandIn.Load(Dialogs.TempFile("edt-farm", "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\"><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
                 + "<Site url=\"http://sp1/sites/a\"><Web title=\"A\"><List title=\"Tasks\"><Field title=\"Title\" internalName=\"Title\" type=\"Text\" />"
-                + "<Field title=\"Due Date\" internalName=\"DueDate\" type=\"DateTime\" /><Field title=\"ID\" internalName=\"ID\" type=\"Counter\" hidden=\"true\" /></List></Web></Site>"
+                + "<Field title=\"Due Date\" internalName=\"DueDate\" type=\"DateTime\" /><Field title=\"ID\" internalName=\"ID\" type=\"Counter\" hidden=\"true\" />"
+                + "<Field title=\"Count\" internalName=\"Count\" type=\"Integer\" /></List></Web></Site>"
                 + "</ContentDatabase></WebApplication></Farm>"));
             ssp = Dialogs.TempFile("edt-ssp", "<SharedServices><SharedResourceProvider name=\"SSP1\"><WebApplication url=\"http://sp1/\" />"
                 + "<Category name=\"SharePoint\" propset=\"" + SharePointSet + "\"><CrawledProperty name=\"ows_Title\" variantType=\"31\" />"
-                + "<CrawledProperty name=\"ows_DueDate\" variantType=\"64\" /></Category>"
+                + "<CrawledProperty name=\"ows_DueDate\" variantType=\"64\" />" + crawled + "</Category>"
                 + "<ManagedProperty name=\"Title\" pid=\"2\" type=\"Text\"><Mapping crawledProperty=\"ows_Title\" propset=\"" + SharePointSet + "\" variantType=\"31\" /></ManagedProperty>"
                 + "</SharedResourceProvider></SharedServices>");
             ServerStandIn.Load(ssp);
@@ -61,6 +62,27 @@ namespace Program.Tests
             Assert.Equal("ows_DueDate(DateTime)", (string)mapping.Attribute("crawlPropertyName"));
             Assert.Contains("<ManagedProperty name=\"owsDueDate\" pid=\"5\" type=\"DateTime\">", File.ReadAllText(ssp));
             Assert.Contains("<Mapping crawledProperty=\"ows_DueDate\" propset=\"" + SharePointSet + "\" variantType=\"64\" />", File.ReadAllText(ssp));
+            form.Dispose();
+        }
+
+        [Fact]
+        public void CreateMapMapsAnIntegerColumnToItsCrawledProperty()
+        {
+            string ssp;
+            E_Discovery_Tool.MainForm form = NewForm(out ssp, "<CrawledProperty name=\"ows_Count\" variantType=\"5\" />");
+            string map = Path.Combine(Path.GetTempPath(), "edt-map-" + Guid.NewGuid().ToString("N") + ".xml");
+            typeof(E_Discovery_Tool.MainForm).GetField("mPropertyMapFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, map);
+            Dialogs.Field<ComboBox>(form, "webAppComboBox").SelectedIndex = 0;
+            Dialogs.Field<ComboBox>(form, "siteCollectionComboBox").SelectedIndex = 0;
+            Dialogs.Field<ComboBox>(form, "siteComboBox").SelectedIndex = 0;
+            CooperateListView columns = Dialogs.Field<CooperateListView>(form, "siteColumnListBox");
+            typeof(CooperateListView).GetMethod("lab_MouseLeftButtonDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(columns, new object[] { columns.GetItem("(1) Count"), null });
+
+            Dialogs.Answer(() => Dialogs.Field<Button>(form, "createMapBtn").PerformClick());
+
+            Assert.Contains("<ManagedProperty name=\"owsCount\" pid=\"5\" type=\"Integer\">", File.ReadAllText(ssp));
+            Assert.Contains("<Mapping crawledProperty=\"ows_Count\" propset=\"" + SharePointSet + "\" variantType=\"5\" />", File.ReadAllText(ssp));
             form.Dispose();
         }
 

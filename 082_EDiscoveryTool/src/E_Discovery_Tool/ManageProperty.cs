@@ -198,7 +198,7 @@ namespace E_Discovery_Tool
                     vType = 64;
                     mLongType = ManagedDataType.DateTime;
                 }
-                else if (type.Equals(MainForm.manager.GetString("line3", MainForm.culture)))
+                else if (type.Equals(MainForm.manager.GetString("line3", MainForm.culture)) || type.Equals(MainForm.manager.GetString("line8", MainForm.culture)))
                 {
                     vType = 5;
                     mLongType = ManagedDataType.Integer;
