@@ -151,8 +151,8 @@ namespace eDiscovery_Tool
         
         private void lab_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            // Without Ctrl, every label is cleared and SelectionChanged(false) is raised for each
-            // index before the clicked label is toggled.
+            // Without Ctrl, every label is cleared and, when InvokeSelectionChanged is set,
+            // SelectionChanged(false) is raised for each index before the clicked label is toggled.
             if (CanSelected)
             {
                 //如果沒有按下 Ctrl 鍵, 則除了被按下的之外, 其餘均變成非選取狀態
@@ -163,7 +163,10 @@ namespace eDiscovery_Tool
                         label.Background = BackGround;
 
                         int index = this.dockPanel.Children.IndexOf(label);
-                        SelectionChanged(sender, index, false);
+                        if (InvokeSelectionChanged)
+                        {
+                            SelectionChanged(sender, index, false);
+                        }
                     }
                 }
 
