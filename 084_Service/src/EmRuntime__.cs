@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 public class EmRuntime__
@@ -24,14 +25,14 @@ public class EmRuntime__
     {
         public uint dwOemId;
         public uint dwPageSize;
-        public uint lpMinimumApplicationAddress;
-        public uint lpMaximumApplicationAddress;
-        public uint dwActiveProcessorMask;
+        public IntPtr lpMinimumApplicationAddress;
+        public IntPtr lpMaximumApplicationAddress;
+        public UIntPtr dwActiveProcessorMask;
         public uint dwNumberOfProcessors;
         public uint dwProcessorType;
         public uint dwAllocationGranularity;
-        public uint dwProcessorLevel;
-        public uint dwProcessorRevision;
+        public ushort dwProcessorLevel;
+        public ushort dwProcessorRevision;
     }
     [DllImport("kernel32", EntryPoint = "GetSystemInfo")]
     static extern void GetSystemInfo(ref SYSTEM_INFO cpuinfo);
