@@ -68,9 +68,8 @@ namespace Ralmeno.AgentSP2007
         /// </summary>
         public void Reset()
         {
-			// Closes any open stream, then reopens the file from the start. This is the only way
-			// to enumerate it again, and it is also required after Dispose, because MoveNext uses
-			// mReader without a null check.
+			// Closes any open stream, then reopens the file from the start. GetEnumerator calls it
+			// after Dispose, because MoveNext uses mReader without a null check.
 			Dispose();
 
 			mReader = new StreamReader(mPath);
@@ -79,10 +78,12 @@ namespace Ralmeno.AgentSP2007
 
         /// <summary>
         /// Returns this same object, not a fresh enumerator. Two loops share one read position, and
-        /// foreach disposes it at the end, which closes the file.
+        /// foreach disposes it at the end, which closes the file; the next loop opens it again.
         /// </summary>
         IEnumerator<ArchiveItemData> IEnumerable<ArchiveItemData>.GetEnumerator()
         {
+            if (mReader == null)
+                Reset();
             return this;
         }
 
@@ -91,6 +92,8 @@ namespace Ralmeno.AgentSP2007
 		/// </summary>
 		public System.Collections.IEnumerator GetEnumerator()
 		{
+			if (mReader == null)
+				Reset();
 			return this;
 		}
 
