@@ -11,6 +11,8 @@ namespace System.Data.SQLite
 
         public void Commit() { Inner.Commit(); }
 
+        public void Rollback() { Inner.Rollback(); }
+
         public void Dispose() { Inner.Dispose(); }
     }
 }

@@ -116,9 +116,20 @@ namespace SyroTor
             mCommand.Parameters.AddWithValue("@param2", IISLogConfig["WebApplication"]);
             mCommand.Parameters.AddWithValue("@param3", IISLogConfig["Extension"]);
             mCommand.Parameters.AddWithValue("@param4", IISLogConfig["MimeType"]);
-            mCommand.ExecuteNonQuery();
-            mTransaction.Commit();
-            mTransaction.Dispose();
+            try
+            {
+                mCommand.ExecuteNonQuery();
+                mTransaction.Commit();
+            }
+            catch
+            {
+                mTransaction.Rollback();
+                throw;
+            }
+            finally
+            {
+                mTransaction.Dispose();
+            }
         }
 
         public void InsertIISLogFieldsTmpDB(Dictionary<string, string> IISLogConfig)
@@ -133,9 +144,20 @@ namespace SyroTor
             mCommand.Parameters.AddWithValue("@param3", IISLogConfig["LogType"]);
             mCommand.Parameters.AddWithValue("@param4", IISLogConfig["LogPluginClsid"]);
             mCommand.Parameters.AddWithValue("@param5", IISLogConfig["LogExtFileFlags"]);
-            mCommand.ExecuteNonQuery();
-            mTransaction.Commit();
-            mTransaction.Dispose();
+            try
+            {
+                mCommand.ExecuteNonQuery();
+                mTransaction.Commit();
+            }
+            catch
+            {
+                mTransaction.Rollback();
+                throw;
+            }
+            finally
+            {
+                mTransaction.Dispose();
+            }
         }
 
         #endregion
@@ -241,9 +263,20 @@ namespace SyroTor
             mCommand.Parameters.AddWithValue("@param1", IISLogConfig["LogPluginClsid"]);
             mCommand.Parameters.AddWithValue("@param2", IISLogConfig["LogExtFileFlags"]);
             mCommand.Parameters.AddWithValue("@param3", IISLogConfig["prfInstanceid"]);
-            mCommand.ExecuteNonQuery();
-            mTransaction.Commit();
-            mTransaction.Dispose();
+            try
+            {
+                mCommand.ExecuteNonQuery();
+                mTransaction.Commit();
+            }
+            catch
+            {
+                mTransaction.Rollback();
+                throw;
+            }
+            finally
+            {
+                mTransaction.Dispose();
+            }
         }
 
         public void UpdateIISLogSilverlightTmpDB(Dictionary<string, string> IISLogConfig)
@@ -256,9 +289,20 @@ namespace SyroTor
             mCommand.Parameters.AddWithValue("@param0", IISLogConfig["Extension"]);
             mCommand.Parameters.AddWithValue("@param1", IISLogConfig["MimeType"]);
             mCommand.Parameters.AddWithValue("@param2", IISLogConfig["prfInstanceid"]);
-            mCommand.ExecuteNonQuery();
-            mTransaction.Commit();
-            mTransaction.Dispose();
+            try
+            {
+                mCommand.ExecuteNonQuery();
+                mTransaction.Commit();
+            }
+            catch
+            {
+                mTransaction.Rollback();
+                throw;
+            }
+            finally
+            {
+                mTransaction.Dispose();
+            }
         }
         #endregion
 
