@@ -79,6 +79,37 @@ namespace Program.Tests
             Assert.StartsWith("RalmenoRestore0000000000000000:Ask:Display\tQuery:<Stub size=\"5\" /><SiteId", requests[1]);
         }
 
+        // The archive server drops the connection before it sends the blob's stub: the blob store is told the store failed.
+        [Fact]
+        public void AStubLostWithTheConnectionIsReportedAsAFailure()
+        {
+            TcpListener archiver = new TcpListener(IPAddress.Loopback, 0);
+            archiver.Start();
+            SetArchivePort(((IPEndPoint)archiver.LocalEndpoint).Port);
+            Task server = Task.Run(() =>
+            {
+                AveNetwork upload = AveNetwork.WrapExistConnection(archiver.AcceptSocket());
+                upload.ReceiveMessage();
+                upload.SendMessage("Yes");
+                byte[] blob = new byte[5];
+                for (int done = 0; done < blob.Length; )
+                    done += upload.ReceiveBinary(blob, done, blob.Length - done);
+                upload.Shutdown();
+            });
+            byte[] content = Encoding.ASCII.GetBytes("hello");
+
+            AveExternStoreWrapper.AveExternStoreWrapper store = new AveExternStoreWrapper.AveExternStoreWrapper();
+            Assert.Equal(0, store.CheckRuleAndConnectServ(content.Length, (ulong)content.Length, Guid.NewGuid(), true, content));
+            Assert.Equal(0, store.WriteToStream(content.Length, content));
+            server.Wait();
+            byte[] stub = null;
+            int result = store.GetBlobStub(Guid.NewGuid(), (ulong)content.Length, 0, ref stub);
+            store.Dispose();
+            archiver.Stop();
+
+            Assert.Equal(-1, result);
+        }
+
         [Fact]
         public void WithNoArchiveServerTheBlobTakesTheContentDatabasePath()
         {

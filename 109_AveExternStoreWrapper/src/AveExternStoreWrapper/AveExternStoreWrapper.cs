@@ -424,8 +424,8 @@ namespace AveExternStoreWrapper
            string strRecvMsg = string.Empty;
            try
            {
-               // The archiver's next message is the stub, returned as UTF-8 bytes. Only a reply
-               // starting with Error returns -1.
+               // The archiver's next message is the stub, returned as UTF-8 bytes. A reply
+               // starting with Error, or a failed receive, returns -1.
                strRecvMsg = mNetWorker.ReceiveMessage();
 
                if (strRecvMsg.StartsWith("Error", StringComparison.OrdinalIgnoreCase))
@@ -438,7 +438,7 @@ namespace AveExternStoreWrapper
            catch (Exception e)
            {
                AveExternStoreWrapper.mLog.WriteEntry("Error occurred while getting the blobId :" + e.ToString());
-               return 0;
+               return -1;
            }
            return 0;
        }
@@ -580,18 +580,30 @@ namespace AveExternStoreWrapper
                 // cache.
                 if (strRecv.StartsWith("Yes", StringComparison.OrdinalIgnoreCase))
                 {
-                    if (alwaysBackup == false && mSiteIDConfig.ContainsKey(siteId) == false)
+                    if (alwaysBackup == false)
                     {
-                        mSiteIDConfig.Add(siteId, "1|" + remoteLognumber + "|" + remoteMaxsizenumber+"|"+ remoteFileFilterId);
+                        lock (mSiteIDConfig)
+                        {
+                            if (mSiteIDConfig.ContainsKey(siteId) == false)
+                            {
+                                mSiteIDConfig.Add(siteId, "1|" + remoteLognumber + "|" + remoteMaxsizenumber+"|"+ remoteFileFilterId);
+                            }
+                        }
                     }
 
                     return 0; //donot stream out the file content; 
                 }
                 else if (strRecv.StartsWith("No", StringComparison.OrdinalIgnoreCase))
                 {
-                    if (alwaysBackup == false && mSiteIDConfig.ContainsKey(siteId) == false)
+                    if (alwaysBackup == false)
                     {
-                        mSiteIDConfig.Add(siteId, "0|" +remoteLognumber + "|" + remoteMaxsizenumber+"|"+ remoteFileFilterId);
+                        lock (mSiteIDConfig)
+                        {
+                            if (mSiteIDConfig.ContainsKey(siteId) == false)
+                            {
+                                mSiteIDConfig.Add(siteId, "0|" +remoteLognumber + "|" + remoteMaxsizenumber+"|"+ remoteFileFilterId);
+                            }
+                        }
                     }
 
                     return 1; // Not In Rule, donot process it;
