@@ -19,7 +19,7 @@ namespace ElroTix
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
                     SPJobDefinitionCollection jobDefinitions = SPFarm.Local.TimerService.JobDefinitions;
-                    foreach (SPJobDefinition jd in jobDefinitions)
+                    foreach (SPJobDefinition jd in jobDefinitions.Cast<SPJobDefinition>().ToList())
                     {
                         // Lowercasing makes the match case-insensitive, and a job matches if the
                         // package name appears anywhere in its name.
