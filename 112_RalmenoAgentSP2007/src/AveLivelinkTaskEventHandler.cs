@@ -206,6 +206,10 @@ namespace Ralmeno.AgentSP2007
                         UpdateMilestone(milestone);
                     }
                 }
+                else
+                {
+                    DeleteTaskFromAllMilestone(mItem);
+                }
             }
         }
 

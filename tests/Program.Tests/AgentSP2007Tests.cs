@@ -68,6 +68,23 @@ namespace Program.Tests
             Assert.Null(Tasks().GetItemById(2)["Milestone"]);
             Assert.Empty(((SPFieldChoice)Tasks().Fields.GetField("Milestone")).Choices.Cast<string>());
         }
+
+        // The host raises ItemUpdated for a task whose Milestone was cleared: its old milestone no longer lists or counts it.
+        [Fact]
+        public void TaskWhoseMilestoneIsClearedLeavesItsMilestone()
+        {
+            string farm = NewTaskFarm();
+            new AveMilestoneEventReceiver().ItemAdded(new SPItemEventProperties(Tasks().GetItemById(2)));
+            SPListItem task = Tasks().GetItemById(2);
+            task["Milestone"] = null;
+            task.Update();
+            new AveMilestoneEventReceiver().ItemUpdated(new SPItemEventProperties(Tasks().GetItemById(2)));
+
+            SPStandIn.Load(farm);
+            SPListItem milestone = Tasks().GetItemById(1);
+            Assert.DoesNotContain("ID=2", (string)milestone["All Tasks"]);
+            Assert.Equal("0", milestone["Number of Tasks"]);
+        }
     }
 
     // The service's own start of the archive server (MainServ.StartArchServer, run on a thread of
