@@ -71,10 +71,10 @@ namespace WebPartCommon
             {
                 ServiceEnvironment se = new ServiceEnvironment();
                 se.initialize();
-                // The path is <root>\logs\<today's short date>. It is fixed at construction, so a
-                // long-running process keeps writing to the folder of the day the last logger was
-                // built.
-                mLogFilePath = se.mRootDir + "\\" + @"logs\" + DateTime.Today.Date.ToShortDateString();
+                // The path is <root>\logs\<today's short date, slashes made dashes>. It is fixed at
+                // construction, so a long-running process keeps writing to the folder of the day the
+                // last logger was built.
+                mLogFilePath = se.mRootDir + "\\" + @"logs\" + DateTime.Today.Date.ToShortDateString().Replace("/", "-");
                 // Old dated folders are pruned on every construction.
                 CleanLogFolder(se.mRootDir);
                 mEventType = se.mProductEvent;

@@ -192,6 +192,35 @@ namespace Program.Tests
             Assert.Equal("", message.mMediaHostName);
         }
 
+        // Under a culture whose short date has slashes, a logger built more than a week after the month's first log
+        // folder appeared leaves today's log in place.
+        [Fact]
+        public void WebPartCommonLoggerKeepsTodaysLogWhenItCleansOldLogFolders()
+        {
+            NewFarm(ServiceFixture.FreePort());
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            string logs = Path.Combine(Root, "logs");
+            string month = Path.Combine(logs, DateTime.Today.Month.ToString());
+            Directory.CreateDirectory(month);
+            WebPartCommon.EvtaBex log = new WebPartCommon.EvtaBex(typeof(ReportCenterWebPartTests), "ElsaRio");
+            try
+            {
+                log.EnableLogFileLogging(true);
+                log.Log(WebPartCommon.JallaZa.Info, "WebPartTest001", "today's entry");
+                // Mono reads a folder's creation time from its last write, which the logger's write just moved.
+                Directory.SetLastWriteTime(month, DateTime.Now.AddDays(-10));
+                new WebPartCommon.EvtaBex(typeof(ReportCenterWebPartTests), "ElsaRio");
+            }
+            finally
+            {
+                log.EnableLogFileLogging(false);
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Contains("today's entry", string.Concat(Array.ConvertAll(Directory.GetFiles(logs, "*.log", SearchOption.AllDirectories), File.ReadAllText)));
+        }
+
         /// <summary>The host's activation of the site creation tracer's feature on a web, by the signed-in user.</summary>
         static void Activate(SPFeatureCollection features, string user)
         {
