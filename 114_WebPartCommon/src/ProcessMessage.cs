@@ -120,6 +120,14 @@ namespace WebPartCommon
             {
                 return ResponseStr;
             }
+            finally
+            {
+                if (mNetWork != null)
+                {
+                    mNetWork.CloseInternalSocket();
+                    mNetWork = null;
+                }
+            }
         }
         public string GetMediaInfo(string farmName,string siteUrl)
         {
@@ -214,8 +222,16 @@ namespace WebPartCommon
         {
             RequestStr = "<Request type=\"100\"><WebPartRequest type=\"2\"></WebPartRequest></Request>";
             mNetWork = AveNetwork.Connect(mEnv.mServerName, mEnv.mPort);
-            mNetWork.SendMessage(RequestStr);
-            ResponseStr = mNetWork.ReceiveMessage();
+            try
+            {
+                mNetWork.SendMessage(RequestStr);
+                ResponseStr = mNetWork.ReceiveMessage();
+            }
+            finally
+            {
+                mNetWork.CloseInternalSocket();
+                mNetWork = null;
+            }
             //解析Response消息，应该设置的属性
             try
             {
@@ -480,7 +496,7 @@ namespace WebPartCommon
                     stub.AppendChild(path1);
 
                     XmlElement path2 = mDoc.CreateElement("path");
-                    path2.InnerText = fullPath.Substring(fullPath.IndexOf('\\') + 1, fullPath.LastIndexOf('\\') - fullPath.IndexOf('\\') - 1);
+                    path2.InnerText = fullPath.Substring(fullPath.IndexOf('\\') + 1, Math.Max(0, fullPath.LastIndexOf('\\') - fullPath.IndexOf('\\') - 1));
                     stub.AppendChild(path2);
 
                     XmlElement path3 = mDoc.CreateElement("path");
@@ -782,6 +798,14 @@ namespace WebPartCommon
             catch (Exception e)
             {
                 mLog.Log(JallaZa.Error, "WebPartCom000012", new object[2] { RequestStr, e.ToString() });
+            }
+            finally
+            {
+                if (mNetWork != null)
+                {
+                    mNetWork.CloseInternalSocket();
+                    mNetWork = null;
+                }
             }
             return ResponseStr;
         }

@@ -221,6 +221,30 @@ namespace Program.Tests
             Assert.Contains("today's entry", string.Concat(Array.ConvertAll(Directory.GetFiles(logs, "*.log", SearchOption.AllDirectories), File.ReadAllText)));
         }
 
+        // A document straight in its list's folder (one backslash in its path) is asked of the archive server by its list and name.
+        [Fact]
+        public void WebPartCommonAsksTheArchiveServerForADocumentInItsListsFolder()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            TcpListener archive = new TcpListener(IPAddress.Loopback, 0);
+            archive.Start();
+            NewFarm(((IPEndPoint)listener.LocalEndpoint).Port);
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ralmeno\DocAve5\ArchAudit").SetValue("ServPort", ((IPEndPoint)archive.LocalEndpoint).Port, RegistryValueKind.DWord);
+            Manager(listener,
+                "<Response><MediaServerInfo host=\"media1\" dataPort=\"12001\" controlPort=\"12000\"><LogicalDriveInfo id=\"3\" /></MediaServerInfo></Response>");
+            Task<string[]> archiver = Manager(archive, "<Response />");
+
+            WebPartCommon.ProcessMessage message = new WebPartCommon.ProcessMessage(new WebPartCommon.EvtaBex(typeof(ReportCenterWebPartTests), "ElsaRio"));
+            message.DownLoadFileFromArchServ("Shared Documents\\report.docx", "http://sp1/sites/a");
+            listener.Stop();
+            archive.Stop();
+
+            Assert.Contains("<StubInfo logicalDrive=\"3\"", archiver.Result[0]);
+            Assert.Contains("<path>Shared Documents</path>", archiver.Result[0]);
+            Assert.Contains("<path>report.docx</path>", archiver.Result[0]);
+        }
+
         /// <summary>The host's activation of the site creation tracer's feature on a web, by the signed-in user.</summary>
         static void Activate(SPFeatureCollection features, string user)
         {
