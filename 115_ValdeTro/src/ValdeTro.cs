@@ -146,12 +146,12 @@ namespace ValdeTro
             mLabelRecordView.Text = hasView;
             mLabelViewInSharePoint.Text = viewInSharePoint;
             mLabelSharePointLink.Text = Server.HtmlEncode(mossLink);
-            mLabelSharePointLink.NavigateUrl = mossLink;
-            mLabelHereLink.NavigateUrl = mossLink;
+            mLabelSharePointLink.NavigateUrl = SafeLinkUrl(mossLink);
+            mLabelHereLink.NavigateUrl = SafeLinkUrl(mossLink);
             mLabelDetails.Text = details;
             mLabelViewInNotes.Text = viewInNotes;
             mLabelNotesLink.Text = Server.HtmlEncode(notesLink);
-            mLabelNotesLink.NavigateUrl = notesLink;
+            mLabelNotesLink.NavigateUrl = SafeLinkUrl(notesLink);
             mLabelCreateTime.Text = createTime;
             mLabelCreateTimeValue.Text = Server.HtmlEncode(createTimeValue);
             mLabelModifyTime.Text = modifyTime;
@@ -162,13 +162,30 @@ namespace ValdeTro
             mLabelNotesLinkTrack.Text = notesLinkTrack;
             this.ClientScript.RegisterClientScriptBlock(this.GetType(), "SetTitle", "function SetTitle(title) { document.title = title;} SetTitle(\"" + notesLinkTrack + "\");", true);
         }
+        private static string SafeLinkUrl(string url)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in url)
+            {
+                if (!char.IsWhiteSpace(c) && !char.IsControl(c))
+                {
+                    sb.Append(c);
+                }
+            }
+            string s = sb.ToString().ToLowerInvariant();
+            if (s.StartsWith("javascript:") || s.StartsWith("vbscript:") || s.StartsWith("data:"))
+            {
+                return string.Empty;
+            }
+            return url;
+        }
         private void InitialPageWithoutMossLink()
         {
             this.ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "myscript", "<script>HideButton();</script>");
             this.ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "myscriptImage", "<script>HideImage();</script>");
             mLabelRecord.Text = noSharePointLink;
             mLabelRecordView.Text = noView;
-            mLabelHereLink.NavigateUrl = notesLink;
+            mLabelHereLink.NavigateUrl = SafeLinkUrl(notesLink);
             mLabelHere.Text = hereValue;
             mLabelNotesLinkTrack.Text = notesLinkTrack;
             this.ClientScript.RegisterClientScriptBlock(this.GetType(), "SetTitle", "function SetTitle(title) { document.title = title;} SetTitle(\"" + notesLinkTrack + "\");", true);
