@@ -11,11 +11,11 @@ public class EmRuntime__
 
 		public uint dwPageSize;
 
-		public uint lpMinimumApplicationAddress;
+		public UIntPtr lpMinimumApplicationAddress;
 
-		public uint lpMaximumApplicationAddress;
+		public UIntPtr lpMaximumApplicationAddress;
 
-		public uint dwActiveProcessorMask;
+		public UIntPtr dwActiveProcessorMask;
 
 		public uint dwNumberOfProcessors;
 
