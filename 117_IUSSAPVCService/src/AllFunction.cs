@@ -315,8 +315,8 @@ namespace IUSSAPVCService
 
 
                             //Remove ISAPI filter from the IIS
-                            UnInstallArchivingFilter(vs.IISInstanceId);
-                            // If the filter call above throws, this call is skipped for the site.
+                            checkAndRemoveFilter(vs.IISInstanceId);
+                            // The filter call above swallows its own errors, so this call still runs for the site.
                             // The filter is also removed again in this method's finally block.
                             UndoAveSP2007AspConfiguration(vs.IISInstanceId, GetParameter.getinstallpath());
                         }

@@ -46,6 +46,37 @@ namespace Program.Tests
             }
         }
 
+        // A site whose filters hold no load order (the filter was never loaded): its web.config is still undone.
+        [Fact]
+        public void UninstallOfASiteWithoutAFilterLoadOrderStillTakesTheTrustLevelOut()
+        {
+            using (ProgramRun run = new ProgramRun("IUSSAPVCService"))
+            {
+                string root = Path.Combine(run.Root, "agent");
+                string site = Path.Combine(run.Root, "site");
+                Directory.CreateDirectory(Path.Combine(root, "bin", "SP2007Arch", "config"));
+                Directory.CreateDirectory(site);
+                File.WriteAllText(Path.Combine(root, "bin", "SP2007Arch", "config", "ArchiveConfig.xml"),
+                    "<archiveconfig><website name='1' firstLevel='WSS_Medium' /></archiveconfig>");
+                File.WriteAllText(Path.Combine(site, "web.config"), "<configuration><system.web><securityPolicy>" +
+                    "<trustLevel name='AveTrustLevel' policyFile='ave.config' /></securityPolicy><trust level='AveTrustLevel' /></system.web></configuration>");
+                File.WriteAllText(Path.Combine(run.Root, "farm.xml"),
+                    "<Farm><WebApplication name='SharePoint - 80' url='http://sp1/'><IisSettings zone='Default' instanceId='1' /></WebApplication></Farm>");
+                File.WriteAllText(Path.Combine(run.Root, "metabase.xml"), "<Metabase><Node path='W3SVC/1/Filters' class='IIsFilters' />" +
+                    "<Node path='W3SVC/1/Root' class='IIsWebVirtualDir'><Property name='Path'><Value>" + site + "</Value></Property></Node></Metabase>");
+                run.SetMachineKey(@"Software\ralmeno\DocAve4", "path", root + "\\");
+                run.Env["MONO_IOMAP"] = "all";
+                run.Env["SPSTANDIN_FARM"] = Path.Combine(run.Root, "farm.xml");
+                run.Env["IISSTANDIN_METABASE"] = Path.Combine(run.Root, "metabase.xml");
+
+                run.Start("IUSSAPVCService.exe", "uninstall");
+
+                string webConfig = File.ReadAllText(Path.Combine(site, "web.config"));
+                Assert.Contains("<trust level=\"WSS_Medium\" />", webConfig);
+                Assert.DoesNotContain("AveTrustLevel", webConfig);
+            }
+        }
+
         [Fact]
         public void InstallWithoutInstallutilOrAServiceManagerLogsBothFailures()
         {
