@@ -451,6 +451,7 @@ namespace DaldeVia
             aniLabelList.Clear();
             //清空要绘制的数据
             dataList.Clear();
+            timeList.Clear();
             //清空已经绘制的图形
             clearChart();
             //清空内容显示部分的图形
@@ -636,9 +637,9 @@ namespace DaldeVia
             // The value under the cursor is max scaled by the distance from the top of the
             // 210-pixel area. With max 20480, y=105 gives 10240. The badge gets 12 pixels per
             // digit.
-            memory_axis_value_bk.Width = Convert.ToInt16(max - max / 210 * oPoint.Y).ToString().Length * 12;
+            memory_axis_value_bk.Width = Convert.ToInt32(max - max / 210 * oPoint.Y).ToString().Length * 12;
             memory_axis_value.SetValue(Canvas.TopProperty, (oPoint.Y - 9));
-            memory_axis_value.Text = Convert.ToInt16(max - max / 210 * oPoint.Y) + "M";
+            memory_axis_value.Text = Convert.ToInt32(max - max / 210 * oPoint.Y) + "M";
         }
         private void axisLineDisplay(object sender, MouseEventArgs e)
         {
