@@ -17,12 +17,12 @@ namespace Ralmeno.Replicator
 
         public bool IsExist
         {
-            get;
+            get { return mIsExist; }
         }
 
         public bool IsError
         {
-            get;
+            get { return mIsError; }
         }
 
         /// <summary>
