@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 
@@ -9,11 +10,11 @@ public class EmRuntime__
 
         public uint dwPageSize;
 
-        public uint lpMinimumApplicationAddress;
+        public UIntPtr lpMinimumApplicationAddress;
 
-        public uint lpMaximumApplicationAddress;
+        public UIntPtr lpMaximumApplicationAddress;
 
-        public uint dwActiveProcessorMask;
+        public UIntPtr dwActiveProcessorMask;
 
         public uint dwNumberOfProcessors;
 
