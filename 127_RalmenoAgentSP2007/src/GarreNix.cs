@@ -67,14 +67,14 @@ public class EmRuntime__
 	{
 		public uint dwOemId;
 		public uint dwPageSize;
-		public uint lpMinimumApplicationAddress;
-		public uint lpMaximumApplicationAddress;
-		public uint dwActiveProcessorMask;
+		public global::System.UIntPtr lpMinimumApplicationAddress;
+		public global::System.UIntPtr lpMaximumApplicationAddress;
+		public global::System.UIntPtr dwActiveProcessorMask;
 		public uint dwNumberOfProcessors;
 		public uint dwProcessorType;
 		public uint dwAllocationGranularity;
-		public uint dwProcessorLevel;
-		public uint dwProcessorRevision;
+		public ushort dwProcessorLevel;
+		public ushort dwProcessorRevision;
 	}
 }
 namespace Ralmeno.AgentSP2007
@@ -197,6 +197,7 @@ namespace Ralmeno.AgentSP2007
 	{
 		private global::System.IO.StreamReader mReader;
 		private string mPath;
+		private int mLinesRead;
 		private global::Ralmeno.AgentSP2007.ContentItem current;
 		private bool lastIsWeb;
 		private bool lastIsWebRootFolder;
@@ -322,7 +323,7 @@ namespace Ralmeno.AgentSP2007
 				this.current.Type = global::Ralmeno.AgentSP2007.ContentItemType.Folder;
 				return true;
 			}
-			string text = this.mReader.ReadLine();
+			string text = this.ReadNextLine();
 			if (text == null)
 			{
 				return false;
@@ -332,7 +333,7 @@ namespace Ralmeno.AgentSP2007
 			// the enumeration.
 			while (this.current == null)
 			{
-				text = this.mReader.ReadLine();
+				text = this.ReadNextLine();
 				if (text == null)
 				{
 					return false;
@@ -464,6 +465,24 @@ namespace Ralmeno.AgentSP2007
 			// relies on this to open the file the first time.
 			this.Dispose();
 			this.mReader = new global::System.IO.StreamReader(this.mPath);
+			this.mLinesRead = 0;
+		}
+
+		private string ReadNextLine()
+		{
+			if (this.mReader == null)
+			{
+				this.mReader = new global::System.IO.StreamReader(this.mPath);
+				for (int i = 0; i < this.mLinesRead && this.mReader.ReadLine() != null; i++)
+				{
+				}
+			}
+			string line = this.mReader.ReadLine();
+			if (line != null)
+			{
+				this.mLinesRead++;
+			}
+			return line;
 		}
 
 		object global::System.Collections.IEnumerator.Current
