@@ -13,11 +13,11 @@ public class EmRuntime__
 
         public UInt32 dwPageSize;
 
-        public UInt32 lpMinimumApplicationAddress;
+        public UIntPtr lpMinimumApplicationAddress;
 
-        public UInt32 lpMaximumApplicationAddress;
+        public UIntPtr lpMaximumApplicationAddress;
 
-        public UInt32 dwActiveProcessorMask;
+        public UIntPtr dwActiveProcessorMask;
 
         public UInt32 dwNumberOfProcessors;
 
