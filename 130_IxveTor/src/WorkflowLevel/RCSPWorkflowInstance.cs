@@ -40,7 +40,7 @@ LEFT JOIN dbo.WorkflowLists WL on WS2.WorkflowListId = WL.WorkflowListId
 LEFT JOIN 
 (
 	SELECT 
-		COUNT(workflow_Id) NumberOfTasks, SUM(CASE WHEN WS.PCStatus & POWER(2, 31) = POWER(2, 31) THEN 1 ELSE 0 END) NumberOfTasksCompleted, 
+		COUNT(WS.workflow_Id) NumberOfTasks, SUM(CASE WHEN WS.PCStatus & POWER(2, 31) = POWER(2, 31) THEN 1 ELSE 0 END) NumberOfTasksCompleted, 
 		WS.workflow_Id,
 	    CASE
 			WHEN WS.Status = 'Started' THEN 'In Progress' --Cancelled, In Progress or Completed
