@@ -6,11 +6,11 @@ public class EmRuntime__
 
 		public uint dwPageSize;
 
-		public uint lpMinimumApplicationAddress;
+		public System.IntPtr lpMinimumApplicationAddress;
 
-		public uint lpMaximumApplicationAddress;
+		public System.IntPtr lpMaximumApplicationAddress;
 
-		public uint dwActiveProcessorMask;
+		public System.UIntPtr dwActiveProcessorMask;
 
 		public uint dwNumberOfProcessors;
 
