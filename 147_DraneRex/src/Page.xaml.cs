@@ -444,8 +444,8 @@ namespace DraneRex
             TextBlock leftColorText = (TextBlock)(LayoutRoot.FindName("netWordColorText_" + ccc1));
             // The legend panel and text are recolored now, while the series line picks up the new
             // color on the next draw.
-            leftColorPanel.Fill = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(ccc))));
-            leftColorText.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(ccc))));
+            leftColorPanel.Fill = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(ccc1))));
+            leftColorText.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(ccc1))));
         }
         #endregion
         #region -数据点
@@ -474,7 +474,7 @@ namespace DraneRex
         #region -按钮颜色
         private void changeColorData(int oldIndex, int newIndex)
         {
-            colorData[oldIndex] = getStaticColor(newIndex);
+            colorData[oldIndex % 15] = getStaticColor(newIndex);
         }
         /// <summary>
         /// This always reads the starting palette, so the board offers the same colors after any
