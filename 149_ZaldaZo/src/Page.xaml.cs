@@ -355,23 +355,23 @@ namespace ZaldaZo
                         for (int i = 0; i < xLabelString[j].Count; i++)
                         {
                             //绘制特定位置的黄点
-                            addToolTipEllipse("expectPoint_" +j+ i, (originY - 2) - yDate_item[j][i] * yScale, 71 + GetOffsetXByDateString(xLabelString[j][i]), 8, 8, 1, colorData[j%15], "#FFFFFF", 0, 10, yDate_item[j][i].ToString());
+                            addToolTipEllipse("expectPoint_" +j+ "_" + i, (originY - 2) - yDate_item[j][i] * yScale, 71 + GetOffsetXByDateString(xLabelString[j][i]), 8, 8, 1, colorData[j%15], "#FFFFFF", 0, 10, yDate_item[j][i].ToString());
 
                             // Rotated 90 degrees about its top-left corner, the label runs
                             // downward and extends left of its anchor, so 85 places it under a
                             // point at 75.
-                            addRotateTextBlock("bottomLabel_" +j +i, xLabelString[j][i], "", originY + 6, 85 + GetOffsetXByDateString(xLabelString[j][i]), "#000000", 10, 0, 90, 10, false);
-                            bandAnimation("bottomLabel_" + j+i, 0, 1, "TextBlock.Opacity", 0.5, 0.5);
-                            bandAnimation("expectPoint_" + j+i, 0, 1, "Ellipse.Opacity", 0.5 + tTimeAni * i, tTimeAni);
+                            addRotateTextBlock("bottomLabel_" +j + "_" +i, xLabelString[j][i], "", originY + 6, 85 + GetOffsetXByDateString(xLabelString[j][i]), "#000000", 10, 0, 90, 10, false);
+                            bandAnimation("bottomLabel_" + j+ "_" +i, 0, 1, "TextBlock.Opacity", 0.5, 0.5);
+                            bandAnimation("expectPoint_" + j+ "_" +i, 0, 1, "Ellipse.Opacity", 0.5 + tTimeAni * i, tTimeAni);
 
                             if (i < xLabelString[j].Count - 1)
                             {
                                 // Each segment starts with zero length at point i and animates its
                                 // end to point i+1, so the line seems to draw from left to right.
-                                addLine("expectLine_" +j+ i, 75 + GetOffsetXByDateString(xLabelString[j][i]), originY + 2 - yDate_item[j][i] * yScale, 75 + GetOffsetXByDateString(xLabelString[j][i]), originY + 2 - yDate_item[j][i] * yScale, colorData[j%15], 2, 1);
+                                addLine("expectLine_" +j+ "_" + i, 75 + GetOffsetXByDateString(xLabelString[j][i]), originY + 2 - yDate_item[j][i] * yScale, 75 + GetOffsetXByDateString(xLabelString[j][i]), originY + 2 - yDate_item[j][i] * yScale, colorData[j%15], 2, 1);
 
-                                bandAnimation("expectLine_" +j+ i, 75 + GetOffsetXByDateString(xLabelString[j][i]), 75 + GetOffsetXByDateString(xLabelString[j][i + 1]), "Line.X2", 0.5 + tTimeAni * i, tTimeAni);
-                                bandAnimation("expectLine_" +j+ i, originY + 2 - yDate_item[j][i] * yScale, originY + 2 - yDate_item[j][i + 1] * yScale, "Line.Y2", 0.5 + tTimeAni * i, tTimeAni);
+                                bandAnimation("expectLine_" +j+ "_" + i, 75 + GetOffsetXByDateString(xLabelString[j][i]), 75 + GetOffsetXByDateString(xLabelString[j][i + 1]), "Line.X2", 0.5 + tTimeAni * i, tTimeAni);
+                                bandAnimation("expectLine_" +j+ "_" + i, originY + 2 - yDate_item[j][i] * yScale, originY + 2 - yDate_item[j][i + 1] * yScale, "Line.Y2", 0.5 + tTimeAni * i, tTimeAni);
                             }
                         }
                     }
