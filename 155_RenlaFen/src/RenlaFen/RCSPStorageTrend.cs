@@ -96,9 +96,7 @@ namespace RenlaFen
         WHERE I.Id = D.Id
         AND I.DirName = D.DirName
         AND I.LeafName = D.LeafName
-        AND D.[WebId] = @WebId
-        AND I.[WebId] = @WebId
-        AND L.[tp_ListId] = @ListId
+        AND D.[WebId] = I.[WebId]
         AND L.[tp_IsCurrentVersion] = 1
         AND L.[tp_ID] = I.[tp_ID]";
 
@@ -124,8 +122,7 @@ namespace RenlaFen
         AS
         SELECT [tp_Size], [SetupPathHrefInt],[SetupPath], [SetupPathHref]
             FROM   [dbo].[UserData] t WITH (NOLOCK)
-        WHERE t.tp_ListId = @ListId
-        AND t.tp_IsCurrentVersion = 1";
+        WHERE t.tp_IsCurrentVersion = 1";
 
         private static readonly string SQL_CREATE_ALLUSERDATA_CLUSTER_INDEX = @"
         CREATE UNIQUE CLUSTERED INDEX IDX_ALLUserData ON SYNC_ALLUSERDATA_VIEW ([tp_Size], [SetupPathHrefInt],[SetupPath], [SetupPathHref]) ON [PRIMARY]";
