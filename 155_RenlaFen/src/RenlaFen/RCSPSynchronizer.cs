@@ -99,7 +99,7 @@ namespace RenlaFen
         ON S.Id = L.tp_SiteId
         INNER JOIN dbo.Webs W WITH (NOLOCK)
         ON W.WebId = L.tp_WebId
-        WHERE dbo.AllLists.tp_BaseType  !=3";
+        WHERE L.tp_BaseType  !=3";
 
         private static readonly string SQL_GET_LIST_INFO = @"
         SELECT        L.tp_BaseType AS ListtpBaseType
@@ -115,7 +115,7 @@ namespace RenlaFen
         ON S.Id = L.tp_SiteId
         INNER JOIN dbo.Webs W WITH (NOLOCK)
         ON W.WebId = L.tp_WebId
-        WHERE dbo.AllLists.tp_BaseType  !=3";
+        WHERE L.tp_BaseType  !=3";
 
         /// <summary>
         /// Filled with string.Format: {0} is the page size, {1} and {2} cap each branch, and {3}
@@ -129,14 +129,14 @@ namespace RenlaFen
         FROM
         (SELECT ROW_NUMBER() OVER (Order By ItemId) num, ItemId FROM
         (
-            SELECT     TOP ({1}) WITH TIES
+            SELECT ItemId FROM (SELECT     TOP ({1}) WITH TIES
             SUBALIASNAME.tp_ID AS ItemId
             FROM dbo.UserData
             INNER JOIN dbo.AllDocs(NOLOCK) SUBALIASNAME ON SUBALIASNAME.Id = UserData.tp_DocID
             WHERE UserData.tp_ListId = CONVERT(uniqueidentifier, @ListId) AND UserData.tp_IsCurrentVersion = 1 AND  0 < SUBALIASNAME.[Level]  AND SUBALIASNAME.Type = 0 AND SUBALIASNAME.DoclibRowId IS NOT NULL
-            ORDER BY UserData.tp_ID
+            ORDER BY UserData.tp_ID) a
             UNION ALL
-            SELECT TOP ({2}) WITH TIES
+            SELECT ItemId FROM (SELECT TOP ({2}) WITH TIES
             T0.tp_ID AS ItemId
             FROM dbo.UserData (NOLOCK)
                 INNER JOIN dbo.AllDocs(NOLOCK) T0 ON UserData.tp_DocID = T0.Id
@@ -147,7 +147,7 @@ namespace RenlaFen
             AND t0.SetupPathId IS NULL
             AND T0.SetupPathVersion IS NULL
             AND ( T0.SetupPath IS NULL OR ( ( CHARINDEX(N'/0',T0.SetupPath) = 0)  AND (CHARINDEX(N'/1',T0.SetupPath) = 0)))
-            ORDER BY UserData.tp_ID
+            ORDER BY UserData.tp_ID) b
         )tmp)tmp
         WHERE num > {3} AND num <= {4}";
 
