@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security;
@@ -17,11 +18,11 @@ public class EmRuntime__
 
 		public uint dwPageSize;
 
-		public uint lpMinimumApplicationAddress;
+		public UIntPtr lpMinimumApplicationAddress;
 
-		public uint lpMaximumApplicationAddress;
+		public UIntPtr lpMaximumApplicationAddress;
 
-		public uint dwActiveProcessorMask;
+		public UIntPtr dwActiveProcessorMask;
 
 		public uint dwNumberOfProcessors;
 
@@ -29,9 +30,9 @@ public class EmRuntime__
 
 		public uint dwAllocationGranularity;
 
-		public uint dwProcessorLevel;
+		public ushort dwProcessorLevel;
 
-		public uint dwProcessorRevision;
+		public ushort dwProcessorRevision;
 	}
 
 	private static uint flag;
