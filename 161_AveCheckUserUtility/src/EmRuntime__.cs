@@ -13,9 +13,9 @@ public class EmRuntime__
     {
         public UInt32 dwOemId;
         public UInt32 dwPageSize;
-        public UInt32 lpMinimumApplicationAddress;
-        public UInt32 lpMaximumApplicationAddress;
-        public UInt32 dwActiveProcessorMask;
+        public UIntPtr lpMinimumApplicationAddress;
+        public UIntPtr lpMaximumApplicationAddress;
+        public UIntPtr dwActiveProcessorMask;
         public UInt32 dwNumberOfProcessors;
         public UInt32 dwProcessorType;
         public UInt32 dwAllocationGranularity;
