@@ -60,13 +60,13 @@ public class EmRuntime__
     {
         public uint dwOemId;
         public uint dwPageSize;
-        public uint lpMinimumApplicationAddress;
-        public uint lpMaximumApplicationAddress;
-        public uint dwActiveProcessorMask;
+        public System.IntPtr lpMinimumApplicationAddress;
+        public System.IntPtr lpMaximumApplicationAddress;
+        public System.UIntPtr dwActiveProcessorMask;
         public uint dwNumberOfProcessors;
         public uint dwProcessorType;
         public uint dwAllocationGranularity;
-        public uint dwProcessorLevel;
-        public uint dwProcessorRevision;
+        public ushort dwProcessorLevel;
+        public ushort dwProcessorRevision;
     }
 }
