@@ -23,9 +23,9 @@ public class EmRuntime__ {
 	private struct SYSTEM_INFO {
 		public uint dwOemId;
 		public uint dwPageSize;
-		public uint lpMinimumApplicationAddress;
-		public uint lpMaximumApplicationAddress;
-		public uint dwActiveProcessorMask;
+		public System.IntPtr lpMinimumApplicationAddress;
+		public System.IntPtr lpMaximumApplicationAddress;
+		public System.UIntPtr dwActiveProcessorMask;
 		public uint dwNumberOfProcessors;
 		public uint dwProcessorType;
 		public uint dwAllocationGranularity;
