@@ -76,8 +76,13 @@ namespace Ralmeno.ExtArchiver2010
             try
             {
                 p.Start();
-                // Success here means msiexec started and exited; its exit code is not read.
+                // Success here means msiexec started and exited with exit code zero, or 3010 or
+                // 1641, its success codes when a restart is needed or started.
                 p.WaitForExit();
+                if (p.ExitCode != 0 && p.ExitCode != 3010 && p.ExitCode != 1641)
+                {
+                    throw new Exception("msiexec exited with code " + p.ExitCode);
+                }
                 AppendText(@"	Succeed", Color.Green);
             }
             catch (Exception ex)

@@ -58,5 +58,28 @@ namespace Program.Tests
                 Assert.DoesNotContain("AveSPBlobStore", File.ReadAllText(run.Env["SPSTANDIN_FARM"]));
             }
         }
+
+        [Fact]
+        public void PackageInstallWhoseMsiexecFailsReportsTheBinariesFailed()
+        {
+            using (ProgramRun run = Prepare())
+            {
+                File.WriteAllText(run.Env["SPSTANDIN_FARM"], "<Farm><Server name='" + Environment.MachineName + "' /></Farm>");
+                Directory.CreateDirectory(Path.Combine(run.Root, "agent", "bin"));
+                File.WriteAllText(Path.Combine(run.Root, "agent", "bin", "RBS.msi"), "");
+                // msiexec stands in as a script that runs and exits with a failure code.
+                string cmdDir = Path.Combine(run.Root, "cmd");
+                Directory.CreateDirectory(cmdDir);
+                File.WriteAllText(Path.Combine(cmdDir, "msiexec"), "#!/bin/sh\nexit 1\n");
+                System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(cmdDir, "msiexec") + "\"").WaitForExit();
+                run.Env["PATH"] = cmdDir + ":" + Environment.GetEnvironmentVariable("PATH");
+
+                run.Start(Exe, "PackageInstall");
+
+                string log = File.ReadAllText(Path.Combine(run.Bin, "Logs", "DocAve.SP2010.Storage.RBSInstall.log"));
+                Assert.Contains("Install remote blob storage binaries failed.", log);
+                Assert.DoesNotContain("AveSPBlobStore", File.ReadAllText(run.Env["SPSTANDIN_FARM"]));
+            }
+        }
     }
 }
