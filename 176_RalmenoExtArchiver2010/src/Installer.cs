@@ -282,6 +282,7 @@ namespace Ralmeno.ExtArchiver2010
                         catch
                         {
                             mLog.Log(JallaZa.Warn, "error when enabling rbs.");
+                            throw;
                         }
                     }
                     else
