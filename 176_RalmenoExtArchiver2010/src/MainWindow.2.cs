@@ -83,8 +83,9 @@ namespace Ralmeno.ExtArchiver2010
                                 var installer = new Installer();
                                 installer.Run(db.DatabaseConnectionString, db);
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                mLog.Warn("Error occurred when enabling RBS", ex);
                                 retryTime = -1;
                             }
                         }
@@ -99,6 +100,7 @@ namespace Ralmeno.ExtArchiver2010
                         }
                         if (retryTime == -1)
                         {
+                            backworker.ReportProgress(1, new AppendInfo { AppendText = "Cannot enable RBS in this content database.", AppendColor = System.Drawing.Color.Red });
                             break;
                         }
 
