@@ -239,9 +239,9 @@ namespace Ralmeno.ExtArchiver2010
         }
 
         /// <summary>
-        /// While a job runs, sleeps on the UI thread for up to four one-second waits, then requests
-        /// cancellation and starts the new job. Progress reports cannot be shown during these
-        /// waits.
+        /// While a job runs, sleeps on the UI thread for up to four one-second waits, processing
+        /// pending dispatcher work after each one. If the job is still running, requests
+        /// cancellation and does not start the new job.
         /// </summary>
         void StartBackWroker()
         {
@@ -251,9 +251,10 @@ namespace Ralmeno.ExtArchiver2010
                 if (busyWaitingTime > 3)
                 {
                     backworker.CancelAsync();
-                    break;
+                    return;
                 }
                 System.Threading.Thread.Sleep(1000);
+                Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => { }));
                 ++busyWaitingTime;
             }
             backworker.RunWorkerAsync();
