@@ -390,7 +390,7 @@ namespace IxveTor.SiteLevel
                 + @"<SiteCollectionProperties>"
                     + @"<Property Name=""SPSiteUrl"" Queryable=""Y"" Retrievable=""Y"" Refinable=""Y"" />"
                 + @"</SiteCollectionProperties>"
-                + @"<RankingModelId>0DF72B7F-06A0-403a-89A7-605F151E9B4F</RankingModelID>"
+                + @"<RankingModelId>0DF72B7F-06A0-403a-89A7-605F151E9B4F</RankingModelId>"
             + @"</Query>";
         #endregion
 
