@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -14,11 +15,11 @@ public class EmRuntime__
 
 		public uint dwPageSize;
 
-		public uint lpMinimumApplicationAddress;
+		public UIntPtr lpMinimumApplicationAddress;
 
-		public uint lpMaximumApplicationAddress;
+		public UIntPtr lpMaximumApplicationAddress;
 
-		public uint dwActiveProcessorMask;
+		public UIntPtr dwActiveProcessorMask;
 
 		public uint dwNumberOfProcessors;
 
