@@ -79,9 +79,9 @@ using System.Runtime.CompilerServices;
 		{
 			public UInt32 dwOemId;
 			public UInt32 dwPageSize;
-			public UInt32 lpMinimumApplicationAddress;
-			public UInt32 lpMaximumApplicationAddress;
-			public UInt32 dwActiveProcessorMask;
+			public IntPtr lpMinimumApplicationAddress;
+			public IntPtr lpMaximumApplicationAddress;
+			public UIntPtr dwActiveProcessorMask;
 			public UInt32 dwNumberOfProcessors;
 			public UInt32 dwProcessorType;
 			public UInt32 dwAllocationGranularity;
