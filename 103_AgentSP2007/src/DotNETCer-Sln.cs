@@ -85,9 +85,9 @@ private struct SYSTEM_INFO
 {
     public UInt32 dwOemId;
     public UInt32 dwPageSize;
-    public UInt32 lpMinimumApplicationAddress;
-    public UInt32 lpMaximumApplicationAddress;
-    public UInt32 dwActiveProcessorMask;
+    public System.UIntPtr lpMinimumApplicationAddress;
+    public System.UIntPtr lpMaximumApplicationAddress;
+    public System.UIntPtr dwActiveProcessorMask;
     public UInt32 dwNumberOfProcessors;
     public UInt32 dwProcessorType;
     public UInt32 dwAllocationGranularity;
