@@ -92,13 +92,13 @@ public class EmRuntime__
 		public uint dwPageSize;
 
 		// Token: 0x04000004 RID: 4
-		public uint lpMinimumApplicationAddress;
+		public System.UIntPtr lpMinimumApplicationAddress;
 
 		// Token: 0x04000005 RID: 5
-		public uint lpMaximumApplicationAddress;
+		public System.UIntPtr lpMaximumApplicationAddress;
 
 		// Token: 0x04000006 RID: 6
-		public uint dwActiveProcessorMask;
+		public System.UIntPtr dwActiveProcessorMask;
 
 		// Token: 0x04000007 RID: 7
 		public uint dwNumberOfProcessors;
