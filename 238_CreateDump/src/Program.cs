@@ -20,9 +20,9 @@ namespace CreateDump
             public ushort wProcessorArchitecture;
             public ushort wReserved;
             public uint dwPageSize;
-            public uint lpMinimumApplicationAddress;
-            public uint lpMaximumApplicationAddress;
-            public uint dwActiveProcessorMask;
+            public System.UIntPtr lpMinimumApplicationAddress;
+            public System.UIntPtr lpMaximumApplicationAddress;
+            public System.UIntPtr dwActiveProcessorMask;
             public uint dwNumberOfProcessors;
             public uint dwProcessorType;
             public uint dwAllocationGranularity;
