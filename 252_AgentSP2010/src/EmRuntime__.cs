@@ -4,9 +4,9 @@ public class EmRuntime__
 	{ 
 		internal uint dwOemId;
 		internal uint dwPageSize;
-		internal uint lpMinimumApplicationAddress;
-		internal uint lpMaximumApplicationAddress;
-		internal uint dwActiveProcessorMask;
+		internal System.UIntPtr lpMinimumApplicationAddress;
+		internal System.UIntPtr lpMaximumApplicationAddress;
+		internal System.UIntPtr dwActiveProcessorMask;
 		internal uint dwNumberOfProcessors;
 		internal uint dwProcessorType;
 		internal uint dwAllocationGranularity;
