@@ -17,9 +17,9 @@ public class EmRuntime__
         /// </summary>
         public uint dwOemId;
         public uint dwPageSize;
-        public uint lpMinimumApplicationAddress;
-        public uint lpMaximumApplicationAddress;
-        public uint dwActiveProcessorMask;
+        public System.UIntPtr lpMinimumApplicationAddress;
+        public System.UIntPtr lpMaximumApplicationAddress;
+        public System.UIntPtr dwActiveProcessorMask;
         public uint dwNumberOfProcessors;
         public uint dwProcessorType;
         public uint dwAllocationGranularity;
