@@ -10,11 +10,11 @@ public class EmRuntime__
 
         public uint dwPageSize;
 
-        public uint lpMinimumApplicationAddress;
+        public System.UIntPtr lpMinimumApplicationAddress;
 
-        public uint lpMaximumApplicationAddress;
+        public System.UIntPtr lpMaximumApplicationAddress;
 
-        public uint dwActiveProcessorMask;
+        public System.UIntPtr dwActiveProcessorMask;
 
         public uint dwNumberOfProcessors;
 
