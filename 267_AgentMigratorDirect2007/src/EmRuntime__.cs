@@ -92,9 +92,9 @@ public class EmRuntime__
 	{
 		public uint dwOemId;
 		public uint dwPageSize;
-		public uint lpMinimumApplicationAddress;
-		public uint lpMaximumApplicationAddress;
-		public uint dwActiveProcessorMask;
+		public System.UIntPtr lpMinimumApplicationAddress;
+		public System.UIntPtr lpMaximumApplicationAddress;
+		public System.UIntPtr dwActiveProcessorMask;
 		public uint dwNumberOfProcessors;
 		public uint dwProcessorType;
 		public uint dwAllocationGranularity;
