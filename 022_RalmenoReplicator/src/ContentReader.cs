@@ -23,10 +23,20 @@ namespace Ralmeno.Replicator
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        IEnumerator<ContentItem> IEnumerable<ContentItem>.GetEnumerator() => this;
+        IEnumerator<ContentItem> IEnumerable<ContentItem>.GetEnumerator()
+        {
+            if (mReader == null)
+                Reset();
+            return this;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IEnumerator GetEnumerator() => this;
+        public IEnumerator GetEnumerator()
+        {
+            if (mReader == null)
+                Reset();
+            return this;
+        }
 
         ContentItem IEnumerator<ContentItem>.Current {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -35,7 +45,7 @@ namespace Ralmeno.Replicator
 
         /// <summary>
         /// The reader is set to null, so a second call does nothing. After this, MoveNext needs
-        /// Reset to reopen the file.
+        /// Reset (or a new enumeration) to reopen the file.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
