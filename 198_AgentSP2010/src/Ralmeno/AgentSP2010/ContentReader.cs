@@ -61,6 +61,8 @@ namespace Ralmeno.AgentSP2010
 
         IEnumerator<ContentItem> System.Collections.Generic.IEnumerable<ContentItem>.GetEnumerator()
         {
+            if (mReader == null)
+                Reset();
             return this;
         }
 
@@ -70,6 +72,8 @@ namespace Ralmeno.AgentSP2010
 
         public IEnumerator GetEnumerator()
         {
+            if (mReader == null)
+                Reset();
             return this;
         }
 
