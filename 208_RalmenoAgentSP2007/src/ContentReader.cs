@@ -30,9 +30,9 @@ namespace Ralmeno.AgentSP2007
             mLog.SetCurrentJobid(BackupConfig.GetConfig().JobId);
         }
 
-        IEnumerator<ContentItem> IEnumerable<ContentItem>.GetEnumerator() { return this; }
+        IEnumerator<ContentItem> IEnumerable<ContentItem>.GetEnumerator() { if (mReader == null) this.Reset(); return this; }
 
-        public IEnumerator GetEnumerator() { return this; }
+        public IEnumerator GetEnumerator() { if (mReader == null) this.Reset(); return this; }
 
         ContentItem IEnumerator<ContentItem>.Current { get { return current; } }
 
