@@ -502,7 +502,11 @@ namespace Ralmeno.Common
          object sender, X509Certificate certificate,
          X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-            return true;
+            if (AveNetwork.socketMode == 1)
+            {
+                return true;
+            }
+            return ValidateServerCertificate(sender, certificate, chain, sslPolicyErrors);
         }
 
         public static bool CheckCA(X509Certificate localCertificate, X509Chain remoteChain)
