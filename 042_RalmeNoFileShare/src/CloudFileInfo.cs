@@ -401,6 +401,7 @@ namespace RalmeNo.FileShare
                 {
                 }
             }
+            bool copied = false;
             mItem = mConn.GetStorageItem(mContainerName, mRelativePath);
             try
             {
@@ -418,12 +419,13 @@ namespace RalmeNo.FileShare
                     }
                 }
                 while (count > 0);
+                copied = true;
 
             }
             finally
             {
                 mItem.ObjectStream.Close();
-                if (!mHasEndWrite)
+                if (copied && !mHasEndWrite)
                 {
                     mConn.EndWrite();
                     mHasEndWrite = mHasEndWrite == true ? false : true;
