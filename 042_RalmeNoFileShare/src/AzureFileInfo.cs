@@ -358,6 +358,7 @@ namespace RalmeNo.FileShare
 
 
             Stream stream = null;
+            bool copied = false;
 
             try
             {
@@ -378,11 +379,12 @@ namespace RalmeNo.FileShare
                         this.mConn.Write(buffer, 0, count);
                     }
                 } while (count > 0);
+                copied = true;
             }
             finally
             {
                 // This cleanup also runs when the copy fails. It closes the read stream and
-                // mGetResponse, then finishes the upload once.
+                // mGetResponse, then finishes the upload once, only when every chunk was copied.
                 if (stream != null)
                 {
                     stream.Close();
@@ -391,7 +393,7 @@ namespace RalmeNo.FileShare
 
 
 
-                if (!mHasEndWrite)
+                if (copied && !mHasEndWrite)
                 {
                     this.mConn.EndWrite();
                     mHasEndWrite = !mHasEndWrite;
@@ -472,6 +474,7 @@ namespace RalmeNo.FileShare
             }
 
             Stream stream = null;
+            bool copied = false;
 
             try
             {
@@ -489,6 +492,7 @@ namespace RalmeNo.FileShare
                         this.mConn.Write(buffer, 0, count);
                     }
                 } while (count > 0);
+                copied = true;
             }
             finally
             {
@@ -497,7 +501,7 @@ namespace RalmeNo.FileShare
                     stream.Close();
                 }
                 mConn.mGetResponse.Close();
-                if (!mHasEndWrite)
+                if (copied && !mHasEndWrite)
                 {
                     this.mConn.EndWrite();
                     mHasEndWrite = !mHasEndWrite;
