@@ -281,13 +281,12 @@ namespace AveExternStoreWrapper
         /// </summary>
         public bool JudgeHasProduct(string ProductSeriName, string ProductName)
         {
-            // True only when the key exists and has a path value. The key is opened for writing,
-            // so missing rights also give false.
+            // True only when the key exists and has a path value.
             bool ret = false;
             try
             {
                 RegistryKey localRegistry = Registry.LocalMachine;
-                RegistryKey ralmenoDock = localRegistry.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, true);
+                RegistryKey ralmenoDock = localRegistry.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, false);
                 if (ralmenoDock != null && ralmenoDock.GetValue("path")!=null)
                 {
                     ret=true;
