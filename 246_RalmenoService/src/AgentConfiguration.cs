@@ -1123,7 +1123,7 @@ namespace Ralmeno.Service
             try
             {
                 Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine;
-                Microsoft.Win32.RegistryKey rk2 = rk.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, true);
+                Microsoft.Win32.RegistryKey rk2 = rk.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, false);
                 if (rk2 != null&&rk2.GetValue("path")!=null)
                 {
                     hasInstall = true;
@@ -1572,7 +1572,7 @@ namespace Ralmeno.Service
             try
             {
                 Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine;
-                Microsoft.Win32.RegistryKey rk2 = rk.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, true);
+                Microsoft.Win32.RegistryKey rk2 = rk.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, false);
                 if (rk2 != null && rk2.GetValue("path") != null)
                 {
                     hasInstall = true;
