@@ -29,9 +29,8 @@ using DocAveAgentInfo;
                 try
                 {
                     Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
-                    // The key is opened for writing, so a process without write rights on it
-                    // throws and gets false. Presence also needs a "path" value, not just the key.
-                    Microsoft.Win32.RegistryKey JobManagerKey = localMachine.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, true);
+                    // Presence also needs a "path" value, not just the key.
+                    Microsoft.Win32.RegistryKey JobManagerKey = localMachine.OpenSubKey("Software\\" + ProductSeriName + "\\" + ProductName, false);
                     if (JobManagerKey != null && JobManagerKey.GetValue("path") != null)
                     {
                         result = true;
