@@ -9,6 +9,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Collections.Generic;
 using System.Windows.Browser;
+using System.Globalization;
 
 namespace DaldeVia
 {
@@ -187,7 +188,7 @@ namespace DaldeVia
             // item index used for colours, point names and paths.
             for (int i = 0; i < splittedData.Length; i++)
             {
-                tmpDataList.Add(double.Parse(splittedData[i]));
+                tmpDataList.Add(double.Parse(splittedData[i], CultureInfo.InvariantCulture));
             }
             // At most 15 samples are kept, one per 35-pixel column. The oldest sits at 565 - 35*14
             // = 75, the left edge of the plot area.
@@ -888,8 +889,8 @@ namespace DaldeVia
         private string getLimitTitle(string oldTitle, int len)
         {
             string newTitle = "";
-            // Names in other languages fall through both branches and come back empty.
-            if (currentLanguage == "en")
+            // Names in any language but "ja" are cut as English ones.
+            if (currentLanguage != "ja")
             {
                 if (oldTitle.Length <= len)
                 {
