@@ -9,6 +9,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Collections.Generic;
 using System.Windows.Browser;
+using System.Globalization;
 
 namespace DraneRex
 {
@@ -156,7 +157,7 @@ namespace DraneRex
             List<double> singleData = new List<double>();
             for (int i = 0; i < dataParts.Length; i++)
             {
-                singleData.Add(double.Parse(dataParts[i]));
+                singleData.Add(double.Parse(dataParts[i], CultureInfo.InvariantCulture));
             }
 
             dataList.Add(singleData);
@@ -221,7 +222,7 @@ namespace DraneRex
             List<double> leftLabelNumber = new List<double>();
             for (int i = 0; i < ccc; i++)
             {
-                leftLabelNumber.Add(double.Parse(leftLabelParts[i]));
+                leftLabelNumber.Add(double.Parse(leftLabelParts[i], CultureInfo.InvariantCulture));
             }
 
             // With two or more samples the labels become even steps from 0 to max; max 80 with 5
@@ -728,10 +729,9 @@ namespace DraneRex
         private string getLimitTitle(string oldTitle, int len)
         {
             string _return = "";
-            // Only "en" and "ja" produce a label. "en" keeps up to len characters and "ja" half of
-            // that (12 gives 6), each followed by "..." when cut. Any other language value returns
-            // an empty string, while the tooltip still holds the full name.
-            if(currentLanguage=="en")
+            // "ja" keeps half of len characters (12 gives 6) and any other language up to len,
+            // each followed by "..." when cut, while the tooltip still holds the full name.
+            if(currentLanguage!="ja")
             {
                 if (oldTitle.Length > len)
                 {
