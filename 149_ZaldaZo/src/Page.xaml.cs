@@ -10,6 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Windows.Browser;
+using System.Globalization;
 using System.Windows.Media.Imaging;
 
 namespace ZaldaZo
@@ -186,7 +187,7 @@ namespace ZaldaZo
                 for (int j = 0; j < itemGap.Length; j++)
                 {
                     if (itemGap[j] != null && itemGap[j] != "")
-                        itemGapList.Add(Double.Parse(itemGap[j]));
+                        itemGapList.Add(Double.Parse(itemGap[j], CultureInfo.InvariantCulture));
                 }
                 xLabel.Add(itemGapList);
             }
@@ -214,7 +215,7 @@ namespace ZaldaZo
                 for (int j = 0; j < itemGap.Length; j++)
                 {
                     if (itemGap[j] != null && itemGap[j] != "")
-                        itemGapList.Add(Double.Parse(itemGap[j]));
+                        itemGapList.Add(Double.Parse(itemGap[j], CultureInfo.InvariantCulture));
                 }
                 yLabel_item.Add(itemGapList);
             }
@@ -228,7 +229,7 @@ namespace ZaldaZo
                 for (int j = 0; j < itemGap.Length; j++)
                 {
                     if (itemGap[j] != null && itemGap[j] != "")
-                        itemGapList.Add(Double.Parse(itemGap[j]));
+                        itemGapList.Add(Double.Parse(itemGap[j], CultureInfo.InvariantCulture));
                 }
                 yDate_item.Add(itemGapList);
             }
@@ -662,9 +663,9 @@ namespace ZaldaZo
         {
             string limitTitleStr = "";
             // English titles are cut to len characters plus "...", and Japanese ones to half as
-            // many. Any other language value returns an empty string. With len 12, a 15-character
+            // many. Any other language value is cut as English. With len 12, a 15-character
             // English title keeps its first 12 characters.
-            if (currentLanguage == "en")
+            if (currentLanguage != "ja")
             {
                 if (oldTitle.Length <= len) limitTitleStr = oldTitle;
                 else
