@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Browser;
+using System.Globalization;
 
 namespace EvvaRen
 {
@@ -298,9 +299,9 @@ namespace EvvaRen
             //转换为Double
             for (int i = 0; i < values.Length; i++)
             {
-                // Double.Parse uses the current culture and throws on any entry that is not a
+                // Double.Parse uses the invariant culture and throws on any entry that is not a
                 // number, including the empty entry left by a trailing comma.
-                valueList.Add(Double.Parse(values[i]));
+                valueList.Add(Double.Parse(values[i], CultureInfo.InvariantCulture));
             }
 
             //取得最大Y
@@ -660,8 +661,8 @@ namespace EvvaRen
         {
             String newTitle = "";
 			// English titles keep len characters and Japanese titles keep len/2, for example 3 of
-			// 6. Any other language yields an empty string.
-			if(currentLanguage == "en")
+			// 6. Any other language is cut as English.
+			if(currentLanguage != "ja")
 			{
 				if (oldTitle.Length > len)
 				{
