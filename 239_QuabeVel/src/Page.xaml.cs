@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Browser;
+using System.Globalization;
 
 namespace QuabeVel
 {
@@ -1436,7 +1437,7 @@ namespace QuabeVel
             string[] strList = str.Split(',');
             for (int i = 0; i < strList.Length; i++)
             {
-                list.Add(double.Parse(strList[i]));
+                list.Add(double.Parse(strList[i], CultureInfo.InvariantCulture));
             }
             return list;
         }
@@ -1995,13 +1996,13 @@ namespace QuabeVel
         }
 
         /// <summary>
-        /// Only "en" and "ja" are recognised, and any other language returns an empty string.
-        /// Japanese allows half as many characters, e.g. 10 becomes 5.
+        /// Japanese allows half as many characters, e.g. 10 becomes 5; any other language allows
+        /// len.
         /// </summary>
         string getLimitTitle(string oldTitle, int len)
         {
             string tempStr = "";
-            if (currentLanguage == "en")
+            if (currentLanguage != "ja")
             {
                 if (oldTitle.Length <= len)
                     tempStr = oldTitle;
