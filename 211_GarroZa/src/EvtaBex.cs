@@ -81,7 +81,7 @@ namespace GarroZa
                 ServiceEnvironment lServiceEnvironment = new ServiceEnvironment();
                 lServiceEnvironment.initialize();
                 //日志文件存放路径 /logs/YYYY-MM-DD
-                mLogFilePath = lServiceEnvironment.mRootDir + "\\logs\\" + DateTime.Today.Date.ToShortDateString();
+                mLogFilePath = lServiceEnvironment.mRootDir + "\\logs\\" + DateTime.Today.Date.ToShortDateString().Replace("/", "-");
                 //清除历史日志文件
                 CleanLogFolder(lServiceEnvironment.mRootDir);
                 mEventType = lServiceEnvironment.mProductEvent;
