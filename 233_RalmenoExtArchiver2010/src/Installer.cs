@@ -315,8 +315,8 @@ namespace Ralmeno.ExtArchiver2010
                 try
                 {
                     mLog.Log(JallaZa.Info, "enbling");
-                    // Enable is called only when the database is not yet enabled. A failure only
-                    // logs a warning, and the line after it logs the resulting state.
+                    // Enable is called only when the database is not yet enabled. A failure logs a
+                    // warning and is thrown on to the caller.
                     if (!rbsSetting.Enabled)
                     {
                         try
@@ -326,6 +326,7 @@ namespace Ralmeno.ExtArchiver2010
                         catch
                         {
                             mLog.Log(JallaZa.Warn, "error when enabling rbs.");
+                            throw;
                         }
                     }
 
