@@ -539,15 +539,15 @@ namespace DaldeVia
             TextBlock textBlck = (TextBlock)LayoutRoot.FindName("memoryNColorText_" + oldIndex);
             // Only the legend swatch and text change here. Plotted points and lines take the new
             // colour on the next setData redraw.
-            mainRectangle.Fill = new SolidColorBrush(argbToColor(stringToArgbString(getColor(newIndex))));
-            textBlck.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(getColor(newIndex))));
+            mainRectangle.Fill = new SolidColorBrush(argbToColor(stringToArgbString(getColor(oldIndex))));
+            textBlck.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(getColor(oldIndex))));
         }
         //修改色块颜色
         private void changeColorData(int oldIndex, int newIndex)
         {
             // colorData is the live palette read by getColor. The board reads getStaticColor's
             // fixed list, so it keeps offering the starting colours after any recolouring.
-            colorData[oldIndex] = getStaticColor(newIndex);
+            colorData[oldIndex % 15] = getStaticColor(newIndex);
         }
 
         //颜色获取函数
