@@ -1554,8 +1554,8 @@ namespace QuabeVel
         void changeColorData(int oldIndex, int newIndex)
         {
             // Slot oldIndex takes base colour newIndex, and swatch 15 wraps to base colour 0.
-            colorData[oldIndex] = getStaticColor(newIndex);
-            gradientColorData[oldIndex] = getStaticGradientColor(newIndex);
+            colorData[oldIndex % 15] = getStaticColor(newIndex);
+            gradientColorData[oldIndex % 15] = getStaticGradientColor(newIndex);
         }
 
         //move to argb string
