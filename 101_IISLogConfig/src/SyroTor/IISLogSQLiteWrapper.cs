@@ -100,22 +100,11 @@ namespace SyroTor
         #region "Insert"
 
         /// <summary>
-        /// Field settings and media settings share one row per prfInstanceid. Whichever insert runs
-        /// first leaves the other group's columns NULL, and the matching Update method fills them
-        /// in later. A second insert for the same id breaks the primary key, so check
-        /// IsIISLogCfgIdExist first.
+        /// Runs mCommand in mTransaction: commits it, or rolls it back and throws on; the
+        /// transaction is disposed either way.
         /// </summary>
-        public void InsertIISLogSilverlightTmpDB(Dictionary<string, string> IISLogConfig)
+        private void ExecuteInTransaction()
         {
-            mTransaction = mConnection.BeginTransaction();
-            mCommand.CommandTimeout = 0;
-            mCommand.Transaction = mTransaction;
-            mCommand.CommandText = " insert into IISLogCfgTable (prfInstanceid,Path,WebApplication,Extension,MimeType) values ( @param0 ,@param1 ,@param2,@param3 ,@param4)";
-            mCommand.Parameters.AddWithValue("@param0", IISLogConfig["prfInstanceid"]);
-            mCommand.Parameters.AddWithValue("@param1", IISLogConfig["Path"]);
-            mCommand.Parameters.AddWithValue("@param2", IISLogConfig["WebApplication"]);
-            mCommand.Parameters.AddWithValue("@param3", IISLogConfig["Extension"]);
-            mCommand.Parameters.AddWithValue("@param4", IISLogConfig["MimeType"]);
             try
             {
                 mCommand.ExecuteNonQuery();
@@ -132,6 +121,26 @@ namespace SyroTor
             }
         }
 
+        /// <summary>
+        /// Field settings and media settings share one row per prfInstanceid. Whichever insert runs
+        /// first leaves the other group's columns NULL, and the matching Update method fills them
+        /// in later. A second insert for the same id breaks the primary key, so check
+        /// IsIISLogCfgIdExist first.
+        /// </summary>
+        public void InsertIISLogSilverlightTmpDB(Dictionary<string, string> IISLogConfig)
+        {
+            mTransaction = mConnection.BeginTransaction();
+            mCommand.CommandTimeout = 0;
+            mCommand.Transaction = mTransaction;
+            mCommand.CommandText = " insert into IISLogCfgTable (prfInstanceid,Path,WebApplication,Extension,MimeType) values ( @param0 ,@param1 ,@param2,@param3 ,@param4)";
+            mCommand.Parameters.AddWithValue("@param0", IISLogConfig["prfInstanceid"]);
+            mCommand.Parameters.AddWithValue("@param1", IISLogConfig["Path"]);
+            mCommand.Parameters.AddWithValue("@param2", IISLogConfig["WebApplication"]);
+            mCommand.Parameters.AddWithValue("@param3", IISLogConfig["Extension"]);
+            mCommand.Parameters.AddWithValue("@param4", IISLogConfig["MimeType"]);
+            ExecuteInTransaction();
+        }
+
         public void InsertIISLogFieldsTmpDB(Dictionary<string, string> IISLogConfig)
         {
             mTransaction = mConnection.BeginTransaction();
@@ -144,20 +153,7 @@ namespace SyroTor
             mCommand.Parameters.AddWithValue("@param3", IISLogConfig["LogType"]);
             mCommand.Parameters.AddWithValue("@param4", IISLogConfig["LogPluginClsid"]);
             mCommand.Parameters.AddWithValue("@param5", IISLogConfig["LogExtFileFlags"]);
-            try
-            {
-                mCommand.ExecuteNonQuery();
-                mTransaction.Commit();
-            }
-            catch
-            {
-                mTransaction.Rollback();
-                throw;
-            }
-            finally
-            {
-                mTransaction.Dispose();
-            }
+            ExecuteInTransaction();
         }
 
         #endregion
@@ -263,20 +259,7 @@ namespace SyroTor
             mCommand.Parameters.AddWithValue("@param1", IISLogConfig["LogPluginClsid"]);
             mCommand.Parameters.AddWithValue("@param2", IISLogConfig["LogExtFileFlags"]);
             mCommand.Parameters.AddWithValue("@param3", IISLogConfig["prfInstanceid"]);
-            try
-            {
-                mCommand.ExecuteNonQuery();
-                mTransaction.Commit();
-            }
-            catch
-            {
-                mTransaction.Rollback();
-                throw;
-            }
-            finally
-            {
-                mTransaction.Dispose();
-            }
+            ExecuteInTransaction();
         }
 
         public void UpdateIISLogSilverlightTmpDB(Dictionary<string, string> IISLogConfig)
@@ -289,20 +272,7 @@ namespace SyroTor
             mCommand.Parameters.AddWithValue("@param0", IISLogConfig["Extension"]);
             mCommand.Parameters.AddWithValue("@param1", IISLogConfig["MimeType"]);
             mCommand.Parameters.AddWithValue("@param2", IISLogConfig["prfInstanceid"]);
-            try
-            {
-                mCommand.ExecuteNonQuery();
-                mTransaction.Commit();
-            }
-            catch
-            {
-                mTransaction.Rollback();
-                throw;
-            }
-            finally
-            {
-                mTransaction.Dispose();
-            }
+            ExecuteInTransaction();
         }
         #endregion
 
