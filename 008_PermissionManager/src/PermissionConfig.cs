@@ -128,6 +128,18 @@ namespace PermissionManager
             GetRootDirectory();
             
             AddTagLabList();
+            InitDefaultData();
+            AddComboBoxsList();           
+        }
+
+        #region init
+        /// <summary>
+        /// Set the default values.
+        /// </summary>
+        private void InitDefaultData()
+        {
+            // The loading below only appends, so the static lists are cleared first or every entry
+            // would be loaded twice (the form opened again, or Empty clicked).
             SiteFullPermissions.Clear();
             SiteBrowsePermissions.Clear();
             WebFullPermissions.Clear();
@@ -142,18 +154,8 @@ namespace PermissionManager
             DocumentBrowsePermissions.Clear();
             VersionFullPermissions.Clear();
             VersionBrowsePermissions.Clear();
-            InitDefaultData();
-            AddComboBoxsList();           
-        }
-
-        #region init
-        /// <summary>
-        /// Set the default values.
-        /// </summary>
-        private void InitDefaultData()
-        {
-            // On any load failure the result is null, and the lists and check boxes are left as
-            // they were.
+            // On any load failure the result is null: the lists stay empty and the check boxes are
+            // left as they were.
             XmlDocument xmlDoc = LoadConfigXml();
             if (xmlDoc != null)
             {
@@ -1870,23 +1872,6 @@ namespace PermissionManager
 
         private void bt_Empty_Click(object sender, EventArgs e)
         {
-            // InitDefaultData only appends, so the static lists must be cleared first or every
-            // entry would be loaded twice.
-            SiteFullPermissions.Clear();
-            SiteBrowsePermissions.Clear();
-            WebFullPermissions.Clear();
-            WebBrowsePermissions.Clear();
-            ListFullPermissions.Clear();
-            ListBrowsePermissions.Clear();
-            FolderFullPermissions.Clear();
-            FolderBrowsePermissions.Clear();
-            ItemFullPermissions.Clear();
-            ItemBrowsePermissions.Clear();
-            DocumentFullPermissions.Clear();
-            DocumentBrowsePermissions.Clear();
-            VersionFullPermissions.Clear();
-            VersionBrowsePermissions.Clear();
-
             // This reloads the saved values and discards unsaved edits. Setting the check boxes
             // may raise CheckedChanged and enable Save, which is undone at the end.
             InitDefaultData();
