@@ -261,7 +261,7 @@ namespace Ralmeno.PelriTix
                 catch (Exception x)
                 {
                     mLog.WriteLog("ERROR : (Main)" + x.Message);
-                    Rollback();
+                    RollbackCMD();
                     Console.WriteLine("Error: " + x.StackTrace);
                 }
                 finally
