@@ -592,8 +592,11 @@ namespace Ralmeno.WebService
                     break;
                 }
             }
+            TcpClient tc = null;
+            try
+            {
             soc.Connect(ip, agentPort);
-            TcpClient tc = new TcpClient();
+            tc = new TcpClient();
             tc.Client = soc;
             NetworkStream ns = tc.GetStream();
             SendMessage(ns, "<MQConnect type=\"1\" />");
@@ -608,6 +611,15 @@ namespace Ralmeno.WebService
             ns.Write(aveMQMessageBytes, 0, aveMQMessageBytes.Length);
             ReceiveMessage(ns);
             return true;
+            }
+            finally
+            {
+                if (tc != null)
+                {
+                    tc.Close();
+                }
+                soc.Close();
+            }
         }
 
         static bool SendMessage(bool needConfirm, string agentHost, int agentPort, string xmlMsg, out string confirmMsg)
