@@ -28,7 +28,7 @@ namespace JalnoRia
                     if (typeof Date.prototype.toJSON !== 'function') {
                         Date.prototype.toJSON = function (key) {
                             return this.getUTCFullYear()   + '-' +
-                                 f(this.getUTCMonth()) + '-' +
+                                 f(this.getUTCMonth() + 1) + '-' +
                                  f(this.getUTCDate())      + 'T' +
                                  f(this.getUTCHours())     + ':' +
                                  f(this.getUTCMinutes())   + ':' +
@@ -234,6 +234,7 @@ var c = meta[a];
                             function _AVEInvoke(callFuncName, handleFunc , args, ctxVal, ControlID)
                             {
 	                            handleFuncName = handleFunc;
+	                            ctxVal = {h: handleFunc, c: ctxVal};
                                 if(args !== undefined){
 	                            var	argVal = args.toJSONString();
 ");
@@ -241,7 +242,7 @@ var c = meta[a];
             cscode.Append("}" + "else{" + "argVal = \"{'name':'\"+callFuncName+\"','args':\"+null+\"}\";\n" + "}");
             cscode.Append(Page.ClientScript.GetCallbackEventReference("ControlID", "argVal", "_AVEOnCallBack", "ctxVal", "_AVEOnErrorOccurs", true) + "\n");
             cscode.Append("}\n");
-            cscode.Append("function _AVEOnCallBack(result,context)" + "{" + "_AVEReturnDTO = eval('(' + result + ')');" + "eval(handleFuncName+'('+context+','+result+')');" + @"}
+            cscode.Append("function _AVEOnCallBack(result,context)" + "{" + "_AVEReturnDTO = eval('(' + result + ')');" + "eval(context.h+'('+context.c+','+result+')');" + @"}
                             function _AVEOnErrorOccurs(err)
                             {
                                 window.status = err;
