@@ -8,6 +8,7 @@ using System.Xml;
 using System.IO;
 using System.Diagnostics;
 using System.Text;
+using System.Collections;
 
 namespace RemoveSiteUser
 {
@@ -438,7 +439,7 @@ namespace RemoveSiteUser
 					String[] grpArr=node.Text.Split(':');
 					Int32 grpId=Int32.Parse(grpArr[0]);
 					SPGroup spGroup=site.RootWeb.SiteGroups.GetByID(grpId);
-					foreach(SPUser user in spGroup.Users) {
+					foreach(SPUser user in new ArrayList(spGroup.Users)) {
 						spGroup.RemoveUser(user);
 					}
 					site.RootWeb.SiteGroups.RemoveByID(grpId);

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace Microsoft.SharePoint
 {
-    public class SPBaseCollection<T> : IEnumerable<T>
+    public class SPBaseCollection<T> : IEnumerable<T>, ICollection
     {
         internal readonly Func<IEnumerable<T>> Source;
 
@@ -45,6 +45,21 @@ namespace Microsoft.SharePoint
         IEnumerator IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
+        }
+
+        void ICollection.CopyTo(Array array, int index)
+        {
+            ((ICollection)Source().ToList()).CopyTo(array, index);
+        }
+
+        bool ICollection.IsSynchronized
+        {
+            get { return false; }
+        }
+
+        object ICollection.SyncRoot
+        {
+            get { return this; }
         }
     }
 }
