@@ -83,14 +83,14 @@ namespace Ralmeno.AgentSP2007
         private string eventType;
         private int level;
 
-        public String Name { get; }
+        public String Name { get { return name; } set { name = value; } }
 
-        public string FullPath { get; }
+        public string FullPath { get { return fullPath; } set { fullPath = value; } }
 
-        public String Type { get; }
+        public String Type { get { return type; } set { type = value; } }
 
-        public String EventType { get; }
+        public String EventType { get { return eventType; } set { eventType = value; } }
 
-        public int Level { get; }
+        public int Level { get { return level; } set { level = value; } }
     }
 }
