@@ -38,7 +38,7 @@ namespace Ralmeno.AgentSP2007
         /// </summary>
         String mPattern = String.Empty;
         /// <summary>
-        /// Set only by ParseLine, and only when the state digit is 3.
+        /// Set by ParseLine only when the state digit is 3, and copied by DeepClone.
         /// </summary>
         bool mBackupSubItems;
 
@@ -262,6 +262,7 @@ namespace Ralmeno.AgentSP2007
             result.Flag = this.Flag;
 
             result.Pattern = this.Pattern;
+            result.mBackupSubItems = this.mBackupSubItems;
             if (this.Children.Count > 0)
             {
                 foreach (NodeItem child in this.Children.Values)
