@@ -197,7 +197,8 @@ namespace Ralmeno.AgentSP2007
                     if (mConfig.CmdArgs.BackupArgs.FullOrIncr != (byte)BackupArgs.BackupType.FullAlt)
                         mController.IndexItem.IsMergeIndex = true;
                     String lastIndex = mConfig.IndexPath;
-                    mController.IndexItem.SetLastNoChangedReader(new StreamReader(lastIndex));
+                    if (lastIndex != null && File.Exists(lastIndex))
+                        mController.IndexItem.SetLastNoChangedReader(new StreamReader(lastIndex));
 
                     var agentDetailName = Path.Combine(mConfig.MappedFolder, "AgentDetails" + mConfig.ProcessNumber + ".log");
                     if (File.Exists(agentDetailName))
@@ -228,6 +229,7 @@ namespace Ralmeno.AgentSP2007
                 catch (Exception ex)
                 {
                     mLog.Log(Common.JallaZa.Error, "IM07tSP2007ItemBackupMain00038", "Exception:\r\n" + ex.ToString());
+                    mController.BackupResult = false;
                 }
                 finally
                 {
