@@ -50,7 +50,7 @@ namespace Ralmeno.AgentSP2010 {
                 {
                     foreach (ContentTree node in mChildren)
                     {
-                        if (!node.NeedExpand)
+                        if (!node.FullSelect)
                             return false;
                     }
                     // An empty mChildren makes this true.
