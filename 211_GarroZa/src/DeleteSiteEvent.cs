@@ -157,9 +157,9 @@ namespace GarroZa
                     mWork.Shutdown();
 
                 }
-                // Runs even when the delegate threw partway, so the connection and site are
-                // released on every path.
-                if (mSite != null)
+                // Runs even when the delegate threw partway, so the connection and any site this
+                // receiver opened are released on every path. The event's own site is left to its owner.
+                if (mSite != null && !object.ReferenceEquals(mSite, properties.Web.Site))
                 {
                     mSite.RootWeb.Dispose();
                     mSite.Dispose();
