@@ -60,7 +60,7 @@ namespace RalvaVel
         {
             try
             {
-                mServerRelativeUrl = this.Request.Url.ToString();
+                mServerRelativeUrl = this.Request.Url.AbsolutePath;
                 // This must run before the license text and the language field are built, because
                 // it also sets mLCID as a side effect.
                 mRManager = GetResourceManager();
