@@ -416,10 +416,13 @@ namespace Ralmeno.ExtArchiver2010.Backup
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NodeItem DeepClone()
         {
-            // Title, RootFolder, OriginalState, OriginalType, WebsState, ListsState and
-            // mCreateTime are not copied and keep their defaults.
+            // Title, RootFolder and mCreateTime are not copied and keep their defaults.
             NodeItem node = new NodeItem();
             node.Id = this.Id;
+            node.mOriginalState = this.mOriginalState;
+            node.mOriginalType = this.mOriginalType;
+            node.mWebsState = this.mWebsState;
+            node.mListsState = this.mListsState;
             // Reading Level here fixes the computed value on the clone.
             node.Level = this.Level;
             node.Name = this.Name;
