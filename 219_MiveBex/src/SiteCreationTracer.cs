@@ -17,8 +17,8 @@ namespace MiveBex
             {
                 // The cast holds only when the feature is web-scoped; any other parent throws, and
                 // the catch below swallows it, so no entry is written.
-                using(SPWeb web = (SPWeb)properties.Feature.Parent)
-                using (SPSite sc = web.Site)
+                SPWeb web = (SPWeb)properties.Feature.Parent;
+                SPSite sc = web.Site;
                 {
                     XmlDocument xmlDoc = new XmlDocument();
 
