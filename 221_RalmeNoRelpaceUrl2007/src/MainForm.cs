@@ -1705,8 +1705,8 @@ namespace RalmeNo.RelpaceUrl2007
 
         /// <summary>
         /// Reads every row from mDataReader and replaces the find text in each non-null nvarchar
-        /// and ntext column, reporting each change. Unless this is a test run, it writes all
-        /// changed items back in one batch. The reader, command and connection are always closed at
+        /// and ntext column, reporting each change. Unless this is a test run, it writes each
+        /// changed item back with its own UPDATE. The reader, command and connection are always closed at
         /// the end.
         /// </summary>
         private void ReplaceContent()
@@ -1728,6 +1728,7 @@ namespace RalmeNo.RelpaceUrl2007
             {
                 htFieldValues = new Hashtable();
                 alSqls = new ArrayList();
+                ArrayList alParaRanges = new ArrayList();
 
                 mIsReplaced = true;
                 bool firstChange = false;
@@ -1825,11 +1826,12 @@ namespace RalmeNo.RelpaceUrl2007
                         // and no UPDATE.
                         if (this.mIsTestRun == false && htFieldValues.Count > 0)
                         {
+                            int paraStart = this.mSqlCommand.Parameters.Count;
                             sbFieldValue = new StringBuilder(256);
                             foreach (DictionaryEntry de in htFieldValues)
                             {
                                 // Each parameter name ends in mItemCount so every item's
-                                // parameters stay distinct inside the single batched command. The
+                                // parameters stay distinct on the shared command. The
                                 // first updated item uses names like @nvarchar3_0, @tp_ID_0 and
                                 // @tp_ListID_0, and the next item uses _1. mItemCount must
                                 // therefore change only after all of this item's parameters are
@@ -1842,11 +1844,12 @@ namespace RalmeNo.RelpaceUrl2007
                             ParaListID = BuildFieldParameter("tp_ListID");//replace SPECIAL characters
                             // Each changed item becomes one UPDATE line keyed by tp_ID and
                             // tp_ListId. Column names come from the reader and values travel only
-                            // as parameters. The lines are collected here and sent together after
+                            // as parameters. The lines are collected here and sent one by one after
                             // the reader closes.
-                            alSqls.Add("UPDATE [AllUserData] SET " + sbFieldValue.ToString().TrimEnd(',') + " WHERE tp_ID=" + ParaItemID + " AND tp_ListId=" + ParaListID);//replace SPECIAL characters
                             this.mSqlCommand.Parameters.AddWithValue(ParaItemID, this.mDataReader.GetInt32(0));//replace SPECIAL characters
                             this.mSqlCommand.Parameters.AddWithValue(ParaListID, this.mDataReader.GetGuid(1));//replace SPECIAL characters
+                            alSqls.Add("UPDATE [AllUserData] SET " + sbFieldValue.ToString().TrimEnd(',') + " WHERE tp_ID=" + ParaItemID + " AND tp_ListId=" + ParaListID);//replace SPECIAL characters
+                            alParaRanges.Add(new int[] { paraStart, this.mSqlCommand.Parameters.Count });
                             // Incrementing here, after the item's parameters, is what moves the
                             // next item to a new name suffix.
                             mItemCount++;
@@ -1858,30 +1861,35 @@ namespace RalmeNo.RelpaceUrl2007
                         this.mFailedCount++;
                     }
                 }
-                // The reader must be closed before the batched UPDATE runs. It uses the same
+                // The reader must be closed before the UPDATE statements run. They use the same
                 // connection and command, and a connection cannot run a second command while a
                 // reader on it is still open.
                 mDataReader.Close();
                 if (this.mIsTestRun == false && alSqls.Count > 0)
                 {
-                    sbSQL = new StringBuilder(256);
-                    foreach (Object obj in alSqls)
+                    SqlParameter[] paras = new SqlParameter[mSqlCommand.Parameters.Count];
+                    mSqlCommand.Parameters.CopyTo(paras, 0);
+                    for (i = 0; i < alSqls.Count; i++)
                     {
-                        sbSQL.AppendLine(obj.ToString());
+                        int[] range = (int[])alParaRanges[i];
+                        mSqlCommand.Parameters.Clear();
+                        for (int p = range[0]; p < range[1]; p++)
+                        {
+                            mSqlCommand.Parameters.Add(paras[p]);
+                        }
+                        mSqlCommand.CommandText = alSqls[i].ToString();
+
+                        //log sql statement
+                        strCommand = mSqlCommand.CommandText;
+                        // The first 25 characters are exactly "UPDATE [AllUserData] SET ", so the
+                        // logged text starts at the first column assignment.
+                        strCommand = strCommand.Substring(25);
+                        mLog.WriteEntry("Select " + strCommand);
+                        //end log sql statement
+
+
+                        mSqlCommand.ExecuteNonQuery();
                     }
-                   
-                    mSqlCommand.CommandText = sbSQL.ToString();
-
-                    //log sql statement
-                    strCommand = mSqlCommand.CommandText;
-                    // The first 25 characters are exactly "UPDATE [AllUserData] SET ", so the
-                    // logged text starts at the first column assignment.
-                    strCommand = strCommand.Substring(25);
-                    mLog.WriteEntry("Select " + strCommand);
-                    //end log sql statement
-
-
-                    mSqlCommand.ExecuteNonQuery();
                 }
             }
             catch (Exception ex)
