@@ -29,7 +29,13 @@ namespace RalmeNo.RelpaceUrl2007
                 // same arguments; this unelevated copy shows no form and just ends.
                 proc.Verb = "runas";
                
-                Process.Start(proc);
+                try
+                {
+                    Process.Start(proc);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                }
                 Application.Exit(); 
             }
         }
