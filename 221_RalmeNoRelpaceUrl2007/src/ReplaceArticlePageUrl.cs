@@ -162,6 +162,7 @@ namespace RalmeNo.RelpaceUrl2007
                             mWeb = childws;
                             ReplaceUrlInArticlePage();
                         }
+                        childws.Dispose();
                     }
                 }
                 else
@@ -619,6 +620,10 @@ namespace RalmeNo.RelpaceUrl2007
             try
             {
                 cnnStr = mSite.ContentDatabase.DatabaseConnectionString;
+                if (mAPSqlConnection != null)
+                {
+                    mAPSqlConnection.Dispose();
+                }
                 mAPSqlConnection = new SqlConnection(cnnStr);
                 mAPSqlConnection.Open();
 
@@ -693,9 +698,9 @@ namespace RalmeNo.RelpaceUrl2007
                                     {
                                         // SystemUpdate saves without a new version or changed
                                         // Modified and Editor values. If it throws, the file is
-                                        // checked out and saved with Update. If Update throws too,
-                                        // the file is checked in and published before the
-                                        // exception is rethrown.
+                                        // checked out, saved with Update, checked in and published.
+                                        // If Update throws too, the file is still checked in and
+                                        // published before the exception is rethrown.
                                         i.SystemUpdate();
                                     }
                                     catch
@@ -705,6 +710,8 @@ namespace RalmeNo.RelpaceUrl2007
                                         try
                                         {
                                             i.Update();
+                                            i.File.CheckIn("");
+                                            i.File.Publish("");
                                         }
                                         catch
                                         {
@@ -759,6 +766,8 @@ namespace RalmeNo.RelpaceUrl2007
                                         try
                                         {
                                             i.Update();
+                                            i.File.CheckIn("");
+                                            i.File.Publish("");
                                         }
                                         catch
                                         {
