@@ -355,6 +355,7 @@ namespace RalmeNo.RelpaceUrl2007
         /// </summary>
         private void ProcessFiles()
         {
+            SqlConnection readerConnection = mFileSqlConnection;
             try
             {
                 if (mFileDataReader != null)
@@ -373,6 +374,17 @@ namespace RalmeNo.RelpaceUrl2007
                 mWriteErrorReport(exception.ToString());
                 mLog.WriteEntry("Exception:" + exception.Message, EventLogEntryType.Warning);
                 mLog.WriteEntry("Exception:" + exception.StackTrace);
+            }
+            finally
+            {
+                if (mFileDataReader != null)
+                {
+                    mFileDataReader.Dispose();
+                }
+                if (readerConnection != null)
+                {
+                    readerConnection.Dispose();
+                }
             }
         }
 
@@ -706,6 +718,8 @@ namespace RalmeNo.RelpaceUrl2007
             mFileSqlCommand.CommandText = commandText;
             mFileSqlCommand.Parameters.AddWithValue("@file_id", fileid);
             mIdCount = (int)mFileSqlCommand.ExecuteScalar();
+            mFileSqlCommand.Dispose();
+            mFileSqlConnection.Dispose();
 
             if (mIdCount == 0)
             {
@@ -854,7 +868,7 @@ namespace RalmeNo.RelpaceUrl2007
 
                 workbook = xApp.Workbooks._Open(mExcelFileName, Missing.Value, Missing.Value, Missing.Value, Missing.Value, 
                     Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
-                foreach (Microsoft.Office.Interop.Excel.Worksheet xlSheet in xApp.Sheets)
+                foreach (Microsoft.Office.Interop.Excel.Worksheet xlSheet in workbook.Worksheets)
                 {
                     Microsoft.Office.Interop.Excel.Hyperlinks links = xlSheet.Hyperlinks;
                     for (int linkCount = 1; linkCount <= links.Count; linkCount++)
@@ -1021,14 +1035,16 @@ namespace RalmeNo.RelpaceUrl2007
                     writeBlock = 
                         "declare @content varbinary(16)";
                         writeBlock += "select @content =TEXTPTR(content) from alldocstreams where id = @file_id and deleteTransactionId = 0x";
-                        writeBlock += "updatetext alldocstreams.content @content @length 0 @block";
+                        writeBlock += "updatetext alldocstreams.content @content @length @delete @block";
 
                     block = mBReader.ReadBytes(intSetBlock);
 
                     mFileSqlCommand.Parameters.Add("@block", SqlDbType.Binary).Value = block;
                     mFileSqlCommand.Parameters.Add("@length", SqlDbType.Int).Value = 0;
+                    mFileSqlCommand.Parameters.Add("@delete", SqlDbType.Int).Value = DBNull.Value;
                     mFileSqlCommand.CommandText = writeBlock;
                     mFileSqlCommand.ExecuteNonQuery();
+                    mFileSqlCommand.Parameters["@delete"].Value = 0;
 
                     for (numOfIteration = 1; numOfIteration != intQutient; numOfIteration++)
                     {
@@ -1193,6 +1209,7 @@ namespace RalmeNo.RelpaceUrl2007
             try
             {
                 mDataTime = DateTime.Now.Ticks;
+                filename = filename.ToLowerInvariant();
 
                 if (officeFileType == 0)
                 {
@@ -1232,6 +1249,7 @@ namespace RalmeNo.RelpaceUrl2007
         {
             try
             {
+                filename = filename.ToLowerInvariant();
                 if (filename.IndexOf(".docx") >= 0 || filename.IndexOf(".doc") >= 0)
                 {
                     return 0;

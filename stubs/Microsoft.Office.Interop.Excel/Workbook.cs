@@ -21,7 +21,7 @@ namespace Microsoft.Office.Interop.Excel
             Worksheets.Add(sheet);
         }
 
-        internal Sheets Worksheets { get; } = new Sheets();
+        public Sheets Worksheets { get; } = new Sheets();
 
         public void Save()
         {
