@@ -3,6 +3,7 @@ using System.IO;
 using System.Web;
 using System.Xml;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.ComponentModel;
@@ -247,9 +248,16 @@ namespace RalmeNo.RelpaceUrl2007
         //Get New Url Mapping
         private void GetNewUrlMapping()
         {
+            List<string> keys = new List<string>();
             foreach (DictionaryEntry de in mOldUrl)
             {
-                ReplaceOneUrl(de.Key.ToString(), de.Value.ToString(), false);
+                keys.Add(de.Key.ToString());
+            }
+            // Longer URLs first, so a shorter URL that is a prefix of another cannot overwrite it.
+            keys.Sort(delegate(string a, string b) { return b.Length.CompareTo(a.Length); });
+            foreach (string key in keys)
+            {
+                ReplaceOneUrl(key, mOldUrl[key].ToString(), false);
             }
         }
 
