@@ -336,11 +336,11 @@ namespace RalmeNo.RelpaceUrl2007
 
                 if (urlIsEncoded)
                 {
-                    newUrl = originalUrl.Replace(originalPairUrl, HttpUtility.UrlPathEncode(tempPairs[HttpUtility.UrlDecode(originalTempUrl)]));
+                    newUrl = originalUrl.Replace(originalTempUrl, HttpUtility.UrlPathEncode(tempPairs[originalPairUrl]));
                 }
                 else
                 {
-                    newUrl = originalUrl.Replace(originalPairUrl, tempPairs[originalTempUrl]);
+                    newUrl = originalUrl.Replace(originalTempUrl, tempPairs[originalPairUrl]);
                 }
                 mUrlMap[originalUrl] = PrefixUrl(newUrl);
             }
@@ -592,12 +592,12 @@ namespace RalmeNo.RelpaceUrl2007
                 string newUrl = string.Empty;
                 if (webUrl == "/Image Library" || webUrl == "/Image Library1")
                 {
-                    newUrl = originalUrl.Replace(webUrl, mImageLibraryMappingOfWeb[mDestSiteCollectionUrl]);
+                    newUrl = ProcessSiteUrl(originalUrl).Replace(webUrl, mImageLibraryMappingOfWeb[mDestSiteCollectionUrl]);
                     mUrlMap[originalUrl] = this.mDestSiteCollectionUrl + "/" + newUrl;
                 }
                 if (webUrl == "/Image%20Library" || webUrl == "/Image%20Library1")
                 {
-                    newUrl = originalUrl.Replace(webUrl, HttpUtility.UrlPathEncode(mImageLibraryMappingOfWeb[mDestSiteCollectionUrl]));
+                    newUrl = ProcessSiteUrl(originalUrl).Replace(webUrl, HttpUtility.UrlPathEncode(mImageLibraryMappingOfWeb[mDestSiteCollectionUrl]));
                     mUrlMap[originalUrl] = this.mDestSiteCollectionUrl + "/" + newUrl;
                 }
             }
