@@ -529,6 +529,7 @@ namespace RalmeNo.RelpaceUrl2007
 
                 while (mWebpartDataReader.Read())
                 {
+                    int progressBefore = mProgressCount;
                     try
                     {
                         // Column 0 is the document id. Column 1, where a query selects it, is the
@@ -550,8 +551,17 @@ namespace RalmeNo.RelpaceUrl2007
 
                         this.ReplaceUrlInWebpart(page);
                     }
-                    catch
-                    { }
+                    catch (Exception ex)
+                    {
+                        // A page that failed before ReplaceUrlInWebpart counted it is reported and
+                        // counted here.
+                        if (mProgressCount == progressBefore)
+                        {
+                            mProgressCount++;
+                            mFailedWebpartPageCount++;
+                            mWriteErrorReport(ex.ToString());
+                        }
+                    }
                 }
             }
             catch (Exception ex)
@@ -562,9 +572,9 @@ namespace RalmeNo.RelpaceUrl2007
             }
             finally
             {
-                // The reader and the current web are disposed here, so a fresh reader must be
-                // executed before every call.
-                if (mWebpartWeb != null)
+                // The reader and, at site level, the web opened here are disposed, so a fresh
+                // reader must be executed before every call.
+                if (isSiteOrWebAppLevel && mWebpartWeb != null)
                 {
                     mWebpartWeb.Dispose();
                 }
@@ -1040,10 +1050,11 @@ namespace RalmeNo.RelpaceUrl2007
                 }
                 else
                 {
-                    strSQLCommand = "select id,fullurl from webs where siteid=@siteid and fullurl like @url";
-                    // Drops the leading slash and appends "%", so "/sites/hr" matches fullurl
-                    // "sites/hr" and every fullurl that starts with it.
-                    mWebpartSqlCommand.Parameters.AddWithValue("@url", mWebpartWeb.ServerRelativeUrl.Substring(1) + "%");
+                    strSQLCommand = "select id,fullurl from webs where siteid=@siteid and (fullurl=@web or fullurl like @url)";
+                    // Drops the leading slash, so "/sites/hr" matches fullurl "sites/hr" and every
+                    // fullurl that starts with "sites/hr/".
+                    mWebpartSqlCommand.Parameters.AddWithValue("@web", mWebpartWeb.ServerRelativeUrl.Substring(1));
+                    mWebpartSqlCommand.Parameters.AddWithValue("@url", mWebpartWeb.ServerRelativeUrl.Substring(1) + "/%");
                 }
                 mWebpartSqlCommand.Parameters.AddWithValue("@siteid", mWebpartSite.ID);
                 mWebpartSqlCommand.CommandText = strSQLCommand;
@@ -1069,6 +1080,14 @@ namespace RalmeNo.RelpaceUrl2007
             {
                 // The connection goes to the current site's content database, so it must be
                 // reopened whenever mWebpartSite changes.
+                if (mWebpartSqlCommand != null)
+                {
+                    mWebpartSqlCommand.Dispose();
+                }
+                if (mWebpartSqlConnection != null)
+                {
+                    mWebpartSqlConnection.Dispose();
+                }
                 SPDatabase sd = mWebpartSite.ContentDatabase;
                 strConn = sd.DatabaseConnectionString;
                 mWebpartSqlConnection = new SqlConnection(strConn);
