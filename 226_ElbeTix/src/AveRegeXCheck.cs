@@ -25,7 +25,7 @@ namespace ElbeTix
 		{
             if (IsNum(textbox))
             {
-                string pattern = "^(([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))\\.){0,3}([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))$";
+                string pattern = "^(([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))\\.){3}([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))$";
                 return System.Text.RegularExpressions.Regex.IsMatch(textbox, pattern);
             }
             else
