@@ -592,7 +592,8 @@ namespace ElbeTix
 
         /// <summary>
         /// Masks each occurrence of key by cutting the text into chunks that end 18 characters
-        /// after the keyword start, masking each chunk and joining them. Example: "user=a
+        /// after the keyword start, masking each chunk, dropping any further value text up to the
+        /// next whitespace and joining them. Example: "user=a
         /// password=secret123 x" has "pass" at 7. The chunk is the first 25 characters, masked to
         /// "user=a pass=******", and " x" is appended, giving "user=a pass=****** x".
         /// </summary>
@@ -624,7 +625,11 @@ namespace ElbeTix
                         item = msg.Substring(start, (index + 18) - start);
                         result = result + this.ReplacePassword(item, key);
 
-                        start = index + 18;
+                        start = msg.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' }, index + 18);
+                        if (start < 0)
+                        {
+                            start = length;
+                        }
                         index = msg.IndexOf(key, start, StringComparison.OrdinalIgnoreCase);
                     }
                 }
