@@ -546,10 +546,10 @@ namespace ElbeTix
                     }
 
 
-                    byte[] byData = new byte[16 + message.Length];
+                    byte[] byData = new byte[16 + Encoding.UTF8.GetByteCount(message)];
                     byData[0] = 0x50;
                     byData[1] = 0x00;
-                    int len = message.Length;
+                    int len = byData.Length - 16;
                     byData[4] = (byte)((len >> 24) & 0xff);
                     byData[5] = (byte)((len >> 26) & 0xff);
                     byData[6] = (byte)((len >> 8) & 0xff);
@@ -703,10 +703,10 @@ namespace ElbeTix
                     }
 
 
-                    byte[] byData = new byte[16 + message.Length];
+                    byte[] byData = new byte[16 + Encoding.UTF8.GetByteCount(message)];
                     byData[0] = 0x50;
                     byData[1] = 0x00;
-                    int len = message.Length;
+                    int len = byData.Length - 16;
                     byData[4] = (byte)((len >> 24) & 0xff);
                     byData[5] = (byte)((len >> 26) & 0xff);
                     byData[6] = (byte)((len >> 8) & 0xff);
