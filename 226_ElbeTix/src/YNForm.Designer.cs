@@ -188,8 +188,8 @@ namespace ElbeTix
         #region YNForm_BT_OK_Click
         private void YNForm_BT_OK_Click(object sender, System.EventArgs e)
         {
-            if (YNForm_LB_ErrorMessage.Text.IndexOf("The Agent cannot connect to the DocAve Manager - Control Service.This service may currently be down.Do you wish to continue?")>0
-                || YNForm_LB_ErrorMessage.Text.IndexOf("エージェントがDocAveマネージャーへ接続できません。コントロール サービスが停止中の可能性があります。続行しますか？")>0)
+            if (YNForm_LB_ErrorMessage.Text.IndexOf("The Agent cannot connect to the DocAve Manager - Control Service.This service may currently be down.Do you wish to continue?") != -1
+                || YNForm_LB_ErrorMessage.Text.IndexOf("エージェントがDocAveマネージャーへ接続できません。コントロール サービスが停止中の可能性があります。続行しますか？") != -1)
             {
                 isNext = true;
                 Close();
@@ -246,8 +246,8 @@ namespace ElbeTix
         #region YNForm_BT_NO_Click
         private void YNForm_BT_NO_Click(object sender, System.EventArgs e)
         {
-            if (YNForm_LB_ErrorMessage.Text.IndexOf("The Agent cannot connect to the DocAve Manager - Control Service.This service may currently be down.Do you wish to continue?") > 0
-                || YNForm_LB_ErrorMessage.Text.IndexOf("エージェントがDocAveマネージャーへ接続できません。コントロール サービスが停止中の可能性があります。続行しますか？") > 0)
+            if (YNForm_LB_ErrorMessage.Text.IndexOf("The Agent cannot connect to the DocAve Manager - Control Service.This service may currently be down.Do you wish to continue?") != -1
+                || YNForm_LB_ErrorMessage.Text.IndexOf("エージェントがDocAveマネージャーへ接続できません。コントロール サービスが停止中の可能性があります。続行しますか？") != -1)
             {
                 isNext = false;
                 Close();
