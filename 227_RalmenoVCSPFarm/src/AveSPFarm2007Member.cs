@@ -251,9 +251,9 @@ namespace Ralmeno.VCSPFarm
 					agentInfo.Domain, 
 					(new AveCrypto()).Decrypt(agentInfo.Password));
 			}
-			StartProcessInMember("DocAveNativeMemberControl.exe", njinfo.JobId, mSecurity, dirName);
+			int startResult = StartProcessInMember("DocAveNativeMemberControl.exe", njinfo.JobId, mSecurity, dirName);
 
-			if (File.Exists(dirName + @"\nativeMember.xml"))
+			if (startResult == 0 && File.Exists(dirName + @"\nativeMember.xml"))
 			{
 				string xmlFeb = File.ReadAllText(dirName+ @"\nativeMember.xml", Encoding.UTF8);
 				string sendmsg ="<Response type=\"" + request.mResponseType +
@@ -981,7 +981,7 @@ namespace Ralmeno.VCSPFarm
 				filePath = de.Properties["path"].Value.ToString();
 
 				string configFilePath = filePath + @"\web.config";
-				string xmlFilePath = filePath + @"\webconfig.xml";
+				string xmlFilePath = env.mRootDir + @"\data\SP2007\Farm\webconfig_" + iid + ".xml";
 				if (File.Exists(configFilePath))
 				{
 					fbamsg.hasWebConfigFile = true;
@@ -990,8 +990,11 @@ namespace Ralmeno.VCSPFarm
 				}
 
 				XmlDocument doc = new XmlDocument();
-				doc.Load(configFilePath);
-				fbamsg.webConfigFileString = doc.OuterXml;
+				if (fbamsg.hasWebConfigFile)
+				{
+					doc.Load(configFilePath);
+					fbamsg.webConfigFileString = doc.OuterXml;
+				}
 
 				//Here we can not use fbamsg.JobId.
 				fbamsg.Send(xmlMessage.Attributes["jobId"].Value);

@@ -337,9 +337,10 @@ namespace Program.Tests
             string job = NewJob();
             SendOnly(Member, "<PsConfigControl jobId=\"" + job + "\">" + Agent("AgentInfo", "admin") + "</PsConfigControl>");
             Assert.True(Appears(Job(job, "psconfig", "PsConfig.xml")));
+            // bin holds no DocAveNativeMemberControl.exe, so its program cannot start.
             string native = NewJob();
             XmlDocument doc = Send(Member, "<NativeMemberControl><NativeJobInfo><JobId>" + native + "</JobId></NativeJobInfo>" + Agent("MemberAgentInfo", "admin") + "</NativeMemberControl>");
-            Assert.Equal("success", ((XmlElement)doc.SelectSingleNode("//Confirmation")).GetAttribute("message"));
+            Assert.Equal("Cannot get farm tree.", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
             Assert.True(File.Exists(Job(native, "native", "nativeMember.xml")));
         }
 
