@@ -1083,7 +1083,7 @@ namespace Ralmeno.Sms
 						},
 						{
 							"Full Control"
-							,"ManagePermissions, ViewUsageData, ManageSubwebs, ManageWeb, ManagePermissions, AddAndCustomizePages, ApplyThemeAndBorder, ApplyStyleSheets, ViewWebBWebBorder, CreateSSCSite, BrowseDirectories, BrowseDirectories, OpenItems, ViewVersions, DeleteVersions, CreateAlerts, ViewFormPages, ManageLists, AddListItems, EditListItems, DeleteListItems, ViewListItems, Open"
+							,"ManagePermissions, ViewUsageData, ManageSubwebs, ManageWeb, ManagePermissions, AddAndCustomizePages, ApplyThemeAndBorder, ApplyStyleSheets, ViewWebAnalyticsData, CreateSSCSite, BrowseDirectories, BrowseDirectories, OpenItems, ViewVersions, DeleteVersions, CreateAlerts, ViewFormPages, ManageLists, AddListItems, EditListItems, DeleteListItems, ViewListItems, Open"
 							,"Has full control."
 							,"FullAndOpen"
 							,"5"
@@ -1110,7 +1110,7 @@ namespace Ralmeno.Sms
 						 },
 						{
 							"Design"
-							,"ViewListItems"
+							,"ManageLists, ViewListItems, AddListItems, EditListItems, DeleteListItems, OpenItems, ViewVersions, DeleteVersions, CreateAlerts, ViewFormPages, ManageSubwebs, BrowseDirectories, AddAndCustomizePages, Open, DeleteListItems, ApproveItems, ManagePermissions, ManageWeb"
 							,"Can view, add, update, delete, approve, and customize."
 							,"FullAndOpen"
 							,"4"
