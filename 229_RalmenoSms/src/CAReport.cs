@@ -34,7 +34,7 @@ namespace Ralmeno.Sms
 		/// ordered by SiteId.
 		/// </summary>
 		private static readonly string SQL_LAST_ACCESSED_SC = "select SiteId, sum(Hits), count(*), min(DateTime), max(DateTime) from dbo.UserSiteHitInfo group by SiteId order by SiteId";
-		private static readonly string SQL_LAST_ACCESSED_WEB = "select SiteId,URL,sum(Hits), count(*), min(DateTime), max(DateTime) from dbo.UserSiteHitInfo group by SiteId, URL order by minDate desc";
+		private static readonly string SQL_LAST_ACCESSED_WEB = "select SiteId,URL,sum(Hits), count(*), min(DateTime), max(DateTime) from dbo.UserSiteHitInfo group by SiteId, URL order by min(DateTime) desc";
 		private JobReport mJobReport;
 
 		internal class DocAndVersionInfo
