@@ -355,6 +355,8 @@ namespace Ralmeno.VCSPFarm
                         siteInfo += BackupTreeUtility.BackupNodeToXml(node);
                     }
                     siteInfo += "</BackupNodes>";
+                    string result = "<Response type=\"" + request.mResponseType + "\"><DRMessage type=\"0\">" + siteInfo + "</DRMessage></Response>";
+                    request.SendResponseMessage(result);
 
                 }
 				else
