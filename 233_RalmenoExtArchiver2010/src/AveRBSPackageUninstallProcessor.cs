@@ -160,6 +160,8 @@ namespace Ralmeno.ExtArchiver2010
                                 // line saves the settings.
                                 rbsSetting.SetActiveProviderName("");
                                 cdb.Update();
+                                // Moves blobs held by the external store back into the content database.
+                                rbsSetting.Migrate();
                             }
                         }
                     }

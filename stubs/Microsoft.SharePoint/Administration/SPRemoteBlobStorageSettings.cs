@@ -38,6 +38,11 @@ namespace Microsoft.SharePoint.Administration
             SPStandIn.Save();
         }
 
+        /// <summary>The host moves the blobs to the active provider; the stand-in's database keeps none apart.</summary>
+        public void Migrate()
+        {
+        }
+
         internal static SPRemoteBlobStorageSettings Load(XElement e)
         {
             SPRemoteBlobStorageSettings rbs = new SPRemoteBlobStorageSettings();
