@@ -296,6 +296,7 @@ namespace Ralmeno.ExtArchiver2010
                     // Blobs smaller than this size stay in the content database, so long.MaxValue
                     // keeps new blobs there even after the provider is enabled.
                     rbsSetting.MinimumBlobStorageSize = long.MaxValue;
+                    contentDB.Update();
                 }
                 catch (System.Exception eXP)
                 {
