@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Ralmeno.Common;
 using PDFSHELLSERVERLib;
 using System.Runtime.CompilerServices;
@@ -58,17 +59,17 @@ namespace Ralmeno.AgentFileMigrator
                 // Example: "D:20100514093000+08'00'" becomes "20100514093000", dropping the offset
                 // after '+'. Fields are taken by position: year 0-3, month 4-5, day 6-7, hour 8-9,
                 // minute 10-11 and second 12-13, which gives "05/14/2010 09:30:00 g". Characters
-                // past the fourteenth, such as a trailing Z, are ignored. Fewer than 14 digits
+                // past the fourteenth, such as +08'00' or Z, give the offset used for UTC. Fewer than 14 digits
                 // make Substring throw ArgumentOutOfRangeException, and a null date throws
                 // NullReferenceException.
                 string modefiyDate = this.mPDFModDate.Split('+')[0].Replace("D:", "");
 
                 modefiyDate = string.Format("{0}/{1}/{2} {3}:{4}:{5} g", modefiyDate.Substring(4, 2), modefiyDate.Substring(6, 2), modefiyDate.Substring(0, 4), modefiyDate.Substring(8, 2)
                                                                                 , modefiyDate.Substring(10, 2), modefiyDate.Substring(12, 2));
-                // TryParse uses the current culture, so the month and day order it accepts depends
-                // on the machine. On failure the raw property value is returned.
-                if (DateTime.TryParse(modefiyDate, out tempDate))
-                    return tempDate.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                // TryParse uses the invariant culture, so the month comes first on every
+                // machine. On failure the raw property value is returned.
+                if (DateTime.TryParse(modefiyDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out tempDate))
+                    return ToUtc(tempDate, this.mPDFModDate).ToString("yyyy-MM-ddTHH:mm:ssZ");
                 else
                     return this.PDFModDate;
             }
@@ -91,8 +92,8 @@ namespace Ralmeno.AgentFileMigrator
 
                 creDate = string.Format("{0}/{1}/{2} {3}:{4}:{5} g", creDate.Substring(4, 2), creDate.Substring(6, 2), creDate.Substring(0, 4), creDate.Substring(8, 2)
                                                                             , creDate.Substring(10, 2), creDate.Substring(12, 2));
-                if (DateTime.TryParse(creDate, out tempDate))
-                    return tempDate.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                if (DateTime.TryParse(creDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out tempDate))
+                    return ToUtc(tempDate, this.mPDFCreationDate).ToString("yyyy-MM-ddTHH:mm:ssZ");
                 else
                     return this.mPDFCreationDate;
             }
@@ -135,6 +136,28 @@ namespace Ralmeno.AgentFileMigrator
             get { return mPDFProducer; }
         }
 
+
+        private static DateTime ToUtc(DateTime value, string pdfDate)
+        {
+            string s = pdfDate.Replace("D:", "");
+            if (s.Length > 14)
+            {
+                char sign = s[14];
+                if (sign == 'Z')
+                    return DateTime.SpecifyKind(value, DateTimeKind.Utc);
+                int hours;
+                if ((sign == '+' || sign == '-') && s.Length >= 17
+                    && int.TryParse(s.Substring(15, 2), NumberStyles.None, CultureInfo.InvariantCulture, out hours))
+                {
+                    int minutes;
+                    if (s.Length < 20 || !int.TryParse(s.Substring(18, 2), NumberStyles.None, CultureInfo.InvariantCulture, out minutes))
+                        minutes = 0;
+                    TimeSpan offset = new TimeSpan(hours, minutes, 0);
+                    return DateTime.SpecifyKind(sign == '+' ? value - offset : value + offset, DateTimeKind.Utc);
+                }
+            }
+            return value.ToUniversalTime();
+        }
 
         private PDFSHELLSERVERLib.PDFShellInfoClass mPDFInfoClass;
     }
