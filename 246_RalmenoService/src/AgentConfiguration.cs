@@ -317,10 +317,9 @@ namespace Ralmeno.Service
             try
             {
                 int removedConnectors = 0;
-                // The shared cloudfiles and log4net assemblies go into the GAC only when both
-                // connectors are newly enabled in the same request. Enabling one connector alone
-                // installs neither.
-                bool installConnectorDlls = (!connectorFsChanged && isConnectorFsAdded) && (!connectorMediaChanged && isConnectorMediaAdded);
+                // The shared cloudfiles and log4net assemblies go into the GAC whenever either
+                // connector is newly enabled in this request.
+                bool installConnectorDlls = (!connectorFsChanged && isConnectorFsAdded) || (!connectorMediaChanged && isConnectorMediaAdded);
                 if (installConnectorDlls)
                 {
                     AveService.InstallGACDll("com.mosso.cloudfiles", GetParameter.getpath(), myLog);
