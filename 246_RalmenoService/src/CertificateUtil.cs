@@ -38,8 +38,8 @@ namespace Ralmeno.Service
                     {
                         try
                         {
-                            cert.PrivateKey.ToXmlString(true);
-                            myCerts.Add(cert);
+                            if (cert.HasPrivateKey)
+                                myCerts.Add(cert);
                         }
                         catch
                         {
