@@ -1107,7 +1107,7 @@ namespace Ralmeno.Service
             //Recursion the child folder
             foreach (System.IO.DirectoryInfo ChildDi in Di.GetDirectories())
             {
-                CopyFolderToDes(ChildDi, DesPath);
+                CopyFolderToDes(ChildDi, DesPath + @"\");
             }
         }
 
