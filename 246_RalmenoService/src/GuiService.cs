@@ -1435,7 +1435,7 @@ namespace Ralmeno.Service
 
 		    try
 		    {
-			    fileWriter = new FileStream(localFile, FileMode.OpenOrCreate, FileAccess.Write);
+			    fileWriter = new FileStream(localFile, FileMode.Create, FileAccess.Write);
 
 			    int totalLength = 0;
 
