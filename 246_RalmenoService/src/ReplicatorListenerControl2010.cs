@@ -238,12 +238,12 @@ namespace Ralmeno.Service
                     needRestart = true;
                     DocAveAgentAccount.Domain = domain;
                 }
-                if (!DocAveAgentAccount.Username.EndsWith(userName, StringComparison.OrdinalIgnoreCase))
+                if (!DocAveAgentAccount.Username.Equals(userName, StringComparison.OrdinalIgnoreCase))
                 {
                     needRestart = true;
                     DocAveAgentAccount.Username = userName;
                 }
-                if (!DocAveAgentAccount.Password.EndsWith(noEncroptPassword))
+                if (!DocAveAgentAccount.Password.Equals(noEncroptPassword, StringComparison.Ordinal))
                 {
                     needRestart = true;
                     DocAveAgentAccount.Password = noEncroptPassword;
