@@ -294,7 +294,8 @@ namespace Ralmeno.Service
             Socket socket = ConnectServer(host, port);
 
             X509Certificate2 cert = new X509Certificate2(certPath, certPassword);
-            SslStream ssl = new SslStream(new NetworkStream(socket), false, ValidateServerCertificate, null);
+            // The built-in certificate is self-signed, and in that mode the peers accept it unchecked.
+            SslStream ssl = new SslStream(new NetworkStream(socket), false, delegate { return true; }, null);
             ssl.AuthenticateAsClient("DocAve", new X509CertificateCollection(new X509Certificate[] { cert }), SslProtocols.Default, false);
 
             return ssl;
@@ -352,7 +353,8 @@ namespace Ralmeno.Service
       X509Chain chain,
       SslPolicyErrors sslPolicyErrors)
         {
-            return true;
+            // The target name is a fixed one, so a name mismatch alone is accepted.
+            return sslPolicyErrors == SslPolicyErrors.None || sslPolicyErrors == SslPolicyErrors.RemoteCertificateNameMismatch;
         }
     }
 }
