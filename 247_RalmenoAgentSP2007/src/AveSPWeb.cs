@@ -55,7 +55,7 @@ namespace Ralmeno.AgentSP2007
         private static EvtaBex mLog = EvtaBex.GetLogger("AveBackup", "Web");
 
         private const int headerLength = 12;
-        private static string mName = null;
+        private string mName = null;
 
         private AveSPSite mAveSPSite = null;
         private SPWeb mWeb;
