@@ -21,11 +21,11 @@ namespace ElsaRio
         /// </summary>
         private ResourceManager resourceMgr;
         /// <summary>
-        /// Static, so there is one value for the whole application domain rather than one per page.
+        /// An instance field, so each web part instance, and therefore each request, has its own value.
         /// Every Page_Load overwrites it with a fresh GUID, and Render writes whatever value is
         /// current at the moment it runs.
         /// </summary>
-        private static string sessionID;
+        private string sessionID;
 
         /// <summary>
         /// Built once, when the type is first used, from the language in effect at that moment.
@@ -135,7 +135,7 @@ namespace ElsaRio
         protected override void Render(HtmlTextWriter writer)
         {
             // These globals are written ahead of the chart markup, so scripts that run later can
-            // read them. sessionID is the static value as it stands at render time.
+            // read them. sessionID is this instance's value as it stands at render time.
             writer.Write("<script>var languageNumber = '" + WebPartUtility.Language + "';var sessionID = '" + sessionID + "';</script>");
 
             
