@@ -83,7 +83,7 @@ namespace ElsaRio
                     return new ResourceManager(typeof(ElsaRio.LanguageResources.Resource_en_us));
             }
         }
-        private static string sessionID;
+        private string sessionID;
         private void Page_Load(object sender, EventArgs e)
         {
             // A new GUID is made on each page load. Render writes it into the page as the
