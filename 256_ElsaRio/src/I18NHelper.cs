@@ -10,6 +10,8 @@ namespace ElsaRio
     /// </summary>
     class I18NHelper
     {
+        private static readonly object resourceLock = new object();
+
         /// <summary>
         /// Builds the label bundle for the given language and re-reads every string on each call.
         /// Any Language value other than EN_US and JP falls back to the English resource.
@@ -19,6 +21,7 @@ namespace ElsaRio
             // A new Resource is made on every call, so callers never share one instance. Any field
             // the filler does not set keeps its default value.
             Resource result = new Resource();
+            lock (resourceLock)
             switch (language)
             {
                 case Language.EN_US:
