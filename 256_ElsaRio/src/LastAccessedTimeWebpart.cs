@@ -20,10 +20,10 @@ namespace ElsaRio
         private ResourceManager resourceMgr;
 
         /// <summary>
-        /// Static, so one value is shared by every instance and request in the app domain. Each
+        /// Per instance, so each web part on each request keeps its own value. Each
         /// Page_Load replaces it, and Render writes whatever value it holds at that moment.
         /// </summary>
-        private static string sessionID;
+        private string sessionID;
 
         /// <summary>
         /// Static readonly, so it is built once per app domain from the language in effect when the
