@@ -18,7 +18,7 @@ namespace ElsaRio
     {
         private ResourceManager resourceMgr;
         private LiteralControl mJsCssFiles;
-        private static string sessionID;
+        private string sessionID;
 
         protected override void OnInit(EventArgs e)
         {
