@@ -18,11 +18,10 @@ namespace ElsaRio
         private LiteralControl mJsAndCssFiles;
         private ResourceManager resourceMgr;
         /// <summary>
-        /// Static, so one value is shared by every instance in the process; each Page_Load replaces
-        /// it, and RenderContents writes whatever value it holds at render time into the client
-        /// script.
+        /// Held per instance, so each page request has its own value; Page_Load sets it, and
+        /// RenderContents writes it into the client script.
         /// </summary>
-        private static string sessionID;
+        private string sessionID;
 
         protected override void OnInit(System.EventArgs e)
         {
@@ -440,7 +439,7 @@ namespace ElsaRio
             base.RenderContents(writer);
 
             // This defines the global languageNumber and sessionID before the init call at the end
-            // of the output runs. sessionID comes from the static field.
+            // of the output runs. sessionID comes from this instance's field.
             writer.Write("<script>var languageNumber = '" + WebPartUtility.Language.ToString() + "'; var sessionID = '" + sessionID + "'</script>");
             writer.Write("<div style=\"width: 100%; height: 100%\">");
 
