@@ -61,9 +61,9 @@ namespace ElsaRio
 
         protected override void Render(HtmlTextWriter writer)
         {
-            using (SPSite site = SPContext.Current.Site)
+            SPSite site = SPContext.Current.Site;
             {
-                using (SPWeb web = SPContext.Current.Web)
+                SPWeb web = SPContext.Current.Web;
                 {
                     string siteUrl = site.Url;
                     string webUrl = web.Url;
@@ -216,7 +216,9 @@ namespace ElsaRio
 
         private void Page_Load(object sender, EventArgs e)
         {
-            if (!String.IsNullOrEmpty(Page.Request.Form[RequestConst.UPDATE_DATABASE_STRING]))
+            if (!String.IsNullOrEmpty(Page.Request.Form[RequestConst.UPDATE_DATABASE_STRING]) &&
+                SPContext.Current.Web.ValidateFormDigest() &&
+                SPContext.Current.Web.DoesUserHavePermissions(SPBasePermissions.ManageWeb))
             {
                 HandleRequest(Page.Request.Form[RequestConst.UPDATE_DATABASE_STRING]);
             }
@@ -257,7 +259,7 @@ namespace ElsaRio
         /// <returns>return report URL.</returns>
         private string convertUrlForNavigation(string id)
         {
-            using (SPWeb web = SPContext.Current.Web)
+            SPWeb web = SPContext.Current.Web;
             {
                 string currentSiteUrl = web.ServerRelativeUrl.ToString();
 
@@ -298,9 +300,9 @@ namespace ElsaRio
             string infPageContent;
             string usageAnaPageContent;
 
-            using (SPSite site = SPContext.Current.Site)
+            SPSite site = SPContext.Current.Site;
             {
-                using (SPWeb web = SPContext.Current.Web)
+                SPWeb web = SPContext.Current.Web;
                 {
                     siteUrl = site.Url;
                     webUrl = web.Url;
@@ -350,7 +352,7 @@ namespace ElsaRio
                             SPNavigationNode node = nav.GetNodeByUrl(convertUrlForNavigation(s.Substring(1)));
                             foreach (SPNavigationNode sn in snnColl)
                             {
-                                if (sn.Title == "Usage Analytics")
+                                if (sn.Title == resourceMgr.GetString("com_all_usageanalytics"))
                                 {
                                     if (convertUrlForNavigation(s.Substring(1)).IndexOf("SitePages/UsageAnalytics") > -1 && node == null)
                                     {
@@ -359,7 +361,7 @@ namespace ElsaRio
                                         break;
                                     }
                                 }
-                                else if (sn.Title == "Infrastructure")
+                                else if (sn.Title == resourceMgr.GetString("com_all_infrastructure"))
                                 {
                                     if (convertUrlForNavigation(s.Substring(1)).IndexOf("SitePages/Infrastructure") > -1 && node == null)
                                     {
@@ -406,8 +408,6 @@ namespace ElsaRio
                     rootWeb.Update();
                     rootWeb.AllowUnsafeUpdates = false;
                     rootWeb.Update();
-                    rootWeb.Dispose();
-                    site.Dispose();
 
                     ReportFilterResponse responseMessage = new ReportFilterResponse();                        
                     currentSiteUrl = web.ServerRelativeUrl.ToString();

@@ -29,6 +29,7 @@ namespace Microsoft.SharePoint
         BrowseUserInfo = 0x8000000,
         AddDelPrivateWebParts = 0x10000000,
         UpdatePersonalWebParts = 0x20000000,
+        ManageWeb = 0x40000000,
         FullMask = 0x7FFFFFFFFFFFFFFF,
     }
 }

@@ -151,6 +151,18 @@ namespace Microsoft.SharePoint
 
         public bool AllowUnsafeUpdates { get; set; }
 
+        // The host checks the request's form digest; the stand-in has no request to check.
+        public bool ValidateFormDigest()
+        {
+            return true;
+        }
+
+        public bool DoesUserHavePermissions(SPBasePermissions permissionMask)
+        {
+            SPUser user = CurrentUser;
+            return permissionMask == SPBasePermissions.EmptyMask || (user != null && user.IsSiteAdmin);
+        }
+
         /// <summary>The web's permission levels: the stand-in keeps none.</summary>
         public SPRoleDefinitionCollection RoleDefinitions
         {
