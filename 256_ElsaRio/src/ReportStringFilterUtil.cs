@@ -38,7 +38,7 @@ namespace ElsaRio
                 String tmp = msgLower.Substring(fromIndex, index - fromIndex);
                 int tmpIndex = tmp.LastIndexOf("<") + fromIndex;
                 int endIndex = msgLower.IndexOf(">", index);
-                int valueIndex = msgLower.IndexOf("value=", tmpIndex);
+                int valueIndex = tmpIndex < 0 ? -1 : msgLower.IndexOf("value=", tmpIndex);
 
                 if (valueIndex != -1 && valueIndex < endIndex)
                 {
