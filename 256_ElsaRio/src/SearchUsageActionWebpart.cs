@@ -47,35 +47,35 @@ namespace ElsaRio
             writer.Write("  <input id='searchUsageFarmSelect' />");
             writer.Write(" </span>");
             
-            // These markers go to the response as literal text through the writer. They are not
+            // These markers go to the response as HTML comments through the writer. They are not
             // parsed as server-side comments at this point.
-            writer.Write("<%-- Actions Begin--%>");
+            writer.Write("<!-- Actions Begin-->");
             writer.Write("   <div class=\"pnlChild\" style=\"border:0px\">");
             writer.Write("  <div class=\"newActionTitle\"><img onclick=\"openOrCloseAction('SearchUsage_ActionDiv')\" class=\"NewActionOpenImg\" src=\"" + WebPartUtility.LinkImage("NewActionOpen.png") + "\"/><span>" + m_Resource.CommonActionString + "</span></div>");
             writer.Write("  <div class=\"newActionContent\" id=\"SearchUsage_ActionDiv\">");
             writer.Write("         <table cellpadding=\"0\" cellspacing=\"0\">");
             //***** Export to Screenshot *****
-            writer.Write("           <tr><%-- Export to Screenshot --%>");
+            writer.Write("           <tr><!-- Export to Screenshot -->");
             writer.Write("             <td><img src=\"/_layouts/RalmeNo/ReportCenter/Img/actions_panel_icon_export.png\" style=\"margin:5,5,5,5px\" /></td>");
             writer.Write("             <td><span id=\"spanExport\" class=\"title_2\" style=\"cursor:pointer\" onmouseover=\"textOnMouseOver(this);\"onmouseout=\"textOnMouseOut(this);\">" + m_Resource.CommonExportToScreenShotString + "</span></td>");
             writer.Write("           </tr>");
             //***** Export to Datasheet *****
-            writer.Write("           <tr><%-- Export to Datasheet --%>");
+            writer.Write("           <tr><!-- Export to Datasheet -->");
             writer.Write("             <td><img src=\"/_layouts/RalmeNo/ReportCenter/Img/actions_panel_icon_export_datasheet.png\" style=\"margin:5,5,5,5px\" /></td>");
             writer.Write("             <td><span id=\"spanExportReport\" class=\"title_2\" style=\"cursor:pointer\" onmouseover=\"textOnMouseOver(this);\"onmouseout=\"textOnMouseOut(this);\">" + m_Resource.CommonExportToDataSheetString + "</span></td>");
             writer.Write("           </tr>");
             //***** Print *****
-            writer.Write("           <tr><%-- Print --%>");
+            writer.Write("           <tr><!-- Print -->");
             writer.Write("             <td><img src=\"/_layouts/RalmeNo/ReportCenter/Img/actions_panel_icon_printer.png\" style=\"margin:5,5,5,5px\" /></td>");
             writer.Write("             <td><span id=\"spanPrint\" class=\"title_2\" style=\"cursor:pointer\" onmouseover=\"textOnMouseOver(this);\"onmouseout=\"textOnMouseOut(this);\">" + m_Resource.CommonPrintString + "</span></td>");
             writer.Write("           </tr>");
             //*****Display *****
-            writer.Write("           <tr><%-- Display --%>");
+            writer.Write("           <tr><!-- Display -->");
             writer.Write("             <td><img src=\"/_layouts/RalmeNo/ReportCenter/Img/actions_panel_icon_chart_type.png\" style=\"margin:5,5,5,5px\" /></td>");
             writer.Write("             <td><span class=\"title_2\">" + m_Resource.CommonDisplayString + "</span></td>");
             writer.Write("           </tr>");
             //***** Search Type *****
-            writer.Write("           <tr><%-- Search Type --%>");
+            writer.Write("           <tr><!-- Search Type -->");
             writer.Write("             <td></td>");
             writer.Write("             <td>");
             writer.Write("               <table class=\"text_2\" cellpadding=\"0\" cellspacing=\"0\">");
@@ -116,15 +116,15 @@ namespace ElsaRio
             writer.Write("       </div>");
             writer.Write("       <div class=\"ft\"></div>");
             writer.Write("     </div>");
-            writer.Write("<%-- Actions End--%>");
+            writer.Write("<!-- Actions End-->");
 
-            writer.Write("<%-- Graph Settings Begin--%>");
+            writer.Write("<!-- Graph Settings Begin-->");
             writer.Write("   <div class=\"pnlChild\" style=\"border:0px\">");
             writer.Write("  <div class=\"newActionTitle\"><img onclick=\"openOrCloseAction('SearchUsage_SettingDiv')\" class=\"NewActionOpenImg\" src=\"" + WebPartUtility.LinkImage("NewActionOpen.png") + "\"/><span>" + m_Resource.CommonGraphSettingsString + "</span></div>");
             writer.Write("  <div class=\"newActionContent\" id=\"SearchUsage_SettingDiv\">");
             writer.Write("         <table cellpadding=\"0\" cellspacing=\"0\" border=\"0\">");
             //***** Time Window *****
-            writer.Write("           <tr><%-- Time Window --%>");
+            writer.Write("           <tr><!-- Time Window -->");
             writer.Write("             <td width=\"29\"><img src=\"/_layouts/RalmeNo/ReportCenter/Img/actions_panel_icon_clock.png\" style=\"margin:5,5,5,5px\" /></td>");
             writer.Write("             <td width=\"184\"  style=\"padding-left:0px;\"><span class=\"title_2\" >" + m_Resource.CommonTimeWindowString + "</span></td>");
             writer.Write("           </tr>");
@@ -158,7 +158,7 @@ namespace ElsaRio
             writer.Write("               </td>");
             writer.Write("            </tr>");
             //***** Axis Rules *****
-            writer.Write("            <tr><%-- Axis Rules --%>");
+            writer.Write("            <tr><!-- Axis Rules -->");
             writer.Write("               <td><img src=\"/_layouts/RalmeNo/ReportCenter/Img/axis_rules.png\" style=\"margin:5,5,5,5px\" /></td>");
             writer.Write("               <td  style=\"padding-left:0px;\"><span class=\"title_2\" >" + m_Resource.SearchUsageAxisRulesString + "</span></td>");
             writer.Write("            </tr>");
@@ -245,7 +245,7 @@ namespace ElsaRio
             writer.Write("        </div>");
             writer.Write("        <div class=\"ft\"></div>");
             writer.Write("    </div>");
-            writer.Write("<%-- Graph Settings Begin--%>");
+            writer.Write("<!-- Graph Settings Begin-->");
 
             writer.Write("</div>");
             // Base rendering runs after the custom markup, so anything it emits lands below the
