@@ -15,7 +15,7 @@ namespace ElsaRio
     {
         #region Fields
 
-        private static string sessionID=string.Empty;
+        private string sessionID=string.Empty;
         /// <summary>
         /// Resolved once, when the type is initialized, using the language current at that moment.
         /// Later changes to WebPartUtility.Language do not reach this field.
@@ -42,8 +42,8 @@ namespace ElsaRio
             // Hooking Page.Load here lets Page_Load run in the page's load phase, before Render.
             // That is where export posts are answered.
             this.Page.Load += new EventHandler(Page_Load);
-            // A fresh GUID is stored on every init. The field is static, so it is shared by all
-            // instances in the AppDomain. Render writes whatever value is current into the page
+            // A fresh GUID is stored on every init. The field belongs to this instance, so it is
+            // not shared with other requests. Render writes whatever value is current into the page
             // script as the sessionID variable.
             sessionID = System.Guid.NewGuid().ToString(); 
             base.OnInit(e);
@@ -231,8 +231,8 @@ namespace ElsaRio
 
         /// <summary>
         /// Needs all three session keys. Without them the response has a null ActionType and table.
-        /// Rows are appended once per filtered column, so a row matching values in two columns is
-        /// added twice. Order follows the dictionary, then the stored rows.
+        /// A row is kept only when it matches every filtered column, and it is kept once. Order
+        /// follows the stored rows.
         /// </summary>
         private SearchUsageResponse GetFilteredTableDataDto(Dictionary<string,List<string>> filteredColumns,int requesTablePageNumber)
         {
@@ -241,16 +241,16 @@ namespace ElsaRio
             {
                 reportCenterTableDto.ActionType = "3";
                 var allTableData = (List<SearchUsageAspectResultDto>)Page.Session["detailTableData"];
-                var allFilterTableData=new List<SearchUsageAspectResultDto>();
+                var allFilterTableData=new List<SearchUsageAspectResultDto>(allTableData);
                 foreach (KeyValuePair<string, List<string>> entry in filteredColumns)
                 {
                    if (entry.Key.Equals("order",StringComparison.InvariantCultureIgnoreCase))
                    {
                        foreach (var tableData in allTableData)
                        {
-                           if (entry.Value.Contains(tableData.order.ToString()))
+                           if (!entry.Value.Contains(tableData.order.ToString()))
                            {
-                               allFilterTableData.Add(tableData);
+                               allFilterTableData.Remove(tableData);
                            }
                        }
                    }
@@ -258,9 +258,9 @@ namespace ElsaRio
                    {
                        foreach (var tableData in allTableData)
                        {
-                           if (entry.Value.Contains(tableData.occurence.ToString()))
+                           if (!entry.Value.Contains(tableData.occurence.ToString()))
                            {
-                               allFilterTableData.Add(tableData);
+                               allFilterTableData.Remove(tableData);
                            }
                        }
                    }
@@ -268,9 +268,9 @@ namespace ElsaRio
                    {
                        foreach (var tableData in allTableData)
                        {
-                           if (entry.Value.Contains(tableData.searchTerm.ToString()))
+                           if (!entry.Value.Contains(tableData.searchTerm.ToString()))
                            {
-                               allFilterTableData.Add(tableData);
+                               allFilterTableData.Remove(tableData);
                            }
                        }
                    }
@@ -278,9 +278,9 @@ namespace ElsaRio
                    {
                        foreach (var tableData in allTableData)
                        {
-                           if (entry.Value.Contains(tableData.searchScope.ToString()))
+                           if (!entry.Value.Contains(tableData.searchScope.ToString()))
                            {
-                               allFilterTableData.Add(tableData);
+                               allFilterTableData.Remove(tableData);
                            }
                        }
                    }
@@ -370,13 +370,13 @@ namespace ElsaRio
 
         /// <summary>
         /// Pages are zero-based with 10 rows each. Take 25 rows and 3 pages. Page 1 gives rows
-        /// 10–19. Page 2, the last, gives 20–24. Page 0 takes the else branch and gives all 25.
+        /// 10–19. Page 2, the last, gives 20–24. Page 0 gives rows 0–9.
         /// GetRange throws ArgumentException when requestPageNum*10 is beyond the row count.
         /// </summary>
         private List<SearchUsageAspectResultDto> GetSepecialNumPageTableData(int requestPageNum, List<SearchUsageAspectResultDto> allTableData, int allTotalPage)
         {
             var onePageData = new List<SearchUsageAspectResultDto>();
-            if (requestPageNum < allTotalPage && requestPageNum > 0)
+            if (requestPageNum < allTotalPage - 1 && requestPageNum >= 0)
             {
                 onePageData.AddRange(allTableData.GetRange(requestPageNum * 10, 10));
             }
@@ -425,7 +425,7 @@ namespace ElsaRio
         {
             SearchUsageRequestDto requestDto;
             string request = string.Empty;
-            // This local hides the static field. The value sent to the server is whatever the
+            // This local hides the instance field. The value sent to the server is whatever the
             // request element carries.
             string sessionID = requestPara.GetAttribute("sessionID");
 
@@ -786,7 +786,7 @@ namespace ElsaRio
                     filterOccurence.value = data.occurence.ToString();
                     var filterScopes = new filterableColumnsDto();
                     filterScopes.check = true;
-                    filterScopes.value = data.searchScopes.ToString();
+                    filterScopes.value = data.searchScopes != null ? string.Join(", ", data.searchScopes.ToArray()) : string.Empty;
                     if (!orderList.Contains(filterOrder))
                     {
                         orderList.Add(filterOrder);
