@@ -19,7 +19,7 @@ namespace ElsaRio
     {
         private System.Web.UI.LiteralControl mJsAndCssFiles = null;
         private ResourceManager resourceMgr;
-        private static string sessionID;
+        private string sessionID;
 
         protected override void OnInit(EventArgs e)
         {
