@@ -261,7 +261,7 @@ namespace ElsaRio
             {
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
-                    using (SPSite mSite = SPContext.Current.Site)
+                    SPSite mSite = SPContext.Current.Site;
                     {
                         string siteUrl = mSite.Url;
                         ReportCenterMessage.SiteUrl = siteUrl;
@@ -544,7 +544,7 @@ namespace ElsaRio
 
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
-                using (SPWeb mWeb = SPContext.Current.Web)
+                SPWeb mWeb = SPContext.Current.Web;
                 {
                     string webUrl = mWeb.Url;
                     ReportCenterMessage.SiteUrl = webUrl;
