@@ -36,6 +36,7 @@ namespace ElsaRio
             // Absolutely positioned and layered above the detail bar to serve as the calendar
             // anchor.
             writer.Write("<div id=\"S_T_D_MyCalId\" style=\"position:absolute;z-index:2;\">");
+            writer.Write("</div>");
             // Client scripts read this part's UniqueID from the hidden field with this id.
             writer.Write("<input type='hidden' value='" + this.UniqueID + "' id='S_T_DETAIL_WEBPART_ID'>");
         }
