@@ -20,10 +20,10 @@ namespace ElsaRio
         /// </summary>
         private readonly static Resource m_Resource = I18NHelper.GetLocalizedResource(WebPartUtility.Language);
         /// <summary>
-        /// Static, so one value is held per application domain; every Page_Load overwrites it, and
-        /// Render writes the value current at that moment.
+        /// Held per instance, so each request's part keeps its own value; Page_Load sets it, and
+        /// Render writes it.
         /// </summary>
-        private static string sessionID;
+        private string sessionID;
         public SystemSiteUsageWebpart()
         {
             // Lets every property of this part be included when the part is exported.
@@ -145,7 +145,7 @@ namespace ElsaRio
                         // reads SiteUrl.
                         SPSecurity.RunWithElevatedPrivileges(delegate
                         {
-                            using (SPSite spSite = SPContext.Current.Site)
+                            SPSite spSite = SPContext.Current.Site;
                             {
                                 string currentSiteUrl = spSite.Url;
                                 ReportCenterMessage.SiteUrl = currentSiteUrl;
