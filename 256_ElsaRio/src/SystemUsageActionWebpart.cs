@@ -28,7 +28,7 @@ namespace ElsaRio
 
         protected override void Render(HtmlTextWriter writer)
         {
-            writer.Write("<%-- \"Actions\" panel --%>");
+            writer.Write("<!-- \"Actions\" panel -->");
             writer.Write("<div class=\"pnlContainer\" style=\"position:static;\">");
             writer.Write("  <div id=\"SearchUsageSearchScopesDiv\"style=\"width:100%\">");
             writer.Write("      <span class='title_1'>" + m_Resource.SearchUsageSearchScopesString + ":</span>");
@@ -59,7 +59,7 @@ namespace ElsaRio
             writer.Write("      <div class=\"newActionTitle\" ><img onclick=\"openOrCloseAction('SSU_ActionDiv')\" class=\"NewActionOpenImg\" src=\"" + WebPartUtility.LinkImage("NewActionOpen.png") + "\"/><span>" + m_Resource.CommonActionString + "</span></div>");
             writer.Write("      <div class=\"newActionContent\" id=\"SSU_ActionDiv\">");
             writer.Write("            <table cellpadding=\"0\" cellspacing=\"0\">");
-            writer.Write("                <%-- Export --%>");
+            writer.Write("                <!-- Export -->");
             writer.Write("                <tr>");
             // Images in this part use fixed /_layouts paths instead of WebPartUtility.LinkImage,
             // so moving the image folder means editing each src here.
@@ -75,7 +75,7 @@ namespace ElsaRio
             writer.Write("                    </td>");
             writer.Write("                </tr>");
 
-            writer.Write("                <%-- Print --%>");
+            writer.Write("                <!-- Print -->");
             writer.Write("                <tr>");
             writer.Write("                    <td><img src=\"/_layouts/RalmeNo/ReportCenter/Img/actions_panel_icon_printer.png\" style='margin:5 5 5 5px' /></td>");
             writer.Write("                    <td>");
@@ -83,12 +83,12 @@ namespace ElsaRio
             writer.Write("                    </td>");
             writer.Write("                </tr>");
 
-            writer.Write("                <tr><%-- Display --%>");
+            writer.Write("                <tr><!-- Display -->");
             writer.Write("                  <td><img src=\"/_layouts/RalmeNo/ReportCenter/Img/actions_panel_icon_chart_type.png\" style='margin:5 5 5 5px' /></td>");
             writer.Write("                  <td><span class=\"title_2\">" + m_Resource.CommonDisplayString + "</span></td>");
             writer.Write("                </tr>");
 
-            writer.Write("                <tr><%-- Site Usage Type --%>");
+            writer.Write("                <tr><!-- Site Usage Type -->");
             writer.Write("                  <td></td>");
             writer.Write("                  <td>");
             writer.Write("                    <table class=\"text_2\" cellpadding=\"0\" cellspacing=\"0\">");
