@@ -22,7 +22,7 @@ namespace ElsaRio
         private ResourceManager resourceMgr = null;
 
         private LiteralControl mJsAndCssFiles;
-        private static String sessionID = null;
+        private String sessionID = null;
         protected override void OnInit(EventArgs e)
         {
             resourceMgr = GetResourceManager();
@@ -309,7 +309,7 @@ namespace ElsaRio
             {
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                  {
-                     using (SPSite currentSite = SPContext.Current.Site)
+                     SPSite currentSite = SPContext.Current.Site;
                      {
                          String siteUrl = currentSite.Url;               
                          
@@ -400,7 +400,7 @@ namespace ElsaRio
 
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
-                using (SPWeb currentWeb = SPContext.Current.Web)
+                SPWeb currentWeb = SPContext.Current.Web;
                 {
                     String siteUrl = currentWeb.Url;
 
