@@ -52,11 +52,11 @@ namespace ElsaRio
         /// </summary>
         private static readonly string m_CssHeader = string.Format("<link type='text/css' rel='stylesheet' href='{0}", m_WebpartResourceRelactivePath);
         private static readonly string m_CssTailer = "' />\n";
-        private static readonly XmlDocument m_Document = new XmlDocument();
         internal static List<string> m_AgentId = new List<string>();
         internal static List<USS_ChartData> USSChartDataList;
         #region Language Define.SharePoint language code
         private static ReportExecutionService rsExec = null;
+        private static readonly object m_RsExecLock = new object();
         internal static bool m_IsFristTime = false;
 
         /// <summary>
@@ -202,6 +202,7 @@ namespace ElsaRio
             string responsetValue = HandleRequestMessage(type);
             if (!string.IsNullOrEmpty(responsetValue))
             {
+                XmlDocument m_Document = new XmlDocument();
                 m_Document.LoadXml(responsetValue);
                 #region handle server network
                 if (m_Document.DocumentElement.FirstChild != null
@@ -251,6 +252,7 @@ namespace ElsaRio
             string responsetValue = HandleRequestMessage(type);
             if (!string.IsNullOrEmpty(responsetValue))
             {
+                XmlDocument m_Document = new XmlDocument();
                 m_Document.LoadXml(responsetValue);
                 #region handle server network
                 if (m_Document.DocumentElement.FirstChild != null
@@ -389,15 +391,18 @@ namespace ElsaRio
             
             // The proxy is static and shared by all requests. It is always built on first use,
             // even when the caller asked for reuse.
-            if (rsExec == null)
+            lock (m_RsExecLock)
             {
-                reInitWebService = true;
+                if (rsExec == null)
+                {
+                    reInitWebService = true;
+                }
+                if (reInitWebService)
+                {
+                    InitalSqlReportingSeriveWebService(option);
+                }
+                exportFileData = ConnectWebServiceToGetData(option);
             }
-            if (reInitWebService)
-            {
-                InitalSqlReportingSeriveWebService(option);
-            }
-            exportFileData = ConnectWebServiceToGetData(option);
             return exportFileData;
         }
         internal static byte[] GetExportFileData(ExportOption option)
@@ -594,8 +599,8 @@ namespace ElsaRio
                     break;
             }
             ParameterValue[] Paramete_no_manual = parameters.ToArray();
-            // The language goes in as the Language enum name, for example "EN_US" or "JP".
-            rsExec.SetExecutionParameters(Paramete_no_manual, WebPartUtility.Language.ToString());
+            // The language goes in as a culture name, for example "en-US" or "ja-JP".
+            rsExec.SetExecutionParameters(Paramete_no_manual, WebPartUtility.Language == Language.JP ? "ja-JP" : "en-US");
 
         }
         #region get data web service hanlde

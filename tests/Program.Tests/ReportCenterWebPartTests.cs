@@ -695,7 +695,7 @@ namespace Program.Tests
 
                 Assert.Contains("className=\"com.ralmeno.zeus.report.service.impl.reportservice.AveReportingServiceImpl\" methodName=\"getSqlReportService\"", received[1]);
                 Assert.Contains("Content-Disposition: attachment;filename=Site+Activity.xls", export.Headers);
-                Assert.Equal("Report: /Reports/Site Activity\r\nLanguage: EN_US\r\ncolumnName=Actions\r\n", System.Text.Encoding.UTF8.GetString(export.Body.ToArray()));
+                Assert.Equal("Report: /Reports/Site Activity\r\nLanguage: en-US\r\ncolumnName=Actions\r\n", System.Text.Encoding.UTF8.GetString(export.Body.ToArray()));
             }
             finally
             {
