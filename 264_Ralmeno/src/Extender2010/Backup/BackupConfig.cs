@@ -87,7 +87,7 @@ namespace Ralmeno.Extender2010.Backup
         public string AgentType { [MethodImpl(MethodImplOptions.NoInlining)] get { return mAgentType; } }
         public string AgentHost { [MethodImpl(MethodImplOptions.NoInlining)] get { return mAgentHost; } }
         public string JobId { [MethodImpl(MethodImplOptions.NoInlining)] get { return mJobId; } }
-        public string FarmName { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        public string FarmName { [MethodImpl(MethodImplOptions.NoInlining)] get { return mFarmName; } [MethodImpl(MethodImplOptions.NoInlining)] set { mFarmName = value; } }
         /// <summary>
         /// UTC ticks of 100 nanoseconds each; one second is 10,000,000 ticks.
         /// </summary>
