@@ -26,7 +26,7 @@ namespace JalnoRia
                     if (typeof Date.prototype.toJSON !== 'function') {
                         Date.prototype.toJSON = function (key) {
                             return this.getUTCFullYear()   + '-' +
-                                 f(this.getUTCMonth()) + '-' +
+                                 f(this.getUTCMonth() + 1) + '-' +
                                  f(this.getUTCDate())      + 'T' +
                                  f(this.getUTCHours())     + ':' +
                                  f(this.getUTCMinutes())   + ':' +
@@ -232,6 +232,7 @@ var c = meta[a];
                             function _AVEInvoke(callFuncName, handleFunc , args, ctxVal)
                             {
 	                            handleFuncName = handleFunc;
+	                            ctxVal = {h: handleFunc, c: ctxVal};
                                 if(args !== undefined){
 	                            var	argVal = args.toJSONString();
 ");
@@ -239,7 +240,7 @@ var c = meta[a];
             cscode.Append("}" + "else{" + "argVal = \"{'name':'\"+callFuncName+\"','args':\"+null+\"}\";\n" + "}");
             cscode.Append(Page.ClientScript.GetCallbackEventReference(this, "argVal", "_AVEOnCallBack", "ctxVal", "_AVEOnErrorOccurs", true) + "\n");
             cscode.Append("}\n");
-            cscode.Append("function _AVEOnCallBack(result,context)" + "{" + "_AVEReturnDTO = eval('(' + result + ')');" + "eval(handleFuncName+'('+context+','+result+')');" + @"}
+            cscode.Append("function _AVEOnCallBack(result,context)" + "{" + "_AVEReturnDTO = eval('(' + result + ')');" + "eval(context.h+'('+context.c+','+result+')');" + @"}
                             function _AVEOnErrorOccurs(err)
                             {
                                 window.status = err;
