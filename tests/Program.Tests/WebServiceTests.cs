@@ -2,8 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Web.Services.Protocols;
+using Ralmeno.Common;
 using Ralmeno.WebService.DocAveWebServiceWrapper;
 using Xunit;
 
@@ -102,6 +106,41 @@ namespace Program.Tests
                 }
                 finally
                 {
+                    host.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void AnMqMessageClosesItsConnectionToTheAgent()
+        {
+            using (MonoProgram site = new MonoProgram())
+            {
+                DocAveWebService proxy;
+                Process host = StartService(site, out proxy);
+                TcpListener agent = new TcpListener(IPAddress.Loopback, 0);
+                agent.Start();
+                try
+                {
+                    byte[] message = new byte[20];
+                    message[0] = 80;
+                    AveConverter.ToBigBytes(4, message, 5);
+                    Encoding.ASCII.GetBytes("<M/>").CopyTo(message, 16);
+                    Task<bool> call = Task.Run(() => proxy.SendMqMessage("127.0.0.1", ((IPEndPoint)agent.LocalEndpoint).Port, message));
+                    Socket socket = agent.AcceptSocket();
+                    AveNetwork conn = AveNetwork.WrapExistConnection(socket);
+                    Assert.Equal("<MQConnect type=\"1\" />", conn.ReceiveMessage());
+                    conn.SendMessage("<Response status=\"0\" />");
+                    Assert.Equal("<M/>", conn.ReceiveMessage());
+                    conn.SendMessage("<Response />");
+                    Assert.True(call.Result);
+                    socket.ReceiveTimeout = 10000;
+                    Assert.Equal(0, socket.Receive(new byte[1]));
+                    socket.Close();
+                }
+                finally
+                {
+                    agent.Stop();
                     host.Kill();
                 }
             }
