@@ -108,7 +108,7 @@ namespace PelriTix
             }
             catch (Exception ex)
             {
-                mLog.WriteLog("An error occurred while elevating the right. \r\n" + ex.ToString(), EventLogEntryType.Error);
+                Console.WriteLine("An error occurred while elevating the right. \r\n" + ex.ToString());
             }
             // SharePoint is detected before anything else. A 2010 farm is handed to Patch10 in
             // full, and this class's event log is never opened for it.
