@@ -2,6 +2,7 @@ namespace PelriTix
 {
     using System;
     using System.Diagnostics;
+    using System.Globalization;
     using System.IO;
     using System.Runtime.InteropServices;
     using System.Text;
@@ -173,7 +174,7 @@ namespace PelriTix
                             // Only the first three characters are compared, e.g. "5.0.2" gives
                             // 5.0, which is below 5.1. A version shorter than three characters
                             // throws here and is logged by the catch below.
-                            double num3 = Convert.ToDouble(mOldVersion.Substring(0, 3));
+                            double num3 = Convert.ToDouble(mOldVersion.Substring(0, 3), CultureInfo.InvariantCulture);
                             if (num3 < 5.1)
                             {
                                 CommonClass.UnableEBS(Constant.StringMicrosoftSharePointdll10Path);
@@ -185,8 +186,8 @@ namespace PelriTix
                     {
                         mLog.WriteLog("UnableEBS or UninstallBlobCom Error : " + exception.ToString(), EventLogEntryType.Error);
                     }
-                    // UpdateSourceFile catches its own errors, so a failed file replacement is
-                    // logged but never reaches the rollback below. It must run before
+                    // UpdateSourceFile logs its own errors and rethrows them, so a failed file
+                    // replacement reaches the rollback below. It must run before
                     // UpdateSpecialFiles, which reads the manifest this call moves to the history
                     // path.
                     UpdateSourceFile(true);
@@ -260,7 +261,7 @@ namespace PelriTix
                     {
                         if (CommonClass.IsAgentInstalled(0x1000L, mPath))
                         {
-                            double num4 = Convert.ToDouble(mOldVersion.Substring(0, 3));
+                            double num4 = Convert.ToDouble(mOldVersion.Substring(0, 3), CultureInfo.InvariantCulture);
                             if (num4 < 5.1)
                             {
                                 CommonClass.UnableEBS(Constant.StringMicrosoftSharePointdll10Path);
@@ -446,7 +447,7 @@ namespace PelriTix
         /// <summary>
         /// Replaces the files listed in the curversion manifest, then archives the manifest and
         /// removes the patch temp files. With mResponse set, it also reports progress to the
-        /// server. All errors are logged and swallowed.
+        /// server. All errors are logged and rethrown.
         /// </summary>
         private static void UpdateSourceFile(bool mResponse)
         {
@@ -523,6 +524,7 @@ namespace PelriTix
             catch (Exception exception)
             {
                 mLog.WriteLog("ERROR : UpdateSourceFile() error." + exception.ToString(), EventLogEntryType.Error);
+                throw;
             }
         }
 
