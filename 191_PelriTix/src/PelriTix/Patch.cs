@@ -687,10 +687,9 @@ namespace PelriTix
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed here and nothing is rethrown. Main carries on
-                // with the later steps and does not roll back for a failure in this method.
+                // Errors are logged and rethrown, so Main rolls back for a failure in this method.
                 mLog.WriteLog("ERROR : UpdateSourceFile() error." +ex.ToString(), EventLogEntryType.Error);
-                return;
+                throw;
             }
         }
 
