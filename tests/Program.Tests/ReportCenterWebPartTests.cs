@@ -588,6 +588,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ReportPageRequestedWithAQueryStringStillShowsItsTitle()
+        {
+            NewFarm(ServiceFixture.FreePort());
+            string title;
+
+            ReportPage(new SPSite("http://sp1/sites/b").OpenWeb("reports"), "StorageTrends.aspx?Source=/sites/b/reports", out title);
+
+            Assert.Equal("Storage Trends", title);
+        }
+
+        [Fact]
         public void ReportPageOfAnEnglishSiteLacksItsStrings()
         {
             // Only the Japanese strings of the pages are in the tree (FenvaDexResource_JP): an English
