@@ -4,16 +4,16 @@ using Ralmeno.Common;
 namespace Ralmeno.ExtArchiver2010.Backup
 {
     /// <summary>
-    /// Read-only record of a logged node; the properties expose private fields and have no setters.
+    /// Record of a logged node; the properties read and write private fields.
     /// </summary>
     [AveVersion("$Revision: 104697 $")]
     public class LogEntity
     {
-        public string Name { get { return name; } }
-        public string FullPath { get { return fullPath; } }
-        public string Type { get { return type; } }
-        public string EventType { get { return eventType; } }
-        public int Level { get { return level; } }
+        public string Name { get { return name; } set { name = value; } }
+        public string FullPath { get { return fullPath; } set { fullPath = value; } }
+        public string Type { get { return type; } set { type = value; } }
+        public string EventType { get { return eventType; } set { eventType = value; } }
+        public int Level { get { return level; } set { level = value; } }
 
         private string name;
         private string fullPath;
