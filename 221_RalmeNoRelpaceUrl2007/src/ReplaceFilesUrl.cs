@@ -504,6 +504,10 @@ namespace RalmeNo.RelpaceUrl2007
                     }
                     finally
                     {
+                        if (mFileSqlConnection != null)
+                        {
+                            mFileSqlConnection.Dispose();
+                        }
                         if (site != null)
                         {
                             site.Dispose();
