@@ -77,6 +77,39 @@ namespace Program.Tests
             return string.Join("|", shown);
         }
 
+        // An instance of one of the tool's internal URL classes, Init called with report delegates that collect into errors.
+        static object NewReplacer(string type, List<string> errors, params object[] more)
+        {
+            Type t = typeof(MainForm).Assembly.GetType("RalmeNo.RelpaceUrl2007." + type);
+            object r = Activator.CreateInstance(t, true);
+            MethodInfo init = t.GetMethod("Init");
+            Func<Type, Delegate> report = d => Delegate.CreateDelegate(d, errors, typeof(List<string>).GetMethod("Add"));
+            object[] args = new object[] { report(init.GetParameters()[0].ParameterType), report(init.GetParameters()[1].ParameterType) };
+            init.Invoke(r, args.Concat(more).ToArray());
+            return r;
+        }
+
+        static string Call(object replacer, string method, string content, bool isOneUrl)
+        {
+            object[] args = { content, null, isOneUrl };
+            Assert.Equal(0, replacer.GetType().GetMethod(method).Invoke(replacer, args));
+            return (string)args[1];
+        }
+
+        [Fact]
+        public void ALinkThatStartsWithAnotherLinkKeepsItsOwnLongestMatch()
+        {
+            List<string> errors = new List<string>();
+            object replacer = NewReplacer("ReplaceUrl", errors, false);
+            System.Collections.Hashtable pairs = (System.Collections.Hashtable)replacer.GetType().GetField("mPairsFromConfig").GetValue(replacer);
+            pairs.Add("/sites/b", "/sites/x");
+            pairs.Add("/sites/b/docs", "/sites/y");
+
+            Assert.Equal("<a href=\"/sites/x\">a</a><a href=\"/sites/y/f.pdf\">f</a>",
+                Call(replacer, "ReplaceContentUrl", "<a href=\"/sites/b\">a</a><a href=\"/sites/b/docs/f.pdf\">f</a>", false));
+            Assert.Empty(errors);
+        }
+
         [Fact]
         public void ReplaceOnAListRunsEachPassUpToTheContentDatabase()
         {
