@@ -111,6 +111,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AnAreaLinkInOtherLetterCaseIsMapped()
+        {
+            List<string> errors = new List<string>();
+            object replacer = NewReplacer("ReplaceUrlForArea", errors);
+            ((Dictionary<string, string>)replacer.GetType().GetField("mPairsFromConfigWithoutPrefix", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(replacer)).Add("area", "sites/new");
+
+            Assert.Equal("/sites/new/p.aspx", Call(replacer, "Replace", "/Area/p.aspx", true));
+            Assert.Empty(errors);
+        }
+
+        [Fact]
         public void ReplaceOnAListRunsEachPassUpToTheContentDatabase()
         {
             string dir = NewFarm();
