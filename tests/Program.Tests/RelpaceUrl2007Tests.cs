@@ -122,6 +122,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AnAbsoluteLinkIntoTheRootImageLibraryGoesToTheDestinationSite()
+        {
+            List<string> errors = new List<string>();
+            object replacer = NewReplacer("ReplaceUrlForArea", errors);
+            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            replacer.GetType().GetField("mDestSiteCollectionUrl", flags).SetValue(replacer, "http://new/sites/d");
+            ((Dictionary<string, string>)replacer.GetType().GetField("mImageLibraryMappingOfWeb", flags).GetValue(replacer)).Add("http://new/sites/d", "Image Library");
+
+            Assert.Equal("http://new/sites/d/Image Library/a.png", Call(replacer, "Replace", "http://old/Image Library/a.png", true));
+            Assert.Empty(errors);
+        }
+
+        [Fact]
         public void ReplaceOnAListRunsEachPassUpToTheContentDatabase()
         {
             string dir = NewFarm();
