@@ -571,17 +571,21 @@ namespace QuabeVel
                 for (i = 0; i < groupData.Count; ++i)
                 {
                     double tempTotalGroup = 0;
+                    int tempValidCount = 0;
                     // The average covers the whole data set, not just the current page. The loop
                     // iterates group 0's length, so every group must be at least that long.
                     for (int l = 0; l < groupData[0].Count; ++l)
                     {
                         if (groupData[i][l] != -1)
+                        {
                             tempTotalGroup += groupData[i][l];
+                            ++tempValidCount;
+                        }
                     }
-                    if (groupData[i].Count == 0)
+                    if (groupData[i].Count == 0 || tempValidCount == 0)
                         tempAveList.Add(0);
                     else
-                        tempAveList.Add(tempTotalGroup / groupData[0].Count);
+                        tempAveList.Add(tempTotalGroup / tempValidCount);
                 }
 
 
@@ -1593,7 +1597,7 @@ namespace QuabeVel
             {
                 int yLevel = i / 4;
                 int xLevel = i % 4;
-                Rectangle colorBoardBlock = addPanelRectangle("small_" + xName + index + "_" +i, 5 + 17 * yLevel, 5 + 17 * xLevel, 12, 12, 3, 3, 1, getGradientColor(i, 0), getGradientColor(i, 2), canvasBoard);
+                Rectangle colorBoardBlock = addPanelRectangle("small_" + xName + index + "_" +i, 5 + 17 * yLevel, 5 + 17 * xLevel, 12, 12, 3, 3, 1, getStaticGradientColor(i).Split(',')[0], getStaticGradientColor(i).Split(',')[2], canvasBoard);
                 colorBoardBlock.MouseLeftButtonUp +=colorBoardClick;
                 colorBoardBlock.MouseEnter += colorPanelOver;
                 colorBoardBlock.MouseLeave += colorPanelOut;
