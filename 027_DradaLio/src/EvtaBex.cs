@@ -570,7 +570,8 @@ namespace DradaLio
 
         /// <summary>
         /// Walks through matches of the key and cuts the message into segments that end 18
-        /// characters past each match. That way the key and the text after it are masked together.
+        /// characters past each match. That way the key and the text after it are masked together;
+        /// the rest of the value up to the next whitespace is dropped.
         /// A match within the last 18 characters takes the rest of the message as the final
         /// segment.
         /// </summary>
@@ -598,7 +599,11 @@ namespace DradaLio
                     string tmpmsg = msg.Substring(start, indexed + 18 - start);
                     newMsg += ReplacePassword(tmpmsg, key);
 
-                    start = indexed + 18;
+                    start = msg.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' }, indexed + 18);
+                    if (start < 0)
+                    {
+                        start = length;
+                    }
                     indexed = msg.IndexOf(key, start, StringComparison.OrdinalIgnoreCase);
                 }
 
