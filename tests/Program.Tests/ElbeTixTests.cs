@@ -262,5 +262,26 @@ namespace Program.Tests
             Assert.Equal(new[] { "The manager port must be a number from 1 to 65535." }, mShown);
             form.Dispose();
         }
+
+        [Fact]
+        public void RollbackSendsAHostNameOutsideAsciiWhole()
+        {
+            Install(SP14, "0", SP10Bits.ToString());
+            Form form = Open();
+            TcpListener manager = new TcpListener(IPAddress.Loopback, 0);
+            manager.Start();
+            mPorts.Add(manager);
+            ElbeTix.GetParameter.SendMessageToManager("127.0.0.1", ((IPEndPoint)manager.LocalEndpoint).Port.ToString(), "Größe", "Größe", "10101", "0", "NorreZo", "1", null);
+            MemoryStream sent = new MemoryStream();
+            using (TcpClient client = manager.AcceptTcpClient())
+            {
+                client.ReceiveTimeout = 5000;
+                client.GetStream().CopyTo(sent);
+            }
+            byte[] data = sent.ToArray();
+            Assert.Contains("agentName=\"Größe\"", System.Text.Encoding.UTF8.GetString(data));
+            Assert.Equal(data.Length - 16, data[6] * 256 + data[7]);
+            form.Dispose();
+        }
     }
 }
