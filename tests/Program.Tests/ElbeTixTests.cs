@@ -283,5 +283,13 @@ namespace Program.Tests
             Assert.Equal(data.Length - 16, data[6] * 256 + data[7]);
             form.Dispose();
         }
+
+        [Fact]
+        public void TheLogMasksAPasswordLongerThanNineCharacters()
+        {
+            ElbeTix.EvtaBex log = ElbeTix.EvtaBex.GetInstance(typeof(ElbeTixTests));
+            string logged = (string)typeof(ElbeTix.EvtaBex).GetMethod("ChangeMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(log, new object[] { "user=a password=secret123456 x" });
+            Assert.Equal("user=a pass=****** x", logged);
+        }
     }
 }
