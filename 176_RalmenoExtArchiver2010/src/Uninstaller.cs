@@ -34,6 +34,8 @@ namespace Ralmeno.ExtArchiver2010
             rbsSetting.MinimumBlobStorageSize = long.MaxValue;
             rbsSetting.SetActiveProviderName("");
             contentDB.Update();
+            // Moves blobs held by the external store back into the content database.
+            rbsSetting.Migrate();
         }
     }
 }
