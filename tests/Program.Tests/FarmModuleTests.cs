@@ -188,6 +188,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void DRMessageOfType88AnswersWithTheWebApplications()
+        {
+            // The module runs in this process: its farm is the one last loaded here.
+            Microsoft.SharePoint.SPStandIn.Load(Path.Combine(mService.Root, "temp", "farm2.xml"));
+            XmlDocument doc = mService.Send("<Request type=\"88\" agentType=\"" + Control + "\"><DRMessage>" + Agent("ControlAgentInfo", "admin") + "</DRMessage></Request>");
+            Assert.Equal(2, doc.SelectNodes("/Response/DRMessage/BackupNodes/*").Count);
+        }
+
+        [Fact]
         public void SiteBrowserMessageReportsThatTheBrowserLeftNoSiteList()
         {
             Directory.CreateDirectory(Path.Combine(mService.Root, "data", "SP2007", "Farm"));
