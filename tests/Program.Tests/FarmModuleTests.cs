@@ -354,6 +354,22 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void GetFBAConfigInfoSendsTheWebConfigWithoutACopyInTheSitesFolder()
+        {
+            TcpListener control = Listen();
+            try
+            {
+                SendOnly(Member, "<GetFBAConfigInfo sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"" + PortOf(control) + "\" jobId=\"J\" fbaId=\"7\" />");
+                Assert.Contains("hasWebConfigFile&gt;true", Encoding.UTF8.GetString(Accept(control)));
+                Assert.False(File.Exists(Path.Combine(mService.Root, "temp", "site7", "webconfig.xml")));
+            }
+            finally
+            {
+                control.Stop();
+            }
+        }
+
+        [Fact]
         public void SaveFBAConfigFileWritesTheSitesWebConfig()
         {
             SendOnly(Member, "<SaveFBAConfigFile sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"1\" jobId=\"J\" filePath=\""
