@@ -41,12 +41,14 @@ namespace Program.Tests
                 + "<AdministrationWebApplication name=\"Central Administration\" url=\"http://sp1:2000/\" /></Farm>");
             Environment.SetEnvironmentVariable("SPSTANDIN_FARM", farm);
             ServiceProgramTests.UseRegistry(service);
-            // The IIS metabase: web site 7, its root the folder temp/site7 holding its web.config.
+            // The IIS metabase: web site 7, its root the folder temp/site7 holding its web.config, and site 8 without one.
             Directory.CreateDirectory(Path.Combine(service.Root, "temp", "site7"));
+            Directory.CreateDirectory(Path.Combine(service.Root, "temp", "site8"));
             File.WriteAllText(Path.Combine(service.Root, "temp", "site7", "web.config"), "<configuration />");
             string metabase = Path.Combine(service.Root, "temp", "metabase.xml");
             File.WriteAllText(metabase, "<Metabase><Node path=\"W3SVC/7\" class=\"IIsWebServer\" /><Node path=\"W3SVC/7/root\" class=\"IIsWebVirtualDir\">"
-                + "<Property name=\"Path\"><Value>" + SecurityElement.Escape(Path.Combine(service.Root, "temp", "site7")) + "</Value></Property></Node></Metabase>");
+                + "<Property name=\"Path\"><Value>" + SecurityElement.Escape(Path.Combine(service.Root, "temp", "site7")) + "</Value></Property></Node>"
+                + "<Node path=\"W3SVC/8/root\" class=\"IIsWebVirtualDir\"><Property name=\"Path\"><Value>" + SecurityElement.Escape(Path.Combine(service.Root, "temp", "site8")) + "</Value></Property></Node></Metabase>");
             Environment.SetEnvironmentVariable("IISSTANDIN_METABASE", metabase);
         }
 
@@ -362,6 +364,21 @@ namespace Program.Tests
                 SendOnly(Member, "<GetFBAConfigInfo sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"" + PortOf(control) + "\" jobId=\"J\" fbaId=\"7\" />");
                 Assert.Contains("hasWebConfigFile&gt;true", Encoding.UTF8.GetString(Accept(control)));
                 Assert.False(File.Exists(Path.Combine(mService.Root, "temp", "site7", "webconfig.xml")));
+            }
+            finally
+            {
+                control.Stop();
+            }
+        }
+
+        [Fact]
+        public void GetFBAConfigInfoForASiteWithoutWebConfigSaysSo()
+        {
+            TcpListener control = Listen();
+            try
+            {
+                SendOnly(Member, "<GetFBAConfigInfo sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"" + PortOf(control) + "\" jobId=\"J\" fbaId=\"8\" />");
+                Assert.Contains("hasWebConfigFile&gt;false", Encoding.UTF8.GetString(Accept(control)));
             }
             finally
             {
