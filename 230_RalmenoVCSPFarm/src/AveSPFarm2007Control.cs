@@ -216,7 +216,7 @@ namespace Ralmeno.VCSPFarm
                 security = new Impersonator(control.UserName, control.Domain,
                     new AveCrypto().Decrypt(control.Password));
             }
-            StartProcess("DocAveNativeItemControl.exe", restorePlan.JobId, security, workPath, false);
+            int startResult = StartProcess("DocAveNativeItemControl.exe", restorePlan.JobId, security, workPath, false);
             
             // StartSMonitor
             string jobDir = mRequest.env.mRootDir + "\\jobs\\" + restorePlan.JobId;
@@ -242,7 +242,7 @@ namespace Ralmeno.VCSPFarm
 
             }
             
-            if (File.Exists(workPath  + "\\nativeControl.xml"))
+            if (startResult == 0 && File.Exists(workPath  + "\\nativeControl.xml"))
             {
                 string siteInfo = File.ReadAllText(workPath + "\\nativeControl.xml", Encoding.UTF8);
                 string result = "<Response type=\"" + request.mResponseType + "\"><Confirmation message=\"success\"></Confirmation></Response>";
@@ -886,7 +886,7 @@ while (mMessageReceived == null)
             string catalogXml = xmlMessage.GetElementsByTagName("SSPBackupCatalog")[0].OuterXml;
             File.WriteAllText(workPath + "\\SSPCatelog.xml", catalogXml, Encoding.UTF8);
 
-            StartProcess("DocAveSPFarm2007SSPSettingsRestore.exe", restorePlan.JobId, security, workPath, false);
+            int startResult = StartProcess("DocAveSPFarm2007SSPSettingsRestore.exe", restorePlan.JobId, security, workPath, false);
 
             // StartSMonitor
             string jobDir = mRequest.env.mRootDir + "\\jobs\\" + restorePlan.JobId;
@@ -912,7 +912,7 @@ while (mMessageReceived == null)
 
             }
 
-            if (File.Exists(workPath + "\\SSPSettingsRestore.xml"))
+            if (startResult == 0 && File.Exists(workPath + "\\SSPSettingsRestore.xml"))
             {
                 string siteInfo = File.ReadAllText(workPath + "\\SSPSettingsRestore.xml", Encoding.UTF8);
                 string result = "<Response type=\"" + request.mResponseType + "\"><Confirmation message=\"success\"></Confirmation></Response>";

@@ -232,12 +232,13 @@ namespace Program.Tests
         public void NativeItemControlAndSSPRestoreKeepTheirMessagesForTheirPrograms()
         {
             string job = NewJob();
+            // bin holds neither program, so neither can start.
             XmlDocument doc = Send(Control, "<NativeItemControl><RestorePlanInfo><JobId>" + job + "</JobId></RestorePlanInfo>" + Agent("ControlAgentInfo", "admin") + "</NativeItemControl>");
-            Assert.Equal("success", ((XmlElement)doc.SelectSingleNode("//Confirmation")).GetAttribute("message"));
+            Assert.Equal("Cannot get farm tree.", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
             Assert.True(File.Exists(Job(job, "native", "nativeControl.xml")));
             string ssp = NewJob();
             doc = Send(Control, "<DRSSPRestore><RestorePlanInfo><JobId>" + ssp + "</JobId></RestorePlanInfo>" + Agent("ControlAgentInfo", "") + "<SSPBackupCatalog name=\"SSP1\" /></DRSSPRestore>");
-            Assert.Equal("success", ((XmlElement)doc.SelectSingleNode("//Confirmation")).GetAttribute("message"));
+            Assert.Equal("Cannot get farm tree.", ((XmlElement)doc.SelectSingleNode("//Error")).GetAttribute("message"));
             Assert.Equal("<SSPBackupCatalog name=\"SSP1\" />", File.ReadAllText(Job(ssp, "SSPSettings", "SSPCatelog.xml")));
         }
 
