@@ -159,6 +159,19 @@ namespace Program.Tests
             Assert.False(Directory.Exists(Path.Combine(mService.Root, "data", "curversion")));
         }
 
+        [Fact]
+        public void PatchOverALargerPatchFileLeftFromAnEarlierRunIsUnpacked()
+        {
+            // The patch.zip of an earlier run, larger than the new package.
+            byte[] noise = new byte[100000];
+            new Random(1).NextBytes(noise);
+            using (ZipArchive old = new ZipArchive(File.Create(Path.Combine(mService.Root, "data", "patch.zip")), ZipArchiveMode.Create))
+            using (Stream entry = old.CreateEntry("old.bin").Open())
+                entry.Write(noise, 0, noise.Length);
+            Patch("44", "Tool.txt", "Missing.txt");
+            Assert.Contains("newVersion=\"6.1.0\"", mService.WaitForReceived("serialNo=\"44\" message", 60));
+        }
+
         /// <summary>
         /// Sends a PatchRequest and then, as the manager does, the package: version 6.1.0, a file list
         /// naming listed (placed into bin) and packed (the file in the package), and the patcher.
