@@ -65,7 +65,7 @@ namespace ElsaRio
             CurrentWebInfo cWebInfo = new CurrentWebInfo();
             try
             {
-                using (SPWeb web = SPContext.Current.Web)
+                SPWeb web = SPContext.Current.Web;
                 {
                     // The SPSite is opened inside the delegate so that AllWebs and the web
                     // application are read with elevated rights. Objects taken from SPContext keep
