@@ -162,6 +162,29 @@ namespace Program.Tests
             Assert.Contains("\"DataType\":\"AllProfiles\",\"TableDetail\":null,\"TotalCount\":0,\"ProfileData\":null", result);
         }
     
+        // A part loaded for one user, then another user's page loaded before it renders: it still writes its own session id.
+        [Theory]
+        [InlineData(typeof(ElsaRio.MostActiveWebpart))]
+        [InlineData(typeof(ElsaRio.PageTrafficMain))]
+        [InlineData(typeof(ElsaRio.BLOBCalculatorWebpart))]
+        [InlineData(typeof(ElsaRio.CheckOutDocumentsWebpart))]
+        [InlineData(typeof(ElsaRio.LastAccessedTimeWebpart))]
+        public void ReportPartKeepsItsSessionIdWhenAnotherUsersPageLoads(Type part)
+        {
+            SPWeb web = NewFarm(ServiceFixture.FreePort());
+            Control first = (Control)Activator.CreateInstance(part);
+            string sessionId = System.Text.RegularExpressions.Regex.Match(Render(first, web), "var sessionID = '[^']+'").Value;
+            // The next request's page is made, as the first, before any request is current.
+            HttpContext.Current = null;
+            Render((Control)Activator.CreateInstance(part), web, "CORP\\jdoe");
+
+            StringWriter again = new StringWriter();
+            first.RenderControl(new HtmlTextWriter(again));
+
+            Assert.NotEqual("", sessionId);
+            Assert.Contains(sessionId, again.ToString());
+        }
+
         [Fact]
         public void WebPartCommonAsksTheManagerForTheSitesMediaServer()
         {
