@@ -220,7 +220,7 @@ namespace ElsaRio
             writer.Write(@"</td></tr></table>");
             writer.Write(@"        </td>");
             writer.Write(@"      </tr>");
-            writer.Write(@"<%-- EMAIL NOTIFICATION --%>");
+            writer.Write(@"<!-- EMAIL NOTIFICATION -->");
             writer.Write("   </table>");
             writer.Write("  </div>");
             writer.Write("  <div class=\"ft\"></div>");
@@ -228,7 +228,7 @@ namespace ElsaRio
 
             writer.Write("</div>");//pnlContainer
 
-            writer.Write("<%-- for time picker --%>");
+            writer.Write("<!-- for time picker -->");
             // The time picker container is written outside pnlContainer and absolutely positioned
             // with z-index 2, so it can float over the panels.
             writer.Write("<div id=\"myCalId\" style=\"position:absolute;z-index:2;\"></div>");
