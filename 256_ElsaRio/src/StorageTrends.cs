@@ -355,7 +355,7 @@ namespace ElsaRio
             writer.Write("<div class=\"ft\"></div>");
             // The calendar container is absolutely positioned at z-index 50 so it layers above the
             // panel content.
-            writer.Write("<div id=\"myCalId\" style=\"position:absolute;z-index:50\"></div><%-- For Calendar --%>");
+            writer.Write("<div id=\"myCalId\" style=\"position:absolute;z-index:50\"></div><!-- For Calendar -->");
         }
         /// <summary>
         /// 1041 is the Windows locale ID for Japanese. Every other SharePoint site language falls
