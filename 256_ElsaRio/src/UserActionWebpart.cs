@@ -320,7 +320,7 @@ namespace ElsaRio
             writer.Write("  <div class=\"ft\"></div>");
             writer.Write(" </div><!-- end class pnlChild -->");
             writer.Write("</div>");
-            writer.Write("<div id=\"myCalId\" style=\"position:absolute;z-index:50\"></div><%-- For Calendar --%>");
+            writer.Write("<div id=\"myCalId\" style=\"position:absolute;z-index:50\"></div><!-- For Calendar -->");
         }
 
 
