@@ -70,7 +70,7 @@ namespace ElsaRio
             writer.Write("    </div>");
             writer.Write("</div>");
             //div for date selector
-            writer.Write(           "<div id=\"myCalId\" style=\"position:absolute;z-index:50\"></div><%-- For Calendar --%>");
+            writer.Write(           "<div id=\"myCalId\" style=\"position:absolute;z-index:50\"></div><!-- For Calendar -->");
         }
         /// <summary>
         ///  language resource.
