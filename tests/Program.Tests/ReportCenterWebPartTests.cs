@@ -768,5 +768,13 @@ namespace Program.Tests
 
             Assert.Contains(own, again.ToString());
         }
+
+        [Theory]
+        [InlineData(typeof(ElsaRio.SearchUsageActionWebpart))]
+        [InlineData(typeof(ElsaRio.SystemUsageActionWebpart))]
+        public void ActionPanelShowsNoServerCommentMarkers(Type type)
+        {
+            Assert.DoesNotContain("<%--", Render((Control)Activator.CreateInstance(type), NewFarm(ServiceFixture.FreePort())));
+        }
     }
 }
