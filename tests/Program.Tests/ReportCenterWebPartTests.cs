@@ -776,5 +776,13 @@ namespace Program.Tests
         {
             Assert.DoesNotContain("<%--", Render((Control)Activator.CreateInstance(type), NewFarm(ServiceFixture.FreePort())));
         }
+
+        [Fact]
+        public void StorageTrendsDetailClosesItsCalendarAnchor()
+        {
+            string html = Render(new ElsaRio.StorageTrendsDetail(), NewFarm(ServiceFixture.FreePort()));
+
+            Assert.Contains("<div id=\"S_T_D_MyCalId\" style=\"position:absolute;z-index:2;\"></div>", html);
+        }
     }
 }
