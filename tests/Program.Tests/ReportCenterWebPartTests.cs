@@ -784,5 +784,17 @@ namespace Program.Tests
 
             Assert.Contains("<div id=\"S_T_D_MyCalId\" style=\"position:absolute;z-index:2;\"></div>", html);
         }
+
+        [Fact]
+        public void SearchUsageScopeFilterListsEachRowsScopes()
+        {
+            var rows = new System.Collections.Generic.List<ElsaRio.SearchUsageAspectResultDto> {
+                new ElsaRio.SearchUsageAspectResultDto { searchTerm = "a", searchScopes = new System.Collections.Generic.List<string> { "All Sites", "People" } },
+                new ElsaRio.SearchUsageAspectResultDto { searchTerm = "b" } };
+
+            var scopes = new ElsaRio.ReportCenterTableDataDto().SetfilterableColumns(rows)["searchScopes"];
+
+            Assert.Equal(new[] { "All Sites, People", "" }, scopes.ConvertAll(c => c.value));
+        }
     }
 }
