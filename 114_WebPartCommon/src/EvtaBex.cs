@@ -1139,7 +1139,8 @@ namespace WebPartCommon
 
         /// <summary>
         /// Cuts the message into segments that each end 18 characters past a key hit, masks each
-        /// segment, and appends the rest unchanged. With no hit the message is returned as is.
+        /// segment, drops the rest of the value up to the next whitespace, and appends the rest
+        /// unchanged. With no hit the message is returned as is.
         /// </summary>
         private string Replace(string msg, string key)
         {
@@ -1166,7 +1167,11 @@ namespace WebPartCommon
                     {
                         string tmp1 = msg.Substring(position, pos + 18 - position);
                         tmp = tmp + this.ReplacePassword(tmp1, key);
-                        position = pos + 18;
+                        position = msg.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' }, pos + 18);
+                        if (position < 0)
+                        {
+                            position = count;
+                        }
                     }
                     pos = msg.IndexOf(key, position);
                 }
