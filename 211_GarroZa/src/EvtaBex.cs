@@ -1215,7 +1215,8 @@ namespace GarroZa
                 bool bContinue = true;
                 // Masks a fixed 18-character window after each key. For example, with "pass" found
                 // at index 10, the text from the current start up to index 28 goes through
-                // ReplacePassword, and the search resumes at 28. The loop only runs while the key
+                // ReplacePassword, the rest of the value up to the next whitespace is dropped and the
+                // search resumes there. The loop only runs while the key
                 // is found past index 0.
                 while (indexPass > 0)
                 {
@@ -1231,7 +1232,11 @@ namespace GarroZa
                     }
                     string sub = msg.Substring(start, (indexPass + 18 - start));
                     result += ReplacePassword(sub, key);
-                    start = indexPass + 18;
+                    start = msg.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' }, indexPass + 18);
+                    if (start < 0)
+                    {
+                        start = length;
+                    }
                     indexPass = msg.IndexOf(key, start);
                 }
                 string tail = "";
