@@ -494,7 +494,11 @@ namespace Ralmeno.WebService
                         array = new string[] { msg.Substring(i, index + 18 - i) };
                         result += ReplacePassword(array[0], key);
 
-                        i = index + 18;
+                        i = msg.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' }, index + 18);
+                        if (i < 0)
+                        {
+                            i = c;
+                        }
 
                         index = msg.IndexOf(key, i, StringComparison.OrdinalIgnoreCase);
                     }
