@@ -12,18 +12,23 @@ namespace ElbeTix
     {
         public static SslStream GetNorreZoSSL(string host, int port, string certPath, string certPassword)
         {
-            return GetSSL(host, port, new X509Certificate2(certPath, certPassword));
+            // The built-in certificate is self-signed, and in that mode the peers accept it unchecked.
+            return GetSSL(host, port, new X509Certificate2(certPath, certPassword), delegate { return true; });
         }
 
         public static SslStream GetUserSSL(string host, int port, string certPath)
         {
-            return GetSSL(host, port, new X509Certificate2(certPath));
+            // A user certificate must be trusted; as with the peers, a name mismatch alone is accepted.
+            return GetSSL(host, port, new X509Certificate2(certPath), delegate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+            {
+                return errors == SslPolicyErrors.None || errors == SslPolicyErrors.RemoteCertificateNameMismatch;
+            });
         }
 
-        private static SslStream GetSSL(string host, int port, X509Certificate2 cert)
+        private static SslStream GetSSL(string host, int port, X509Certificate2 cert, RemoteCertificateValidationCallback validate)
         {
             TcpClient tcp = new TcpClient(host, port);
-            SslStream ssl = new SslStream(tcp.GetStream(), false, delegate { return true; });
+            SslStream ssl = new SslStream(tcp.GetStream(), false, validate);
             ssl.AuthenticateAsClient(host, new X509CertificateCollection(new X509Certificate[] { cert }), System.Security.Authentication.SslProtocols.Tls, false);
             return ssl;
         }
