@@ -169,6 +169,9 @@ namespace Program.Tests
         [InlineData(typeof(ElsaRio.BLOBCalculatorWebpart))]
         [InlineData(typeof(ElsaRio.CheckOutDocumentsWebpart))]
         [InlineData(typeof(ElsaRio.LastAccessedTimeWebpart))]
+        [InlineData(typeof(ElsaRio.SiteUsageMain))]
+        [InlineData(typeof(ElsaRio.UserStorageSize))]
+        [InlineData(typeof(ElsaRio.SystemSiteUsageWebpart))]
         public void ReportPartKeepsItsSessionIdWhenAnotherUsersPageLoads(Type part)
         {
             SPWeb web = NewFarm(ServiceFixture.FreePort());
@@ -177,6 +180,7 @@ namespace Program.Tests
             // The next request's page is made, as the first, before any request is current.
             HttpContext.Current = null;
             Render((Control)Activator.CreateInstance(part), web, "CORP\\jdoe");
+            HttpContext.Current = null;
 
             StringWriter again = new StringWriter();
             first.RenderControl(new HtmlTextWriter(again));
@@ -746,27 +750,6 @@ namespace Program.Tests
 
             Assert.DoesNotContain(export.Headers, header => header.StartsWith("Content-Disposition"));
             Assert.Empty(export.Body.ToArray());
-        }
-
-        // A part's page keeps the session id its own load made, though another user's page loads before it renders.
-        [Theory]
-        [InlineData(typeof(ElsaRio.SiteUsageMain))]
-        [InlineData(typeof(ElsaRio.UserStorageSize))]
-        [InlineData(typeof(ElsaRio.SystemSiteUsageWebpart))]
-        public void ReportPartKeepsItsOwnSessionIdWhenAnotherPageLoads(Type type)
-        {
-            SPWeb web = NewFarm(ServiceFixture.FreePort());
-            Control part = (Control)Activator.CreateInstance(type);
-            string own = System.Text.RegularExpressions.Regex.Match(Render(part, web), "var sessionID = '[^']+'").Value;
-            // As in Render, System.Web reads its configuration while no request is current.
-            HttpContext.Current = null;
-            Render((Control)Activator.CreateInstance(type), web, "CORP\\jdoe");
-            HttpContext.Current = null;
-            StringWriter again = new StringWriter();
-
-            part.RenderControl(new HtmlTextWriter(again));
-
-            Assert.Contains(own, again.ToString());
         }
 
         [Theory]
