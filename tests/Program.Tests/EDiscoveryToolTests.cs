@@ -36,17 +36,24 @@ namespace Program.Tests
             return form;
         }
 
+        // Points the form's mapping file at a new temporary file and chooses the first web application, site
+        // collection and site; returns the mapping file.
+        static string SelectFirstSite(E_Discovery_Tool.MainForm form)
+        {
+            string map = Path.Combine(Path.GetTempPath(), "edt-map-" + Guid.NewGuid().ToString("N") + ".xml");
+            typeof(E_Discovery_Tool.MainForm).GetField("mPropertyMapFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, map);
+            Dialogs.Field<ComboBox>(form, "webAppComboBox").SelectedIndex = 0;
+            Dialogs.Field<ComboBox>(form, "siteCollectionComboBox").SelectedIndex = 0;
+            Dialogs.Field<ComboBox>(form, "siteComboBox").SelectedIndex = 0;
+            return map;
+        }
+
         [Fact]
         public void CreateMapMapsTheSelectedColumnAndSavesTheMapping()
         {
             string ssp;
             E_Discovery_Tool.MainForm form = NewForm(out ssp);
-            string map = Path.Combine(Path.GetTempPath(), "edt-map-" + Guid.NewGuid().ToString("N") + ".xml");
-            typeof(E_Discovery_Tool.MainForm).GetField("mPropertyMapFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, map);
-
-            Dialogs.Field<ComboBox>(form, "webAppComboBox").SelectedIndex = 0;
-            Dialogs.Field<ComboBox>(form, "siteCollectionComboBox").SelectedIndex = 0;
-            Dialogs.Field<ComboBox>(form, "siteComboBox").SelectedIndex = 0;
+            string map = SelectFirstSite(form);
             CooperateListView columns = Dialogs.Field<CooperateListView>(form, "siteColumnListBox");
             Assert.Equal(new[] { "(1) Due Date", "(2) Title" }, columns.Items);
             Assert.Equal(new[] { "(1)", "(2) Title " }, Dialogs.Field<CooperateListView>(form, "managePropertyListBox").Items);
@@ -70,11 +77,7 @@ namespace Program.Tests
         {
             string ssp;
             E_Discovery_Tool.MainForm form = NewForm(out ssp, "<CrawledProperty name=\"ows_Count\" variantType=\"5\" />");
-            string map = Path.Combine(Path.GetTempPath(), "edt-map-" + Guid.NewGuid().ToString("N") + ".xml");
-            typeof(E_Discovery_Tool.MainForm).GetField("mPropertyMapFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, map);
-            Dialogs.Field<ComboBox>(form, "webAppComboBox").SelectedIndex = 0;
-            Dialogs.Field<ComboBox>(form, "siteCollectionComboBox").SelectedIndex = 0;
-            Dialogs.Field<ComboBox>(form, "siteComboBox").SelectedIndex = 0;
+            SelectFirstSite(form);
             CooperateListView columns = Dialogs.Field<CooperateListView>(form, "siteColumnListBox");
             typeof(CooperateListView).GetMethod("lab_MouseLeftButtonDown", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(columns, new object[] { columns.GetItem("(1) Count"), null });

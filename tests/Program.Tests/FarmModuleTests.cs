@@ -359,27 +359,24 @@ namespace Program.Tests
         [Fact]
         public void GetFBAConfigInfoSendsTheWebConfigWithoutACopyInTheSitesFolder()
         {
-            TcpListener control = Listen();
-            try
-            {
-                SendOnly(Member, "<GetFBAConfigInfo sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"" + PortOf(control) + "\" jobId=\"J\" fbaId=\"7\" />");
-                Assert.Contains("hasWebConfigFile&gt;true", Encoding.UTF8.GetString(Accept(control)));
-                Assert.False(File.Exists(Path.Combine(mService.Root, "temp", "site7", "webconfig.xml")));
-            }
-            finally
-            {
-                control.Stop();
-            }
+            Assert.Contains("hasWebConfigFile&gt;true", FBAConfigInfo("7"));
+            Assert.False(File.Exists(Path.Combine(mService.Root, "temp", "site7", "webconfig.xml")));
         }
 
         [Fact]
         public void GetFBAConfigInfoForASiteWithoutWebConfigSaysSo()
         {
+            Assert.Contains("hasWebConfigFile&gt;false", FBAConfigInfo("8"));
+        }
+
+        /// <summary>What the member sends the control for GetFBAConfigInfo of the IIS web site fbaId.</summary>
+        private string FBAConfigInfo(string fbaId)
+        {
             TcpListener control = Listen();
             try
             {
-                SendOnly(Member, "<GetFBAConfigInfo sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"" + PortOf(control) + "\" jobId=\"J\" fbaId=\"8\" />");
-                Assert.Contains("hasWebConfigFile&gt;false", Encoding.UTF8.GetString(Accept(control)));
+                SendOnly(Member, "<GetFBAConfigInfo sessionId=\"" + Guid.NewGuid() + "\" controlHost=\"127.0.0.1\" controlPort=\"" + PortOf(control) + "\" jobId=\"J\" fbaId=\"" + fbaId + "\" />");
+                return Encoding.UTF8.GetString(Accept(control));
             }
             finally
             {

@@ -13,12 +13,7 @@ namespace Program.Tests
         {
             using (MonoProgram program = new MonoProgram())
             {
-                string folder = Path.Combine(program.Bin, "reportcenter");
-                Directory.CreateDirectory(folder);
-                string script = Path.Combine(folder, "DeploySolution.cmd");
-                File.WriteAllText(script, "#!/bin/sh\npwd > deployed.txt\n");
-                Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
-                program.SetKey(@"Software\ralmeno\NorreZo5", "path", program.Root);
+                string folder = LayDeployScript(program, "#!/bin/sh\npwd > deployed.txt\n");
 
                 program.Run("WelneZo.exe", "");
 
@@ -31,12 +26,7 @@ namespace Program.Tests
         {
             using (MonoProgram program = new MonoProgram())
             {
-                string folder = Path.Combine(program.Bin, "reportcenter");
-                Directory.CreateDirectory(folder);
-                string script = Path.Combine(folder, "DeploySolution.cmd");
-                File.WriteAllText(script, "#!/bin/sh\nhead -c 200000 /dev/zero | tr '\\0' x >&2\npwd > deployed.txt\n");
-                Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
-                program.SetKey(@"Software\ralmeno\NorreZo5", "path", program.Root);
+                string folder = LayDeployScript(program, "#!/bin/sh\nhead -c 200000 /dev/zero | tr '\\0' x >&2\npwd > deployed.txt\n");
 
                 Assert.True(Task.Run(() => program.Run("WelneZo.exe", "")).Wait(60000), "WelneZo.exe did not end");
                 Assert.True(File.Exists(Path.Combine(folder, "deployed.txt")));
@@ -56,6 +46,18 @@ namespace Program.Tests
                 Assert.Contains("Source: WelneZo", entries);
                 Assert.Contains("TypeInitializationException", entries);
             }
+        }
+
+        /// <summary>Lays the report center's DeploySolution.cmd with the given shell text and the install key; returns its folder.</summary>
+        private static string LayDeployScript(MonoProgram program, string text)
+        {
+            string folder = Path.Combine(program.Bin, "reportcenter");
+            Directory.CreateDirectory(folder);
+            string script = Path.Combine(folder, "DeploySolution.cmd");
+            File.WriteAllText(script, text);
+            Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
+            program.SetKey(@"Software\ralmeno\NorreZo5", "path", program.Root);
+            return folder;
         }
     }
 }
