@@ -4,7 +4,7 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>
-    /// The agent's modules of issue 9: a request reaches the class GuiService creates from
+    /// The agent's SharePoint 2003/2010 and deployment manager modules: a request reaches the class GuiService creates from
     /// bin\Agent&lt;classname&gt;.dll, laid out as the service's build does it (AgentModules.dll).
     /// </summary>
     [Collection("Service")]
