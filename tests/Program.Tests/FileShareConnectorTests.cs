@@ -144,7 +144,7 @@ namespace Program.Tests
         // root folder's record as the connector writes it.
         private static void Connect(SPList list, FSDLMediaType media, System.Collections.Hashtable parms, string mediaPath)
         {
-            // The first commit's key for the saved settings is a placeholder: Encrypt throws, once the
+            // The library's key for the saved settings is a placeholder: Encrypt throws, once the
             // settings are in the connector's cache, where the receiver reads them.
             try
             {
