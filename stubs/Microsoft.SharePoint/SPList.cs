@@ -110,7 +110,7 @@ namespace Microsoft.SharePoint
             get { return (SPListTemplateType)template; }
         }
 
-        internal int template = 101;
+        internal int template = (int)SPListTemplateType.DocumentLibrary;
 
         /// <summary>The farm file names no views.</summary>
         public SPViewCollection Views
