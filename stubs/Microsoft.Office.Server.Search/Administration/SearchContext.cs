@@ -1,6 +1,5 @@
 // Stand-in for Microsoft.Office.Server.Search.Administration.SearchContext: the search service of one
 // shared services provider.
-using System.Reflection;
 using System.Xml.Linq;
 using Microsoft.Office.Server.Administration;
 
@@ -17,8 +16,7 @@ namespace Microsoft.Office.Server.Search.Administration
 
         public static SearchContext GetContext(ServerContext serverContext)
         {
-            SharedResourceProvider ssp = (SharedResourceProvider)typeof(ServerContext).GetProperty("SharedResourceProvider",
-                BindingFlags.NonPublic | BindingFlags.Instance).GetValue(serverContext, null);
+            SharedResourceProvider ssp = serverContext.SharedResourceProvider;
             return new SearchContext(ssp.element);
         }
 
