@@ -504,8 +504,8 @@ namespace ZaldaZo
         {
             Ellipse xE = new Ellipse();
             xE.SetValue(Ellipse.NameProperty, xName);
-            xE.SetValue(Canvas.TopProperty, (double)top);
-            xE.SetValue(Canvas.LeftProperty, (double)left);
+            xE.SetValue(Canvas.TopProperty, top);
+            xE.SetValue(Canvas.LeftProperty, left);
             xE.Width = width;
             xE.Height = height;
             xE.StrokeThickness = strokeThick;
@@ -524,8 +524,8 @@ namespace ZaldaZo
             if (tooltip != "")
                 ToolTipService.SetToolTip(xE, tooltip);
             xE.SetValue(Ellipse.NameProperty, xName);
-            xE.SetValue(Canvas.TopProperty, (double)top);
-            xE.SetValue(Canvas.LeftProperty, (double)left);
+            xE.SetValue(Canvas.TopProperty, top);
+            xE.SetValue(Canvas.LeftProperty, left);
             xE.Width = width;
             xE.Height = height;
             xE.StrokeThickness = strokeThick;
@@ -543,8 +543,8 @@ namespace ZaldaZo
             TextBlock xB = new TextBlock();
             xB.SetValue(TextBlock.NameProperty, xName);
             xB.Text = textStr;
-            xB.SetValue(Canvas.TopProperty, (double)top);
-            xB.SetValue(Canvas.LeftProperty, (double)left);
+            xB.SetValue(Canvas.TopProperty, top);
+            xB.SetValue(Canvas.LeftProperty, left);
             xB.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(color)));
             xB.FontSize = fontSize;
             // Opacity is an int here, so text is either hidden or fully shown. Chart text is
@@ -562,8 +562,8 @@ namespace ZaldaZo
         {
             Rectangle xR = new Rectangle();
             xR.SetValue(Rectangle.NameProperty, xName);
-            xR.SetValue(Canvas.TopProperty, (Double)top);
-            xR.SetValue(Canvas.LeftProperty, (Double)left);//Canvas.LeftProperty:设置矩形的左边到canvas的左边。
+            xR.SetValue(Canvas.TopProperty, top);
+            xR.SetValue(Canvas.LeftProperty, left);//Canvas.LeftProperty:设置矩形的左边到canvas的左边。
             xR.Width = width;
             xR.Height = height;
             return xR;
@@ -647,8 +647,8 @@ namespace ZaldaZo
         {
             DoubleAnimation xAni = new DoubleAnimation();
             xAni.SetValue(Storyboard.TargetNameProperty, target);//设置动画=组件名
-            xAni.From = (double)form;//动画起始值
-            xAni.To = (double)to;//动画结束值
+            xAni.From = form;//动画起始值
+            xAni.To = to;//动画结束值
             // The parentheses let "Canvas.Top" resolve as an attached property and "Line.X2" as an
             // owner-qualified one. Targets are looked up by name when the storyboard begins, so
             // each element must already be in LayoutRoot by then.
@@ -698,8 +698,8 @@ namespace ZaldaZo
             double evePanelMouseY = e.GetPosition(LayoutRoot).Y;
 
             ColorPickerCanvas.Visibility = Visibility.Visible;
-            ColorPickerCanvas.SetValue(Canvas.TopProperty, (double)evePanelMouseY);
-            ColorPickerCanvas.SetValue(Canvas.LeftProperty, (double)evePanelMouseX);
+            ColorPickerCanvas.SetValue(Canvas.TopProperty, evePanelMouseY);
+            ColorPickerCanvas.SetValue(Canvas.LeftProperty, evePanelMouseX);
 
             // Keeps the picker above every chart element.
             ColorPickerCanvas.SetValue(Canvas.ZIndexProperty, 9000);

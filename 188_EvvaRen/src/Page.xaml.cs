@@ -509,8 +509,8 @@ namespace EvvaRen
             TextBlock textBlock = new TextBlock();
             textBlock.SetValue(FrameworkElement.NameProperty, xName);
             textBlock.Text = textStr;
-            textBlock.SetValue(Canvas.TopProperty, (double)top);
-            textBlock.SetValue(Canvas.LeftProperty, (double)left);
+            textBlock.SetValue(Canvas.TopProperty, top);
+            textBlock.SetValue(Canvas.LeftProperty, left);
             textBlock.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(color)));
             textBlock.FontSize = fontSize;
             textBlock.Opacity = opacity;
@@ -526,8 +526,8 @@ namespace EvvaRen
         {
             Rectangle rectangle = new Rectangle();
             rectangle.SetValue(FrameworkElement.NameProperty, xName);
-            rectangle.SetValue(Canvas.TopProperty, (double)top);
-            rectangle.SetValue(Canvas.LeftProperty, (double)left);
+            rectangle.SetValue(Canvas.TopProperty, top);
+            rectangle.SetValue(Canvas.LeftProperty, left);
             rectangle.Width = width;
             rectangle.Height = height;
             return rectangle;
