@@ -12,11 +12,9 @@ namespace RalmeNo.PFMigrator2010
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int Compare(RalmeNo.PFMigrator2010.ExchangeItem x, RalmeNo.PFMigrator2010.ExchangeItem y)
 		{
-			RalmeNo.PFMigrator2010.ExchangeItem xx = x;
-			RalmeNo.PFMigrator2010.ExchangeItem yy = y;
-			if (xx.ThreadIndex.Length > yy.ThreadIndex.Length)
+			if (x.ThreadIndex.Length > y.ThreadIndex.Length)
 				return 1;
-			if (xx.ThreadIndex.Length == yy.ThreadIndex.Length)
+			if (x.ThreadIndex.Length == y.ThreadIndex.Length)
 				return 0;
 			return -1;
 		}

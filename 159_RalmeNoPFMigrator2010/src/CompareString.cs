@@ -13,11 +13,9 @@ namespace RalmeNo.PFMigrator2010
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int Compare(string x, string y)
 		{
-			string xx = x;
-			string yy = y;
-			if (xx.Length < yy.Length)
+			if (x.Length < y.Length)
 				return 1;
-			if (xx.Length == yy.Length)
+			if (x.Length == y.Length)
 				return 0;
 			return -1;
 		}
