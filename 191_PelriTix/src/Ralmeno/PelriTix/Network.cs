@@ -186,10 +186,10 @@ namespace Ralmeno.Common
         /// <summary>Sends the message as a data block of the given type.</summary>
         public void SendMessage(string message, byte type)
         {
-            byte[] buf = new byte[System.Text.Encoding.UTF8.GetByteCount(message) + 16];
-            System.Text.Encoding.UTF8.GetBytes(message, 0, message.Length, buf, 16);
+            byte[] buf = new byte[System.Text.Encoding.UTF8.GetByteCount(message) + AveDataBlock.HEADER_LEN];
+            System.Text.Encoding.UTF8.GetBytes(message, 0, message.Length, buf, AveDataBlock.HEADER_LEN);
             AveDataBlock dataBlock = AveDataBlock.CreateSendingBlock(buf);
-            dataBlock.DataSize = buf.Length - 16;
+            dataBlock.DataSize = buf.Length - AveDataBlock.HEADER_LEN;
             dataBlock.Type = type;
             SendDataBlock(dataBlock);
         }
@@ -219,14 +219,14 @@ namespace Ralmeno.Common
 
         public virtual void SendDataBlock(AveDataBlock dataBlock)
         {
-            m_socket.Send(dataBlock.Buffer, 0, dataBlock.DataSize + 16, SocketFlags.None);
+            m_socket.Send(dataBlock.Buffer, 0, dataBlock.DataSize + AveDataBlock.HEADER_LEN, SocketFlags.None);
         }
 
         public void ReceiveDataBlock(ref AveDataBlock dataBlock)
         {
             if (!m_bCached)
             {
-                SafeReceive(dataBlock.Buffer, 0, 16);
+                SafeReceive(dataBlock.Buffer, 0, AveDataBlock.HEADER_LEN);
             }
             else
             {
@@ -235,15 +235,15 @@ namespace Ralmeno.Common
             }
             if (dataBlock.DataSize <= 65520)
             {
-                SafeReceive(dataBlock.Buffer, 16, dataBlock.DataSize);
+                SafeReceive(dataBlock.Buffer, AveDataBlock.HEADER_LEN, dataBlock.DataSize);
             }
             else
             {
-                byte[] buf = new byte[65536];
+                byte[] buf = new byte[AveDataBlock.BLOCK_SIZE];
                 Array.Copy(dataBlock.Buffer, 0, buf, 0, buf.Length);
                 dataBlock.Buffer = new byte[dataBlock.DataSize + 32];
                 Array.Copy(buf, 0, dataBlock.Buffer, 0, buf.Length);
-                SafeReceive(dataBlock.Buffer, 16, dataBlock.DataSize);
+                SafeReceive(dataBlock.Buffer, AveDataBlock.HEADER_LEN, dataBlock.DataSize);
             }
             if (dataBlock.Type < 96
                 && dataBlock.Type >= 90
@@ -631,7 +631,7 @@ namespace Ralmeno.Common
 
         public override void SendDataBlock(AveDataBlock dataBlock)
         {
-            sslStream.Write(dataBlock.Buffer, 0, dataBlock.DataSize + 16);
+            sslStream.Write(dataBlock.Buffer, 0, dataBlock.DataSize + AveDataBlock.HEADER_LEN);
         }
 
         public override void SendBinary(byte[] buffer, int offset, int length)
