@@ -338,7 +338,7 @@ namespace DraneRex
 
                     // The 8 px dot's top is 4 px above the line's newest point, so its center sits
                     // on the line. Its tooltip shows the raw newest value.
-                    Ellipse dataPointEllipse = addEllipse("dataPoint_" + i, dataList[dataList.Count - 1][i].ToString(), originY - 6 - (leftLabelToDisplayRate * dataList[dataList.Count - 1][i]), 542, 8, 8, 1, getColor(i), 1, 10);
+                    Ellipse dataPointEllipse = addEllipse("dataPoint_" + i, dataList[dataList.Count - 1][i].ToString(), originY - 6 - (leftLabelToDisplayRate * dataList[dataList.Count - 1][i]), originX, 8, 8, 1, getColor(i), 1, 10);
                     dataPointEllipse.MouseEnter += new MouseEventHandler(dataPointOver);
                     dataPointEllipse.MouseLeave += new MouseEventHandler(dataPointOut);
                 }
