@@ -663,8 +663,8 @@ namespace DaldeVia
             // names must be unique among the children.
             textBlock.SetValue(Canvas.NameProperty, xName);
             textBlock.Text = textStr;
-            textBlock.SetValue(Canvas.TopProperty, (double)top);
-            textBlock.SetValue(Canvas.LeftProperty, (double)left);
+            textBlock.SetValue(Canvas.TopProperty, top);
+            textBlock.SetValue(Canvas.LeftProperty, left);
             textBlock.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(color)));
             textBlock.FontSize = fontSize;
             textBlock.Opacity = opacity;
@@ -727,8 +727,8 @@ namespace DaldeVia
             Ellipse ellipse = new Ellipse();
             ToolTipService.SetToolTip(ellipse, toolTip + "M");
             ellipse.SetValue(Canvas.NameProperty, xName);
-            ellipse.SetValue(Canvas.TopProperty, (double)top);
-            ellipse.SetValue(Canvas.LeftProperty, (double)left);
+            ellipse.SetValue(Canvas.TopProperty, top);
+            ellipse.SetValue(Canvas.LeftProperty, left);
             ellipse.Width = width;
             ellipse.Height = height;
             ellipse.StrokeThickness = strokeThick;
@@ -819,8 +819,8 @@ namespace DaldeVia
         {
             Rectangle rectangle = new Rectangle();
             rectangle.SetValue(Canvas.NameProperty, xName);
-            rectangle.SetValue(Canvas.TopProperty, (double)top);
-            rectangle.SetValue(Canvas.LeftProperty, (double)left);
+            rectangle.SetValue(Canvas.TopProperty, top);
+            rectangle.SetValue(Canvas.LeftProperty, left);
             rectangle.Width = width;
             rectangle.Height = height;
             return rectangle;
@@ -849,8 +849,8 @@ namespace DaldeVia
         {
             Canvas canvas = new Canvas();
             canvas.SetValue(Canvas.NameProperty, xName);
-            canvas.SetValue(Canvas.TopProperty, (double)top);
-            canvas.SetValue(Canvas.LeftProperty, (double)left);
+            canvas.SetValue(Canvas.TopProperty, top);
+            canvas.SetValue(Canvas.LeftProperty, left);
             // This sits above the points (z-index 10) and labels so the board is never hidden.
             canvas.SetValue(Canvas.ZIndexProperty, 1000);
             canvas.Background = new SolidColorBrush(argbToColor(stringToArgbString(color)));
