@@ -19,7 +19,7 @@ namespace Ralmeno.AgenteRoomMigrator
 		/// <summary>
 		/// Declared as long because the value exceeds the int range.
 		/// </summary>
-		private const long mMOSSAgentType = (long)0x100000000;
+		private const long mMOSSAgentType = 0x100000000;
         private const string mSourceTreeFileName = "srcTree.txt";
         private const string mDestTreeFileName = "MOSSTree.txt";
 
