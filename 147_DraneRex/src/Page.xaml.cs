@@ -185,20 +185,20 @@ namespace DraneRex
             // The peak search starts at 0, so negative samples never lower the scale. All-zero or
             // all-negative data gives max 1, which keeps the pixel scale finite. This always
             // overwrites a value from setMax, since the list is never empty here.
-            double max11 = 0;
+            double sourceMax = 0;
             if (dataList.Count > 0)
             {
                 for (int i = 0; i < dataList.Count; i++)
                 {
                     for (int j = 0; j < dataList[i].Count; j++)
                     {
-                        if (max11 < dataList[i][j])
+                        if (sourceMax < dataList[i][j])
                         {
-                            max11 = dataList[i][j];
+                            sourceMax = dataList[i][j];
                         }
                     }
                 }
-                max = max11;
+                max = sourceMax;
             }
             if (max == 0)
             {
@@ -218,9 +218,9 @@ namespace DraneRex
             // The number of comma-separated entries in leftLabel fixes how many axis labels are
             // drawn, and each entry must parse as a number. leftLabel is rewritten below with the
             // shown labels, so the count carries over to the next draw.
-            int ccc = leftLabelParts.Length;
+            int leftLabelCount = leftLabelParts.Length;
             List<double> leftLabelNumber = new List<double>();
-            for (int i = 0; i < ccc; i++)
+            for (int i = 0; i < leftLabelCount; i++)
             {
                 leftLabelNumber.Add(double.Parse(leftLabelParts[i], CultureInfo.InvariantCulture));
             }
@@ -285,24 +285,24 @@ namespace DraneRex
             // nameLabelList_color, so clearChart on each setData leaves them in place.
             if (dataList.Count == 0)
             {
-                int ccttt = 0;
+                int rowNum = 0;
                 if (colorLabel != "")
                 {
                     for (int i = 0; i < colorLabelParts.Length; i++)
                     {
-                        int ccct = 0;
-                        int ccct_ = i;
+                        int topOffset = 0;
+                        int columnNum = i;
                         // Five entries per row, 110 px apart, and every sixth entry starts a new
                         // row 15 px lower. For example, entry 7 goes to row 1, column 2: top 45,
                         // panel left 232, text left 248.
                         if (i % 5 == 0 && i != 0)
                         {
-                            ccttt++;
+                            rowNum++;
                         }
-                        ccct = ccttt * 15;
-                        ccct_ = i % 5;
-                        Rectangle leftColorPanel = addPanelRectangle("netWordColorPanel_" + i, 30 + ccct, 12 + 110 * ccct_, 12, 12, 3, 3, 0, getColor(i));
-                        addWidthText("netWordColorText_" + i, getLimitTitle(colorLabelParts[i], 12), colorLabelParts[i], 30 + ccct, 28 + 110 * ccct_, getColor(i), 10, 0, 100, false, 80,TextAlignment.Center);
+                        topOffset = rowNum * 15;
+                        columnNum = i % 5;
+                        Rectangle leftColorPanel = addPanelRectangle("netWordColorPanel_" + i, 30 + topOffset, 12 + 110 * columnNum, 12, 12, 3, 3, 0, getColor(i));
+                        addWidthText("netWordColorText_" + i, getLimitTitle(colorLabelParts[i], 12), colorLabelParts[i], 30 + topOffset, 28 + 110 * columnNum, getColor(i), 10, 0, 100, false, 80,TextAlignment.Center);
                         // Panels and texts are created at opacity 0 and faded in by
                         // LayoutAnimation, which begins below.
                         bandAnimation("netWordColorPanel_" + i, 0, 1, "Rectangle.Opacity", 0, 0.8);
@@ -377,8 +377,8 @@ namespace DraneRex
         /// </summary>
         public void clearColor()
         {
-            int nameLabelListCount11 = nameLabelList_color.Count;
-            for (int i = 0; i < nameLabelListCount11; i++)
+            int nameLabelListCount = nameLabelList_color.Count;
+            for (int i = 0; i < nameLabelListCount; i++)
             {
                 LayoutRoot.Children.Remove((UIElement)(LayoutRoot.FindName(nameLabelList_color[i])));
             }
@@ -390,8 +390,8 @@ namespace DraneRex
         /// </summary>
         public void clearChart()
         {
-            int nameLabelListCount11 = nameLabelList_root.Count;
-            for (int i = 0; i < nameLabelListCount11; i++)
+            int nameLabelListCount = nameLabelList_root.Count;
+            for (int i = 0; i < nameLabelListCount; i++)
             {
                 LayoutRoot.Children.Remove((UIElement)(LayoutRoot.FindName(nameLabelList_root[i])));
             }
@@ -417,36 +417,36 @@ namespace DraneRex
             Rectangle selectOne = (Rectangle)sender;
             // 18 is the length of "netWordColorPanel_", so the rest of the name is the series
             // index. Renaming the legend panels breaks this parse.
-            int ccc = int.Parse(selectOne.Name.Substring(18, selectOne.Name.Length - 18));
-            int ccce = ccc % 5;
+            int index = int.Parse(selectOne.Name.Substring(18, selectOne.Name.Length - 18));
+            int panelIndex = index % 5;
             nameLabelList_color.Remove("netWorkColorBoard");
             LayoutRoot.Children.Remove((Canvas)(LayoutRoot.FindName("netWorkColorBoard")));
             // Only one board is open at a time, because any earlier one is removed first. The
             // counter reset gives the new board eight draws before it closes.
-            Canvas colorBoardcccc = getCanvasBoard("netWorkColorBoard",ccc, 35, 45 + 110 * ccce, 73, 73, "#B8E8FE");
+            Canvas canvasBoard = getCanvasBoard("netWorkColorBoard",index, 35, 45 + 110 * panelIndex, 73, 73, "#B8E8FE");
             setTimeoutCount = 0;
         }
         private void colorBoardClick(object sender, MouseButtonEventArgs e)
         {
             Rectangle selectOne = (Rectangle)sender;
             string panelName = selectOne.Name;
-            int cccc = panelName.LastIndexOf('_');
+            int lastIndex = panelName.LastIndexOf('_');
             // Board block names are "small_" + "netWorkColorBoard" (23 characters), then the
             // series index, '_' and the palette index. For example, "small_netWorkColorBoard3_7"
             // recolors series 3 with palette entry 7.
-            int ccc1 = int.Parse(panelName.Substring(23, cccc - 23));
-            int ccc = int.Parse(panelName.Substring(cccc+1, panelName.Length - cccc-1));
-            changeColorData(ccc1, ccc);
+            int oldIndex = int.Parse(panelName.Substring(23, lastIndex - 23));
+            int newIndex = int.Parse(panelName.Substring(lastIndex+1, panelName.Length - lastIndex-1));
+            changeColorData(oldIndex, newIndex);
             nameLabelList_color.Remove("netWorkColorBoard");
             LayoutRoot.Children.Remove((Canvas)(LayoutRoot.FindName("netWorkColorBoard")));//删除色块板子
 
             //修改顶部颜色块
-            Rectangle leftColorPanel = (Rectangle)(LayoutRoot.FindName("netWordColorPanel_" + ccc1));
-            TextBlock leftColorText = (TextBlock)(LayoutRoot.FindName("netWordColorText_" + ccc1));
+            Rectangle leftColorPanel = (Rectangle)(LayoutRoot.FindName("netWordColorPanel_" + oldIndex));
+            TextBlock leftColorText = (TextBlock)(LayoutRoot.FindName("netWordColorText_" + oldIndex));
             // The legend panel and text are recolored now, while the series line picks up the new
             // color on the next draw.
-            leftColorPanel.Fill = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(ccc1))));
-            leftColorText.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(ccc1))));
+            leftColorPanel.Fill = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(oldIndex))));
+            leftColorText.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(this.getColor(oldIndex))));
         }
         #endregion
         #region -数据点
@@ -456,20 +456,20 @@ namespace DraneRex
         /// </summary>
         private void dataPointOver(object sender, MouseEventArgs e)
         {
-            Ellipse ccc = sender as Ellipse;
-            ccc.Height = 12;
-            ccc.Width = 12;
-            ccc.SetValue(Canvas.TopProperty, double.Parse((ccc.GetValue(Canvas.TopProperty)).ToString()) - 2);
-            ccc.SetValue(Canvas.LeftProperty, double.Parse((ccc.GetValue(Canvas.LeftProperty)).ToString()) - 2);
+            Ellipse ellipse = sender as Ellipse;
+            ellipse.Height = 12;
+            ellipse.Width = 12;
+            ellipse.SetValue(Canvas.TopProperty, double.Parse((ellipse.GetValue(Canvas.TopProperty)).ToString()) - 2);
+            ellipse.SetValue(Canvas.LeftProperty, double.Parse((ellipse.GetValue(Canvas.LeftProperty)).ToString()) - 2);
         }
 
         private void dataPointOut(object sender, MouseEventArgs e)
         {
-            Ellipse ccc = sender as Ellipse;
-            ccc.Height = 8;
-            ccc.Width = 8;
-            ccc.SetValue(Canvas.TopProperty, double.Parse((ccc.GetValue(Canvas.TopProperty)).ToString()) + 2);
-            ccc.SetValue(Canvas.LeftProperty, double.Parse((ccc.GetValue(Canvas.LeftProperty)).ToString()) + 2);
+            Ellipse ellipse = sender as Ellipse;
+            ellipse.Height = 8;
+            ellipse.Width = 8;
+            ellipse.SetValue(Canvas.TopProperty, double.Parse((ellipse.GetValue(Canvas.TopProperty)).ToString()) + 2);
+            ellipse.SetValue(Canvas.LeftProperty, double.Parse((ellipse.GetValue(Canvas.LeftProperty)).ToString()) + 2);
         }
         #endregion
         #region -按钮颜色
@@ -483,18 +483,17 @@ namespace DraneRex
         /// </summary>
         private string getStaticColor(int index)
         {
-            int aaa = index;
+            int newIndex = index;
             if (index > 14)
             {
-                aaa = index % 15;
+                newIndex = index % 15;
             }
-            string[] ccc_data = new string[15] 
+            string[] tmpColor = new string[15] 
             {
                         "#1d69cf","#f49603","#0a8800","#d11919","#7300ba","#009897","#3f5501","#f03800", 
                         "#ff0000","#262626","#081a3e","#2d1c8e","#6a1342","#b35e20","#0f3a62"
             };
-            string _return = ccc_data[aaa];
-            return _return;
+            return tmpColor[newIndex];
         }
         /// <summary>
         /// Indices wrap modulo 15, so series 17 shares the entry of series 2, and recoloring one
@@ -502,13 +501,12 @@ namespace DraneRex
         /// </summary>
         private string getColor(int index)
         {
-            int aaa = index;
+            int newIndex = index;
             if (index > 14)
             {
-                aaa = index % 15;
+                newIndex = index % 15;
             }
-            string _return = colorData[aaa];
-            return _return;
+            return colorData[newIndex];
         } 
         #endregion
         #endregion
@@ -535,28 +533,28 @@ namespace DraneRex
         #region -标签文字
         private TextBlock getTextBlock(string xName, string textStr, double top, double left, string color, int fontSize, int opacity, int zIndex, bool isBold)
         {
-            TextBlock ccc = new TextBlock();
-            ccc.SetValue(NameProperty, xName);
+            TextBlock textBlock = new TextBlock();
+            textBlock.SetValue(NameProperty, xName);
 
-            ccc.Text = textStr;
-            ccc.SetValue(Canvas.TopProperty, top);
-            ccc.SetValue(Canvas.LeftProperty, left);
-            ccc.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(color)));
-            ccc.FontSize = fontSize;
-            ccc.Opacity = opacity;
-            ccc.SetValue(Canvas.ZIndexProperty, zIndex);
+            textBlock.Text = textStr;
+            textBlock.SetValue(Canvas.TopProperty, top);
+            textBlock.SetValue(Canvas.LeftProperty, left);
+            textBlock.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(color)));
+            textBlock.FontSize = fontSize;
+            textBlock.Opacity = opacity;
+            textBlock.SetValue(Canvas.ZIndexProperty, zIndex);
             if (isBold)
             {
-                ccc.SetValue(TextBlock.FontWeightProperty, FontWeights.SemiBold);
+                textBlock.SetValue(TextBlock.FontWeightProperty, FontWeights.SemiBold);
             }
-            return ccc;
+            return textBlock;
         }
         private void addTextBlock(string xName, string textStr, double top, double left, string color, double width, int fontSize, int opacity, int zIndex, TextAlignment align, bool isBold)
         {
-            TextBlock cc = getTextBlock(xName, textStr,top,left,color,fontSize,opacity,zIndex,isBold);
-            cc.Width = width;
-            cc.TextAlignment = align;
-            LayoutRoot.Children.Add(cc);
+            TextBlock textBlock = getTextBlock(xName, textStr,top,left,color,fontSize,opacity,zIndex,isBold);
+            textBlock.Width = width;
+            textBlock.TextAlignment = align;
+            LayoutRoot.Children.Add(textBlock);
             nameLabelList_root.Add(xName);
         }
         #endregion
@@ -647,13 +645,13 @@ namespace DraneRex
         /*addTextBlock + toolTip*/
         private void addWidthText(string xName, string textStr, string toolTip, double top, double left, string color, int fontSize, int opacity, int zIndex, bool isBold, double width, TextAlignment align)
         {
-            TextBlock cc = getTextBlock(xName, textStr, top, left, color, fontSize, opacity, zIndex, isBold);
-            ToolTipService.SetToolTip(cc, toolTip);
-            cc.Width = width;
-            cc.MaxWidth = width;
-            cc.TextAlignment = align;
-            cc.TextWrapping = TextWrapping.Wrap;
-            LayoutRoot.Children.Add(cc);
+            TextBlock textBlock = getTextBlock(xName, textStr, top, left, color, fontSize, opacity, zIndex, isBold);
+            ToolTipService.SetToolTip(textBlock, toolTip);
+            textBlock.Width = width;
+            textBlock.MaxWidth = width;
+            textBlock.TextAlignment = align;
+            textBlock.TextWrapping = TextWrapping.Wrap;
+            LayoutRoot.Children.Add(textBlock);
             nameLabelList_color.Add(xName);
         }
         #endregion
@@ -712,9 +710,9 @@ namespace DraneRex
             // inside the 73 px board. The blocks go into the board canvas, not LayoutRoot.
             for(int i=0;i<16;i++)
             {
-                int ccc = i / 4;
-                int ccc1 = i % 4;
-                Rectangle block = addPanelRectangle("small_" + xName + index+'_'+i, 5 + 17 * ccc, 5 + 17 * ccc1, 12, 12, 3, 3, 1, getStaticColor(i),_return);
+                int rowNum = i / 4;
+                int columnNum = i % 4;
+                Rectangle block = addPanelRectangle("small_" + xName + index+'_'+i, 5 + 17 * rowNum, 5 + 17 * columnNum, 12, 12, 3, 3, 1, getStaticColor(i),_return);
                 block.MouseLeftButtonUp += new MouseButtonEventHandler(colorBoardClick);
                 block.MouseEnter += new MouseEventHandler(colorPanelOver);
                 block.MouseLeave += new MouseEventHandler(colorPanelOut);
