@@ -566,15 +566,15 @@ namespace DraneRex
         /// </summary>
         private void bandAnimation(string target, double form, double to, string property, double begin, double duration)
         {
-            DoubleAnimation _return = new DoubleAnimation();
-            _return.SetValue(Storyboard.TargetNameProperty, target);
-            _return.From = form;
-            _return.To = to;
-            _return.SetValue(Storyboard.TargetPropertyProperty, new PropertyPath("(" + property + ")"));
-            _return.BeginTime = TimeSpan.FromSeconds(begin);
-            _return.Duration = new Duration(TimeSpan.FromSeconds(duration));
-            LayoutAnimation.Children.Add(_return);
-            aniLabelList.Add(_return);
+            DoubleAnimation doubleAnimation = new DoubleAnimation();
+            doubleAnimation.SetValue(Storyboard.TargetNameProperty, target);
+            doubleAnimation.From = form;
+            doubleAnimation.To = to;
+            doubleAnimation.SetValue(Storyboard.TargetPropertyProperty, new PropertyPath("(" + property + ")"));
+            doubleAnimation.BeginTime = TimeSpan.FromSeconds(begin);
+            doubleAnimation.Duration = new Duration(TimeSpan.FromSeconds(duration));
+            LayoutAnimation.Children.Add(doubleAnimation);
+            aniLabelList.Add(doubleAnimation);
         }
         #endregion
 
@@ -582,48 +582,48 @@ namespace DraneRex
         /*<Ellipse></Ellipse>*/
         private Ellipse addEllipse(string xName, string toolTip, double top, double left, double width, double height, int strokeThick, string color, int opacity, int zIndex)
         {
-            Ellipse _return = new Ellipse();
-            ToolTipService.SetToolTip(_return, toolTip);
-            _return.SetValue(NameProperty, xName);
-            _return.SetValue(Canvas.TopProperty, top);
-            _return.SetValue(Canvas.LeftProperty, left);
-            _return.Width = width;
-            _return.Height = height;
-            _return.StrokeThickness = strokeThick;
-            _return.Stroke = new SolidColorBrush(argbToColor(stringToArgbString(color)));
-            _return.Fill = new SolidColorBrush(Colors.White);
-            _return.Opacity = opacity;
-            _return.SetValue(Canvas.ZIndexProperty, zIndex);
-            LayoutRoot.Children.Add(_return);
+            Ellipse ellipse = new Ellipse();
+            ToolTipService.SetToolTip(ellipse, toolTip);
+            ellipse.SetValue(NameProperty, xName);
+            ellipse.SetValue(Canvas.TopProperty, top);
+            ellipse.SetValue(Canvas.LeftProperty, left);
+            ellipse.Width = width;
+            ellipse.Height = height;
+            ellipse.StrokeThickness = strokeThick;
+            ellipse.Stroke = new SolidColorBrush(argbToColor(stringToArgbString(color)));
+            ellipse.Fill = new SolidColorBrush(Colors.White);
+            ellipse.Opacity = opacity;
+            ellipse.SetValue(Canvas.ZIndexProperty, zIndex);
+            LayoutRoot.Children.Add(ellipse);
             nameLabelList_root.Add(xName);
-            return _return;
+            return ellipse;
         }
 
         /*<Line></Line>*/
         private void addLine(string xName, double X1, double Y1, double X2, double Y2, string stroke, int thickness, int opacity)
         {
-            Line _return = new Line();
-            _return.SetValue(NameProperty, xName);
+            Line myLine = new Line();
+            myLine.SetValue(NameProperty, xName);
             // The half-pixel offset centers a 1 px stroke on a pixel row, as the grid lines in
             // Page.xaml do.
-            _return.X1 = X1 + 0.5;
-            _return.Y1 = Y1 + 0.5;
-            _return.X2 = X2 + 0.5;
-            _return.Y2 = Y2 + 0.5;
-            _return.Stroke = new SolidColorBrush(argbToColor(stringToArgbString(stroke)));
-            _return.StrokeThickness = thickness;
-            _return.Opacity = opacity;
-            LayoutRoot.Children.Add(_return);
+            myLine.X1 = X1 + 0.5;
+            myLine.Y1 = Y1 + 0.5;
+            myLine.X2 = X2 + 0.5;
+            myLine.Y2 = Y2 + 0.5;
+            myLine.Stroke = new SolidColorBrush(argbToColor(stringToArgbString(stroke)));
+            myLine.StrokeThickness = thickness;
+            myLine.Opacity = opacity;
+            LayoutRoot.Children.Add(myLine);
             nameLabelList_root.Add(xName);
         }
 
         /*<Path></Path>*/
         private void addPath(string xName, double beginX, double beginY, string color, PointCollection point)
         {
-            Path _return = new Path();
-            _return.SetValue(NameProperty, xName);
-            _return.Stroke = new SolidColorBrush(argbToColor(stringToArgbString(color)));
-            _return.StrokeThickness = 1;
+            Path myPath = new Path();
+            myPath.SetValue(NameProperty, xName);
+            myPath.Stroke = new SolidColorBrush(argbToColor(stringToArgbString(color)));
+            myPath.StrokeThickness = 1;
 
             PathGeometry pathGeometry = new PathGeometry();
             PathFigure pathFigure = new PathFigure();
@@ -637,9 +637,9 @@ namespace DraneRex
             }
    
             pathGeometry.Figures.Add(pathFigure);
-            _return.Data = pathGeometry;
+            myPath.Data = pathGeometry;
             nameLabelList_root.Add(xName);
-            LayoutRoot.Children.Add(_return);
+            LayoutRoot.Children.Add(myPath);
         }
 
         /*addTextBlock + toolTip*/
@@ -697,14 +697,14 @@ namespace DraneRex
         #region -颜色面板
         private Canvas getCanvasBoard(string xName, int index,double top,double left,double width,double height, string color)
         {
-            Canvas _return = new Canvas();
-            _return.SetValue(NameProperty, xName);
-            _return.SetValue(Canvas.TopProperty, top);
-            _return.SetValue(Canvas.LeftProperty, left);
-            _return.SetValue(Canvas.ZIndexProperty, 1000);
-            _return.Background = new SolidColorBrush(argbToColor(stringToArgbString(color)));
-            _return.Width = width;
-            _return.Height = height;
+            Canvas canvas = new Canvas();
+            canvas.SetValue(NameProperty, xName);
+            canvas.SetValue(Canvas.TopProperty, top);
+            canvas.SetValue(Canvas.LeftProperty, left);
+            canvas.SetValue(Canvas.ZIndexProperty, 1000);
+            canvas.Background = new SolidColorBrush(argbToColor(stringToArgbString(color)));
+            canvas.Width = width;
+            canvas.Height = height;
 
             // A 4 × 4 grid of 12 px squares on a 17 px pitch with a 5 px margin: 5 + 51 + 12 = 68,
             // inside the 73 px board. The blocks go into the board canvas, not LayoutRoot.
@@ -712,46 +712,46 @@ namespace DraneRex
             {
                 int rowNum = i / 4;
                 int columnNum = i % 4;
-                Rectangle block = addPanelRectangle("small_" + xName + index+'_'+i, 5 + 17 * rowNum, 5 + 17 * columnNum, 12, 12, 3, 3, 1, getStaticColor(i),_return);
+                Rectangle block = addPanelRectangle("small_" + xName + index+'_'+i, 5 + 17 * rowNum, 5 + 17 * columnNum, 12, 12, 3, 3, 1, getStaticColor(i),canvas);
                 block.MouseLeftButtonUp += new MouseButtonEventHandler(colorBoardClick);
                 block.MouseEnter += new MouseEventHandler(colorPanelOver);
                 block.MouseLeave += new MouseEventHandler(colorPanelOut);
             }
             nameLabelList_color.Add(xName);
-            LayoutRoot.Children.Add(_return);
-            return _return;
+            LayoutRoot.Children.Add(canvas);
+            return canvas;
         }
         #endregion
 
         #region -功能
         private string getLimitTitle(string oldTitle, int len)
         {
-            string _return = "";
+            string newTitle = "";
             // "ja" keeps half of len characters (12 gives 6) and any other language up to len,
             // each followed by "..." when cut, while the tooltip still holds the full name.
             if(currentLanguage!="ja")
             {
                 if (oldTitle.Length > len)
                 {
-                    _return = oldTitle.Substring(0, len) + "...";
+                    newTitle = oldTitle.Substring(0, len) + "...";
                 }
                 else
                 {
-                    _return = oldTitle;
+                    newTitle = oldTitle;
                 }
             }
             if (currentLanguage == "ja")
             {
                 if (oldTitle.Length > len/2)
                 {
-                    _return = oldTitle.Substring(0, len / 2) + "...";
+                    newTitle = oldTitle.Substring(0, len / 2) + "...";
                 }
                 else
                 {
-                    _return = oldTitle;
+                    newTitle = oldTitle;
                 }
             }
-            return _return;
+            return newTitle;
         }
         #endregion
         #endregion
