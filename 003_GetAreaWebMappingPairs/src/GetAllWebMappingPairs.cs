@@ -412,7 +412,7 @@ namespace GetAreaWebMappingPairs
                         try
                         {
                             //二进制区域库
-                            tmpGuid = (Guid)areaReader.GetGuid(5);
+                            tmpGuid = areaReader.GetGuid(5);
                             if ((areaReader.IsDBNull(4) || tmpGuid==Guid.Empty))
                             {
                                 //区域路径
