@@ -170,7 +170,7 @@ namespace DradaLio
             // One more check than whole intervals fit in the timeout. 360000 ms gives 181 checks
             // and 1800000 ms gives 901. The method returns true only if the job disappears before
             // the count reaches zero.
-            int checkTimes = (int)timeOut / SLEEPINTERVAL + 1;
+            int checkTimes = timeOut / SLEEPINTERVAL + 1;
 
             while (IsJobRunning(jobType) && checkTimes > 0)
             {
