@@ -559,13 +559,13 @@ namespace AveVideoLibrary
             {
                 // Stretch Y 
                 targetSize.Height =
-                (int)((targetSize.Width * sourceSize.Height) / sourceSize.Width);
+                (targetSize.Width * sourceSize.Height) / sourceSize.Width;
             }
             else
             {
                 //else Stretch X
                 targetSize.Width =
-                (int)((targetSize.Height * sourceSize.Width) / sourceSize.Height);
+                (targetSize.Height * sourceSize.Width) / sourceSize.Height;
             }
             // Pictures are never enlarged. A 320x240 source also scales to 600x450, which exceeds
             // the source, so 320x240 is returned. A 0x0 source takes the else branch and divides
