@@ -241,7 +241,7 @@ namespace RalmeNo.FileShare
 
                     // With 1,000,000 bytes already in the block and count 100,000, preCount is
                     // 48,576 and 51,424 bytes start the next block.
-                    int preCount = (int)(1024 * 1024 - mCurrentBlocksLength);
+                    int preCount = 1024 * 1024 - mCurrentBlocksLength;
                     this.mStream.Write(buffer, offset, preCount);
                     this.mStream.Flush();
                     mRestLength -= preCount;
