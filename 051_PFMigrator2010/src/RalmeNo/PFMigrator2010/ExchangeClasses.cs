@@ -208,8 +208,8 @@ namespace RalmeNo.PFMigrator2010
 
         public int Compare(ExchangeItem2010 x, ExchangeItem2010 y)
         {
-            ExchangeItem2010 item1 = (ExchangeItem2010)x;
-            ExchangeItem2010 item2 = (ExchangeItem2010)y;
+            ExchangeItem2010 item1 = x;
+            ExchangeItem2010 item2 = y;
             // Equal lengths compare as 0 whatever the content, and List.Sort is not stable, so
             // items at the same depth can come out in any order. A null ThreadIndex on either item
             // throws NullReferenceException.
