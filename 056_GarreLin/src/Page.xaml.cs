@@ -705,8 +705,8 @@ namespace GarreLin
             tb.SetValue(FrameworkElement.NameProperty, xName);
             tb.Text = textStr;
 
-            tb.SetValue(Canvas.TopProperty, (double)top);
-            tb.SetValue(Canvas.LeftProperty, (double)left);
+            tb.SetValue(Canvas.TopProperty, top);
+            tb.SetValue(Canvas.LeftProperty, left);
 
             tb.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(color)));
 
@@ -776,8 +776,8 @@ namespace GarreLin
             currentImg.Source = new BitmapImage(new System.Uri("Image/" + imageUrl, System.UriKind.Relative));
             currentImg.Height = height;
             currentImg.Width = width;
-            currentImg.SetValue(Canvas.TopProperty, (double)top);
-            currentImg.SetValue(Canvas.LeftProperty, (double)left);
+            currentImg.SetValue(Canvas.TopProperty, top);
+            currentImg.SetValue(Canvas.LeftProperty, left);
             currentImg.SetValue(Canvas.ZIndexProperty, zIndex);
             this.LayoutRoot.Children.Add(currentImg);
             nameLabelList_root.Add(xName);
@@ -791,8 +791,8 @@ namespace GarreLin
 
             Ellipse currentEllipse = new Ellipse();
             currentEllipse.SetValue(FrameworkElement.NameProperty, xName);
-            currentEllipse.SetValue(Canvas.TopProperty, (double)top);
-            currentEllipse.SetValue(Canvas.LeftProperty, (double)left);
+            currentEllipse.SetValue(Canvas.TopProperty, top);
+            currentEllipse.SetValue(Canvas.LeftProperty, left);
             currentEllipse.Width = width;
             currentEllipse.Height = height;
             currentEllipse.StrokeThickness = strokeThick;
