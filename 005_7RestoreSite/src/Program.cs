@@ -62,14 +62,14 @@ namespace _7RestoreSite
                 
                 // The fallback passes -overwrite unless the flag is exactly "False". Quotes are
                 // stripped so the values cannot break out of their quoted arguments.
-                String local_args = "-o restore -url \"" + restoreWebSiteUrl.Replace("\"", "") + "\" -filename \"" + siteCollectionFileName.Replace("\"", "") + "\"" + (overWriteflag.Equals(false.ToString()) ? "" : " -overwrite");
-                String local_tempcmd = Environment.GetEnvironmentVariable("CommonProgramFiles");
+                String restoreArgs = "-o restore -url \"" + restoreWebSiteUrl.Replace("\"", "") + "\" -filename \"" + siteCollectionFileName.Replace("\"", "") + "\"" + (overWriteflag.Equals(false.ToString()) ? "" : " -overwrite");
+                String tempcmd = Environment.GetEnvironmentVariable("CommonProgramFiles");
                 // Keeps the backup's folder with its trailing backslash, e.g. "D:\bk\site.bak"
                 // gives "D:\bk\" and so "D:\bk\OutPut.txt". With no backslash the prefix is empty
                 // and the file lands in the current directory.
-                String local_restoreOutput = siteCollectionFileName.Substring(0, siteCollectionFileName.LastIndexOf("\\") + 1);
-                int local_exitCode = RunStsAdmOperation(local_args, true, local_tempcmd, restoreWebSiteUrl, local_restoreOutput);
-                return local_exitCode;
+                String restoreOutput = siteCollectionFileName.Substring(0, siteCollectionFileName.LastIndexOf("\\") + 1);
+                int exitCode = RunStsAdmOperation(restoreArgs, true, tempcmd, restoreWebSiteUrl, restoreOutput);
+                return exitCode;
             }
 
         }
