@@ -132,9 +132,8 @@ namespace _7RestoreSite
                 errThread.Join();
                 if (proc.ExitCode != 0)
                 {
-                    string str = errText;
                     // Standard error goes to a separate file, e.g. "D:\bk\01OutPut.txt".
-                    SaveExeOutput(str, outputLocation + "01");
+                    SaveExeOutput(errText, outputLocation + "01");
                 }
                 return proc.ExitCode;
             }
