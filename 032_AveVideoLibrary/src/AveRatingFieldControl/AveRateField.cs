@@ -57,7 +57,7 @@ namespace AveRatingFieldControl
                 fieldValue = new SPFieldMultiColumnValue(((string)value));
             }
 
-            string text2 = ", ";
+            string separator = ", ";
             StringBuilder builder = new StringBuilder(0xff);
             for (int i = 0; i < fieldValue.Count; i++)
             {
@@ -68,7 +68,7 @@ namespace AveRatingFieldControl
                 }
                 if (builder.Length > 0)
                 {
-                    builder.Append(text2);
+                    builder.Append(separator);
                 }
                 builder.Append(lineFormat);
             }
