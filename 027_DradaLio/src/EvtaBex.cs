@@ -70,13 +70,13 @@ namespace DradaLio
                 {
                     try
                     {
-                        // Level 3 is Debug, so SetLogLevel turns on Debug, Info, Warn and Error.
-                        logLevel = 3;
+                        // With Debug, SetLogLevel turns on Debug, Info, Warn and Error.
+                        logLevel = (int)JallaZa.Debug;
                     }
                     catch (Exception ex)
                     {
                         mLog.WriteEntry("Error when create Logger : " + ex.Message, EventLogEntryType.Error);
-                        logLevel = 3;
+                        logLevel = (int)JallaZa.Debug;
                     }
                 }
 
