@@ -27,9 +27,9 @@ namespace Ralmeno.VCSPFarm
         public static bool isRootSiteDir = false;
         bool Isiis7 = false;
         /// <summary>
-        /// This is allocated up front at 65536 bytes, the same as BUFFER_SIZE.
+        /// This is allocated up front at BUFFER_SIZE (65536) bytes.
         /// </summary>
-        byte[] buf = new byte[65536];
+        byte[] buf = new byte[BUFFER_SIZE];
         string SharePointSystemFolder;
         FEWBackupConfig mConfig = null;
         VSSRequestorClass mVssRequester = null;
