@@ -113,11 +113,11 @@ namespace DradaLio
             {
                 Assembly ass = Assembly.GetAssembly(typeof(SPFarm));
                 Invoker.AddTypeSearchAssembly(ass);
-                uint num = 0u;
+                uint lcid = 0u;
                 // The job is looked up by type name through Invoker, after the SharePoint assembly
                 // is registered with it. The key is the lower-cased package name, the package id
                 // and language 0.
-                SPJobDefinition job = (SPJobDefinition)Invoker.CallStaticMethod(@"Microsoft.SharePoint.Administration.SPSolutionDeploymentJobDefinition", "RetrieveJob", new object[] { CONTENTLIBRARY_SOLUTIONNAME.ToLower(), new Guid(CONTENTLIBRARY_SOLUTIONID), num, SPFarm.Local });
+                SPJobDefinition job = (SPJobDefinition)Invoker.CallStaticMethod(@"Microsoft.SharePoint.Administration.SPSolutionDeploymentJobDefinition", "RetrieveJob", new object[] { CONTENTLIBRARY_SOLUTIONNAME.ToLower(), new Guid(CONTENTLIBRARY_SOLUTIONID), lcid, SPFarm.Local });
                 if (job != null)
                 {
                     SPSolutionDeploymentJobType _jobType = (SPSolutionDeploymentJobType)Invoker.GetProperty(job, @"DeploymentType");
@@ -139,15 +139,15 @@ namespace DradaLio
         {
             mLog.Debug("ConnectorConentLibrary0165\r\n" + string.Format(@"Wait for job({0}) complete begin.",jobType.ToString()));
             // This is the number of polls, at most 2 s apart. For JOBTIMEOUT it is 360000 / 2000 +
-            // 1 = 181. The logged time is num * 2000, which is the unused part of the budget.
-            int num = timeOut / SLEEPINTERVAL + 1;
-            for (; IsJobRunning(jobType) && num > 0; num--)
+            // 1 = 181. The logged time is checkTimes * 2000, which is the unused part of the budget.
+            int checkTimes = timeOut / SLEEPINTERVAL + 1;
+            for (; IsJobRunning(jobType) && checkTimes > 0; checkTimes--)
             {
                 Thread.Sleep(SLEEPINTERVAL);
             }
-            mLog.Debug("ConnectorConentLibrary0172\r\n" + string.Format(@"Wait for job({0}) complete end.TotalTime:{1}/{2},", jobType.ToString(), num*SLEEPINTERVAL,timeOut));
-            // num is still above zero only if the job ended before the polls ran out.
-            if (num > 0)
+            mLog.Debug("ConnectorConentLibrary0172\r\n" + string.Format(@"Wait for job({0}) complete end.TotalTime:{1}/{2},", jobType.ToString(), checkTimes*SLEEPINTERVAL,timeOut));
+            // checkTimes is still above zero only if the job ended before the polls ran out.
+            if (checkTimes > 0)
             {
                 return true;
             }
@@ -159,7 +159,7 @@ namespace DradaLio
             mLog.Debug("ContentLibrary0181\r\n" + string.Format("Upgrade connector solution begin.FilePath({0})", filePath));
             try
             {
-                uint num = 0u;
+                uint lcid = 0u;
                 // If an upgrade is already queued, nothing new is scheduled. UpgradeEnd then waits
                 // on the existing job.
                 if (IsJobRunning(SPSolutionDeploymentJobType.Upgrade))
@@ -168,9 +168,9 @@ namespace DradaLio
                 }
                 SPSolution solution = SPFarm.Local.Solutions[CONTENTLIBRARY_SOLUTIONNAME];
                 
-                // num stays 0, so the pack keyed "0" is used. Its upgrade is scheduled to start
+                // lcid stays 0, so the pack keyed "0" is used. Its upgrade is scheduled to start
                 // now. A missing package throws here, and the exception is only logged.
-                SPSolutionLanguagePack langPack = solution.LanguagePacks[num.ToString()];
+                SPSolutionLanguagePack langPack = solution.LanguagePacks[lcid.ToString()];
                 langPack.Upgrade(filePath, DateTime.Now);
                 
             }
