@@ -52,18 +52,18 @@ namespace RalmeNo.FileShare
             {
                 XmlDocument document = new XmlDocument();
                 document.LoadXml("<Response/>");
-                XmlElement newChild = document.CreateElement("SourceDeviceList");
+                XmlElement listElement = document.CreateElement("SourceDeviceList");
                 foreach (ServerProfile profile in Profiles.Values)
                 {
-                    XmlElement element2 = document.CreateElement("SourceDeviceContent");
-                    element2.SetAttribute("name", profile.ProfileName);
-                    element2.SetAttribute("path", profile.Server);
-                    element2.SetAttribute("userName", profile.UserName);
-                    element2.SetAttribute("password", profile.Password);
-                    element2.SetAttribute("authority",profile.IsPublic ? "0" : "1");
-                    newChild.AppendChild(element2);
+                    XmlElement profileElement = document.CreateElement("SourceDeviceContent");
+                    profileElement.SetAttribute("name", profile.ProfileName);
+                    profileElement.SetAttribute("path", profile.Server);
+                    profileElement.SetAttribute("userName", profile.UserName);
+                    profileElement.SetAttribute("password", profile.Password);
+                    profileElement.SetAttribute("authority",profile.IsPublic ? "0" : "1");
+                    listElement.AppendChild(profileElement);
                 }
-                document.DocumentElement.AppendChild(newChild);
+                document.DocumentElement.AppendChild(listElement);
                 return document.DocumentElement.OuterXml;
             }
             catch
