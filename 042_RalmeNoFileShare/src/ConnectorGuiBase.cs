@@ -327,9 +327,9 @@ namespace RalmeNo.FileShare
 
                             if (value != null)
                             {
-                                string value2 = value as string;
+                                string viewIdText = value as string;
 
-                                Guid changeIdGuid = new Guid(value2);
+                                Guid changeIdGuid = new Guid(viewIdText);
 
                                 if (changeIdGuid.Equals(currentViewid))
                                 {
