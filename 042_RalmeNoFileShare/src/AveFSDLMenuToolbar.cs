@@ -84,7 +84,7 @@ namespace RalmeNo.FileShare
             // and was not asked to show in grid.
             if (mShowInGrid || !string.IsNullOrEmpty(this.RenderContext.ViewContext.View.StyleID) || mContext.ViewContext.ViewType != Microsoft.SharePoint.WebPartPages.ViewType.Grid)
             {
-                Controls.Add(ConnectorGuiBase.GetGeneralScriptControl(SPContext.Current.Web.Url, 30000));
+                Controls.Add(ConnectorGuiBase.GetGeneralScriptControl(SPContext.Current.Web.Url, AveFileUtilities.LIST_BASETYPE_FSDL));
             }
             while (buttonEnumerator.MoveNext())
             {

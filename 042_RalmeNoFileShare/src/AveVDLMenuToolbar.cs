@@ -91,7 +91,7 @@ namespace RalmeNo.FileShare
                 // The script control is added only for a Grid-type view that is not the thumbnail
                 // view, has no StyleID, and is not in grid mode.
                 if (!(mIsThumbnailView || !string.IsNullOrEmpty(RenderContext.ViewContext.View.StyleID)) && selectContext.ViewContext.ViewType == Microsoft.SharePoint.WebPartPages.ViewType.Grid)
-                    Controls.Add(ConnectorGuiBase.GetGeneralScriptControl(SPContext.Current.Web.Url, 32888));
+                    Controls.Add(ConnectorGuiBase.GetGeneralScriptControl(SPContext.Current.Web.Url, AveFileUtilities.LIST_BASETYPE_VDL));
             }
 
             while (enums.MoveNext())

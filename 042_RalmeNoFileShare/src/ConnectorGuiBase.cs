@@ -34,7 +34,7 @@ namespace RalmeNo.FileShare
         List<SPBasePermissions> mMovePermissions = new List<SPBasePermissions>();
         List<ServerPermissions> mSiteAdminPermissions = new List<ServerPermissions>();
         List<ServerPermissions> mFarmAdminPermissions = new List<ServerPermissions>();
-        protected int mListTemplete = 30000;
+        protected int mListTemplete = AveFileUtilities.LIST_BASETYPE_FSDL;
         string mSPFolderId = string.Empty;
 
         protected const string LOADING_FLAG = "{758F6B3D-8C99-43a1-8878-0A9008F07FE8}";
@@ -163,7 +163,7 @@ namespace RalmeNo.FileShare
             }
 
 
-            mListTemplete = (toolbarType == MenuToolBarType.FSDL) ? 30000 : 32888;
+            mListTemplete = (toolbarType == MenuToolBarType.FSDL) ? AveFileUtilities.LIST_BASETYPE_FSDL : AveFileUtilities.LIST_BASETYPE_VDL;
             if (!IsPostBack || serverAndLicenseStatus == null)
             {
                 serverAndLicenseStatus = AveFileUtilities.LicenseAndServerInfo(mListTemplete);
@@ -448,10 +448,10 @@ namespace RalmeNo.FileShare
                 mScriptBuilder.AppendLine("var MoveAllFolderToCloud='" + FSDLResourceManager.GetString("MoveAllFolderToCloud") + "';");
 
 
-                int videoPlayerHeight = 480;
-                int videoPlayerWidth = 600;
+                int videoPlayerHeight = AveFileUtilities.DEFAULT_VIDEO_HEIGHT;
+                int videoPlayerWidth = AveFileUtilities.DEFAULT_VIDEO_WIDTH;
                 //如果当前列表模板是vdl先尝试获取播放器大小
-                if (mListTemplete == 32888 && SPContext.Current.List.RootFolder.Properties.ContainsKey("AVEPLAYERSIZE"))
+                if (mListTemplete == AveFileUtilities.LIST_BASETYPE_VDL && SPContext.Current.List.RootFolder.Properties.ContainsKey("AVEPLAYERSIZE"))
                 {
                     try
                     {
@@ -465,8 +465,8 @@ namespace RalmeNo.FileShare
                     catch (Exception ex)
                     {
                         mLog.Log(JallaZa.Error, "ConnectorGuiBase00374", new object[] { ex.ToString() });
-                        videoPlayerHeight = 480;
-                        videoPlayerWidth = 600;
+                        videoPlayerHeight = AveFileUtilities.DEFAULT_VIDEO_HEIGHT;
+                        videoPlayerWidth = AveFileUtilities.DEFAULT_VIDEO_WIDTH;
                     }
                 }
                 mScriptBuilder.Append("var videoWindowHeight=" + videoPlayerHeight + ";");
@@ -514,7 +514,7 @@ namespace RalmeNo.FileShare
                 mScriptBuilder.AppendLine("</script>");
 
                 //加载公用库
-                if (listtemplate == 30000)
+                if (listtemplate == AveFileUtilities.LIST_BASETYPE_FSDL)
                 {
                     mScriptBuilder.AppendLine("<link rel=\"stylesheet\" type=\"text/css\" href=\"" + webUrl + "/_layouts/RalmeNoSPFileConnector/RalmeNoConnector.css\" />");
                     mScriptBuilder.AppendLine("<script type=\"text/javascript\" src=\"" + webUrl + "/_layouts/RalmeNoSPFileConnector/RalmeNoConnector.js\"></script>");
@@ -541,7 +541,7 @@ namespace RalmeNo.FileShare
         {
             string mPathTemp = string.Empty;
             string mSetMessage = string.Empty;
-            if (mListTemplete == 30000)
+            if (mListTemplete == AveFileUtilities.LIST_BASETYPE_FSDL)
             {
                 mPathTemp = SPContext.Current.Web.Url.TrimEnd(new char[] { '/' }) + "/_layouts/RalmeNoSPFileConnector/FileShareSetting.aspx?List={" + SPContext.Current.ListId + "}&Source=" + this.Server.UrlEncode(this.Page.Request.Url.ToString());
                 mSetMessage = FSDLResourceManager.GetString("FSDL_ClickHere_Set_FSDL_Path");
@@ -748,7 +748,7 @@ namespace RalmeNo.FileShare
             try
             {
                 string perssionSettings = string.Empty;
-                if (mListTemplete == 30000)
+                if (mListTemplete == AveFileUtilities.LIST_BASETYPE_FSDL)
                 {
                     if (SPContext.Current.Web.Properties.ContainsKey("AVEPERMISSIONSETTINGSFSDL"))
                     {
@@ -777,7 +777,7 @@ namespace RalmeNo.FileShare
                         //将新的权限值加入缓存
                         try
                         {
-                            if (mListTemplete == 30000)
+                            if (mListTemplete == AveFileUtilities.LIST_BASETYPE_FSDL)
                             {
                                 SPContext.Current.Web.Properties.Add("AVEPERMISSIONSETTINGSFSDL", perssionSettings);
                             }

@@ -206,7 +206,7 @@ namespace RalmeNo.FileShare
                 AFileSystem.Value = FSDLMediaType.AzureFiles.ToString();
                 AFileSystem.Text = FSDLResourceManager.GetString("FSDL_MediaType_CloudFiles_Azure");
                 FSDLTemplete.Items.Add(AFileSystem);
-                if (mListBaseTemlete == 32888)
+                if (mListBaseTemlete == AveFileUtilities.LIST_BASETYPE_VDL)
                 {
                     AFileSystem = new ListItem();
                     AFileSystem.Value = FSDLMediaType.WMSUNCPath.ToString();
@@ -327,12 +327,12 @@ namespace RalmeNo.FileShare
                     if (mIsFileShare)
                     {
                         nListGuid = Microsoft.SharePoint.SPContext.Current.Web.Lists.Add(NameText.Text.Trim(), ListDescription.Text.Trim(), NameText.Text.Trim(),
-                  "{4B4D59EA-D376-4f4a-B7CF-130A5EB26F50}", 30000, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.On);
+                  "{4B4D59EA-D376-4f4a-B7CF-130A5EB26F50}", AveFileUtilities.LIST_BASETYPE_FSDL, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.On);
                     }
                     else
                     {
                         nListGuid = Microsoft.SharePoint.SPContext.Current.Web.Lists.Add(NameText.Text.Trim(), ListDescription.Text.Trim(), NameText.Text.Trim(),
-                  "{E7A14D5A-37E3-42e4-B5F2-1D774E3D37CB}", 32888, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.On);
+                  "{E7A14D5A-37E3-42e4-B5F2-1D774E3D37CB}", AveFileUtilities.LIST_BASETYPE_VDL, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.On);
                     }
                 }
                 else
@@ -340,12 +340,12 @@ namespace RalmeNo.FileShare
                     if (mIsFileShare)
                     {
                         nListGuid = Microsoft.SharePoint.SPContext.Current.Web.Lists.Add(NameText.Text.Trim(), ListDescription.Text.Trim(), NameText.Text.Trim(),
-                  "{4B4D59EA-D376-4f4a-B7CF-130A5EB26F50}", 30000, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.Off);
+                  "{4B4D59EA-D376-4f4a-B7CF-130A5EB26F50}", AveFileUtilities.LIST_BASETYPE_FSDL, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.Off);
                     }
                     else
                     {
                         nListGuid = Microsoft.SharePoint.SPContext.Current.Web.Lists.Add(NameText.Text.Trim(), ListDescription.Text.Trim(), NameText.Text.Trim(),
-                  "{E7A14D5A-37E3-42e4-B5F2-1D774E3D37CB}", 32888, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.Off);
+                  "{E7A14D5A-37E3-42e4-B5F2-1D774E3D37CB}", AveFileUtilities.LIST_BASETYPE_VDL, documentId, Microsoft.SharePoint.SPListTemplate.QuickLaunchOptions.Off);
                     }
                 }
 
@@ -388,11 +388,11 @@ namespace RalmeNo.FileShare
                     folder.Properties.Add("MEDIATYPE", arrTemplete[0]);
                     string tmpTkpath = "FSDL";
                     // Template numbers other than 30000 and 32888 keep the "FSDL" folder.
-                    if (mListBaseTemlete == 30000)
+                    if (mListBaseTemlete == AveFileUtilities.LIST_BASETYPE_FSDL)
                     {
                         tmpTkpath = "FSDL";
                     }
-                    else if (mListBaseTemlete == 32888)
+                    else if (mListBaseTemlete == AveFileUtilities.LIST_BASETYPE_VDL)
                     {
                         tmpTkpath = "VDL";
                     }
@@ -435,11 +435,11 @@ namespace RalmeNo.FileShare
                     mElement.SetAttribute("info", "");
 
                     // Template numbers other than these two get no libtype attribute.
-                    if (mListBaseTemlete == 30000)
+                    if (mListBaseTemlete == AveFileUtilities.LIST_BASETYPE_FSDL)
                     {
                         mElement.SetAttribute("libtype", "fsdl");
                     }
-                    else if (mListBaseTemlete == 32888)
+                    else if (mListBaseTemlete == AveFileUtilities.LIST_BASETYPE_VDL)
                     {
                         mElement.SetAttribute("libtype", "vdl");
                     }
@@ -462,7 +462,7 @@ namespace RalmeNo.FileShare
                     // braces after encoding; template 30000 goes to the file connector's settings
                     // page, and every other value goes to the media connector's.
                     string mSource = Microsoft.SharePoint.SPContext.Current.Web.Url.TrimEnd('/') + "/" + mList.DefaultView.Url;
-                    if (mListBaseTemlete == 30000)
+                    if (mListBaseTemlete == AveFileUtilities.LIST_BASETYPE_FSDL)
                     {
                         returnUrl = Microsoft.SharePoint.SPContext.Current.Web.Url.TrimEnd('/') + "/_layouts/RalmeNoSPFileConnector/FileShareSetting.aspx?List={" + SPHttpUtility.UrlKeyValueEncode(mList.ID.ToString()) + "}&Source=" + SPHttpUtility.UrlKeyValueEncode(mSource);
                     }
@@ -614,7 +614,7 @@ namespace RalmeNo.FileShare
         private bool mIsErrorHappend;
         private bool mIsTimeOut;
         private bool mIsFileShare = true;
-        private int mListBaseTemlete = 30000;
+        private int mListBaseTemlete = AveFileUtilities.LIST_BASETYPE_FSDL;
         private FSDLServiceEnvironment env = new FSDLServiceEnvironment();
         protected HiddenField IsLicenseExpired;
         protected HiddenField IsServerAlive;
