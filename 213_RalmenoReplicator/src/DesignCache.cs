@@ -59,6 +59,6 @@ SELECT * FROM DesignCache WHERE objectid = @objectid and objecttype = @objecttyp
             @"
 SELECT * FROM DesignCache WHERE objecttype = @objecttype and [localfarmid]=@localfarmid
 ";
-        private EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(DesignCache));
+        private EvtaBex mLog = EvtaBex.GetLogger(typeof(DesignCache));
 	}
 }

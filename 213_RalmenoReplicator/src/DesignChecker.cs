@@ -13,7 +13,7 @@ namespace Ralmeno.Replicator
         SPWeb mSPWeb = null;
         SPList mSPList = null;
         DesignHasher mHasher;
-        EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(DesignChecker));
+        EvtaBex mLog = EvtaBex.GetLogger(typeof(DesignChecker));
         bool mIsPrimary;
         bool mIs2WayDesign;
     }

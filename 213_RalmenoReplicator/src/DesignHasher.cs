@@ -11,6 +11,6 @@ namespace Ralmeno.Replicator
         /// Absolute path ending in a backslash, so a file name can be appended directly.
         /// </summary>
         public String mPath = @"C:\Mydata\Design\";
-        EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(DesignHasher));
+        EvtaBex mLog = EvtaBex.GetLogger(typeof(DesignHasher));
     }
 }

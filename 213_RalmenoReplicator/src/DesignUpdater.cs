@@ -8,7 +8,7 @@ namespace Ralmeno.Replicator
         SPSite mSPSite = null;
         SPWeb mSPWeb = null;
         SPList mSPList = null;
-        EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(DesignUpdater));
+        EvtaBex mLog = EvtaBex.GetLogger(typeof(DesignUpdater));
         DesignHasher mHasher;
         /// <summary>
         /// Both start false. SPSite and SPWeb are IDisposable, so whoever opens them must dispose

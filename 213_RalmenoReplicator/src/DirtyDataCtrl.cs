@@ -9,6 +9,6 @@ namespace Ralmeno.Replicator
         /// <summary>
         /// Static logger shared across instances.
         /// </summary>
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(DirtyDataCtrl)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(DirtyDataCtrl));
     }
 }

@@ -28,7 +28,7 @@ namespace Ralmeno.Replicator
         public const int WEB_TREELEVEL = 3;
         public const int WEBAPPLICATION_TREELEVEL = 1;
 
-        private static EvtaBex mLog = ((EvtaBex)EvtaBex.GetLogger(typeof(DiscoverHelper)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(DiscoverHelper));
 
     }
 }

@@ -4,7 +4,7 @@ namespace Ralmeno.Replicator
 
     public class FailedJobForRedoCtrl
     {
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(FailedJobForRedoCtrl)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(FailedJobForRedoCtrl));
         /// <summary>
         /// Overwrites every column except ID and finds the row by ID. Callers must pass all fields,
         /// not only the changed ones.

@@ -7,6 +7,6 @@ namespace Ralmeno.Replicator
         /// <summary>
         /// One logger shared by all instances, tagged with this type.
         /// </summary>
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(HistorySmallJobFullPathCtrl)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(HistorySmallJobFullPathCtrl));
     }
 }

@@ -7,6 +7,6 @@ namespace Ralmeno.Replicator
         /// <summary>
         /// Static logger shared across instances of this type.
         /// </summary>
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(ImageListCtrl)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(ImageListCtrl));
     }
 }

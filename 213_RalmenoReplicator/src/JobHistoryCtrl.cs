@@ -8,6 +8,6 @@ namespace Ralmeno.Replicator
         /// <summary>
         /// Static logger for this static class.
         /// </summary>
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(JobHistoryCtrl)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(JobHistoryCtrl));
     }
 }

@@ -7,6 +7,6 @@ namespace Ralmeno.Replicator
         /// <summary>
         /// One logger shared by all instances.
         /// </summary>
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(LastDumpTimeCtl)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(LastDumpTimeCtl));
     }
 }

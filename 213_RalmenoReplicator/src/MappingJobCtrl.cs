@@ -9,6 +9,6 @@ namespace Ralmeno.Replicator
         /// The table name lives in one constant, so a rename must also match the database.
         /// </summary>
         private const string mTableName = "MappingJobHistory";
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(MappingJobCtrl)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(MappingJobCtrl));
     }
 }

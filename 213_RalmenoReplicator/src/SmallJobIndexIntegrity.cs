@@ -11,7 +11,7 @@ namespace Ralmeno.Replicator
     [AveVersion("$Revision: 103701 $")]
     public class SmallJobIndexIntegrity
     {
-        private static EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(SmallJobIndexIntegrity));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(SmallJobIndexIntegrity));
 
         private MSSQLDBHelper mSQLiteDBHelper;
 

@@ -11,6 +11,6 @@ namespace Ralmeno.Replicator
         private List<JobDetailList> mContentTree;
         private List<JobDetailList> mDesignTree;
         private List<JobDetailList> mOriginalTree;
-        private static EvtaBex mLog = ((EvtaBex) EvtaBex.GetLogger(typeof(TreeSpliter)));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(TreeSpliter));
     }
 }

@@ -8,6 +8,6 @@ namespace Ralmeno.Replicator
         /// <summary>
         /// Static logger shared across instances.
         /// </summary>
-        private static EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(VersionLevelCompare));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(VersionLevelCompare));
     }
 }

@@ -14,7 +14,7 @@ namespace Ralmeno.Replicator
         SortedDictionary<string, string> AllItems =
             new SortedDictionary<string, string>();
         DesignType mType;
-        private static EvtaBex mLog = (EvtaBex)EvtaBex.GetLogger(typeof(XmlBuilder));
+        private static EvtaBex mLog = EvtaBex.GetLogger(typeof(XmlBuilder));
         private List<char> mIllegalChars = new List<char>();
         private char mNewReplaceChar;
     }
