@@ -753,7 +753,7 @@ namespace QuabeVel
             int n = pageSize;
            
             // decide is bar overlap
-            int width = (int)(xLength - leftDiv - rightDiv - n * (eachGap)) / n / groupNum;
+            int width = (xLength - leftDiv - rightDiv - n * (eachGap)) / n / groupNum;
             // Below 20 px the bars move into mainCanvas with a widened plot. Line charts always
             // use the fixed area.
             if (chartType == "Bar" && width < 20)
@@ -792,7 +792,7 @@ namespace QuabeVel
 
                 // Equals 20 * groupNum by construction, e.g. (580 - 30 - 150) / 10 = 40 for 2
                 // groups, so the bars of one slot touch.
-                int oneGroupWidth = (int)(xLength - leftDiv - rightDiv - n * (eachGap)) / n;
+                int oneGroupWidth = (xLength - leftDiv - rightDiv - n * (eachGap)) / n;
                 int barWidth = 20;
                 double tempyDiv = yDiv / eachYSize;
 
@@ -886,7 +886,7 @@ namespace QuabeVel
                 }
 
                 // Example with pageSize 5: (510 - 30 - 75) / 5 = 81 px per slot.
-                int oneGroupWidth = (int)(xLength - leftDiv - rightDiv - n * (eachGap)) / n;
+                int oneGroupWidth = (xLength - leftDiv - rightDiv - n * (eachGap)) / n;
                 // Bars split the slot evenly and may be fractional: 81 px shared by 2 groups gives
                 // 40.5.
                 double barWidth = (double)oneGroupWidth / groupNum;
@@ -1584,8 +1584,8 @@ namespace QuabeVel
         {
             Canvas canvasBoard = new Canvas();
             canvasBoard.SetValue(FrameworkElement.NameProperty, xName);
-            canvasBoard.SetValue(Canvas.TopProperty, (double)top);
-            canvasBoard.SetValue(Canvas.LeftProperty, (double)left);
+            canvasBoard.SetValue(Canvas.TopProperty, top);
+            canvasBoard.SetValue(Canvas.LeftProperty, left);
             // Z-index 1000 keeps the picker above the chart elements.
             canvasBoard.SetValue(Canvas.ZIndexProperty, 1000);
             canvasBoard.Background = new SolidColorBrush(argbToColor(stringToArgbString(color)));
@@ -1615,8 +1615,8 @@ namespace QuabeVel
         {
             Rectangle temp = new Rectangle();
             temp.SetValue(FrameworkElement.NameProperty, xName);
-            temp.SetValue(Canvas.TopProperty, (double)top);
-            temp.SetValue(Canvas.LeftProperty, (double)left);
+            temp.SetValue(Canvas.TopProperty, top);
+            temp.SetValue(Canvas.LeftProperty, left);
             temp.Width = width;
             temp.Height = height;
             return temp;
@@ -1830,8 +1830,8 @@ namespace QuabeVel
             TextBlock temp = new TextBlock();
             temp.SetValue(FrameworkElement.NameProperty, xName);
             temp.Text = textStr;
-            temp.SetValue(Canvas.TopProperty, (double)top);
-            temp.SetValue(Canvas.LeftProperty, (double)left);
+            temp.SetValue(Canvas.TopProperty, top);
+            temp.SetValue(Canvas.LeftProperty, left);
             temp.Foreground = new SolidColorBrush(argbToColor(stringToArgbString(color)));
             temp.FontSize = fontSize;
             temp.Opacity = opacity;
@@ -1941,8 +1941,8 @@ namespace QuabeVel
         {
             Ellipse temp = new Ellipse();
             temp.SetValue(FrameworkElement.NameProperty, xName);
-            temp.SetValue(Canvas.TopProperty, (double)top);
-            temp.SetValue(Canvas.LeftProperty, (double)left);
+            temp.SetValue(Canvas.TopProperty, top);
+            temp.SetValue(Canvas.LeftProperty, left);
             temp.Width = width;
             temp.Height = height;
             temp.StrokeThickness = strokeThick;
@@ -1972,8 +1972,8 @@ namespace QuabeVel
             temp.Source = new BitmapImage(new Uri("Image/" + imageUrl, UriKind.Relative));
             temp.Height = height;
             temp.Width = width;
-            temp.SetValue(Canvas.TopProperty, (double)top);
-            temp.SetValue(Canvas.LeftProperty, (double)left);
+            temp.SetValue(Canvas.TopProperty, top);
+            temp.SetValue(Canvas.LeftProperty, left);
             temp.SetValue(Canvas.ZIndexProperty, zIndex);
             LayoutRoot.Children.Add(temp);
             nameLabelList_root.Add(xName);
