@@ -689,7 +689,7 @@ namespace ElsaRio
                             this.order = int.Parse(child.GetAttribute(RequestConst.VALUE));
                             break;
                         case "searchScopes":
-                            this.searchScopes = GetSearchScopes(child as XmlElement);
+                            this.searchScopes = GetSearchScopes(child);
                             break;
                         default:
                             break;

@@ -68,7 +68,7 @@ namespace ElsaRio
 
         private ResourceManager GetResourceManager()
         {
-            if ((uint)WebPartUtility.SPLanguage == 1041)
+            if (WebPartUtility.SPLanguage == 1041)
             {
                 return new ResourceManager(typeof(ElsaRio.LanguageResources.Resource_jp));
             }
