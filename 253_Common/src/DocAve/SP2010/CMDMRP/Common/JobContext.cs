@@ -293,8 +293,8 @@ namespace NorreZo.SP2010.CMDMRP.Common
 				{
 					return null;
 				}
-				XmlNode obj = UserMappingXmlDoc.SelectSingleNode("UserMappingOption");
-				if (obj == null)
+				XmlNode userMappingOption = UserMappingXmlDoc.SelectSingleNode("UserMappingOption");
+				if (userMappingOption == null)
 				{
 					return null;
 				}
@@ -303,7 +303,7 @@ namespace NorreZo.SP2010.CMDMRP.Common
 				{
 					return null;
 				}
-				return (xmlElement.Attributes["UseSpecifyUser"] == null || !bool.Parse(xmlElement.Attributes["UseSpecifyUser"].Value)) ? obj.Attributes["PlaceHolderAccount"].Value : null;
+				return (xmlElement.Attributes["UseSpecifyUser"] == null || !bool.Parse(xmlElement.Attributes["UseSpecifyUser"].Value)) ? userMappingOption.Attributes["PlaceHolderAccount"].Value : null;
 			}
 		}
 
@@ -685,17 +685,17 @@ namespace NorreZo.SP2010.CMDMRP.Common
 				{
 					return null;
 				}
-				XmlNode obj = TreeNodeXmlDoc.SelectSingleNode("TreeNodeMappingOption");
-				if (obj == null)
+				XmlNode mappingOption = TreeNodeXmlDoc.SelectSingleNode("TreeNodeMappingOption");
+				if (mappingOption == null)
 				{
 					return null;
 				}
-				XmlNode obj2 = obj.SelectSingleNode("ContentDatabase");
-				if (obj2 == null)
+				XmlNode contentDatabase = mappingOption.SelectSingleNode("ContentDatabase");
+				if (contentDatabase == null)
 				{
 					return null;
 				}
-				return obj2.Attributes["DatabaseID"].Value;
+				return contentDatabase.Attributes["DatabaseID"].Value;
 			}
 		}
 
@@ -712,12 +712,12 @@ namespace NorreZo.SP2010.CMDMRP.Common
 				{
 					return -1;
 				}
-				XmlNode obj = TreeNodeXmlDoc.SelectSingleNode("TreeNodeMappingOption");
-				if (obj == null)
+				XmlNode mappingOption = TreeNodeXmlDoc.SelectSingleNode("TreeNodeMappingOption");
+				if (mappingOption == null)
 				{
 					return -1;
 				}
-				XmlNode xmlNode = obj.SelectSingleNode("SitePath");
+				XmlNode xmlNode = mappingOption.SelectSingleNode("SitePath");
 				if (xmlNode == null)
 				{
 					return -1;
