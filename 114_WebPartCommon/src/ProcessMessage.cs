@@ -349,7 +349,7 @@ namespace WebPartCommon
                 }
 
                 mDoc.LoadXml(mLogicalDriveInfo);
-                treeele.AppendChild((XmlNode)mDoc.DocumentElement);
+                treeele.AppendChild(mDoc.DocumentElement);
 
                 mediaele.AppendChild(treeele);
 

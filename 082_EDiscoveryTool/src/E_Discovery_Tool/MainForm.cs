@@ -1047,7 +1047,7 @@ namespace E_Discovery_Tool
                 //Handel with the condition: if there is two different SSP property mapping between the xml file and the mXmlElement object, we should insert the mXmlElement as a new sibling element into the xml file.
                 //If there are two element with the same SSP property. We need to check Mapping details between those two elements.
                 //Insert all different children into the original elemnt, and save the result to file.
-                root.AppendChild(document.ImportNode((XmlNode)newElement, true));
+                root.AppendChild(document.ImportNode(newElement, true));
             }
 
             return document;

@@ -134,7 +134,7 @@ namespace Ralmeno.AgentSP2007
                 if (tempCouldUsedSizeStr != "")
                     tempCouldUsedSize = Convert.ToUInt64(tempCouldUsedSizeStr);
                 else
-                    tempCouldUsedSize = (ulong)0;
+                    tempCouldUsedSize = 0;
 
                 could -= tempCouldUsedSize;
 

@@ -240,7 +240,7 @@ namespace Ralmeno.AgentSP2010
         public IEnumerable GetAllItems()
         {
             // Returns this reader itself, so it shares the same position and current item.
-            return (IEnumerable)this;
+            return this;
         }
     }
 }
