@@ -192,7 +192,7 @@ namespace RalmeNo.FileShare
         }
 
         /// <summary>
-        /// It will not take effect on Win64. So only call it on Win32
+        /// True when the user, or a group of the user, holds full control in the file's ACL.
         /// </summary>
         /// <param name="userName"></param>
         /// <returns></returns>
@@ -200,14 +200,6 @@ namespace RalmeNo.FileShare
         {
             try
             {
-                //I can not find some one have superiority access to all file or folder of windows x64
-                if (IntPtr.Size == 8)
-                {
-                    // So on a 64-bit process every file passes this check without reading its ACL.
-                    return true;
-
-                }
-
                 FileSecurity fSecurity = mFileInfo.GetAccessControl();
                 FileSystemAccessRule accessRule = null;
                 // mFullName is expected in UNC form. Dropping the two leading backslashes and

@@ -179,6 +179,23 @@ namespace Program.Tests
             }
         }
 
+        // A file on the share, asked about a user of the directory whom its access list does not name
+        // (the tests run in a 64-bit process): no full control.
+        [Fact]
+        public void AUserTheFileDoesNotNameHasNoPermission()
+        {
+            string share = Path.Combine(Path.GetTempPath(), "fsdl-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(share);
+            File.WriteAllText(Path.Combine(share, "a.txt"), "a");
+            Environment.SetEnvironmentVariable("ADSTANDIN_DIRECTORY", Dialogs.TempFile("directory",
+                "<Directory><Domain name=\"corp.example.com\" netbios=\"CORP\"><User account=\"admin\" sid=\"S-1-5-21-1-2-3-500\" password=\"Secret1\" />"
+                + "<User account=\"mlee\" sid=\"S-1-5-21-1-2-3-1105\" password=\"m0on\" /></Domain></Directory>"));
+            using (NormalConnection conn = new NormalConnection(new NormalFileParms("CORP\\admin", "Secret1", share, false).ToHashtable()))
+            {
+                Assert.False(new NormalFileInfo(Path.Combine(share, "a.txt"), conn).IsHavePermission("mlee"));
+            }
+        }
+
         // ItemAdding for a new file: refused in a folder whose share contents were never loaded,
         // allowed in the loaded root folder.
         [Fact]
