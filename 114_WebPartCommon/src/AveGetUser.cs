@@ -21,12 +21,12 @@ namespace WebPartCommon
         }
         public static AgentAccountInfo GetUserInfo(string id)
         {
+            AveNetwork cconn = null;
             try
             {
                 // The id is XML-escaped so quotes or angle brackets in it cannot break the request
                 // element.
                 string sendmsg = "<Request type=\"237\" ><UserInfoId ID=\"" + System.Security.SecurityElement.Escape(id) + "\"/></Request>";
-                AveNetwork cconn = null;
                 cconn = AveNetwork.Connect(env.mMyName, env.mMyPort);
                 cconn.SendMessage(sendmsg);
                 string mss = cconn.ReceiveMessage();
@@ -43,6 +43,11 @@ namespace WebPartCommon
                 // must check for null.
                 mLog.Warn("GetUserInfo() error:" + e.ToString());
                 return null;
+            }
+            finally
+            {
+                if (cconn != null)
+                    cconn.Shutdown();
             }
         }
     }

@@ -219,6 +219,33 @@ namespace Program.Tests
             Assert.Equal("", message.mMediaHostName);
         }
 
+        // The user-info lookup closes its connection to the agent once it has the answer.
+        [Fact]
+        public void WebPartCommonUserLookupClosesItsConnection()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            NewFarm(port);
+            File.WriteAllText(Path.Combine(Root, "data", "VCEnv.cfg"), "<VaultClient agentName=\"127.0.0.1\" agentAddress=\"127.0.0.1\" port=\"" + port
+                + "\" agentType=\"0\" FarmName=\"Farm1\"><VaultServer host=\"127.0.0.1\" port=\"" + port + "\" /></VaultClient>");
+            Task<int> agent = Task.Run(() =>
+            {
+                Socket socket = listener.AcceptSocket();
+                AveNetwork connection = AveNetwork.WrapExistConnection(socket);
+                connection.ReceiveMessage();
+                connection.SendMessage("<Response><UserInformation id=\"3\" domain=\"CORP\" userName=\"jdoe\" password=\"p\" /></Response>");
+                socket.ReceiveTimeout = 5000;
+                return socket.Receive(new byte[1]);
+            });
+
+            WebPartCommon.AgentAccountInfo info = WebPartCommon.AveGetUser.GetUserInfo("3");
+            listener.Stop();
+
+            Assert.Equal("jdoe", info.mUser);
+            Assert.Equal(0, agent.Result);
+        }
+
         // Under a culture whose short date has slashes, a logger built more than a week after the month's first log
         // folder appeared leaves today's log in place.
         [Fact]
