@@ -394,7 +394,7 @@ namespace Ralmeno.Common
             {
                 if (noCheck || AveNetwork.socketMode == 1)
                 {
-                    sslStream = new SslStream(new NetworkStream(m_socket), false, new RemoteCertificateValidationCallback(ValidateServerCertificateTrusted));//不会验证交互方证书有效性
+                    sslStream = new SslStream(new NetworkStream(m_socket), false, new RemoteCertificateValidationCallback(ValidateServerCertificateTrusted));//内置证书模式下不会验证交互方证书有效性
                 }
                 else
                 {
@@ -422,7 +422,7 @@ namespace Ralmeno.Common
                     {
                         if (noCheck || AveNetwork.socketMode == 1)
                         {
-                            sslStream = new SslStream(new NetworkStream(m_socket), false, new RemoteCertificateValidationCallback(ValidateServerCertificateTrusted));//不会验证交互方证书有效性
+                            sslStream = new SslStream(new NetworkStream(m_socket), false, new RemoteCertificateValidationCallback(ValidateServerCertificateTrusted));//内置证书模式下不会验证交互方证书有效性
                         }
                         else
                         {
