@@ -700,8 +700,46 @@ namespace Ralmeno.ExtArchiver2010.Backup
                     }
                 }
             }
-            root = Parse(cache.ToString());
+            root = ParseLines(cache.ToString());
             startTime = sTime;
+        }
+
+        /// <summary>
+        /// 解析内容列表（旧方式）: each line is the state number, one tab per level and the name, as
+        /// GenerateLine writes it. The tabs give the level and the type (6 and deeper a folder), and
+        /// each line hangs under the nearest line above it one level up.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static NodeItem ParseLines(string content)
+        {
+            NodeItem root = null;
+            Stack<NodeItem> stack = new Stack<NodeItem>();
+            using (System.IO.StringReader reader = new System.IO.StringReader(content))
+            {
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    if (string.Empty.Equals(line)) continue;
+                    int start = 1;
+                    while (start < line.Length && line[start] == '\t') start++;
+                    NodeItem item = new NodeItem();
+                    item.CheckState = (NodeCheckState)(line[0] - '0');
+                    item.Level = start - 1;
+                    item.Type = item.Level >= 6 ? NodeType.Folder : (NodeType)item.Level;
+                    item.Name = line.Substring(start);
+                    while (stack.Count > 0 && stack.Peek().Level >= item.Level) stack.Pop();
+                    if (root == null && (item.Type == NodeType.Farm || item.Type == NodeType.Site))
+                        root = item;
+                    else if (stack.Count > 0 && stack.Peek().Level == item.Level - 1)
+                        stack.Peek().AddChild(item);
+                    else
+                        throw new AveException("Invalid content file at line: {0}", line);
+                    stack.Push(item);
+                }
+            }
+            if (root == null)
+                throw new AveException("The content has been damaged, it must have one line.");
+            return root;
         }
 
         /// <summary>

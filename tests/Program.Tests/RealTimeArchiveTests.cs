@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Ralmeno.Common;
 using Xunit;
+using Arch2010 = Ralmeno.ExtArchiver2010.Backup;
 
 namespace Program.Tests
 {
@@ -55,6 +56,26 @@ namespace Program.Tests
         {
             int count;
             Assert.Empty(Build("\t\t\tbad\n", out count));
+        }
+
+        // 216's SP2010 archive NodeItem reads back the old, tab-indented index its GenerateIndex writes.
+        [Fact]
+        public void SP2010ArchiveIndexReadsBackItsSitesAndLists()
+        {
+            Arch2010.NodeItem farm = Arch2010.NodeItem.CreateNode("Farm1", Arch2010.NodeType.Farm, Arch2010.NodeCheckState.HalfChecked, 0);
+            Arch2010.NodeItem site = Arch2010.NodeItem.CreateNode("http://sp1/sites/a", Arch2010.NodeType.Site, Arch2010.NodeCheckState.AllChecked, 2);
+            Arch2010.NodeItem web = Arch2010.NodeItem.CreateNode(".", Arch2010.NodeType.Web, Arch2010.NodeCheckState.HalfChecked, 3);
+            web.AddChild(Arch2010.NodeItem.CreateNode("Docs", Arch2010.NodeType.List, Arch2010.NodeCheckState.AllChecked, 4));
+            site.AddChild(web);
+            farm.AddChild(Arch2010.NodeItem.CreateNode("http://sp1/", Arch2010.NodeType.WebApp, Arch2010.NodeCheckState.HalfChecked, 1));
+            farm.GetChild("http://sp1/").AddChild(site);
+            Arch2010.NodeItem root;
+            DateTime start;
+            Arch2010.NodeItem.ParseIndex(Arch2010.NodeItem.GenerateIndex(farm, new DateTime(2020, 1, 2)), out root, out start);
+            Assert.Equal(new DateTime(2020, 1, 2), start);
+            Arch2010.NodeItem list = root.GetChild("http://sp1/").GetChild("http://sp1/sites/a").GetChild(".").GetChild("Docs");
+            Assert.Equal(Arch2010.NodeType.List, list.Type);
+            Assert.Equal(Arch2010.NodeCheckState.AllChecked, list.CheckState);
         }
     }
 }
