@@ -88,7 +88,7 @@ namespace Ralmeno.AgentSP2010
 
     #region Comparer
     /// <summary>
-    /// Returns 1 when x's name is greater or equal, else -1, and never returns 0. String.Compare is
+    /// Returns 1 when x's name is greater, 0 when equal, else -1. String.Compare is
     /// culture-sensitive and puts a null name before any other. x and y must not be null.
     /// </summary>
     class titleComparerAsc : IComparer<AveSearchResultItem>
@@ -99,7 +99,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.Name, y.Name) >= 0)
             {
-                return 1;
+                return String.Compare(x.Name, y.Name) == 0 ? 0 : 1;
             }
             else
             {
@@ -111,8 +111,7 @@ namespace Ralmeno.AgentSP2010
     }
 
     /// <summary>
-    /// Mirror of titleComparerAsc: returns 1 when x's name is less or equal, so greater names come
-    /// first.
+    /// Mirror of titleComparerAsc: returns 1 when x's name is less, so greater names come first.
     /// </summary>
     class titleComparerDes : IComparer<AveSearchResultItem>
     {
@@ -122,7 +121,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.Name, y.Name) <= 0)
             {
-                return 1;
+                return String.Compare(x.Name, y.Name) == 0 ? 0 : 1;
             }
             else
             {
@@ -144,7 +143,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.Author, y.Author) >= 0)
             {
-                return 1;
+                return String.Compare(x.Author, y.Author) == 0 ? 0 : 1;
             }
             else
             {
@@ -166,7 +165,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.Author, y.Author) <= 0)
             {
-                return 1;
+                return String.Compare(x.Author, y.Author) == 0 ? 0 : 1;
             }
             else
             {
@@ -189,7 +188,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.LastModified, y.LastModified) >= 0)
             {
-                return 1;
+                return String.Compare(x.LastModified, y.LastModified) == 0 ? 0 : 1;
             }
             else
             {
@@ -211,7 +210,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.LastModified, y.LastModified) <= 0)
             {
-                return 1;
+                return String.Compare(x.LastModified, y.LastModified) == 0 ? 0 : 1;
             }
             else
             {
@@ -223,7 +222,7 @@ namespace Ralmeno.AgentSP2010
     }
 
     /// <summary>
-    /// Numeric order on Size; equal sizes return 1, never 0.
+    /// Numeric order on Size; equal sizes return 0.
     /// </summary>
     class SizeComparerAsc : IComparer<AveSearchResultItem>
     {
@@ -233,7 +232,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (x.Size >= y.Size)
             {
-                return 1;
+                return x.Size == y.Size ? 0 : 1;
             }
             else
             {
@@ -245,7 +244,7 @@ namespace Ralmeno.AgentSP2010
     }
 
     /// <summary>
-    /// Returns 1 when x.Size is less or equal, so larger sizes come first.
+    /// Returns 1 when x.Size is less, so larger sizes come first.
     /// </summary>
     class SizeComparerDes : IComparer<AveSearchResultItem>
     {
@@ -255,7 +254,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (x.Size <= y.Size)
             {
-                return 1;
+                return x.Size == y.Size ? 0 : 1;
             }
             else
             {
@@ -277,7 +276,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.FullPath, y.FullPath) >= 0)
             {
-                return 1;
+                return String.Compare(x.FullPath, y.FullPath) == 0 ? 0 : 1;
             }
             else
             {
@@ -299,7 +298,7 @@ namespace Ralmeno.AgentSP2010
         {
             if (String.Compare(x.FullPath, y.FullPath) <= 0)
             {
-                return 1;
+                return String.Compare(x.FullPath, y.FullPath) == 0 ? 0 : 1;
             }
             else
             {
