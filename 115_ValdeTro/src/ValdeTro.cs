@@ -261,7 +261,9 @@ namespace ValdeTro
             if (!string.IsNullOrEmpty(mossLink))
             {
                 InitialPageWithMossLink();
-                if (mode.ToLower().Equals("redirect"))
+                Uri target;
+                if (mode.ToLower().Equals("redirect") && Uri.TryCreate(Request.Url, mossLink, out target)
+                    && string.Equals(target.Host, Request.Url.Host, StringComparison.OrdinalIgnoreCase))
                 {
                     Response.Redirect(mossLink);
                 }
