@@ -839,26 +839,25 @@ namespace RalmeNo.Migrator
 				}
 
 
-				// After the reverse, index 0 holds the fourth input byte, so the day is read only
-				// from there. With fewer than 4 bytes it reads padding, and the list is empty.
-				Array.Reverse(occurrenceCount);
+				// The blob stores the day mask low byte first, so the day bits are in the first
+				// input byte.
 
 				List<DayInWeek> daysInWeek = new List<DayInWeek>();
 				// The bit values map 1 to Sunday, 2 to Monday and so on up to 64 to Saturday. Each
-				// test compares the whole byte, so at most one day is added.
-				if (occurrenceCount[0] == 2)
+				// test checks its own bit, so every day set in the mask is added.
+				if ((occurrenceCount[0] & 2) != 0)
 					daysInWeek.Add(DayInWeek.Mon);
-				if (occurrenceCount[0] == 4)
+				if ((occurrenceCount[0] & 4) != 0)
 					daysInWeek.Add(DayInWeek.Tue);
-				if (occurrenceCount[0] == 8)
+				if ((occurrenceCount[0] & 8) != 0)
 					daysInWeek.Add(DayInWeek.Wed);
-				if (occurrenceCount[0] == 16)
+				if ((occurrenceCount[0] & 16) != 0)
 					daysInWeek.Add(DayInWeek.Thu);
-				if (occurrenceCount[0] == 32)
+				if ((occurrenceCount[0] & 32) != 0)
 					daysInWeek.Add(DayInWeek.Fri);
-				if (occurrenceCount[0] == 64)
+				if ((occurrenceCount[0] & 64) != 0)
 					daysInWeek.Add(DayInWeek.Sat);
-				if (occurrenceCount[0] == 1)
+				if ((occurrenceCount[0] & 1) != 0)
 					daysInWeek.Add(DayInWeek.Sun);
 
 				return daysInWeek;
