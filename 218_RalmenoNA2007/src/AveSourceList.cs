@@ -38,7 +38,7 @@ namespace Ralmeno.NA2007
         }
 
         /// <summary>
-        /// The URL comes from mRootFolderPath and mTitle, not from mDirName and mLeafName. For
+        /// The URL comes from the root folder's mDirName and mLeafName, not from the title. For
         /// example, "/sites/a" with "Docs" gives "/sites/a/Docs", and "/" with "Docs" gives
         /// "/Docs".
         /// </summary>
@@ -46,12 +46,12 @@ namespace Ralmeno.NA2007
         {
             get
             {
-                string serverRelativeUrl = mRootFolderPath;
-                if (mRootFolderPath != "/")
+                string serverRelativeUrl = mDirName;
+                if (mDirName != "/")
                 {
-                    serverRelativeUrl = mRootFolderPath + "/";
+                    serverRelativeUrl = mDirName + "/";
                 }
-                return serverRelativeUrl + mTitle;
+                return serverRelativeUrl + mLeafName;
             }
         }
 
