@@ -86,13 +86,13 @@ namespace ElsaRio
         public string ToXmlString()
         {
             // Example: Request with a="1" and no children gives <Request a="1" />. With one child
-            // Item it gives <Request a="1"><Item /></Request>. Names and values are written as
-            // given, so the caller must supply text that is already valid inside double quotes.
+            // Item it gives <Request a="1"><Item /></Request>. Names are written as given; values
+            // are escaped, so a="R&D" is written as a="R&amp;D".
             string strXml = "<" + mNodeName;
 
             // add attributes.
             foreach (string name in mAttributes.Keys)
-                strXml += " " + name + "=\"" + mAttributes[name] + "\"";
+                strXml += " " + name + "=\"" + System.Security.SecurityElement.Escape(mAttributes[name]) + "\"";
 
             // add sub node.
             strXml += mChildNodes.Count > 0 ? ">" : " />";

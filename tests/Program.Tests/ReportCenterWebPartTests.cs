@@ -32,13 +32,13 @@ namespace Program.Tests
         const string VideosId = "5e0c6a55-2d1e-4b47-9c1e-3a8e1c0f4b10";
         const string MediaId = "7d1e2f3a-4b5c-4d6e-8f70-8192a3b4c5d6";
 
-        static SPWeb NewFarm(int managerPort)
+        static SPWeb NewFarm(int managerPort, string groupName = "Members")
         {
             Directory.CreateDirectory(Path.Combine(Root, "data"));
             File.WriteAllText(Path.Combine(Root, "farm.xml"), "<Farm name=\"Farm1\"><WebApplication name=\"SP\" url=\"http://sp1/\" applicationPoolUser=\"CORP\\pool\">"
                 + "<IisSettings zone=\"Default\" /><ContentDatabase name=\"WSS_Content\" server=\"127.0.0.1\">"
                 + "<Site url=\"http://sp1/sites/a\"><User id=\"1\" login=\"CORP\\admin\" name=\"Admin\" siteAdmin=\"true\" /><User id=\"2\" login=\"CORP\\jdoe\" name=\"John Doe\" />"
-                + "<Group id=\"5\" name=\"Members\" members=\"2\" />"
+                + "<Group id=\"5\" name=\"" + groupName + "\" members=\"2\" />"
                 + "<Web title=\"Top\"><List title=\"Videos\" id=\"" + VideosId + "\"><Item ID=\"1\"><Field name=\"Title\" value=\"clip\" /><Field name=\"V3Rating\" value=\"3.5\" /><Field name=\"DesSnapshot\" value=\"A_B|1|3\" /></Item><Item ID=\"2\"><Field name=\"Title\" value=\"clip without snapshot\" /></Item></List>"
                 + "<List title=\"Media\" id=\"" + MediaId + "\" baseType=\"DocumentLibrary\"><RootFolder><Property name=\"AVEPLAYERSIZE\" value=\"&lt;size height='360' width='640' /&gt;\" /></RootFolder>"
                 + "<ContentType name=\"Video\" id=\"0x010100AA\" /><Item ID=\"1\"><Field name=\"FileLeafRef\" value=\"clip.wmv\" /><Field name=\"Player\" value=\"Windows Media Player\" /></Item>"
@@ -148,6 +148,25 @@ namespace Program.Tests
             Assert.Contains("name=\"user\" value=\"CORP\\jdoe\"", manager.Result[1]);
             Assert.Contains("name=\"group\" value=\"Members\"", manager.Result[1]);
             Assert.Contains("\"ProfileData\":[{\"ProfileId\":\"7\",\"ProfileName\":\"Weekly\"", result);
+        }
+
+        [Fact]
+        public void StorageTrendChartSendsTheManagerAGroupNameWithAnAmpersandAsWellFormedXml()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            ElsaRio.StorageTrendChart chart = new ElsaRio.StorageTrendChart();
+            Render(chart, NewFarm(port, "Sales &amp; Marketing"), "CORP\\jdoe");
+            Task<string[]> manager = Manager(listener,
+                "<Response><Server host=\"127.0.0.1\" dataPort=\"" + port + "\" webPartMode=\"Security_Trimming\" /></Response>",
+                "<Response><WebPartResponse><List /></WebPartResponse></Response>");
+            Callback(chart, LoadProfiles);
+            listener.Stop();
+
+            System.Xml.XmlDocument sent = new System.Xml.XmlDocument();
+            sent.LoadXml(manager.Result[1]);
+            Assert.Equal("Sales & Marketing", sent.SelectSingleNode("//*[@name='group']/@value").Value);
         }
 
         [Fact]
