@@ -93,9 +93,12 @@ namespace ElsaRio
                                 }
                                 // SitesUrl, SitesName and SitesTitle are parallel: the same index
                                 // describes the same web.
-                                cWebInfo.SitesUrl.Add(site.AllWebs[i].Url);
-                                cWebInfo.SitesName.Add(site.AllWebs[i].Name);
-                                cWebInfo.SitesTitle.Add(site.AllWebs[i].Title);
+                                using (SPWeb siteWeb = site.AllWebs[i])
+                                {
+                                    cWebInfo.SitesUrl.Add(siteWeb.Url);
+                                    cWebInfo.SitesName.Add(siteWeb.Name);
+                                    cWebInfo.SitesTitle.Add(siteWeb.Title);
+                                }
                             }
                         }
                     });
