@@ -722,11 +722,9 @@ namespace Ralmeno.ExtArchiver2010.Backup
                     if (string.Empty.Equals(line)) continue;
                     int start = 1;
                     while (start < line.Length && line[start] == '\t') start++;
-                    NodeItem item = new NodeItem();
-                    item.CheckState = (NodeCheckState)(line[0] - '0');
-                    item.Level = start - 1;
-                    item.Type = item.Level >= 6 ? NodeType.Folder : (NodeType)item.Level;
-                    item.Name = line.Substring(start);
+                    int level = start - 1;
+                    NodeItem item = CreateNode(line.Substring(start), level >= 6 ? NodeType.Folder : (NodeType)level,
+                        (NodeCheckState)(line[0] - '0'), level);
                     while (stack.Count > 0 && stack.Peek().Level >= item.Level) stack.Pop();
                     if (root == null && (item.Type == NodeType.Farm || item.Type == NodeType.Site))
                         root = item;
