@@ -797,11 +797,11 @@ namespace ElsaRio
                                     AddAttribute(RequestConst.TYPE, RequestConst.INT))
                                      .AddSubNode(new AveMessageNode(RequestConst.DOT_NET_REMOTING_DTO).
                                     AddAttribute(RequestConst.NAME, RequestConst.JOB_ID).
-                                    AddAttribute(RequestConst.VALUE, request.Attributes["deleteJobId"]).
+                                    AddAttribute(RequestConst.VALUE, request.Attributes["jobId"]).
                                     AddAttribute(RequestConst.TYPE, RequestConst.STRING))
                                      .AddSubNode(new AveMessageNode(RequestConst.DOT_NET_REMOTING_DTO).
                                     AddAttribute(RequestConst.NAME, "deleteJobId").
-                                    AddAttribute(RequestConst.VALUE, request.Attributes["jobId"]).
+                                    AddAttribute(RequestConst.VALUE, request.Attributes["deleteJobId"]).
                                     AddAttribute(RequestConst.TYPE, RequestConst.STRING))
                                      .AddSubNode(new AveMessageNode(RequestConst.DOT_NET_REMOTING_DTO).
                                     AddAttribute(RequestConst.TYPE, "com.ralmeno.zeus.rpc.dto.AlertsDetailDisplayRuleDto").
