@@ -489,8 +489,8 @@ namespace ElsaRio
                 }
 
                 // Host and data port are fetched once and kept in a static field. Every later call
-                // in this process reuses them.
-                if (mServerInfo == null)
+                // in this process reuses them; a fetch that got no host is made again.
+                if (mServerInfo == null || String.IsNullOrEmpty(mServerInfo.HostName))
                 {
                     mServerInfo = GetServerPortAndName();
                 }

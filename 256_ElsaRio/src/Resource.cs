@@ -361,18 +361,18 @@ namespace ElsaRio
         private string m_ExcludeUsers;
 
         /// <summary>
-        /// Connection details of the report server. They are fetched at most once and then shared,
-        /// because the cache is a static member of ReportCenterMessage and not part of this
-        /// instance. Every Resource object, and any other code that reads or clears
+        /// Connection details of the report server. They are fetched until a lookup gets a host,
+        /// then shared, because the cache is a static member of ReportCenterMessage and not part
+        /// of this instance. Every Resource object, and any other code that reads or clears
         /// ReportCenterMessage.mServerInfo, therefore sees the same value.
         /// </summary>
         public ServerInfo NorreZoReportServer
         {
             get
             {
-                // The lookup runs only while the cached value is null. If GetServerPortAndName
-                // returns null, nothing is stored, and the next read tries the lookup again.
-                if (ReportCenterMessage.mServerInfo == null)
+                // The lookup runs only while the cached value is null or holds no host. A lookup
+                // that got no host is stored, and the next read tries the lookup again.
+                if (ReportCenterMessage.mServerInfo == null || string.IsNullOrEmpty(ReportCenterMessage.mServerInfo.HostName))
                 {
                     ReportCenterMessage.mServerInfo = ReportCenterMessage.GetServerPortAndName();
                 }
