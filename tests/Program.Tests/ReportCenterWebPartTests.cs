@@ -170,6 +170,44 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void StorageTrendChartAsksTheControlServiceAgainWhenItsFirstAnswerHadNoHost()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            ElsaRio.StorageTrendChart chart = new ElsaRio.StorageTrendChart();
+            Render(chart, NewFarm(port), "CORP\\jdoe");
+            Task<string[]> manager = Manager(listener, "",
+                "<Response><Server host=\"127.0.0.1\" dataPort=\"" + port + "\" /></Response>",
+                "<Response><WebPartResponse><List><Dto><Value name=\"name\" value=\"Weekly\" /><Value name=\"id\" value=\"7\" /></Dto></List></WebPartResponse></Response>");
+            string result = Callback(chart, LoadProfiles);
+            listener.Stop();
+
+            Assert.Contains("getAllScopeProfiles", manager.Result[2]);
+            Assert.Contains("\"ProfileData\":[{\"ProfileId\":\"7\",\"ProfileName\":\"Weekly\"", result);
+        }
+
+        [Fact]
+        public void StorageTrendChartWithoutAccessControlSendsThePieDetailsJobAndDeleteJobUnderTheirOwnNames()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            ElsaRio.StorageTrendChart chart = new ElsaRio.StorageTrendChart();
+            Render(chart, NewFarm(port), "CORP\\jdoe");
+            Task<string[]> manager = Manager(listener,
+                "<Response><Server host=\"127.0.0.1\" dataPort=\"" + port + "\" webPartMode=\"NO_CONTROL\" /></Response>",
+                "<Response><WebPartResponse><List /></WebPartResponse></Response>", "<Response />");
+            Callback(chart, LoadProfiles);
+            Callback(chart, "{'name':'GetCallBackMessage','args':[\"<Request requestType='S_T_LoadPieChartDetail' sessionID='s1' profileId='7' url='http://sp1/sites/a' page='1' type='1' "
+                + "curSelectedNode='a' currentPage='1' pageSize='10' detailMode='0' jobId='3' deleteJobId='9' sortFieldName='size' sortType='0' />\"]}");
+            listener.Stop();
+
+            Assert.Contains("name=\"jobId\" value=\"3\"", manager.Result[2]);
+            Assert.Contains("name=\"deleteJobId\" value=\"9\"", manager.Result[2]);
+        }
+
+        [Fact]
         public void StorageTrendChartWithoutAManagerAnswersWithNoProfiles()
         {
             SPWeb web = NewFarm(ServiceFixture.FreePort());
