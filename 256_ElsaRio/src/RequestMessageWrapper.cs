@@ -205,7 +205,7 @@ namespace ElsaRio
 
             try
             {
-                // The argument list is built from the shared m_AgentId, so that list must be
+                // The argument list is built from this thread's m_AgentId, so that list must be
                 // filled before this is called.
                 requestMessage = new AveMessageNode(RequestConst.REQUEST)
                         .AddSubNode(
@@ -236,7 +236,7 @@ namespace ElsaRio
 
             try
             {
-                // The argument list is built from the shared m_AgentId, using the id and version
+                // The argument list is built from this thread's m_AgentId, using the id and version
                 // pair layout the crawling-speed builder expects.
                 requestMessage = new AveMessageNode(RequestConst.REQUEST)
                         .AddSubNode(

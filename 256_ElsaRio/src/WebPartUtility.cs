@@ -52,7 +52,14 @@ namespace ElsaRio
         /// </summary>
         private static readonly string m_CssHeader = string.Format("<link type='text/css' rel='stylesheet' href='{0}", m_WebpartResourceRelactivePath);
         private static readonly string m_CssTailer = "' />\n";
-        internal static List<string> m_AgentId = new List<string>();
+        // Each request's thread keeps its own agent list, so concurrent requests of different
+        // users don't mix their agent filters.
+        [ThreadStatic]
+        private static List<string> m_ThreadAgentId;
+        internal static List<string> m_AgentId
+        {
+            get { return m_ThreadAgentId ?? (m_ThreadAgentId = new List<string>()); }
+        }
         internal static List<USS_ChartData> USSChartDataList;
         #region Language Define.SharePoint language code
         private static ReportExecutionService rsExec = null;
@@ -146,8 +153,8 @@ namespace ElsaRio
         #endregion
         internal static void HandleRequestArgs(string request)
         {
-            // Whitespace-only input leaves the previous agent list untouched. Any other input
-            // replaces the list.
+            // Whitespace-only input leaves this thread's previous agent list untouched. Any other
+            // input replaces the list.
             if (!string.IsNullOrEmpty(request.Trim()))
             {
                 m_AgentId.Clear();
