@@ -122,7 +122,7 @@ namespace Ralmeno.Replicator.EventHandler
 
         /// <summary>
         /// If the registry key is missing, sending is turned off. If it is present, sending is
-        /// turned on, which overrides disableAllEvents from the XML file.
+        /// set back to what disableAllEvents in the XML file gives.
         /// </summary>
         public static void CheckOurProductUninstalled()
         {
@@ -136,7 +136,7 @@ namespace Ralmeno.Replicator.EventHandler
                 return;
 
             }
-            mSendMessage = true;
+            mSendMessage = mConfigSendMessage;
         }
 
         private static void GetConfigInfo()
@@ -162,7 +162,7 @@ namespace Ralmeno.Replicator.EventHandler
                 // matches nothing.
                 mExcludeProcessNames = names.Split(',');
                 // disableAllEvents="true" turns sending off.
-                mSendMessage = !bool.Parse(element.GetAttribute("disableAllEvents"));
+                mSendMessage = mConfigSendMessage = !bool.Parse(element.GetAttribute("disableAllEvents"));
                 mMaxLogFileSize = int.Parse(element.GetAttribute("maxLogFileSize"));
                 mMaxLogFileSurviveDay = int.Parse(element.GetAttribute("maxLogFileSurviveTime"));
                 // This is computed only here. If anything above throws, this line is skipped, the
@@ -215,6 +215,8 @@ namespace Ralmeno.Replicator.EventHandler
 
 
         private static bool mSendMessage;
+
+        private static bool mConfigSendMessage;
 
         private static int mListenerPort;
 
